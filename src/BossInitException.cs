@@ -1,0 +1,7 @@
+using System;
+public class BossInitException : Exception
+{
+	public BossInitException(string msg) : base(msg) {
+
+	}
+}

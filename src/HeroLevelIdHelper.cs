@@ -1,0 +1,7 @@
+public static class HeroLevelIdHelper
+{ 
+	public static string GetLevelId(string heroTemplateId, int level)
+	{
+		return heroTemplateId + "-" + level;
+	}
+}

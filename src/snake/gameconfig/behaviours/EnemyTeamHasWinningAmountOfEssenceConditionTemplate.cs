@@ -1,0 +1,64 @@
+using System;
+using Google.Protobuf;
+
+namespace snake.gameconfig.behaviours{
+/// <summary>
+/// Condition with no settings: it writes no fields, and every instance is equal to every other.
+/// </summary>
+public class EnemyTeamHasWinningAmountOfEssenceConditionTemplate : BehaviourConditionTemplate, Google.Protobuf.IMessage<EnemyTeamHasWinningAmountOfEssenceConditionTemplate> {
+  public EnemyTeamHasWinningAmountOfEssenceConditionTemplate() {
+  }
+  public EnemyTeamHasWinningAmountOfEssenceConditionTemplate(EnemyTeamHasWinningAmountOfEssenceConditionTemplate other) : this() {
+  }
+  public override snake.model.BehaviourConditionTO CreateBehaviourConditionTO()
+  {
+    return new snake.model.EnemyTeamHasWinningAmountOfEssenceConditionTO
+    {
+      template = this,
+    };
+  }
+  public EnemyTeamHasWinningAmountOfEssenceConditionTemplate Clone() {
+    return new EnemyTeamHasWinningAmountOfEssenceConditionTemplate(this);
+  }
+  public override object CloneMessage() {
+    return (object) new EnemyTeamHasWinningAmountOfEssenceConditionTemplate(this);
+  }
+  public override bool Equals(object other) {
+    return this.Equals(other as EnemyTeamHasWinningAmountOfEssenceConditionTemplate);
+  }
+  public bool Equals(EnemyTeamHasWinningAmountOfEssenceConditionTemplate other) {
+    if (object.ReferenceEquals((object) other, (object) null)) return false;
+    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    // No fields exist, so any non-null instance of this type is equal.
+    return true;
+  }
+  public override int GetHashCode() {
+    int num = 1;
+    return num;
+  }
+  public override void WriteSubMessageTo(CodedOutputStream output) {
+  }
+  public override int CalculateSubMessageSize() {
+    int num = 0;
+    return num;
+  }
+  public void MergeFrom(EnemyTeamHasWinningAmountOfEssenceConditionTemplate other) {
+    if (other == null)
+      return;
+  }
+  /// <summary>
+  /// Every tag is unknown here and is skipped, so older or newer data with extra fields still
+  /// reads.
+  /// </summary>
+  public override void ReadFrom(CodedInputStream input) {
+    uint num;
+    while ((int) (num = input.ReadTag()) != 0) {
+      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+        default:
+          input.SkipLastField();
+          break;
+      }
+    }
+  }
+}
+}

@@ -1,0 +1,104 @@
+namespace snake.gameconfig.behaviours
+{
+	using pumpkin.model;
+	using System;
+	using Google.Protobuf;
+	using Google.Protobuf.Collections;
+	using scg = global::System.Collections.Generic;
+	#region Messages
+
+	/// <summary>
+	/// Config block with no settings; the live behaviour gets everything it needs from the template
+	/// reference alone.
+	/// </summary>
+	public class FindPathToHeroRespawnActionTemplate : BehaviourTemplate, IMessage<FindPathToHeroRespawnActionTemplate>, IMessage, IEquatable<FindPathToHeroRespawnActionTemplate>, IDeepCloneable<FindPathToHeroRespawnActionTemplate>
+	{
+		public override snake.model.BehaviourTO CreateBehaviourTO(){
+			return new snake.model.FindPathToHeroRespawnActionTO
+			{
+				template = this
+			};
+		}
+
+		public FindPathToHeroRespawnActionTemplate Clone() {
+			return new FindPathToHeroRespawnActionTemplate(this);
+		}
+
+		public override object CloneMessage() {
+			return new FindPathToHeroRespawnActionTemplate(this);
+		}
+		public FindPathToHeroRespawnActionTemplate()
+		{
+		}
+
+		public FindPathToHeroRespawnActionTemplate(FindPathToHeroRespawnActionTemplate other) : this()
+		{
+		}
+
+		public override bool Equals(object other){
+			return Equals(other as FindPathToHeroRespawnActionTemplate);
+		}
+
+		/// <summary>
+		/// With no fields, any two non-null instances are equal.
+		/// </summary>
+		public bool Equals(FindPathToHeroRespawnActionTemplate other){
+			if(ReferenceEquals(other, null))return false;
+			if(ReferenceEquals(other, this))return true;
+			return true;
+		}
+
+		/// <summary>
+		/// A constant hash keeps this consistent with the equality above.
+		/// </summary>
+		public override int GetHashCode(){
+			int hash = 1;
+			return hash;
+		}
+
+		/// <summary>
+		/// Nothing is written, so the block serialises as an empty body.
+		/// </summary>
+		public override void WriteSubMessageTo(CodedOutputStream output)
+		{
+		}
+
+		public override int CalculateSubMessageSize()
+		{
+			int size = 0;
+			return size;
+		}
+
+		public void MergeFrom(FindPathToHeroRespawnActionTemplate other){
+			if (other == null) {
+				return;
+			}
+		}
+
+		/// <summary>
+		/// Every field is skipped, so any content in the data is read past and dropped.
+		/// </summary>
+		public override void ReadFrom(CodedInputStream input){
+			uint tag;
+			while ((tag = input.ReadTag()) != 0){
+
+			switch (WireFormat.GetTagFieldNumber(tag))
+			{
+			default:
+				input.SkipLastField();
+				break;
+			}
+			}
+		}
+
+	}
+
+
+	#endregion
+
+
+	#region Output
+	#endregion
+
+
+}

@@ -1,0 +1,20 @@
+using ICSharpCode.SharpZipLib.Checksums;
+using Google.Protobuf;
+using Google.Protobuf.Collections;
+using snake.game.model;
+using snake.ITI.common;
+
+
+namespace snake.gameconfig.items
+{
+	/// <summary>
+	/// Creates an empty CoinLootItem that the decoder then fills.
+	/// </summary>
+	public class CoinLootItemCreator : protobuf.InstanceCreator
+	{
+		public CoinLootItemCreator()
+		{}
+
+		public object NewInstance() { return new CoinLootItem(); }
+	}
+}

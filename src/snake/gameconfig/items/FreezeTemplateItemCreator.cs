@@ -1,0 +1,20 @@
+using ICSharpCode.SharpZipLib.Checksums;
+using Google.Protobuf;
+using Google.Protobuf.Collections;
+using snake.game.model;
+using snake.ITI.common;
+
+
+namespace snake.gameconfig.items
+{
+	/// <summary>
+	/// Creates an empty FreezeTemplateItem that polymorphic decoding then fills.
+	/// </summary>
+	public class FreezeTemplateItemCreator : protobuf.InstanceCreator
+	{
+		public FreezeTemplateItemCreator()
+		{}
+
+		public object NewInstance() { return new FreezeTemplateItem(); }
+	}
+}

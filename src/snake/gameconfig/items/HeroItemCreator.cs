@@ -1,0 +1,20 @@
+using ICSharpCode.SharpZipLib.Checksums;
+using Google.Protobuf;
+using Google.Protobuf.Collections;
+using snake.game.model;
+using snake.ITI.common;
+
+
+namespace snake.gameconfig.items
+{
+	/// <summary>
+	/// Creates an empty HeroItem that the decoder then fills.
+	/// </summary>
+	public class HeroItemCreator : protobuf.InstanceCreator
+	{
+		public HeroItemCreator()
+		{}
+
+		public object NewInstance() { return new HeroItem(); }
+	}
+}

@@ -1,0 +1,20 @@
+using ICSharpCode.SharpZipLib.Checksums;
+using Google.Protobuf;
+using Google.Protobuf.Collections;
+using snake.game.model;
+using snake.ITI.common;
+
+
+namespace snake.gameconfig.items
+{
+	/// <summary>
+	/// Creates an empty MysteryBoxItem that polymorphic decoding then fills.
+	/// </summary>
+	public class MysteryBoxItemCreator : protobuf.InstanceCreator
+	{
+		public MysteryBoxItemCreator()
+		{}
+
+		public object NewInstance() { return new MysteryBoxItem(); }
+	}
+}

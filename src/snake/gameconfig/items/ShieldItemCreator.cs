@@ -1,0 +1,20 @@
+using ICSharpCode.SharpZipLib.Checksums;
+using Google.Protobuf;
+using Google.Protobuf.Collections;
+using snake.game.model;
+using snake.ITI.common;
+
+
+namespace snake.gameconfig.items
+{
+	/// <summary>
+	/// Creates an empty ShieldItem that the decoder then fills.
+	/// </summary>
+	public class ShieldItemCreator : protobuf.InstanceCreator
+	{
+		public ShieldItemCreator()
+		{}
+
+		public object NewInstance() { return new ShieldItem(); }
+	}
+}

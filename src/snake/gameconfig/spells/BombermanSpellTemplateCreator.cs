@@ -1,0 +1,12 @@
+using protobuf;
+
+namespace snake.gameconfig.spells {
+	/// <summary>
+	/// Gives the loader a fresh empty template to fill.
+	/// </summary>
+	public class BombermanSpellTemplateCreator : InstanceCreator {
+		public object NewInstance() {
+			return new snake.gameconfig.spells.BombermanSpellTemplate();
+		}
+	}
+}

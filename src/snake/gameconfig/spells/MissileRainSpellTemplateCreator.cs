@@ -1,0 +1,16 @@
+using Google.Protobuf;
+using Google.Protobuf.Collections;
+using snake.gameconfig.spells;
+
+namespace snake.gameconfig.spells
+{
+  /// <summary>
+  /// Factory that returns a blank MissileRainSpellTemplate for the reader to fill.
+  /// </summary>
+  public class MissileRainSpellTemplateCreator : protobuf.InstanceCreator
+  {
+      public object NewInstance() {
+          return new MissileRainSpellTemplate();
+      }
+  }
+}

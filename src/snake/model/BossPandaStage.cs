@@ -1,0 +1,9 @@
+namespace snake.model {
+    /// <summary>
+    /// SeekPlayer is 0 and so is the initial default stage.
+    /// </summary>
+    public enum BossPandaStage {
+        SeekPlayer,
+        LightningTile,
+    }
+}

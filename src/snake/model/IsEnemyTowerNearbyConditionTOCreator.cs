@@ -1,0 +1,20 @@
+using protobuf;
+using Google.Protobuf;
+using snake.gameconfig;
+using stork.time;
+
+namespace snake.model
+{
+    /// <summary>
+    /// Factory for IsEnemyTowerNearbyConditionTO; each call returns a new, unshared instance.
+    /// </summary>
+    public class IsEnemyTowerNearbyConditionTOCreator : InstanceCreator
+    {
+        public IsEnemyTowerNearbyConditionTOCreator(){}
+
+        public object NewInstance()
+        {
+            return new IsEnemyTowerNearbyConditionTO();
+        }
+	}
+}

@@ -1,0 +1,21 @@
+using protobuf;
+using Google.Protobuf;
+using snake.gameconfig;
+using stork.time;
+
+namespace snake.model
+{
+    /// <summary>
+    /// Factory for OwnTeamHasWinningAmountOfEssenceConditionTO; each call returns a new, unshared
+    /// instance.
+    /// </summary>
+    public class OwnTeamHasWinningAmountOfEssenceConditionTOCreator : InstanceCreator
+    {
+        public OwnTeamHasWinningAmountOfEssenceConditionTOCreator(){}
+
+        public object NewInstance()
+        {
+            return new OwnTeamHasWinningAmountOfEssenceConditionTO();
+        }
+	}
+}

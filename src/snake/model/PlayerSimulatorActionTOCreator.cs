@@ -1,0 +1,20 @@
+using protobuf;
+using Google.Protobuf;
+using snake.gameconfig;
+using stork.time;
+
+namespace snake.model
+{
+    /// <summary>
+    /// Factory for PlayerSimulatorActionTO; each call returns a new, unshared instance.
+    /// </summary>
+    public class PlayerSimulatorActionTOCreator : InstanceCreator
+    {
+        public PlayerSimulatorActionTOCreator(){}
+
+        public object NewInstance()
+        {
+            return new PlayerSimulatorActionTO();
+        }
+	}
+}

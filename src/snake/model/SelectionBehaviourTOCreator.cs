@@ -1,0 +1,15 @@
+using Google.Protobuf;
+using protobuf;
+using snake.behaviours.model;
+
+namespace snake.model {
+	/// <summary>
+	/// Makes an empty SelectionBehaviourTO for the decoder to fill in.
+	/// </summary>
+	public class SelectionBehaviourTOCreator : protobuf.InstanceCreator {
+		public object NewInstance() {
+			return new SelectionBehaviourTO();
+		}
+	}
+
+}

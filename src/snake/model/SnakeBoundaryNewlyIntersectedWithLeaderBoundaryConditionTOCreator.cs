@@ -1,0 +1,16 @@
+using Google.Protobuf;
+using protobuf;
+using snake.behaviours.model;
+
+namespace snake.model {
+	/// <summary>
+	/// Makes an empty SnakeBoundaryNewlyIntersectedWithLeaderBoundaryConditionTO for the decoder to
+	/// fill in.
+	/// </summary>
+	public class SnakeBoundaryNewlyIntersectedWithLeaderBoundaryConditionTOCreator : protobuf.InstanceCreator {
+		public object NewInstance() {
+			return new SnakeBoundaryNewlyIntersectedWithLeaderBoundaryConditionTO();
+		}
+	}
+
+}
