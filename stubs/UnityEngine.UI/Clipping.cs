@@ -1,0 +1,152 @@
+// Stands in for Unity's UnityEngine.UI clipping helpers (IClippable, IClipper, ClipperRegistry, Clipping,
+// MaskUtilities, RectMask2D): rect masks find their clip rect on the canvas as the overlap of their own and their
+// parents' rects, and clip the graphics below them.
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public interface IClippable
+    {
+        void Cull(Rect clipRect, bool validRect);
+
+        void SetClipRect(Rect value, bool validRect);
+    }
+
+    public interface IClipper
+    {
+        void PerformClipping();
+    }
+
+    // The clippers enabled now, each once.
+    public class ClipperRegistry
+    {
+        private static readonly List<IClipper> m_Clippers = new List<IClipper>();
+
+        public static void Register(IClipper c)
+        {
+            if (c != null && !m_Clippers.Contains(c))
+                m_Clippers.Add(c);
+        }
+
+        public static void Unregister(IClipper c)
+        {
+            m_Clippers.Remove(c);
+        }
+    }
+
+    public static class Clipping
+    {
+        // The overlap of the masks' canvas rects; not valid when it is empty or there is no mask.
+        public static Rect FindCullAndClipWorldRect(List<RectMask2D> rectMaskParents, out bool validRect)
+        {
+            if (rectMaskParents.Count == 0)
+            {
+                validRect = false;
+                return new Rect();
+            }
+            Rect current = rectMaskParents[0].canvasRect;
+            float xMin = current.xMin, xMax = current.xMax, yMin = current.yMin, yMax = current.yMax;
+            for (int i = 1; i < rectMaskParents.Count; i++)
+            {
+                current = rectMaskParents[i].canvasRect;
+                xMin = Mathf.Max(xMin, current.xMin);
+                yMin = Mathf.Max(yMin, current.yMin);
+                xMax = Mathf.Min(xMax, current.xMax);
+                yMax = Mathf.Min(yMax, current.yMax);
+            }
+            validRect = xMax > xMin && yMax > yMin;
+            if (!validRect)
+                return new Rect();
+            return new Rect(xMin, yMin, xMax - xMin, yMax - yMin);
+        }
+
+        // The rect's corners in the space of its canvas (world space without one).
+        internal static Rect CanvasRect(RectTransform rectTransform, Canvas canvas)
+        {
+            Vector3[] corners = new Vector3[4];
+            rectTransform.GetWorldCorners(corners);
+            Transform canvasTransform = canvas != null ? canvas.transform : null;
+            float xMin = float.MaxValue, yMin = float.MaxValue, xMax = float.MinValue, yMax = float.MinValue;
+            for (int i = 0; i < 4; i++)
+            {
+                Vector3 corner = canvasTransform != null ? canvasTransform.InverseTransformPoint(corners[i]) : corners[i];
+                xMin = Mathf.Min(xMin, corner.x);
+                yMin = Mathf.Min(yMin, corner.y);
+                xMax = Mathf.Max(xMax, corner.x);
+                yMax = Mathf.Max(yMax, corner.y);
+            }
+            return new Rect(xMin, yMin, xMax - xMin, yMax - yMin);
+        }
+    }
+
+    public class MaskUtilities
+    {
+        // The active rect masks at and above the clipper, nearest first.
+        public static void GetRectMasksForClip(RectMask2D clipper, List<RectMask2D> masks)
+        {
+            masks.Clear();
+            for (Transform t = clipper.transform; t != null; t = t.parent)
+            {
+                RectMask2D mask = t.GetComponent<RectMask2D>();
+                if (mask != null && mask.IsActive())
+                    masks.Add(mask);
+            }
+        }
+
+        // Tells the clippers at and below the mask's object that masks changed; each redoes its clipping.
+        public static void Notify2DMaskStateChanged(Component mask)
+        {
+            foreach (Component component in mask.GetComponentsInChildren<Component>())
+            {
+                IClipper clipper = component as IClipper;
+                if (clipper == null || component == mask)
+                    continue;
+                Behaviour behaviour = component as Behaviour;
+                if (behaviour == null || behaviour.isActiveAndEnabled)
+                    clipper.PerformClipping();
+            }
+        }
+    }
+
+    public class RectMask2D : UIBehaviour, IClipper
+    {
+        protected RectMask2D()
+        {
+        }
+
+        internal Rect canvasRect
+        {
+            get
+            {
+                Canvas canvas = GetComponentInParent<Canvas>();
+                return Clipping.CanvasRect(GetComponent<RectTransform>(), canvas);
+            }
+        }
+
+        // Clips the graphics below it to its rect and its parent masks'.
+        public virtual void PerformClipping()
+        {
+            List<RectMask2D> clippers = new List<RectMask2D>();
+            MaskUtilities.GetRectMasksForClip(this, clippers);
+            bool validRect;
+            Rect clipRect = Clipping.FindCullAndClipWorldRect(clippers, out validRect);
+            foreach (Component component in GetComponentsInChildren<Component>())
+            {
+                IClippable clippable = component as IClippable;
+                if (clippable == null)
+                    continue;
+                clippable.SetClipRect(clipRect, validRect);
+                clippable.Cull(clipRect, validRect);
+            }
+        }
+
+        // Raycasts hit only inside the mask's rect.
+        public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
+        {
+            if (!isActiveAndEnabled)
+                return true;
+            return RectTransformUtility.RectangleContainsScreenPoint(GetComponent<RectTransform>(), sp, eventCamera);
+        }
+    }
+}

@@ -1,0 +1,130 @@
+// Stands in for Unity's UnityEngine.UI.Graphic and MaskableGraphic: a UI element's colour, material, raycast flag,
+// canvas and CanvasRenderer. Nothing is drawn: no mesh rebuild is queued, UpdateMaterial hands the material and
+// texture to the CanvasRenderer, and clipping is kept as state on it.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : UIBehaviour
+    {
+        private static Material s_DefaultUI;
+
+        [SerializeField]
+        protected Material m_Material;
+
+        [SerializeField]
+        private Color m_Color = Color.white;
+
+        [SerializeField]
+        private bool m_RaycastTarget = true;
+
+        [System.NonSerialized]
+        private CanvasRenderer m_CanvasRenderer;
+
+        [System.NonSerialized]
+        private RectTransform m_RectTransform;
+
+        // Unity's "UI/Default" material, made once.
+        public static Material defaultGraphicMaterial
+        {
+            get
+            {
+                if (s_DefaultUI == null)
+                    s_DefaultUI = new Material(Shader.Find("UI/Default"));
+                return s_DefaultUI;
+            }
+        }
+
+        public virtual Color color
+        {
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
+
+        public virtual bool raycastTarget
+        {
+            get { return m_RaycastTarget; }
+            set { m_RaycastTarget = value; }
+        }
+
+        public RectTransform rectTransform
+        {
+            get
+            {
+                if (m_RectTransform == null)
+                    m_RectTransform = GetComponent<RectTransform>();
+                return m_RectTransform;
+            }
+        }
+
+        // The nearest Canvas at or above this object.
+        public Canvas canvas
+        {
+            get { return GetComponentInParent<Canvas>(); }
+        }
+
+        // Unity requires a CanvasRenderer beside every Graphic; it is added when missing.
+        public CanvasRenderer canvasRenderer
+        {
+            get
+            {
+                if (m_CanvasRenderer == null)
+                {
+                    m_CanvasRenderer = GetComponent<CanvasRenderer>();
+                    if (m_CanvasRenderer == null)
+                        m_CanvasRenderer = gameObject.AddComponent<CanvasRenderer>();
+                }
+                return m_CanvasRenderer;
+            }
+        }
+
+        public virtual Material material
+        {
+            get { return m_Material != null ? m_Material : defaultGraphicMaterial; }
+            set { m_Material = value; }
+        }
+
+        public virtual Material materialForRendering
+        {
+            get { return material; }
+        }
+
+        public virtual Texture mainTexture
+        {
+            get { return Texture2D.whiteTexture; }
+        }
+
+        public virtual void SetVerticesDirty()
+        {
+        }
+
+        protected virtual void UpdateGeometry()
+        {
+        }
+
+        protected virtual void UpdateMaterial()
+        {
+            canvasRenderer.materialCount = 1;
+            canvasRenderer.SetMaterial(materialForRendering, 0);
+            canvasRenderer.SetTexture(mainTexture);
+        }
+    }
+
+    public abstract class MaskableGraphic : Graphic, IClippable
+    {
+        // Culled when the clip rect is not valid or does not overlap this graphic's rect on the canvas.
+        public virtual void Cull(Rect clipRect, bool validRect)
+        {
+            bool cull = !validRect || !clipRect.Overlaps(Clipping.CanvasRect(rectTransform, canvas), true);
+            canvasRenderer.cull = cull;
+        }
+
+        public virtual void SetClipRect(Rect clipRect, bool validRect)
+        {
+            if (validRect)
+                canvasRenderer.EnableRectClipping(clipRect);
+            else
+                canvasRenderer.DisableRectClipping();
+        }
+    }
+}
