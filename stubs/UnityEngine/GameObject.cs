@@ -1,0 +1,311 @@
+// Stand-in for Unity's engine API (UnityEngine.GameObject): components, hierarchy activation, placeholders.
+// A placeholder (what Resources.Load gives for a prefab, which is an engine asset and is not here) is a blank object:
+// asked for a component it does not hold, it adds it; a component added to it gets blank placeholders in its null
+// serialized Unity-object fields.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        static readonly List<GameObject> live = new List<GameObject>();
+
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeSelfField = true;
+        internal bool isPlaceholder;
+        Transform transformField;
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name) : this(name, false, true) { }
+
+        public GameObject(string name, params Type[] components) : this(name, false, true)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+
+        internal GameObject(string name, bool rect, bool register)
+        {
+            this.name = name;
+            transformField = rect ? new RectTransform() : new Transform();
+            transformField.name = name;
+            AttachComponent(transformField);
+            live.Add(this);
+        }
+
+        internal static List<GameObject> AllLive() { return new List<GameObject>(live); }
+
+        internal static void ResetAll()
+        {
+            foreach (var go in AllLive()) go.DestroyNow();
+            live.Clear();
+        }
+
+        public Transform transform { get { return transformField; } }
+        public GameObject gameObject { get { return this; } }
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+
+        public bool activeSelf { get { return activeSelfField; } }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (destroyed) return false;
+                for (var t = transformField; t != null; t = t.parent)
+                    if (!t.gameObject.activeSelfField) return false;
+                return true;
+            }
+        }
+
+        public bool CompareTag(string t) { return tag == t; }
+
+        public void SetActive(bool value)
+        {
+            if (activeSelfField == value) return;
+            bool was = activeInHierarchy;
+            activeSelfField = value;
+            if (!was && activeInHierarchy) ActivateTree();
+            else if (was && !activeInHierarchy) DeactivateTree();
+        }
+
+        // runs Awake (once) and OnEnable on the components of an object that has become active in the hierarchy
+        internal void ActivateTree()
+        {
+            if (!activeInHierarchy) return;
+            foreach (var c in components.ToArray()) c.OnBecameActive();
+            foreach (var child in transformField.children.ToArray())
+                if (child.gameObject.activeSelfField) child.gameObject.ActivateTree();
+        }
+
+        internal void DeactivateTree()
+        {
+            foreach (var c in components.ToArray()) c.OnBecameInactive();
+            foreach (var child in transformField.children.ToArray())
+                if (child.gameObject.activeSelfField) child.gameObject.DeactivateTree();
+        }
+
+        internal void AttachComponent(Component c)
+        {
+            c.gameObjectField = this;
+            c.name = name;
+            components.Add(c);
+        }
+
+        internal void ReplaceTransform(RectTransform rt)
+        {
+            var old = transformField;
+            rt.gameObjectField = this;
+            rt.name = name;
+            rt.CopyLocalState(old);
+            var p = old.parent;
+            int index = p != null ? old.GetSiblingIndex() : 0;
+            foreach (var child in old.children.ToArray()) child.AttachTo(rt);
+            if (p != null) { old.Detach(); rt.AttachTo(p); rt.SetSiblingIndex(index); }
+            components[components.IndexOf(old)] = rt;
+            transformField = rt;
+            old.destroyed = true;
+        }
+
+        // ---- components ----
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        public Component AddComponent(Type type)
+        {
+            if (type == typeof(Transform)) return null;
+            if (type == typeof(RectTransform))
+            {
+                if (transformField is RectTransform) return null;
+                var rt = new RectTransform();
+                ReplaceTransform(rt);
+                return rt;
+            }
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var r in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                    if (r != null && !r.IsAbstract && GetComponentNoPlaceholder(r) == null) AddComponent(r);
+            if (type.IsAbstract) return null;
+            var c = (Component)CreateInstance(type);
+            AttachComponent(c);
+            if (isPlaceholder) FillPlaceholderFields(c, 0);
+            if (activeInHierarchy) c.OnBecameActive();
+            return c;
+        }
+
+        const int PlaceholderDepth = 3;
+
+        static void FillPlaceholderFields(Component c, int depth)
+        {
+            foreach (var f in SerializedFields(c.GetType()))
+            {
+                if (f.DeclaringType.Namespace != null && (f.DeclaringType.Namespace.StartsWith("UnityEngine") || f.DeclaringType.Namespace.StartsWith("TMPro"))) continue;
+                if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
+                if ((Object)f.GetValue(c) != null) continue;
+                var ph = Placeholder(f.FieldType, f.Name, c.transform, depth + 1);
+                if (ph != null) f.SetValue(c, ph);
+            }
+        }
+
+        // a blank placeholder of the given type: a GameObject, a component on a new blank child object, or a blank asset
+        internal static Object Placeholder(Type type, string name, Transform parent, int depth)
+        {
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (depth > PlaceholderDepth) return null;
+                var go = new GameObject(name, true, true);
+                go.isPlaceholder = true;
+                if (parent != null) go.transform.AttachTo(parent);
+                if (type == typeof(GameObject)) return go;
+                if (type == typeof(Transform) || type == typeof(RectTransform)) return go.transform;
+                var c = (Component)CreateInstance(type);
+                go.AttachComponent(c);
+                FillPlaceholderFields(c, depth);
+                if (go.activeInHierarchy) c.OnBecameActive();
+                return c;
+            }
+            if (type.IsAbstract) return null;
+            var asset = (Object)CreateInstance(type);
+            asset.name = name;
+            return asset;
+        }
+
+        internal Component GetComponentNoPlaceholder(Type type)
+        {
+            foreach (var c in components)
+                if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+            return null;
+        }
+
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+
+        public Component GetComponent(Type type)
+        {
+            var c = GetComponentNoPlaceholder(type);
+            if (c == null && isPlaceholder && typeof(Component).IsAssignableFrom(type)) c = AddComponent(type);
+            return c;
+        }
+
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = GetComponent<T>();
+            return component != null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            var list = new List<T>();
+            foreach (var c in components)
+                if (c is T && !c.destroyed) list.Add((T)(object)c);
+            return list.ToArray();
+        }
+
+        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            if (includeInactive || activeInHierarchy)
+            {
+                var own = GetComponentNoPlaceholder(typeof(T));
+                if (own != null) return (T)(object)own;
+            }
+            foreach (var child in transformField.children)
+            {
+                var found = child.gameObject.GetComponentInChildrenNoPlaceholder<T>(includeInactive);
+                if (found != null) return found;
+            }
+            if (isPlaceholder) return GetComponent<T>();
+            return default(T);
+        }
+
+        T GetComponentInChildrenNoPlaceholder<T>(bool includeInactive)
+        {
+            if (includeInactive || activeInHierarchy)
+            {
+                var own = GetComponentNoPlaceholder(typeof(T));
+                if (own != null) return (T)(object)own;
+            }
+            foreach (var child in transformField.children)
+            {
+                var found = child.gameObject.GetComponentInChildrenNoPlaceholder<T>(includeInactive);
+                if (found != null) return found;
+            }
+            return default(T);
+        }
+
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var list = new List<T>();
+            CollectInChildren(list, includeInactive);
+            return list.ToArray();
+        }
+
+        void CollectInChildren<T>(List<T> list, bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) return;
+            foreach (var c in components)
+                if (c is T && !c.destroyed) list.Add((T)(object)c);
+            foreach (var child in transformField.children) child.gameObject.CollectInChildren(list, includeInactive);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (var t = transformField; t != null; t = t.parent)
+            {
+                if (!t.gameObject.activeInHierarchy) continue;
+                var c = t.gameObject.GetComponentNoPlaceholder(typeof(T));
+                if (c != null) return (T)(object)c;
+            }
+            if (isPlaceholder) return GetComponent<T>();
+            return default(T);
+        }
+
+        public T[] GetComponentsInParent<T>()
+        {
+            var list = new List<T>();
+            for (var t = transformField; t != null; t = t.parent)
+                list.AddRange(t.gameObject.GetComponents<T>());
+            return list.ToArray();
+        }
+
+        public static GameObject Find(string name)
+        {
+            foreach (var go in live)
+                if (go.name == name && go.activeInHierarchy) return go;
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            foreach (var go in live)
+                if (go.tag == tag && go.activeInHierarchy) return go;
+            return null;
+        }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
+
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (var c in components.ToArray())
+            {
+                var m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (m == null) continue;
+                m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+            }
+        }
+
+        internal override void DestroyNow()
+        {
+            if (destroyed) return;
+            if (activeInHierarchy) DeactivateTree();
+            foreach (var child in transformField.children.ToArray()) child.gameObject.DestroyNow();
+            foreach (var c in components.ToArray()) c.DestroyFromObject();
+            if (transformField.parent != null) transformField.Detach();
+            destroyed = true;
+            live.Remove(this);
+        }
+    }
+}

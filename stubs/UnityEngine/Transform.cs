@@ -1,0 +1,354 @@
+// Stand-in for Unity's engine API (UnityEngine.Transform, RectTransform): hierarchy, siblings, local and world
+// position, rotation and scale (world = parent rotation * (parent lossy scale * local) + parent position);
+// RectTransform keeps anchors, pivot, sizeDelta and anchoredPosition as plain state and computes rect from them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum Space { World = 0, Self = 1 }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal readonly List<Transform> children = new List<Transform>();
+        Transform parentField;
+        internal Vector3 localPositionField;
+        Quaternion localRotationField = Quaternion.identity;
+        Vector3 localScaleField = Vector3.one;
+
+        internal Transform() { }
+
+        internal void CopyLocalState(Transform other)
+        {
+            localPositionField = other.localPositionField;
+            localRotationField = other.localRotationField;
+            localScaleField = other.localScaleField;
+            var rt = this as RectTransform;
+            var ort = other as RectTransform;
+            if (rt != null && ort != null) rt.CopyRectState(ort);
+        }
+
+        // ---- hierarchy ----
+        public Transform parent
+        {
+            get { return parentField; }
+            set { SetParent(value); }
+        }
+
+        public Transform root
+        {
+            get
+            {
+                var t = this;
+                while (t.parentField != null) t = t.parentField;
+                return t;
+            }
+        }
+
+        public int childCount { get { return children.Count; } }
+
+        public Transform GetChild(int index) { return children[index]; }
+
+        public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
+
+        public void SetParent(Transform p) { SetParent(p, true); }
+
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (ReferenceEquals(p, parentField)) return;
+            for (var t = p; t != null; t = t.parentField)
+                if (ReferenceEquals(t, this)) { Debug.LogError("Cannot make a transform its own ancestor"); return; }
+            var wasActive = gameObject.activeInHierarchy;
+            Vector3 pos = position, scale = lossyScale;
+            Quaternion rot = rotation;
+            Detach();
+            AttachTo(p);
+            if (worldPositionStays)
+            {
+                rotation = rot;
+                position = pos;
+                var ps = p != null ? p.lossyScale : Vector3.one;
+                localScaleField = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+            }
+            var nowActive = gameObject.activeInHierarchy;
+            if (!wasActive && nowActive) gameObject.ActivateTree();
+            else if (wasActive && !nowActive) gameObject.DeactivateTree();
+            PlayerLoop.SendMessageInChildren(this, "OnTransformParentChanged");
+        }
+
+        static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
+
+        internal void Detach()
+        {
+            if (parentField != null) parentField.children.Remove(this);
+            parentField = null;
+        }
+
+        internal void AttachTo(Transform p)
+        {
+            parentField = p;
+            if (p != null) p.children.Add(this);
+        }
+
+        public bool IsChildOf(Transform p)
+        {
+            for (var t = this; t != null; t = t.parentField)
+                if (ReferenceEquals(t, p)) return true;
+            return false;
+        }
+
+        public Transform Find(string n)
+        {
+            var parts = n.Split('/');
+            var t = this;
+            foreach (var part in parts)
+            {
+                Transform next = null;
+                foreach (var c in t.children)
+                    if (c.name == part) { next = c; break; }
+                if (next == null) return null;
+                t = next;
+            }
+            return t;
+        }
+
+        public int GetSiblingIndex() { return parentField != null ? parentField.children.IndexOf(this) : 0; }
+
+        public void SetSiblingIndex(int index)
+        {
+            if (parentField == null) return;
+            var list = parentField.children;
+            list.Remove(this);
+            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
+        }
+
+        public void SetAsFirstSibling() { SetSiblingIndex(0); }
+
+        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+
+        public void DetachChildren()
+        {
+            foreach (var c in children.ToArray()) c.SetParent(null);
+        }
+
+        // ---- local state ----
+        public virtual Vector3 localPosition
+        {
+            get { return localPositionField; }
+            set { localPositionField = value; }
+        }
+
+        public Quaternion localRotation
+        {
+            get { return localRotationField; }
+            set { localRotationField = value; }
+        }
+
+        public Vector3 localScale
+        {
+            get { return localScaleField; }
+            set { localScaleField = value; }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return localRotationField.eulerAngles; }
+            set { localRotationField = Quaternion.Euler(value); }
+        }
+
+        // ---- world state ----
+        public Vector3 position
+        {
+            get { return parentField != null ? parentField.TransformPoint(localPosition) : localPosition; }
+            set { localPosition = parentField != null ? parentField.InverseTransformPoint(value) : value; }
+        }
+
+        public Quaternion rotation
+        {
+            get { return parentField != null ? parentField.rotation * localRotationField : localRotationField; }
+            set { localRotationField = parentField != null ? Quaternion.Inverse(parentField.rotation) * value : value; }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 lossyScale
+        {
+            get { return parentField != null ? Vector3.Scale(parentField.lossyScale, localScaleField) : localScaleField; }
+        }
+
+        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            return position + rotation * Vector3.Scale(lossyScale, p);
+        }
+
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            var s = lossyScale;
+            var local = Quaternion.Inverse(rotation) * (p - position);
+            return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
+        }
+
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+        public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
+
+        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            position = relativeTo == Space.World ? position + translation : position + TransformDirection(translation);
+        }
+
+        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
+
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            var q = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self) localRotationField = localRotationField * q;
+            else rotation = q * rotation;
+        }
+
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+
+        public void LookAt(Transform target) { LookAt(target.position); }
+
+        public void LookAt(Vector3 worldPosition)
+        {
+            var d = worldPosition - position;
+            if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, Vector3.up);
+        }
+    }
+
+    public sealed class RectTransform : Transform
+    {
+        Vector2 anchorMinField = new Vector2(0.5f, 0.5f);
+        Vector2 anchorMaxField = new Vector2(0.5f, 0.5f);
+        Vector2 pivotField = new Vector2(0.5f, 0.5f);
+        Vector2 sizeDeltaField = new Vector2(100f, 100f);
+        Vector2 anchoredPositionField;
+
+        internal void CopyRectState(RectTransform o)
+        {
+            anchorMinField = o.anchorMinField;
+            anchorMaxField = o.anchorMaxField;
+            pivotField = o.pivotField;
+            sizeDeltaField = o.sizeDeltaField;
+            anchoredPositionField = o.anchoredPositionField;
+        }
+
+        public Vector2 anchorMin { get { return anchorMinField; } set { anchorMinField = value; } }
+        public Vector2 anchorMax { get { return anchorMaxField; } set { anchorMaxField = value; } }
+        public Vector2 sizeDelta { get { return sizeDeltaField; } set { sizeDeltaField = value; } }
+        public Vector2 anchoredPosition { get { return anchoredPositionField; } set { anchoredPositionField = value; } }
+
+        public Vector3 anchoredPosition3D
+        {
+            get { return new Vector3(anchoredPositionField.x, anchoredPositionField.y, localPositionField.z); }
+            set { anchoredPositionField = value; localPositionField.z = value.z; }
+        }
+
+        public Vector2 pivot { get { return pivotField; } set { pivotField = value; } }
+
+        RectTransform ParentRect { get { return parent as RectTransform; } }
+
+        // the anchor reference point of this rect's pivot, in the parent's local space
+        Vector2 AnchorReference
+        {
+            get
+            {
+                var p = ParentRect;
+                if (p == null) return Vector2.zero;
+                var pr = p.rect;
+                return new Vector2(pr.xMin + pr.width * Mathf.Lerp(anchorMinField.x, anchorMaxField.x, pivotField.x),
+                                   pr.yMin + pr.height * Mathf.Lerp(anchorMinField.y, anchorMaxField.y, pivotField.y));
+            }
+        }
+
+        public override Vector3 localPosition
+        {
+            get
+            {
+                var a = AnchorReference + anchoredPositionField;
+                return new Vector3(a.x, a.y, localPositionField.z);
+            }
+            set
+            {
+                anchoredPositionField = (Vector2)value - AnchorReference;
+                localPositionField = value;
+            }
+        }
+
+        public Rect rect
+        {
+            get
+            {
+                var size = sizeDeltaField;
+                var p = ParentRect;
+                if (p != null)
+                {
+                    var ps = p.rect.size;
+                    size += new Vector2(ps.x * (anchorMaxField.x - anchorMinField.x), ps.y * (anchorMaxField.y - anchorMinField.y));
+                }
+                return new Rect(-pivotField.x * size.x, -pivotField.y * size.y, size.x, size.y);
+            }
+        }
+
+        public Vector2 offsetMin
+        {
+            get { return anchoredPositionField - Vector2.Scale(sizeDeltaField, pivotField); }
+            set
+            {
+                var d = value - offsetMin;
+                sizeDeltaField -= d;
+                anchoredPositionField += Vector2.Scale(d, Vector2.one - pivotField);
+            }
+        }
+
+        public Vector2 offsetMax
+        {
+            get { return anchoredPositionField + Vector2.Scale(sizeDeltaField, Vector2.one - pivotField); }
+            set
+            {
+                var d = value - offsetMax;
+                sizeDeltaField += d;
+                anchoredPositionField += Vector2.Scale(d, pivotField);
+            }
+        }
+
+        public enum Axis { Horizontal = 0, Vertical = 1 }
+
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            var p = ParentRect;
+            int i = (int)axis;
+            float parentSize = p != null ? p.rect.size[i] : 0f;
+            var sd = sizeDeltaField;
+            sd[i] = size - parentSize * (anchorMaxField[i] - anchorMinField[i]);
+            sizeDeltaField = sd;
+        }
+
+        public void GetLocalCorners(Vector3[] corners)
+        {
+            var r = rect;
+            corners[0] = new Vector3(r.xMin, r.yMin, 0f);
+            corners[1] = new Vector3(r.xMin, r.yMax, 0f);
+            corners[2] = new Vector3(r.xMax, r.yMax, 0f);
+            corners[3] = new Vector3(r.xMax, r.yMin, 0f);
+        }
+
+        public void GetWorldCorners(Vector3[] corners)
+        {
+            GetLocalCorners(corners);
+            for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
+        }
+    }
+}
