@@ -8,6 +8,7 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         private static Material s_DefaultUI;
+        private static Texture2D s_WhiteTexture;
 
         [SerializeField]
         protected Material m_Material;
@@ -30,7 +31,11 @@ namespace UnityEngine.UI
             get
             {
                 if (s_DefaultUI == null)
-                    s_DefaultUI = new Material(Shader.Find("UI/Default"));
+                {
+                    Shader shader = new Shader();
+                    shader.name = "UI/Default";
+                    s_DefaultUI = new Material(shader);
+                }
                 return s_DefaultUI;
             }
         }
@@ -89,9 +94,21 @@ namespace UnityEngine.UI
             get { return material; }
         }
 
+        // Unity's 4x4 white texture.
         public virtual Texture mainTexture
         {
-            get { return Texture2D.whiteTexture; }
+            get
+            {
+                if (s_WhiteTexture == null)
+                {
+                    s_WhiteTexture = new Texture2D(4, 4);
+                    Color[] white = new Color[16];
+                    for (int i = 0; i < white.Length; i++)
+                        white[i] = Color.white;
+                    s_WhiteTexture.SetPixels(white);
+                }
+                return s_WhiteTexture;
+            }
         }
 
         public virtual void SetVerticesDirty()
