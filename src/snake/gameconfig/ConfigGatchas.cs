@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using snake.protobuf;
+using protobuf;
 using snake.game.model;
 
 namespace snake.gameconfig {

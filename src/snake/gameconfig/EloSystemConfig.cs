@@ -3,7 +3,7 @@ using pbc = global::Google.Protobuf.Collections;
 using System;
 using System.Collections.Generic;
 
-using snake.protobuf;
+using protobuf;
 
 namespace snake.gameconfig {
 	/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ICSharpCode.SharpZipLib.Checksums;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using snake.game.model;

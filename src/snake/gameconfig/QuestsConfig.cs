@@ -10,7 +10,7 @@ namespace snake.gameconfig
 	/// </summary>
 	public class QuestsConfig : IMessage<QuestsConfig>, IMessage, System.IEquatable<QuestsConfig>, IDeepCloneable<QuestsConfig>
 	{
-		public static FieldMeta<string> requiredQuestsMeta = new FieldMeta<string>(false, 2u, WireFormat.WireType.LengthDelimited, new StringMessageCodec());
+		public static FieldMeta<string> requiredQuestsMeta = new FieldMeta<string>(false, 2, WireFormat.WireType.LengthDelimited, new StringMessageCodec());
 
 		public int totalNumberOfQuestsPerPeriod;
 
@@ -141,10 +141,10 @@ namespace snake.gameconfig
 				default:
 					input.SkipLastField();
 					break;
-				case 1u:
+				case 1:
 					totalNumberOfQuestsPerPeriod = input.ReadInt32();
 					break;
-				case 2u:
+				case 2:
 					FieldCodec.ReadInto(input, requiredQuestsMeta, delegate(string v)
 					{
 						// Each occurrence of field 2 appends, so ids repeated in the data stay
@@ -152,7 +152,7 @@ namespace snake.gameconfig
 						requiredQuests.Add(v);
 					});
 					break;
-				case 3u:
+				case 3:
 					hoursBetweenQuestsReset = input.ReadInt32();
 					break;
 				}

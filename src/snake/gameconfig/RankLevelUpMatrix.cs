@@ -9,7 +9,7 @@ namespace snake.gameconfig
 	/// </summary>
 	public class RankLevelUpMatrix : IMessage<RankLevelUpMatrix>, IMessage, System.IEquatable<RankLevelUpMatrix>, IDeepCloneable<RankLevelUpMatrix>
 	{
-		public static FieldMeta<global::snake.gameconfig.requirements.Requirement> requirementsMeta = new FieldMeta<global::snake.gameconfig.requirements.Requirement>(false, 10u, WireFormat.WireType.LengthDelimited, new PolyMessageClassCodec<global::snake.gameconfig.requirements.Requirement>(global::snake.gameconfig.requirements.RequirementFieldReader.instance));
+		public static FieldMeta<global::snake.gameconfig.requirements.Requirement> requirementsMeta = new FieldMeta<global::snake.gameconfig.requirements.Requirement>(false, 10, WireFormat.WireType.LengthDelimited, new PolyMessageClassCodec<global::snake.gameconfig.requirements.Requirement>(global::snake.gameconfig.requirements.RequirementFieldReader.instance));
 
 		public List<global::snake.gameconfig.requirements.Requirement> requirements = new List<global::snake.gameconfig.requirements.Requirement>();
 
@@ -181,19 +181,19 @@ namespace snake.gameconfig
 				default:
 					input.SkipLastField();
 					break;
-				case 1u:
+				case 1:
 					rankLevel = input.ReadString();
 					break;
-				case 2u:
+				case 2:
 					cost = input.ReadInt32();
 					break;
-				case 3u:
+				case 3:
 					piecesRequired = input.ReadInt32();
 					break;
-				case 4u:
+				case 4:
 					xpReward = input.ReadInt32();
 					break;
-				case 10u:
+				case 10:
 					// Each field-10 entry appends one requirement; an unrecognised type arrives as
 					// an unknown requirement.
 					FieldCodec.ReadInto(input, requirementsMeta, delegate(global::snake.gameconfig.requirements.Requirement v)

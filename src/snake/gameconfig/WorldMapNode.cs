@@ -74,11 +74,11 @@ namespace snake.gameconfig
 		/// be used in WriteTo, CalculateSize and the case in ReadFrom, or entries will be lost or
 		/// land in the wrong list.
 		/// </summary>
-		public static protobuf.FieldMeta<string> easyMapLevelsMeta = new protobuf.FieldMeta<string>(false, (uint)(6), Google.Protobuf.WireFormat.WireType.LengthDelimited, new protobuf.StringMessageCodec());
+		public static protobuf.FieldMeta<string> easyMapLevelsMeta = new protobuf.FieldMeta<string>(false, 6, Google.Protobuf.WireFormat.WireType.LengthDelimited, new protobuf.StringMessageCodec());
 
-		public static protobuf.FieldMeta<string> hardMapLevelsMeta = new protobuf.FieldMeta<string>(false, (uint)(7), Google.Protobuf.WireFormat.WireType.LengthDelimited, new protobuf.StringMessageCodec());
+		public static protobuf.FieldMeta<string> hardMapLevelsMeta = new protobuf.FieldMeta<string>(false, 7, Google.Protobuf.WireFormat.WireType.LengthDelimited, new protobuf.StringMessageCodec());
 
-		public static protobuf.FieldMeta<string> hellMapLevelsMeta = new protobuf.FieldMeta<string>(false, (uint)(8), Google.Protobuf.WireFormat.WireType.LengthDelimited, new protobuf.StringMessageCodec());
+		public static protobuf.FieldMeta<string> hellMapLevelsMeta = new protobuf.FieldMeta<string>(false, 8, Google.Protobuf.WireFormat.WireType.LengthDelimited, new protobuf.StringMessageCodec());
 
 		public static protobuf.FieldMeta<game.model.Currency> rewardsForCollectingMaxCoinsMeta = new protobuf.FieldMeta<game.model.Currency>(false, 19, Google.Protobuf.WireFormat.WireType.LengthDelimited, new protobuf.MessageClassCodec<game.model.Currency> (() => { return new game.model.Currency(); }));
 

@@ -5,7 +5,6 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
-using protobuf = global::protobuf;
 namespace snake.model {
   #region Messages
   
@@ -27,7 +26,7 @@ namespace snake.model {
       this.firstTime = other.firstTime;
       
       if (other.template != null) {
-        template = protobuf::Cloner.Clone(other.template);
+        template = global::protobuf.Cloner.Clone(other.template);
       } else {
         template = null;
       }
@@ -63,7 +62,7 @@ namespace snake.model {
         return true;
       }
       if (firstTime != other.firstTime) return false;
-      if (!protobuf::Comparator.Equals(template, other.template)) return false;
+      if (!global::protobuf.Comparator.Equals(template, other.template)) return false;
       return true;
     }
     
@@ -156,7 +155,7 @@ namespace snake.model {
       this.firstTime = other.firstTime;
       
       if (other.template != null) {
-        template = protobuf::Cloner.Clone(other.template);
+        template = global::protobuf.Cloner.Clone(other.template);
       } else {
         template = null;
       }
@@ -272,7 +271,7 @@ namespace snake.model {
         return true;
       }
       if (firstTime != other.firstTime) return false;
-      if (!protobuf::Comparator.Equals(template, other.template)) return false;
+      if (!global::protobuf.Comparator.Equals(template, other.template)) return false;
       if (lastChangeDirectionTick != other.lastChangeDirectionTick) return false;
       return true;
     }
@@ -554,13 +553,13 @@ namespace snake.model {
       this.firstTime = other.firstTime;
       
       if (other.condition != null) {
-        condition = protobuf::Cloner.Clone(other.condition);
+        condition = global::protobuf.Cloner.Clone(other.condition);
       } else {
         condition = null;
       }
       
       if (other.behaviour != null) {
-        behaviour = protobuf::Cloner.Clone(other.behaviour);
+        behaviour = global::protobuf.Cloner.Clone(other.behaviour);
       } else {
         behaviour = null;
       }
@@ -595,8 +594,8 @@ namespace snake.model {
         return true;
       }
       if (firstTime != other.firstTime) return false;
-      if (!protobuf::Comparator.Equals(condition, other.condition)) return false;
-      if (!protobuf::Comparator.Equals(behaviour, other.behaviour)) return false;
+      if (!global::protobuf.Comparator.Equals(condition, other.condition)) return false;
+      if (!global::protobuf.Comparator.Equals(behaviour, other.behaviour)) return false;
       return true;
     }
     
@@ -613,21 +612,21 @@ namespace snake.model {
         output.WriteRawTag(162, 6);
         // Children are written through PolyMessageBuilder so that their concrete subtype is kept
         // in the stream.
-        output.WriteMessage(new protobuf::PolyMessageBuilder<BehaviourConditionTO>(condition, BehaviourConditionTOFieldReader.instance));
+        output.WriteMessage(new global::protobuf.PolyMessageBuilder<BehaviourConditionTO>(condition, BehaviourConditionTOFieldReader.instance));
       }
       if (behaviour != null) {
         output.WriteRawTag(170, 6);
-        output.WriteMessage(new protobuf::PolyMessageBuilder<BehaviourTO>(behaviour, BehaviourTOFieldReader.instance));
+        output.WriteMessage(new global::protobuf.PolyMessageBuilder<BehaviourTO>(behaviour, BehaviourTOFieldReader.instance));
       }
     }
     
     public override int CalculateSubMessageSize() {
       int subSize = 0;
       if (condition != null) {
-        subSize += 2 + pb::CodedOutputStream.ComputeMessageSize(new protobuf::PolyMessageBuilder<BehaviourConditionTO>(condition, BehaviourConditionTOFieldReader.instance));
+        subSize += 2 + pb::CodedOutputStream.ComputeMessageSize(new global::protobuf.PolyMessageBuilder<BehaviourConditionTO>(condition, BehaviourConditionTOFieldReader.instance));
       }
       if (behaviour != null) {
-        subSize += 2 + pb::CodedOutputStream.ComputeMessageSize(new protobuf::PolyMessageBuilder<BehaviourTO>(behaviour, BehaviourTOFieldReader.instance));
+        subSize += 2 + pb::CodedOutputStream.ComputeMessageSize(new global::protobuf.PolyMessageBuilder<BehaviourTO>(behaviour, BehaviourTOFieldReader.instance));
       }
       return subSize;
     }
@@ -641,10 +640,10 @@ namespace snake.model {
       if (other.condition != null) {
         // Unlike template merges, polymorphic children are replaced by a clone, not merged field
         // by field.
-        condition = protobuf::Cloner.Clone(other.condition);
+        condition = global::protobuf.Cloner.Clone(other.condition);
       }
       if (other.behaviour != null) {
-        behaviour = protobuf::Cloner.Clone(other.behaviour);
+        behaviour = global::protobuf.Cloner.Clone(other.behaviour);
       }
     }
     
@@ -660,13 +659,13 @@ namespace snake.model {
           break;
         }
         case 100: {
-          var builder = new protobuf::PolyMessageBuilder<BehaviourConditionTO>(BehaviourConditionTOFieldReader.instance);
+          var builder = new global::protobuf.PolyMessageBuilder<BehaviourConditionTO>(BehaviourConditionTOFieldReader.instance);
           input.ReadMessage(builder);
           condition = builder.GetMessage();
           break;
         }
         case 101: {
-          var builder = new protobuf::PolyMessageBuilder<BehaviourTO>(BehaviourTOFieldReader.instance);
+          var builder = new global::protobuf.PolyMessageBuilder<BehaviourTO>(BehaviourTOFieldReader.instance);
           input.ReadMessage(builder);
           behaviour = builder.GetMessage();
           break;
@@ -684,16 +683,16 @@ namespace snake.model {
     public delegate BehaviourReturnCode NestedBehave(int index);
     
     public scg::List<BehaviourTO> behaviour = new scg::List<BehaviourTO>();
-    public static protobuf::FieldMeta<BehaviourTO> behaviourMeta = new protobuf::FieldMeta<BehaviourTO>(false, 101, pb::WireFormat.WireType.LengthDelimited, new protobuf::PolyMessageClassCodec<BehaviourTO>(BehaviourTOFieldReader.instance));
+    public static global::protobuf.FieldMeta<BehaviourTO> behaviourMeta = new global::protobuf.FieldMeta<BehaviourTO>(false, 101, pb::WireFormat.WireType.LengthDelimited, new global::protobuf.PolyMessageClassCodec<BehaviourTO>(BehaviourTOFieldReader.instance));
     public RandomSelectorBehaviourTO() {
     }
     
     public RandomSelectorBehaviourTO(RandomSelectorBehaviourTO other) : this() {
       this.firstTime = other.firstTime;
       
-      this.behaviour = protobuf::Cloner.Clone(other.behaviour);
+      this.behaviour = global::protobuf.Cloner.Clone(other.behaviour);
       if (other.template != null) {
-        template = protobuf::Cloner.Clone(other.template);
+        template = global::protobuf.Cloner.Clone(other.template);
       } else {
         template = null;
       }
@@ -744,8 +743,8 @@ namespace snake.model {
         return true;
       }
       if (firstTime != other.firstTime) return false;
-      if(!protobuf::Comparator.Equals(behaviour, other.behaviour)) return false;
-      if (!protobuf::Comparator.Equals(template, other.template)) return false;
+      if(!global::protobuf.Comparator.Equals(behaviour, other.behaviour)) return false;
+      if (!global::protobuf.Comparator.Equals(template, other.template)) return false;
       return true;
     }
     
@@ -759,7 +758,7 @@ namespace snake.model {
     }
     
     public override void WriteSubMessageTo(pb::CodedOutputStream output) {
-      protobuf::FieldCodec.WriteTo<BehaviourTO>(output, behaviourMeta, behaviour);
+      global::protobuf.FieldCodec.WriteTo<BehaviourTO>(output, behaviourMeta, behaviour);
       if (template != null) {
         // Tag bytes 178, 6 encode field 102 as length-delimited: (102 << 3) | 2 = 818.
         output.WriteRawTag(178, 6);
@@ -769,7 +768,7 @@ namespace snake.model {
     
     public override int CalculateSubMessageSize() {
       int subSize = 0;
-      subSize += protobuf::FieldCodec.CalculateSize<BehaviourTO>(behaviourMeta, behaviour);
+      subSize += global::protobuf.FieldCodec.CalculateSize<BehaviourTO>(behaviourMeta, behaviour);
       if (template != null) {
         subSize += 2 + pb::CodedOutputStream.ComputeMessageSize(template);
       }
@@ -805,7 +804,7 @@ namespace snake.model {
         }
         case 101: {
           // Field 101 is repeated. Each occurrence adds one child.
-          protobuf::FieldCodec.ReadInto<BehaviourTO>(input, behaviourMeta, delegate (BehaviourTO v) { behaviour.Add(v); });
+          global::protobuf.FieldCodec.ReadInto<BehaviourTO>(input, behaviourMeta, delegate (BehaviourTO v) { behaviour.Add(v); });
           break;
         }
         case 102: {

@@ -250,7 +250,7 @@ namespace snake.game.model
             uint num2;
             while ((num2 = input.ReadTag()) != 0)
             {
-                uint num = WireFormat.GetTagFieldNumber(num2);
+                int num = WireFormat.GetTagFieldNumber(num2);
                 switch (num)
                 {
                     case 1:

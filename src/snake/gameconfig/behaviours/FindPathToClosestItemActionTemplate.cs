@@ -1,6 +1,5 @@
 namespace snake.gameconfig.behaviours
 {
-	using pumpkin.model;
 	using System;
 	using System.Collections.Generic;
 	using Google.Protobuf;
@@ -37,7 +36,7 @@ namespace snake.gameconfig.behaviours
 		/// Repeated message field 100, written length-delimited; the codec builds each element
 		/// through the parameterless constructor.
 		/// </summary>
-		public static pumpkin.protobuf.FieldMeta<ConditionalItemTemplate> conditionalItemsMeta = new pumpkin.protobuf.FieldMeta<ConditionalItemTemplate>(false, 100, WireFormat.WireType.LengthDelimited, new pumpkin.protobuf.MessageClassCodec<ConditionalItemTemplate>(()=>{ return new ConditionalItemTemplate(); }));
+		public static protobuf.FieldMeta<ConditionalItemTemplate> conditionalItemsMeta = new protobuf.FieldMeta<ConditionalItemTemplate>(false, 100, WireFormat.WireType.LengthDelimited, new protobuf.MessageClassCodec<ConditionalItemTemplate>(()=>{ return new ConditionalItemTemplate(); }));
 		public List<ConditionalItemTemplate> conditionalItems = new List<ConditionalItemTemplate>();
 
 		public FindPathToClosestItemActionTemplate Clone() {
@@ -56,7 +55,7 @@ namespace snake.gameconfig.behaviours
 		{
 			// The list is replaced, not appended to, so the copy starts with exactly the source's
 			// entries.
-			conditionalItems = pumpkin.protobuf.Cloner.Clone(other.conditionalItems);
+			conditionalItems = protobuf.Cloner.Clone(other.conditionalItems);
 		}
 
 		public override bool Equals(object other){
@@ -67,7 +66,7 @@ namespace snake.gameconfig.behaviours
 			if(ReferenceEquals(other, null))return false;
 			if(ReferenceEquals(other, this))return true;
 			// Lists are compared with the library comparator rather than by reference.
-			if(!pumpkin.protobuf.Comparator.Equals(conditionalItems, other.conditionalItems))return false;
+			if(!protobuf.Comparator.Equals(conditionalItems, other.conditionalItems))return false;
 			return true;
 		}
 
@@ -79,13 +78,13 @@ namespace snake.gameconfig.behaviours
 
 		public override void WriteSubMessageTo(CodedOutputStream output)
 		{
-				pumpkin.protobuf.FieldCodec.WriteTo<ConditionalItemTemplate>(output, conditionalItemsMeta, conditionalItems);
+				protobuf.FieldCodec.WriteTo<ConditionalItemTemplate>(output, conditionalItemsMeta, conditionalItems);
 		}
 
 		public override int CalculateSubMessageSize()
 		{
 			int size = 0;
-			size += pumpkin.protobuf.FieldCodec.CalculateSize<ConditionalItemTemplate>(conditionalItemsMeta, conditionalItems);
+			size += protobuf.FieldCodec.CalculateSize<ConditionalItemTemplate>(conditionalItemsMeta, conditionalItems);
 			return size;
 		}
 
@@ -108,7 +107,7 @@ namespace snake.gameconfig.behaviours
 			// Every field-100 record adds one entry, so order in the data is kept and duplicates
 			// stay.
 			case 100:
-				pumpkin.protobuf.FieldCodec.ReadInto<ConditionalItemTemplate>(input, conditionalItemsMeta, (v)=>{ conditionalItems.Add(v); });
+				protobuf.FieldCodec.ReadInto<ConditionalItemTemplate>(input, conditionalItemsMeta, (v)=>{ conditionalItems.Add(v); });
 				break;
 			default:
 				// Unknown fields are skipped, so data with extra fields still loads.

@@ -1,6 +1,5 @@
 namespace snake.gameconfig.behaviours
 {
-	using pumpkin.model;
 	using System;
 	using Google.Protobuf;
 	using Google.Protobuf.Collections;
@@ -44,7 +43,7 @@ namespace snake.gameconfig.behaviours
 		public bool Equals(FindPathToItemActionTemplate other){
 			if(ReferenceEquals(other, null))return false;
 			if(ReferenceEquals(other, this))return true;
-			if(!pumpkin.protobuf.Comparator.Equals(itemTemplateId, other.itemTemplateId))return false;
+			if(!protobuf.Comparator.Equals(itemTemplateId, other.itemTemplateId))return false;
 			return true;
 		}
 

@@ -1,6 +1,5 @@
 namespace snake.gameconfig.behaviours
 {
-	using pumpkin.model;
 	using System;
 	using Google.Protobuf;
 	using Google.Protobuf.Collections;
@@ -41,7 +40,7 @@ namespace snake.gameconfig.behaviours
 		{
 			if (other.behaviour != null) {
 				// A deep copy, so edits to the copy's child do not reach the source.
-				behaviour = pumpkin.protobuf.Cloner.Clone(other.behaviour);
+				behaviour = protobuf.Cloner.Clone(other.behaviour);
 			}
 			else {
 				behaviour = null;
@@ -57,7 +56,7 @@ namespace snake.gameconfig.behaviours
 			if(ReferenceEquals(other, this))return true;
 
 			// Children are compared by value through the comparator, not by reference.
-			if(!pumpkin.protobuf.Comparator.Equals(behaviour, other.behaviour))return false;
+			if(!protobuf.Comparator.Equals(behaviour, other.behaviour))return false;
 			return true;
 		}
 
@@ -74,7 +73,7 @@ namespace snake.gameconfig.behaviours
 				// rebuild the right subtype and not just the base type.
 				BehaviourTemplateFieldReader __behaviourTemplateFieldReader__ = BehaviourTemplateFieldReader.instance;
 				output.WriteTag(1, WireFormat.WireType.LengthDelimited);
-				output.WriteMessage(new pumpkin.protobuf.PolyMessageBuilder<BehaviourTemplate>(behaviour, __behaviourTemplateFieldReader__));
+				output.WriteMessage(new protobuf.PolyMessageBuilder<BehaviourTemplate>(behaviour, __behaviourTemplateFieldReader__));
 			}
 		}
 
@@ -86,7 +85,7 @@ namespace snake.gameconfig.behaviours
 				
 				// Must build the same polymorphic wrapper as the write, or the size will not match
 				// the bytes written.
-				size += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeMessageSize(new pumpkin.protobuf.PolyMessageBuilder<BehaviourTemplate>(behaviour, __behaviourTemplateFieldReader__));
+				size += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeMessageSize(new protobuf.PolyMessageBuilder<BehaviourTemplate>(behaviour, __behaviourTemplateFieldReader__));
 			}
 			return size;
 		}
@@ -97,7 +96,7 @@ namespace snake.gameconfig.behaviours
 			}
 			// A null child in the source keeps the current child instead of clearing it.
 			if (other.behaviour != null) {
-				behaviour = pumpkin.protobuf.Cloner.Clone(other.behaviour);
+				behaviour = protobuf.Cloner.Clone(other.behaviour);
 			}
 		}
 
@@ -111,7 +110,7 @@ namespace snake.gameconfig.behaviours
 				
 
 // The field reader picks the concrete template type while the nested message is read.
-pumpkin.protobuf.PolyMessageBuilder<BehaviourTemplate> __behaviourTemplate__ = new pumpkin.protobuf.PolyMessageBuilder<BehaviourTemplate>(__behaviourTemplateFieldReader__);
+protobuf.PolyMessageBuilder<BehaviourTemplate> __behaviourTemplate__ = new protobuf.PolyMessageBuilder<BehaviourTemplate>(__behaviourTemplateFieldReader__);
 			input.ReadMessage(__behaviourTemplate__);
 			behaviour = __behaviourTemplate__.GetMessage();
 				break;

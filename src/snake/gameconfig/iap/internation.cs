@@ -1,5 +1,4 @@
 using System;
-using ICSharpCode.SharpZipLib.Checksums;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using snake.game.model;

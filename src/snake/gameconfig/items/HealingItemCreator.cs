@@ -1,4 +1,3 @@
-using ICSharpCode.SharpZipLib.Checksums;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using snake.game.model;

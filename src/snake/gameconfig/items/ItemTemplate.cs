@@ -324,8 +324,8 @@ namespace snake.gameconfig.items
       return hash;
     }
 
-    public static FieldMeta<string> itemIdsMeta = new FieldMeta<string>(repeat: false, fieldNumber: 101, wireType: WireFormat.WireType.LengthDelimited, fieldCodec: new StringMessageCodec());
-    public static FieldMeta<string> badItemIdsMeta = new FieldMeta<string>(repeat: false, fieldNumber: 102, wireType: WireFormat.WireType.LengthDelimited, fieldCodec: new StringMessageCodec());
+    public static FieldMeta<string> itemIdsMeta = new FieldMeta<string>(isPacked: false, fieldNumber: 101, wireType: WireFormat.WireType.LengthDelimited, codec: new StringMessageCodec());
+    public static FieldMeta<string> badItemIdsMeta = new FieldMeta<string>(isPacked: false, fieldNumber: 102, wireType: WireFormat.WireType.LengthDelimited, codec: new StringMessageCodec());
 
     public override void WriteSubMessageTo(CodedOutputStream output) {
       protobuf.FieldCodec.WriteTo(output, itemIdsMeta, itemIds);

@@ -101,7 +101,7 @@ namespace snake.gameconfig.requirements
 				default:
 					input.SkipLastField();
 					break;
-				case 12u:
+				case 12:
 					level = input.ReadInt32();
 					break;
 				}

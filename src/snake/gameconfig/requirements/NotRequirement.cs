@@ -112,7 +112,7 @@ namespace snake.gameconfig.requirements
 				default:
 					input.SkipLastField();
 					break;
-				case 10u:
+				case 10:
 				{
 					PolyMessageBuilder<global::snake.gameconfig.requirements.Requirement> polyMessageBuilder = new PolyMessageBuilder<global::snake.gameconfig.requirements.Requirement>(global::snake.gameconfig.requirements.RequirementFieldReader.instance);
 					input.ReadMessage(polyMessageBuilder);

@@ -9,7 +9,7 @@ namespace snake.gameconfig.requirements
 	/// </summary>
 	public class OrRequirement : global::snake.gameconfig.requirements.Requirement, IMessage<OrRequirement>, IMessage, System.IEquatable<OrRequirement>, IDeepCloneable<OrRequirement>
 	{
-		public static FieldMeta<global::snake.gameconfig.requirements.Requirement> requirementsMeta = new FieldMeta<global::snake.gameconfig.requirements.Requirement>(false, 10u, WireFormat.WireType.LengthDelimited, new PolyMessageClassCodec<global::snake.gameconfig.requirements.Requirement>(global::snake.gameconfig.requirements.RequirementFieldReader.instance));
+		public static FieldMeta<global::snake.gameconfig.requirements.Requirement> requirementsMeta = new FieldMeta<global::snake.gameconfig.requirements.Requirement>(false, 10, WireFormat.WireType.LengthDelimited, new PolyMessageClassCodec<global::snake.gameconfig.requirements.Requirement>(global::snake.gameconfig.requirements.RequirementFieldReader.instance));
 
 		public List<global::snake.gameconfig.requirements.Requirement> requirements = new List<global::snake.gameconfig.requirements.Requirement>();
 
@@ -94,7 +94,7 @@ namespace snake.gameconfig.requirements
 				default:
 					input.SkipLastField();
 					break;
-				case 10u:
+				case 10:
 					FieldCodec.ReadInto(input, requirementsMeta, delegate(global::snake.gameconfig.requirements.Requirement v)
 					{
 						requirements.Add(v);

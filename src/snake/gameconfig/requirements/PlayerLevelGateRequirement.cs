@@ -101,7 +101,7 @@ namespace snake.gameconfig.requirements
 				default:
 					input.SkipLastField();
 					break;
-				case 10u:
+				case 10:
 					level = input.ReadInt32();
 					break;
 				}

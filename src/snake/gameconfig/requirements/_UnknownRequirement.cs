@@ -126,10 +126,10 @@ namespace snake.gameconfig.requirements
 				default:
 					input.SkipLastField();
 					break;
-				case 999999u:
+				case 999999:
 					_inheritanceType = input.ReadInt32();
 					break;
-				case 999998u:
+				case 999998:
 					_inheritanceBytes = input.ReadBytesArray();
 					break;
 				}

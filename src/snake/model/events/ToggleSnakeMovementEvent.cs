@@ -9,7 +9,7 @@ namespace snake.model.events {
 
     public ToggleSnakeMovementEvent(ToggleSnakeMovementEvent other) : this() {
       tickNum = other.tickNum;
-      eventKey = other.eventKey != null ? global::snake.protobuf.Cloner.Clone<EventKey>(other.eventKey) : null;
+      eventKey = other.eventKey != null ? global::protobuf.Cloner.Clone<EventKey>(other.eventKey) : null;
       rejected = other.rejected;
     }
 
@@ -40,7 +40,7 @@ namespace snake.model.events {
         return true;
       }
       if (tickNum != other.tickNum) return false;
-      if (!global::snake.protobuf.Comparator.Equals<EventKey>(eventKey, other.eventKey)) return false;
+      if (!global::protobuf.Comparator.Equals<EventKey>(eventKey, other.eventKey)) return false;
       if (rejected != other.rejected) return false;
       return true;
     }

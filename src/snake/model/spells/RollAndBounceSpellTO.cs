@@ -22,7 +22,7 @@ namespace snake.model.spells
 		/// WriteSubMessageTo, CalculateSubMessageSize and ReadFrom, or the size and the written
 		/// bytes stop agreeing.
 		/// </summary>
-		public static FieldMeta<int> heroesToHideSnakeIndexesMeta = new FieldMeta<int>(false, 103u, WireFormat.WireType.Varint, new Int32MessageCodec());
+		public static FieldMeta<int> heroesToHideSnakeIndexesMeta = new FieldMeta<int>(false, 103, WireFormat.WireType.Varint, new Int32MessageCodec());
 		public int speedBoostEndTick;
 		public List<int> heroesToHideSnakeIndexes = new List<int>();
 		public bool areSpellEffectsApplied;
@@ -398,34 +398,34 @@ namespace snake.model.spells
 		{
 			if (this.speedBoostEndTick != 0)
 			{
-				output.WriteTag(101u, WireFormat.WireType.Varint);
+				output.WriteTag(101, WireFormat.WireType.Varint);
 				output.WriteInt32(this.speedBoostEndTick);
 			}
 			FieldCodec.WriteTo<int>(output, RollAndBounceSpellTO.heroesToHideSnakeIndexesMeta, this.heroesToHideSnakeIndexes);
 			if (this.areSpellEffectsApplied)
 			{
-				output.WriteTag(104u, WireFormat.WireType.Varint);
+				output.WriteTag(104, WireFormat.WireType.Varint);
 				output.WriteBool(this.areSpellEffectsApplied);
 			}
 			// An empty string is still written. Only null is skipped.
 			if (this.rollingHeroOriginalPrefab != null)
 			{
-				output.WriteTag(106u, WireFormat.WireType.LengthDelimited);
+				output.WriteTag(106, WireFormat.WireType.LengthDelimited);
 				output.WriteString(this.rollingHeroOriginalPrefab);
 			}
 			if (this.currentNumberOfBounces != 0)
 			{
-				output.WriteTag(107u, WireFormat.WireType.Varint);
+				output.WriteTag(107, WireFormat.WireType.Varint);
 				output.WriteInt32(this.currentNumberOfBounces);
 			}
 			if (this.nextTickToBecomeAvailable != 0)
 			{
-				output.WriteTag(108u, WireFormat.WireType.Varint);
+				output.WriteTag(108, WireFormat.WireType.Varint);
 				output.WriteInt32(this.nextTickToBecomeAvailable);
 			}
 			if (this.isBlinking)
 			{
-				output.WriteTag(109u, WireFormat.WireType.Varint);
+				output.WriteTag(109, WireFormat.WireType.Varint);
 				output.WriteBool(this.isBlinking);
 			}
 		}
@@ -434,28 +434,28 @@ namespace snake.model.spells
 			int num = 0;
 			if (this.speedBoostEndTick != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(101u) + CodedOutputStream.ComputeInt32Size(this.speedBoostEndTick);
+				num += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeInt32Size(this.speedBoostEndTick);
 			}
 			num += FieldCodec.CalculateSize<int>(RollAndBounceSpellTO.heroesToHideSnakeIndexesMeta, this.heroesToHideSnakeIndexes);
 			if (this.areSpellEffectsApplied)
 			{
-				num += CodedOutputStream.ComputeTagSize(104u) + CodedOutputStream.ComputeBoolSize(this.areSpellEffectsApplied);
+				num += CodedOutputStream.ComputeTagSize(104) + CodedOutputStream.ComputeBoolSize(this.areSpellEffectsApplied);
 			}
 			if (this.rollingHeroOriginalPrefab != null)
 			{
-				num += CodedOutputStream.ComputeTagSize(106u) + CodedOutputStream.ComputeStringSize(this.rollingHeroOriginalPrefab);
+				num += CodedOutputStream.ComputeTagSize(106) + CodedOutputStream.ComputeStringSize(this.rollingHeroOriginalPrefab);
 			}
 			if (this.currentNumberOfBounces != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(107u) + CodedOutputStream.ComputeInt32Size(this.currentNumberOfBounces);
+				num += CodedOutputStream.ComputeTagSize(107) + CodedOutputStream.ComputeInt32Size(this.currentNumberOfBounces);
 			}
 			if (this.nextTickToBecomeAvailable != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(108u) + CodedOutputStream.ComputeInt32Size(this.nextTickToBecomeAvailable);
+				num += CodedOutputStream.ComputeTagSize(108) + CodedOutputStream.ComputeInt32Size(this.nextTickToBecomeAvailable);
 			}
 			if (this.isBlinking)
 			{
-				num += CodedOutputStream.ComputeTagSize(109u) + CodedOutputStream.ComputeBoolSize(this.isBlinking);
+				num += CodedOutputStream.ComputeTagSize(109) + CodedOutputStream.ComputeBoolSize(this.isBlinking);
 			}
 			return num;
 		}
@@ -495,34 +495,34 @@ namespace snake.model.spells
 				default:
 					input.SkipLastField();
 					break;
-				case 1u:
+				case 1:
 					this.remainingTicks = input.ReadInt32();
 					break;
-				case 2u:
+				case 2:
 					this.templateId = input.ReadString();
 					break;
-				case 3u:
+				case 3:
 					this.mappedOwnerPlayerId = input.ReadInt32();
 					break;
-				case 5u:
+				case 5:
 					this.spellCasterHeroTemplateId = input.ReadString();
 					break;
-				case 6u:
+				case 6:
 					this.spellCasterHeroId = input.ReadInt32();
 					break;
-				case 7u:
+				case 7:
 					this.spellCasterSnakeId = input.ReadInt32();
 					break;
-				case 8u:
+				case 8:
 					this.spellTriggeredAtTick = input.ReadInt32();
 					break;
-				case 9u:
+				case 9:
 					this.spellLevel = input.ReadInt32();
 					break;
-				case 101u:
+				case 101:
 					this.speedBoostEndTick = input.ReadInt32();
 					break;
-				case 103u:
+				case 103:
 					// Each decoded id is appended, so reading into an instance that is not empty
 					// keeps its old ids.
 					FieldCodec.ReadInto<int>(input, RollAndBounceSpellTO.heroesToHideSnakeIndexesMeta, delegate(int v)
@@ -530,19 +530,19 @@ namespace snake.model.spells
 						this.heroesToHideSnakeIndexes.Add(v);
 					});
 					break;
-				case 104u:
+				case 104:
 					this.areSpellEffectsApplied = input.ReadBool();
 					break;
-				case 106u:
+				case 106:
 					this.rollingHeroOriginalPrefab = input.ReadString();
 					break;
-				case 107u:
+				case 107:
 					this.currentNumberOfBounces = input.ReadInt32();
 					break;
-				case 108u:
+				case 108:
 					this.nextTickToBecomeAvailable = input.ReadInt32();
 					break;
-				case 109u:
+				case 109:
 					this.isBlinking = input.ReadBool();
 					break;
 				}

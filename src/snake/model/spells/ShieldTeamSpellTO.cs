@@ -188,28 +188,28 @@ namespace snake.model.spells
 				default:
 					input.SkipLastField();
 					break;
-				case 1u:
+				case 1:
 					this.remainingTicks = input.ReadInt32();
 					break;
-				case 2u:
+				case 2:
 					this.templateId = input.ReadString();
 					break;
-				case 3u:
+				case 3:
 					this.mappedOwnerPlayerId = input.ReadInt32();
 					break;
-				case 5u:
+				case 5:
 					this.spellCasterHeroTemplateId = input.ReadString();
 					break;
-				case 6u:
+				case 6:
 					this.spellCasterHeroId = input.ReadInt32();
 					break;
-				case 7u:
+				case 7:
 					this.spellCasterSnakeId = input.ReadInt32();
 					break;
-				case 8u:
+				case 8:
 					this.spellTriggeredAtTick = input.ReadInt32();
 					break;
-				case 9u:
+				case 9:
 					this.spellLevel = input.ReadInt32();
 					break;
 				}
