@@ -1,6 +1,6 @@
 // Stands in for Unity's UnityEngine.UI.Graphic and MaskableGraphic: a UI element's colour, material, raycast flag,
 // canvas and CanvasRenderer. Nothing is drawn: no mesh rebuild is queued, UpdateMaterial hands the material and
-// texture to the CanvasRenderer, and clipping is kept as state on it.
+// texture to the CanvasRenderer, and a maskable graphic keeps its clip rect and whether it is culled.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -129,19 +129,20 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic, IClippable
     {
+        private bool m_Culled;
+        private Rect m_ClipRect;
+        private bool m_HasClipRect;
+
         // Culled when the clip rect is not valid or does not overlap this graphic's rect on the canvas.
         public virtual void Cull(Rect clipRect, bool validRect)
         {
-            bool cull = !validRect || !clipRect.Overlaps(Clipping.CanvasRect(rectTransform, canvas), true);
-            canvasRenderer.cull = cull;
+            m_Culled = !validRect || !clipRect.Overlaps(Clipping.CanvasRect(rectTransform, canvas), true);
         }
 
         public virtual void SetClipRect(Rect clipRect, bool validRect)
         {
-            if (validRect)
-                canvasRenderer.EnableRectClipping(clipRect);
-            else
-                canvasRenderer.DisableRectClipping();
+            m_ClipRect = clipRect;
+            m_HasClipRect = validRect;
         }
     }
 }
