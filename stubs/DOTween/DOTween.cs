@@ -61,11 +61,11 @@ namespace DG.Tweening
             return killed;
         }
 
-        public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false)
+        public static bool IsTweening(object targetOrId)
         {
             foreach (Tween tween in tweens)
             {
-                if (tween.active && !tween.isComplete && Matches(tween, targetOrId) && (!alsoCheckIfIsPlaying || tween.isPlaying))
+                if (tween.active && !tween.isComplete && Matches(tween, targetOrId))
                     return true;
             }
             return false;

@@ -76,9 +76,9 @@ namespace DG.Tweening
             t.DoKill();
         }
 
+        // Tweens play from the start (DOTween's autoplay), so there is nothing to start.
         public static T Play<T>(this T t) where T : Tween
         {
-            t.isPlaying = true;
             return t;
         }
     }

@@ -1,5 +1,5 @@
-// Stands in for DOTween's Tween, Tweener and Sequence (DG.Tweening): a tween runs over its duration (after its delay),
-// eased, looped (Restart or Yoyo), calls OnUpdate/OnComplete/OnKill, and is killed when it completes.
+// Stands in for DOTween's Tween, Tweener and Sequence (DG.Tweening): a tween runs over its duration, eased, looped
+// (Restart or Yoyo), calls OnComplete when its last loop ends and OnKill when it is killed, which it is on completing.
 // DOTween.Update steps the live ones once a frame.
 using System;
 using System.Collections.Generic;
@@ -20,16 +20,13 @@ namespace DG.Tweening
         internal object id;
         internal object target;
         internal float duration;
-        internal float delay;
         internal int loops = 1;
         internal LoopType loopType = LoopType.Restart;
         internal Ease easeType = Ease.OutQuad;
         internal TweenCallback onComplete;
         internal TweenCallback onKill;
-        internal TweenCallback onUpdate;
         internal TweenCallback onStartup;
         internal bool active = true;
-        internal bool isPlaying = true;
         internal bool isSequenced;
         internal bool startupDone;
         internal bool isComplete;
@@ -50,12 +47,10 @@ namespace DG.Tweening
 
         internal void Advance(float deltaTime)
         {
-            if (!active || !isPlaying || isComplete)
+            if (!active || isComplete)
                 return;
             elapsed += deltaTime;
-            if (elapsed < delay)
-                return;
-            Goto(elapsed - delay);
+            Goto(elapsed);
         }
 
         // Moves the tween to a time counted over all its loops, and completes it at the end.
@@ -94,8 +89,6 @@ namespace DG.Tweening
             float fraction = duration <= 0f ? 1f : loopTime / duration;
             position = time;
             ApplyFraction(EaseManager.Evaluate(easeType, fraction));
-            if (onUpdate != null)
-                onUpdate();
             if (complete && !isComplete)
             {
                 isComplete = true;
@@ -168,9 +161,8 @@ namespace DG.Tweening
         {
             DOTween.Detach(tween);
             tween.isSequenced = true;
-            tween.isPlaying = true;
             items.Add(new Item { at = atPosition, tween = tween });
-            duration = Math.Max(duration, atPosition + tween.delay + SequencedLength(tween));
+            duration = Math.Max(duration, atPosition + SequencedLength(tween));
         }
 
         internal void AddInterval(float interval)
@@ -195,7 +187,7 @@ namespace DG.Tweening
             for (int i = items.Count - 1; i >= 0; i--)
             {
                 Tween tween = items[i].tween;
-                if (time < items[i].at + tween.delay && tween.startupDone && tween.position != 0f)
+                if (time < items[i].at && tween.startupDone && tween.position != 0f)
                 {
                     tween.isComplete = false;
                     tween.Goto(0f);
@@ -204,7 +196,7 @@ namespace DG.Tweening
             for (int i = 0; i < items.Count; i++)
             {
                 Tween tween = items[i].tween;
-                float local = time - items[i].at - tween.delay;
+                float local = time - items[i].at;
                 if (local < 0f)
                     continue;
                 local = Math.Min(local, SequencedLength(tween));
