@@ -15,6 +15,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfField = true;
         internal bool isPlaceholder;
+        internal bool isAsset;      // a prefab asset (not in the world): no messages run on it; Instantiate's copies are in the world
         Transform transformField;
 
         public GameObject() : this("New Game Object") { }
@@ -54,7 +55,15 @@ namespace UnityEngine
         {
             get
             {
-                if (destroyed) return false;
+                return !destroyed && ActiveChain && !transformField.root.gameObject.isAsset;
+            }
+        }
+
+        // active itself and all its parents (whether or not it is in the world)
+        internal bool ActiveChain
+        {
+            get
+            {
                 for (var t = transformField; t != null; t = t.parent)
                     if (!t.gameObject.activeSelfField) return false;
                 return true;
@@ -205,7 +214,7 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            if (includeInactive || activeInHierarchy)
+            if (includeInactive || ActiveChain)
             {
                 var own = GetComponentNoPlaceholder(typeof(T));
                 if (own != null) return (T)(object)own;
@@ -221,7 +230,7 @@ namespace UnityEngine
 
         T GetComponentInChildrenNoPlaceholder<T>(bool includeInactive)
         {
-            if (includeInactive || activeInHierarchy)
+            if (includeInactive || ActiveChain)
             {
                 var own = GetComponentNoPlaceholder(typeof(T));
                 if (own != null) return (T)(object)own;
@@ -245,7 +254,7 @@ namespace UnityEngine
 
         void CollectInChildren<T>(List<T> list, bool includeInactive)
         {
-            if (!includeInactive && !activeInHierarchy) return;
+            if (!includeInactive && !ActiveChain) return;
             foreach (var c in components)
                 if (c is T && !c.destroyed) list.Add((T)(object)c);
             foreach (var child in transformField.children) child.gameObject.CollectInChildren(list, includeInactive);
@@ -255,7 +264,7 @@ namespace UnityEngine
         {
             for (var t = transformField; t != null; t = t.parent)
             {
-                if (!t.gameObject.activeInHierarchy) continue;
+                if (!t.gameObject.ActiveChain) continue;
                 var c = t.gameObject.GetComponentNoPlaceholder(typeof(T));
                 if (c != null) return (T)(object)c;
             }

@@ -78,6 +78,8 @@ namespace UnityEngine
             pendingDestroys.Clear();
             invokes.Clear();
             Time.ResetTime();
+            Resources.Clear();
+            PlayerPrefs.Reload();
             FrameStep = DefaultFrameStep;
             if (OnResetWorld != null) OnResetWorld();
         }
