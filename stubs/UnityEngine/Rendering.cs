@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine API: cameras, canvases and renderers (Camera, Canvas, CanvasRenderer, CanvasGroup,
+// Stand-in for Unity's engine API: cameras, canvases and renderers (Camera, Canvas, CanvasGroup,
 // Renderer kinds, MeshFilter, LineRenderer, Animator, ParticleSystem, AudioSource, Gizmos, RectTransformUtility).
 // Nothing is drawn or played: the components keep their state; Camera's point conversions are an orthographic
 // camera's real maths over Screen's size.
@@ -83,28 +83,6 @@ namespace UnityEngine
         }
 
         public static void ForceUpdateCanvases() { }
-    }
-
-    public sealed class CanvasRenderer : Component
-    {
-        readonly List<Material> materials = new List<Material>();
-        Color color = Color.white;
-
-        public bool hasMoved { get; internal set; }
-        public int materialCount { get { return materials.Count; } set { while (materials.Count < value) materials.Add(null); if (materials.Count > value) materials.RemoveRange(value, materials.Count - value); } }
-        public Mesh mesh { get; private set; }
-        public Texture texture { get; private set; }
-
-        public void SetColor(Color c) { color = c; }
-        public Color GetColor() { return color; }
-        public void SetMesh(Mesh m) { mesh = m; }
-        public void SetTexture(Texture t) { texture = t; }
-
-        public void SetMaterial(Material material, int index)
-        {
-            if (index >= materials.Count) materialCount = index + 1;
-            materials[index] = material;
-        }
     }
 
     public sealed class CanvasGroup : Behaviour
