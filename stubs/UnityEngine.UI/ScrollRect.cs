@@ -59,6 +59,8 @@ namespace UnityEngine.UI
             {
                 Rect view, contentBounds;
                 GetBounds(out view, out contentBounds);
+                if (m_Content == null)
+                    return;
                 float hiddenLength = contentBounds.height - view.height;
                 float contentMin = view.yMin - value * hiddenLength;
                 Vector3 localPosition = m_Content.localPosition;
@@ -71,6 +73,9 @@ namespace UnityEngine.UI
         private void GetBounds(out Rect view, out Rect contentBounds)
         {
             view = viewRect.rect;
+            contentBounds = new Rect();
+            if (m_Content == null)
+                return;
             Vector3[] corners = new Vector3[4];
             m_Content.GetWorldCorners(corners);
             float xMin = float.MaxValue, yMin = float.MaxValue, xMax = float.MinValue, yMax = float.MinValue;

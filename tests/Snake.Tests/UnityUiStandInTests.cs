@@ -61,6 +61,28 @@ namespace Snake.Tests
         }
 
         [Fact]
+        public void SwipeHintFadesInSlidesFadesOutAndStartsOver()
+        {
+            PlayerLoop.Reset();
+            var hint = new GameObject("hint").AddComponent<TouchInputSwipeAnimation>();
+            var thumb = new GameObject("thumb").AddComponent<Image>();
+            thumb.transform.SetParent(hint.transform, false);
+            SetField(hint, "thumb", thumb);
+
+            PlayerLoop.RunFrames(33);
+            Assert.Equal(1f, thumb.color.a);
+            Assert.Equal(0f, thumb.transform.localPosition.x);
+
+            PlayerLoop.RunFrames(141);
+            Assert.Equal(160f, thumb.transform.localPosition.x);
+            Assert.InRange(thumb.color.a, 0f, 0.1f);
+
+            PlayerLoop.RunFrames(24);
+            Assert.Equal(0f, thumb.transform.localPosition.x);
+            Assert.InRange(thumb.color.a, 0.5f, 0.99f);
+        }
+
+        [Fact]
         public void ClickingALevelButtonReportsItsIndex()
         {
             PlayerLoop.Reset();
