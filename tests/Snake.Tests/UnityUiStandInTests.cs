@@ -83,6 +83,27 @@ namespace Snake.Tests
         }
 
         [Fact]
+        public void DamageNumberRisesForItsTimeThenStopsFadedOut()
+        {
+            PlayerLoop.Reset();
+            var view = new GameObject("damage").AddComponent<DamageView>();
+            var text = view.gameObject.AddComponent<TMPro.TextMeshPro>();
+            SetField(view, "text", text);
+
+            view.Init(25, 100, true);
+            PlayerLoop.RunFrames(3);
+            float risingY = view.transform.position.y;
+            PlayerLoop.RunFrames(30);
+            float stoppedY = view.transform.position.y;
+            PlayerLoop.RunFrames(30);
+
+            Assert.Equal("25", text.text);
+            Assert.True(stoppedY > risingY);
+            Assert.Equal(stoppedY, view.transform.position.y);
+            Assert.Equal(0f, text.color.a);
+        }
+
+        [Fact]
         public void ClickingALevelButtonReportsItsIndex()
         {
             PlayerLoop.Reset();
