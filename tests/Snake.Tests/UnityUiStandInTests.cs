@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Reflection;
+using MovementEffects;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -101,6 +103,28 @@ namespace Snake.Tests
             Assert.True(stoppedY > risingY);
             Assert.Equal(stoppedY, view.transform.position.y);
             Assert.Equal(0f, text.color.a);
+        }
+
+        // HeroAttackEvent.RunNextEvent's wait (no battle can be built in a test yet): the next event is queued only
+        // once the delay has passed.
+        private static IEnumerator<float> QueueAfter(float seconds, Queue<string> events)
+        {
+            yield return Timing.WaitForSeconds(seconds);
+            events.Enqueue("next");
+        }
+
+        [Fact]
+        public void MecWaitForSecondsResumesOnceTheDelayHasPassed()
+        {
+            PlayerLoop.Reset();
+            var events = new Queue<string>();
+
+            Timing.RunCoroutine(QueueAfter(0.5f, events));
+            PlayerLoop.RunFrames(28);
+            Assert.Empty(events);
+
+            PlayerLoop.RunFrames(3);
+            Assert.Single(events);
         }
 
         [Fact]
