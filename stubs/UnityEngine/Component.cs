@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine API (UnityEngine.Component, Behaviour, MonoBehaviour): lifecycle messages found by name
-// and run by PlayerLoop (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke.
+// and run by PlayerLoop (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,11 +14,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return gameObjectField; } }
         public Transform transform { get { return gameObjectField != null ? gameObjectField.transform : null; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-        public bool CompareTag(string t) { return gameObject.tag == t; }
-
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public bool TryGetComponent<T>(out T component) { return gameObject.TryGetComponent(out component); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
@@ -26,10 +22,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-        public T[] GetComponentsInParent<T>() { return gameObject.GetComponentsInParent<T>(); }
-        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-
         // the object became active in the hierarchy (or the component was added to an active object)
         internal virtual void OnBecameActive()
         {
@@ -91,6 +83,8 @@ namespace UnityEngine
         internal override void OnBecameInactive()
         {
             SendDisable();
+            var mb = this as MonoBehaviour;
+            if (mb != null) mb.StopAllCoroutines();
         }
 
         void SendEnable()
@@ -105,8 +99,6 @@ namespace UnityEngine
             if (!enableSent) return;
             enableSent = false;
             PlayerLoop.SendMessage(this, "OnDisable");
-            var mb = this as MonoBehaviour;
-            if (mb != null && !gameObject.activeInHierarchy) mb.StopAllCoroutines();
         }
     }
 
@@ -114,8 +106,6 @@ namespace UnityEngine
     {
         internal bool started;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-
-        public bool useGUILayout { get; set; }
 
         public static void print(object message) { Debug.Log(message); }
 
@@ -133,22 +123,6 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var m = PlayerLoop.FindMethod(GetType(), methodName);
-            if (m == null)
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            var co = StartCoroutine(routine);
-            if (co != null) co.methodName = methodName;
-            return co;
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine == null) return;
@@ -161,26 +135,10 @@ namespace UnityEngine
                 if (co.routine == routine) co.Stop();
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var co in coroutines.ToArray())
-                if (co.methodName == methodName) co.Stop();
-        }
-
         public void StopAllCoroutines()
         {
             foreach (var co in coroutines.ToArray()) co.Stop();
         }
 
-        // ---- Invoke ----
-        public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
-
-        public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
-
-        public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
-
-        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
     }
 }

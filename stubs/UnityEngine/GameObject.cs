@@ -22,11 +22,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, false, true) { }
 
-        public GameObject(string name, params Type[] components) : this(name, false, true)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
-
         internal GameObject(string name, bool rect, bool register)
         {
             this.name = name;
@@ -69,8 +64,6 @@ namespace UnityEngine
                 return true;
             }
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -270,40 +263,6 @@ namespace UnityEngine
             }
             if (isPlaceholder) return GetComponent<T>();
             return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            var list = new List<T>();
-            for (var t = transformField; t != null; t = t.parent)
-                list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (var go in live)
-                if (go.name == name && go.activeInHierarchy) return go;
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (var go in live)
-                if (go.tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (var c in components.ToArray())
-            {
-                var m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (m == null) continue;
-                m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
-            }
         }
 
         internal override void DestroyNow()

@@ -76,33 +76,6 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) { }
 
-        // ---- Find ----
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (var go in GameObject.AllLive())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (type.IsAssignableFrom(typeof(GameObject))) return go;
-                foreach (var c in go.components)
-                    if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            }
-            return null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var list = new List<T>();
-            foreach (var go in GameObject.AllLive())
-            {
-                if (!go.activeInHierarchy) continue;
-                foreach (var c in go.components)
-                    if (c is T && !c.destroyed) list.Add((T)(Object)c);
-            }
-            return list.ToArray();
-        }
-
         // ---- Instantiate ----
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 

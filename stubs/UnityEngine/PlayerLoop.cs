@@ -1,7 +1,7 @@
 // Stand-in for Unity's player loop: the one frame loop that Host and tests drive (Unity itself is not here).
 //   PlayerLoop.RunFrames(n) runs n frames; PlayerLoop.Reset() destroys every object and resets Time between tests.
 // Each frame: Time.time and Time.deltaTime advance by PlayerLoop.FrameStep; Start for behaviours not yet started;
-// Update; Invoke calls that are due; coroutines waiting on null / WaitForSeconds (on Time.time) / a finished nested
+// Update; coroutines waiting on null / WaitForSeconds (on Time.time) / a finished nested
 // routine resume; OnUpdate listeners (tweens and MEC stand-ins hook here); LateUpdate; OnLateUpdate listeners;
 // WaitForEndOfFrame coroutines resume; objects given to Destroy are destroyed (OnDisable, OnDestroy) and drop out.
 // Awake (and OnEnable) run when a component is added to an active object or its object becomes active, as in Unity.
@@ -27,16 +27,6 @@ namespace UnityEngine
         static readonly List<Component> components = new List<Component>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
-        static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
-
-        class InvokeEntry
-        {
-            public MonoBehaviour target;
-            public string method;
-            public float due;
-            public float repeat;
-        }
-
         public static void RunFrames(int frames)
         {
             for (int i = 0; i < frames; i++) RunFrame();
@@ -57,7 +47,6 @@ namespace UnityEngine
                 var mb = c as MonoBehaviour;
                 if (mb != null && mb.started && mb.isActiveAndEnabled) SendMessage(mb, "Update");
             }
-            RunInvokes();
             StepCoroutines(Phase.Update);
             if (OnUpdate != null) OnUpdate();
             foreach (var c in components.ToArray())
@@ -76,7 +65,6 @@ namespace UnityEngine
             components.Clear();
             coroutines.Clear();
             pendingDestroys.Clear();
-            invokes.Clear();
             Time.ResetTime();
             Resources.Clear();
             PlayerPrefs.Reload();
@@ -93,7 +81,6 @@ namespace UnityEngine
             var mb = c as MonoBehaviour;
             if (mb == null) return;
             mb.StopAllCoroutines();
-            CancelInvoke(mb, null);
         }
 
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methodCache = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
@@ -133,9 +120,17 @@ namespace UnityEngine
             }
         }
 
+        // a message to the awake components of an active object (and of its active children)
+        internal static void SendMessageToObject(GameObject go, string message)
+        {
+            foreach (var c in go.components.ToArray())
+                if (c.awoken && !c.destroyed) SendMessage(c, message);
+        }
+
         internal static void SendMessageInChildren(Transform t, string message)
         {
-            foreach (var c in t.gameObject.components.ToArray()) SendMessage(c, message);
+            if (!t.gameObject.activeInHierarchy) return;
+            SendMessageToObject(t.gameObject, message);
             foreach (var child in t.children.ToArray()) SendMessageInChildren(child, message);
         }
 
@@ -148,34 +143,6 @@ namespace UnityEngine
         {
             foreach (var co in coroutines.ToArray())
                 if (!co.done && co.owner != null && !co.owner.destroyed) co.Step(phase);
-        }
-
-        // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
-        {
-            invokes.Add(new InvokeEntry { target = target, method = method, due = Time.time + time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour target, string method)
-        {
-            invokes.RemoveAll(e => e.target == (object)target && (method == null || e.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Exists(e => e.target == (object)target && e.method == method);
-        }
-
-        static void RunInvokes()
-        {
-            foreach (var e in invokes.ToArray())
-            {
-                if (e.due > Time.time || !invokes.Contains(e)) continue;
-                if (e.target.destroyed) { invokes.Remove(e); continue; }
-                if (e.repeat > 0f) e.due += e.repeat;
-                else invokes.Remove(e);
-                if (e.target.isActiveAndEnabled || e.repeat <= 0f) SendMessage(e.target, e.method);
-            }
         }
 
         // ---- Destroy ----
@@ -207,28 +174,12 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
         public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
     }
 
     public class AsyncOperation : YieldInstruction

@@ -7,8 +7,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World = 0, Self = 1 }
-
     public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
@@ -74,7 +72,8 @@ namespace UnityEngine
             var nowActive = gameObject.activeInHierarchy;
             if (!wasActive && nowActive) gameObject.ActivateTree();
             else if (wasActive && !nowActive) gameObject.DeactivateTree();
-            PlayerLoop.SendMessageInChildren(this, "OnTransformParentChanged");
+            if (nowActive) PlayerLoop.SendMessageInChildren(this, "OnTransformParentChanged");
+            if (nowActive) PlayerLoop.SendMessageInChildren(this, "OnCanvasHierarchyChanged");
         }
 
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
@@ -91,28 +90,6 @@ namespace UnityEngine
             if (p != null) p.children.Add(this);
         }
 
-        public bool IsChildOf(Transform p)
-        {
-            for (var t = this; t != null; t = t.parentField)
-                if (ReferenceEquals(t, p)) return true;
-            return false;
-        }
-
-        public Transform Find(string n)
-        {
-            var parts = n.Split('/');
-            var t = this;
-            foreach (var part in parts)
-            {
-                Transform next = null;
-                foreach (var c in t.children)
-                    if (c.name == part) { next = c; break; }
-                if (next == null) return null;
-                t = next;
-            }
-            return t;
-        }
-
         public int GetSiblingIndex() { return parentField != null ? parentField.children.IndexOf(this) : 0; }
 
         public void SetSiblingIndex(int index)
@@ -126,11 +103,6 @@ namespace UnityEngine
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void DetachChildren()
-        {
-            foreach (var c in children.ToArray()) c.SetParent(null);
-        }
 
         // ---- local state ----
         public virtual Vector3 localPosition
@@ -170,21 +142,12 @@ namespace UnityEngine
             set { localRotationField = parentField != null ? Quaternion.Inverse(parentField.rotation) * value : value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 lossyScale
         {
             get { return parentField != null ? Vector3.Scale(parentField.lossyScale, localScaleField) : localScaleField; }
         }
 
-        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
         public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             return position + rotation * Vector3.Scale(lossyScale, p);
@@ -197,35 +160,8 @@ namespace UnityEngine
             return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
         }
 
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-        public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
+        public void Rotate(Vector3 eulers) { localRotationField = localRotationField * Quaternion.Euler(eulers); }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position = relativeTo == Space.World ? position + translation : position + TransformDirection(translation);
-        }
-
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            var q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotationField = localRotationField * q;
-            else rotation = q * rotation;
-        }
-
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-
-        public void LookAt(Transform target) { LookAt(target.position); }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            var d = worldPosition - position;
-            if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, Vector3.up);
-        }
     }
 
     public sealed class RectTransform : Transform
@@ -245,18 +181,24 @@ namespace UnityEngine
             anchoredPositionField = o.anchoredPositionField;
         }
 
-        public Vector2 anchorMin { get { return anchorMinField; } set { anchorMinField = value; } }
-        public Vector2 anchorMax { get { return anchorMaxField; } set { anchorMaxField = value; } }
-        public Vector2 sizeDelta { get { return sizeDeltaField; } set { sizeDeltaField = value; } }
+        public Vector2 anchorMin { get { return anchorMinField; } set { if (value != anchorMinField) { anchorMinField = value; DimensionsChanged(); } } }
+        public Vector2 anchorMax { get { return anchorMaxField; } set { if (value != anchorMaxField) { anchorMaxField = value; DimensionsChanged(); } } }
+        public Vector2 sizeDelta { get { return sizeDeltaField; } set { if (value != sizeDeltaField) { sizeDeltaField = value; DimensionsChanged(); } } }
         public Vector2 anchoredPosition { get { return anchoredPositionField; } set { anchoredPositionField = value; } }
 
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(anchoredPositionField.x, anchoredPositionField.y, localPositionField.z); }
-            set { anchoredPositionField = value; localPositionField.z = value.z; }
-        }
+        public Vector2 pivot { get { return pivotField; } set { if (value != pivotField) { pivotField = value; DimensionsChanged(); } } }
 
-        public Vector2 pivot { get { return pivotField; } set { pivotField = value; } }
+        // as in Unity: the object's scripts hear OnRectTransformDimensionsChange, and so do children stretched over it
+        void DimensionsChanged()
+        {
+            if (!gameObject.activeInHierarchy) return;
+            PlayerLoop.SendMessageToObject(gameObject, "OnRectTransformDimensionsChange");
+            foreach (var child in children.ToArray())
+            {
+                var rt = child as RectTransform;
+                if (rt != null && (rt.anchorMinField.x != rt.anchorMaxField.x || rt.anchorMinField.y != rt.anchorMaxField.y)) rt.DimensionsChanged();
+            }
+        }
 
         RectTransform ParentRect { get { return parent as RectTransform; } }
 
@@ -300,40 +242,6 @@ namespace UnityEngine
                 }
                 return new Rect(-pivotField.x * size.x, -pivotField.y * size.y, size.x, size.y);
             }
-        }
-
-        public Vector2 offsetMin
-        {
-            get { return anchoredPositionField - Vector2.Scale(sizeDeltaField, pivotField); }
-            set
-            {
-                var d = value - offsetMin;
-                sizeDeltaField -= d;
-                anchoredPositionField += Vector2.Scale(d, Vector2.one - pivotField);
-            }
-        }
-
-        public Vector2 offsetMax
-        {
-            get { return anchoredPositionField + Vector2.Scale(sizeDeltaField, Vector2.one - pivotField); }
-            set
-            {
-                var d = value - offsetMax;
-                sizeDeltaField += d;
-                anchoredPositionField += Vector2.Scale(d, pivotField);
-            }
-        }
-
-        public enum Axis { Horizontal = 0, Vertical = 1 }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            var p = ParentRect;
-            int i = (int)axis;
-            float parentSize = p != null ? p.rect.size[i] : 0f;
-            var sd = sizeDeltaField;
-            sd[i] = size - parentSize * (anchorMaxField[i] - anchorMinField[i]);
-            sizeDeltaField = sd;
         }
 
         public void GetLocalCorners(Vector3[] corners)
