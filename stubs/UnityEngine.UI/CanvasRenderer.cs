@@ -1,5 +1,5 @@
 // Stands in for Unity's UnityEngine.CanvasRenderer (UI module): the component a UI graphic hands its mesh, material,
-// texture, colour and clip rect to. Nothing is drawn: it keeps them. hasMoved tells whether the object's world
+// texture and colour to. Nothing is drawn: it keeps them. hasMoved tells whether the object's world
 // position changed since the last time it was asked.
 namespace UnityEngine
 {
@@ -9,12 +9,8 @@ namespace UnityEngine
         private Texture m_Texture;
         private Mesh m_Mesh;
         private Color m_Color = Color.white;
-        private Rect m_ClipRect;
-        private bool m_HasRectClipping;
         private Vector3 m_LastPosition;
         private bool m_PositionSeen;
-
-        public bool cull { get; set; }
 
         public int materialCount
         {
@@ -52,17 +48,6 @@ namespace UnityEngine
         public void SetColor(Color color)
         {
             m_Color = color;
-        }
-
-        public void EnableRectClipping(Rect rect)
-        {
-            m_ClipRect = rect;
-            m_HasRectClipping = true;
-        }
-
-        public void DisableRectClipping()
-        {
-            m_HasRectClipping = false;
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for Unity's UnityEngine.UI clipping helpers (IClippable, IClipper, ClipperRegistry, Clipping,
-// MaskUtilities, RectMask2D): rect masks find their clip rect on the canvas as the overlap of their own and their
-// parents' rects, and clip the graphics below them.
+// MaskUtilities, RectMask2D): registered rect masks clip once a frame; each finds its clip rect on the canvas as the
+// overlap of its own and its parents' rects, and clips the graphics below it.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -18,10 +18,23 @@ namespace UnityEngine.UI
         void PerformClipping();
     }
 
-    // The clippers enabled now, each once.
+    // The clippers enabled now, each once; each clips once a frame after LateUpdate, where Unity's canvases do before
+    // rendering. A reset of the world drops them.
     public class ClipperRegistry
     {
         private static readonly List<IClipper> m_Clippers = new List<IClipper>();
+
+        static ClipperRegistry()
+        {
+            PlayerLoop.OnLateUpdate += Cull;
+            PlayerLoop.OnResetWorld += m_Clippers.Clear;
+        }
+
+        private static void Cull()
+        {
+            foreach (IClipper clipper in m_Clippers.ToArray())
+                clipper.PerformClipping();
+        }
 
         public static void Register(IClipper c)
         {
@@ -94,18 +107,10 @@ namespace UnityEngine.UI
             }
         }
 
-        // Tells the clippers at and below the mask's object that masks changed; each redoes its clipping.
+        // Unity tells the graphics below the mask to find their mask again. Here a graphic holds no mask: the masks
+        // find the graphics below them each time they clip, so there is nothing to redo.
         public static void Notify2DMaskStateChanged(Component mask)
         {
-            foreach (Component component in mask.GetComponentsInChildren<Component>())
-            {
-                IClipper clipper = component as IClipper;
-                if (clipper == null || component == mask)
-                    continue;
-                Behaviour behaviour = component as Behaviour;
-                if (behaviour == null || behaviour.isActiveAndEnabled)
-                    clipper.PerformClipping();
-            }
         }
     }
 
@@ -113,6 +118,18 @@ namespace UnityEngine.UI
     {
         protected RectMask2D()
         {
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            ClipperRegistry.Register(this);
+        }
+
+        protected override void OnDisable()
+        {
+            ClipperRegistry.Unregister(this);
+            base.OnDisable();
         }
 
         internal Rect canvasRect
