@@ -99,7 +99,7 @@ namespace UnityEngine
         static float Wrap(float degrees)
         {
             degrees %= 360f;
-            return degrees < 0f ? degrees + 360f : degrees;
+            return (degrees < 0f ? degrees + 360f : degrees) + 0f;
         }
 
         static Quaternion FromBasis(Vector3 r, Vector3 u, Vector3 f)

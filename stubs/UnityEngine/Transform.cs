@@ -19,12 +19,12 @@ namespace UnityEngine
 
         internal void CopyLocalState(Transform other)
         {
-            localPositionField = other.localPositionField;
             localRotationField = other.localRotationField;
             localScaleField = other.localScaleField;
             var rt = this as RectTransform;
             var ort = other as RectTransform;
-            if (rt != null && ort != null) rt.CopyRectState(ort);
+            if (rt != null && ort != null) { localPositionField = other.localPositionField; rt.CopyRectState(ort); }
+            else localPosition = other.localPosition;
         }
 
         // ---- hierarchy ----
