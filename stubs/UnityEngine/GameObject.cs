@@ -115,7 +115,9 @@ namespace UnityEngine
         // ---- components ----
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        public Component AddComponent(Type type)
+        public Component AddComponent(Type type) { return AddComponent(type, 0); }
+
+        Component AddComponent(Type type, int placeholderDepth)
         {
             if (type == typeof(Transform)) return null;
             if (type == typeof(RectTransform))
@@ -127,11 +129,11 @@ namespace UnityEngine
             }
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var r in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (r != null && !r.IsAbstract && GetComponentNoPlaceholder(r) == null) AddComponent(r);
+                    if (r != null && !r.IsAbstract && GetComponentNoPlaceholder(r) == null) AddComponent(r, placeholderDepth);
             if (type.IsAbstract) return null;
             var c = (Component)CreateInstance(type);
             AttachComponent(c);
-            if (isPlaceholder) FillPlaceholderFields(c, 0);
+            if (isPlaceholder) FillPlaceholderFields(c, placeholderDepth);
             if (activeInHierarchy) c.OnBecameActive();
             return c;
         }
@@ -161,11 +163,7 @@ namespace UnityEngine
                 if (parent != null) go.transform.AttachTo(parent);
                 if (type == typeof(GameObject)) return go;
                 if (type == typeof(Transform) || type == typeof(RectTransform)) return go.transform;
-                var c = (Component)CreateInstance(type);
-                go.AttachComponent(c);
-                FillPlaceholderFields(c, depth);
-                if (go.activeInHierarchy) c.OnBecameActive();
-                return c;
+                return go.AddComponent(type, depth);
             }
             if (type.IsAbstract) return null;
             var asset = (Object)CreateInstance(type);
