@@ -117,7 +117,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine(this, routine, null);
+            var co = new Coroutine(this, routine);
             coroutines.Add(co);
             co.Step(PlayerLoop.Phase.Start);
             return co;

@@ -121,8 +121,8 @@ namespace UnityEngine
             GameObject sourceGo = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
             if (sourceGo == null)
             {
-                // an asset (Sprite, Material, ScriptableObject, ...): a member-wise copy
-                var copy = (Object)CreateInstance(original.GetType());
+                // an asset (Material, Mesh, ScriptableObject, ...): a copy of its serialized fields (a material: of its properties)
+                var copy = original is Material ? new Material((Material)original) : (Object)CreateInstance(original.GetType());
                 var map0 = new Dictionary<Object, Object> { { original, copy } };
                 CopySerializedFields(original, copy, map0);
                 copy.name = original.name + "(Clone)";

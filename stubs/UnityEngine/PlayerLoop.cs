@@ -1,8 +1,7 @@
 // Stand-in for Unity's player loop: the one frame loop that Host and tests drive (Unity itself is not here).
 //   PlayerLoop.RunFrames(n) runs n frames; PlayerLoop.Reset() destroys every object and resets Time between tests.
 // Each frame: Time.time and Time.deltaTime advance by PlayerLoop.FrameStep; Start for behaviours not yet started;
-// Update; coroutines waiting on null / WaitForSeconds (on Time.time) / a finished nested
-// routine resume; OnUpdate listeners (tweens and MEC stand-ins hook here); LateUpdate; OnLateUpdate listeners;
+// Update; coroutines waiting on null / WaitForSeconds (on Time.time) / a finished nested routine resume; OnUpdate listeners (tweens and MEC stand-ins hook here); LateUpdate; OnLateUpdate listeners;
 // WaitForEndOfFrame coroutines resume; objects given to Destroy are destroyed (OnDisable, OnDestroy) and drop out.
 // Awake (and OnEnable) run when a component is added to an active object or its object becomes active, as in Unity.
 // An exception thrown by a message or a coroutine is logged (Debug.LogException) and the frame goes on, as in Unity.
@@ -27,6 +26,7 @@ namespace UnityEngine
         static readonly List<Component> components = new List<Component>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+
         public static void RunFrames(int frames)
         {
             for (int i = 0; i < frames; i++) RunFrame();
@@ -194,7 +194,6 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
-        internal string methodName;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         float resumeAt;
@@ -202,11 +201,10 @@ namespace UnityEngine
         Coroutine waitFor;
         int steppedFrame = -1;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
             this.routine = routine;
-            this.methodName = methodName;
             stack.Push(routine);
             PlayerLoop.AddCoroutine(this);
         }
