@@ -135,6 +135,12 @@ namespace UnityEngine
                     CopySerializedFields(pair.Key, pair.Value, map);
             rootCopy.name = sourceGo.name + "(Clone)";
             var t = rootCopy.transform;
+            if (sourceGo.transform.parent != null && (parent == null || worldSpace))
+            {
+                // the copy starts where the original is in the world
+                t.position = sourceGo.transform.position;
+                t.rotation = sourceGo.transform.rotation;
+            }
             if (parent != null) t.SetParent(parent, worldSpace);
             if (position.HasValue) t.position = position.Value;
             if (rotation.HasValue) t.rotation = rotation.Value;
