@@ -20,9 +20,9 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string name) : this(name, false, true) { }
+        public GameObject(string name) : this(name, false) { }
 
-        internal GameObject(string name, bool rect, bool register)
+        internal GameObject(string name, bool rect)
         {
             this.name = name;
             transformField = rect ? new RectTransform() : new Transform();
@@ -158,7 +158,7 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (depth > PlaceholderDepth) return null;
-                var go = new GameObject(name, true, true);
+                var go = new GameObject(name, true);
                 go.isPlaceholder = true;
                 if (parent != null) go.transform.AttachTo(parent);
                 if (type == typeof(GameObject)) return go;

@@ -150,7 +150,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name, source.transform is RectTransform, false);
+            var go = new GameObject(source.name, source.transform is RectTransform);
             go.activeSelfField = source.activeSelf;
             go.tag = source.tag;
             go.layer = source.layer;
