@@ -46,7 +46,7 @@ namespace UnityEngine
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
             var handler = logMessageReceived;
-            if (handler != null) handler(condition, stackTrace, type);
+            if (handler != null) handler(condition, stackTrace ?? Environment.StackTrace, type);
         }
     }
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
         static void Write(LogType type, object message, string stackTrace)
         {
             var text = message == null ? "Null" : message.ToString();
-            if (stackTrace == null) stackTrace = Environment.StackTrace;
             var w = type == LogType.Log ? Console.Out : Console.Error;
             w.WriteLine("[" + type + "] " + text);
             Application.RaiseLog(text, stackTrace, type);
