@@ -66,13 +66,13 @@ namespace common
 
 			// calculate y for x = minX and x = xMax to check
 			// if line is outside bottom and top of rectangle
-			long y = ((other.slope * (this.minX - other.x)) + other.y) / 1000;
+			long y = (other.slope * (this.minX - other.x)) / 1000 + other.y;
 			if(y > this.minY && y < yMax)
 			{
 				return true;
 			}
 
-			y = ((other.slope * (xMax - other.x)) + other.y) / 1000;
+			y = (other.slope * (xMax - other.x)) / 1000 + other.y;
 			if(y > this.minY && y < yMax)
 			{
 				return true;
@@ -80,15 +80,15 @@ namespace common
 
 			// calculate x for y = minY and y= yMax to check if
 			// line is outside left or right of rectangle
-			long ySlope = other.slope + other.x;
+			long ySlope = other.slope;
 			if(ySlope != 0)
 			{
-				long x = ((this.minY - other.y) * 1000) / ySlope;
+				long x = ((this.minY - other.y) * 1000) / ySlope + other.x;
 				if(x > this.minX && x < xMax)
 				{
 					return true;
 				}
-				x = ((yMax - other.y) * 1000) / ySlope;
+				x = ((yMax - other.y) * 1000) / ySlope + other.x;
 				if(x > this.minX && x < xMax)
 				{
 					return true;
@@ -96,7 +96,7 @@ namespace common
 			}
 			else
 			{
-				const long x = 0;
+				long x = other.x;
 				if(x > this.minX && x < xMax)
 				{
 					return true;
