@@ -500,7 +500,7 @@ namespace snake.gameconfig {
 
     public override int GetHashCode() {
       int a = 1;
-      // Default values are left out of the hash: null or empty strings, 0, false and Invalid. A
+      // Default values are left out of the hash: null or empty strings, 0, false and NORMAL. A
       // value at its default contributes nothing, and the start value 1 stays as it is for an
       // all-default template.
       if (id != null && id.Length != 0) {
@@ -518,7 +518,7 @@ namespace snake.gameconfig {
       if (prefabName != null && prefabName.Length != 0) {
         a ^= prefabName.GetHashCode();
       }
-      if (projectileType != ProjectileType.Invalid) {
+      if (projectileType != ProjectileType.NORMAL) {
         a ^= projectileType.GetHashCode();
       }
       if (travelDistance != 0) {
@@ -559,7 +559,7 @@ namespace snake.gameconfig {
 
     public void WriteTo(pb::CodedOutputStream output) {
       // A string field is written whenever it is non-null, even when it is empty. Numeric and bool
-      // fields are skipped at 0 or false, and projectileType is skipped at Invalid. A reader
+      // fields are skipped at 0 or false, and projectileType is skipped at NORMAL. A reader
       // therefore sees an empty string as present, but sees a zero number as absent and leaves its
       // default.
       if (id != null) {
@@ -582,7 +582,7 @@ namespace snake.gameconfig {
         output.WriteTag(5, pbf::WireFormat.WireType.LengthDelimited);
         output.WriteString(prefabName);
       }
-      if (projectileType != ProjectileType.Invalid) {
+      if (projectileType != ProjectileType.NORMAL) {
         output.WriteTag(6, pbf::WireFormat.WireType.Varint);
         output.WriteEnum((int)projectileType);
       }
@@ -652,7 +652,7 @@ namespace snake.gameconfig {
       if (prefabName != null) {
         a += 1 + pb::CodedOutputStream.ComputeStringSize(prefabName);
       }
-      if (projectileType != ProjectileType.Invalid) {
+      if (projectileType != ProjectileType.NORMAL) {
         a += 1 + pb::CodedOutputStream.ComputeEnumSize((int)projectileType);
       }
       if (travelDistance != 0) {

@@ -264,8 +264,8 @@ namespace snake.gameconfig
 			{
 				hash ^= battleModeSpriteName.GetHashCode();
 			}
-			// BattleModeUndefined is the default value and is left out, the same as in WriteTo.
-			if (battleMode != BattleModeType.BattleModeUndefined)
+			// PvELevel is the default value and is left out, the same as in WriteTo.
+			if (battleMode != BattleModeType.PvELevel)
 			{
 				hash ^= battleMode.GetHashCode();
 			}
@@ -355,7 +355,7 @@ namespace snake.gameconfig
 				output.WriteString(battleModeSpriteName);
 			}
 			// Field 18 follows field 16, and number 17 is never written or read.
-			if (battleMode != BattleModeType.BattleModeUndefined)
+			if (battleMode != BattleModeType.PvELevel)
 			{
 				output.WriteTag(18, Google.Protobuf.WireFormat.WireType.Varint);
 				output.WriteEnum((int)battleMode);
@@ -434,7 +434,7 @@ namespace snake.gameconfig
 			{
 				size += 2 + Google.Protobuf.CodedOutputStream.ComputeStringSize(battleModeSpriteName);
 			}
-			if (battleMode != BattleModeType.BattleModeUndefined)
+			if (battleMode != BattleModeType.PvELevel)
 			{
 				size += 2 + Google.Protobuf.CodedOutputStream.ComputeEnumSize((int)battleMode);
 			}

@@ -187,19 +187,19 @@ namespace snake.model
 
 	    switch (context.behavingHero.behaviourState.behaviourStage) {
 	      // while returning to base
-	      case (int) BossArcherBehaviourStage.RETURN_TO_BASE:
+	      case (int) BossArcherStage.BackToBase:
 	        // An empty path means the route set by BackToBase is finished.
 	        if (context.snake.pathPoints.Count == 0) {
 	          // base reached
 	          context.snake.isStopped = true;
 	          context.battleProcessContext.actionEvents.Enqueue(new TriggerSnakeMovementEvent(context.snake.snakeId, false));
-	          context.behavingHero.behaviourState.behaviourStage = (int) BossArcherBehaviourStage.SHOOT_STAION;
+	          context.behavingHero.behaviourState.behaviourStage = (int) BossArcherStage.StationaryShoot;
 	          nextStageTick = context.battleProcessContext.progress.tickNum + template.stationaryShootStageTicks;
 	        }
 	        break;
 
 	      // during shoot state
-	      case (int) BossArcherBehaviourStage.SHOOT_STAION:
+	      case (int) BossArcherStage.StationaryShoot:
 	        // When the stationary phase ends, missing minion heroes are refilled before the boss
 	        // starts seeking again.
 	        if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
@@ -219,7 +219,7 @@ namespace snake.model
 	      // switches to returning to base.
 	      default:
 	        if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
-	          context.behavingHero.behaviourState.behaviourStage = (int) BossArcherBehaviourStage.RETURN_TO_BASE;
+	          context.behavingHero.behaviourState.behaviourStage = (int) BossArcherStage.BackToBase;
 	          BackToBase(context);
 	        }
 	        break;
@@ -246,7 +246,7 @@ namespace snake.model
 	      context.snake.isStopped = false;
 	      context.battleProcessContext.actionEvents.Enqueue(new TriggerSnakeMovementEvent(context.snake.snakeId, true));
 	    }
-	    context.behavingHero.behaviourState.behaviourStage = (int) BossArcherBehaviourStage.SEEK;
+	    context.behavingHero.behaviourState.behaviourStage = (int) BossArcherStage.SeekPlayer;
 	    nextStageTick = context.battleProcessContext.progress.tickNum + template.seekPlayerStageTicks;
 	  }
 
@@ -492,7 +492,7 @@ namespace snake.model
 	  public override BehaviourReturnCode Behave(BehaviourContext context, ReActor reactor) {
 	    // On the first call the cycle starts in NO_ACTION, with its full noActionStageTicks wait.
 	    if (nextStageTick == 0) {
-	      bossStage = (int) BossNinjaCatBehaviourStage.NO_ACTION;
+	      bossStage = (int) NinjaCat.NoAction;
 	      context.behavingHero.behaviourState.behaviourStage = bossStage;
 	      nextStageTick = context.battleProcessContext.progress.tickNum + template.noActionStageTicks;
 	    }
@@ -512,9 +512,9 @@ namespace snake.model
 
 	    // While evasion lasts, the speed boost is applied again every tick. Its end tick keeps
 	    // moving to tickNum + speedBoostStageTicks.
-	    if (bossStage == (int) BossNinjaCatBehaviourStage.EVASION) {
+	    if (bossStage == (int) NinjaCat.SpeedBoost) {
 	      if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
-	        bossStage = (int) BossNinjaCatBehaviourStage.MIRROR;
+	        bossStage = (int) NinjaCat.Mirror;
 	        context.behavingHero.behaviourState.behaviourStage = bossStage;
 	        nextStageTick = context.battleProcessContext.progress.tickNum + template.mirrorStageTicks;
 				// actionAvailabeTick is set to the end of the mirror stage, the same as on
@@ -524,12 +524,12 @@ namespace snake.model
 	        var endTick = context.battleProcessContext.progress.tickNum + template.speedBoostStageTicks;
 	        context.battleProcessContext.repositoryFactory.snakeService.AddSpeedBoostEffect(context.snake, template.speedBoost, endTick);
 	      }
-	    } else if (bossStage == (int) BossNinjaCatBehaviourStage.MIRROR) {
+	    } else if (bossStage == (int) NinjaCat.Mirror) {
 	      if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
 	        // Mirrors are killed before shooting begins, so they exist only during the MIRROR
 	        // stage.
 	        KillAllMirrors(context.battleProcessContext);
-	        bossStage = (int) BossNinjaCatBehaviourStage.SHOOT;
+	        bossStage = (int) NinjaCat.Shooting;
 	        context.behavingHero.behaviourState.behaviourStage = bossStage;
 	        // The negated cooldownReduce shortens the attack cooldown during SHOOT. Leaving SHOOT
 	        // resets the buff to 0.
@@ -545,15 +545,15 @@ namespace snake.model
 	          nextMirrorTick = context.battleProcessContext.progress.tickNum + template.mirrorIntervalTicks;
 	        }
 	      }
-	    } else if (bossStage == (int) BossNinjaCatBehaviourStage.SHOOT) {
+	    } else if (bossStage == (int) NinjaCat.Shooting) {
 	      if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
-	        bossStage = (int) BossNinjaCatBehaviourStage.NO_ACTION;
+	        bossStage = (int) NinjaCat.NoAction;
 	        context.behavingHero.behaviourState.behaviourStage = bossStage;
 	        context.battleProcessContext.repositoryFactory.heroService.SetAttackCooldownBuff(context.behavingHero, 0);
 	        nextStageTick = context.battleProcessContext.progress.tickNum + template.noActionStageTicks;
 	      }
 	    } else if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
-	      bossStage = (int) BossNinjaCatBehaviourStage.EVASION;
+	      bossStage = (int) NinjaCat.SpeedBoost;
 	      context.behavingHero.behaviourState.behaviourStage = bossStage;
 	      nextStageTick = context.battleProcessContext.progress.tickNum + template.speedBoostStageTicks;
 				context.behavingHero.actionAvailabeTick = nextStageTick;

@@ -102,7 +102,7 @@ namespace snake.model {
 			if (direction != null) hash ^= direction.GetHashCode();
 			if (ticks != 0) hash ^= ticks.GetHashCode();
 			if (damage != 0) hash ^= damage.GetHashCode();
-			if (projectileType != global::snake.gameconfig.ProjectileType.DefaultProjectile) hash ^= projectileType.GetHashCode();
+			if (projectileType != global::snake.gameconfig.ProjectileType.NORMAL) hash ^= projectileType.GetHashCode();
 			// The list's hash is always mixed in, even when empty.
 			hash ^= continueToHeroIds.GetHashCode();
 			if (currentFollowingHeroId != 0) hash ^= currentFollowingHeroId.GetHashCode();
@@ -147,7 +147,7 @@ namespace snake.model {
 				output.WriteInt32(damage);
 			}
 			// The default enum value is omitted, as zero would be for an int.
-			if (projectileType != global::snake.gameconfig.ProjectileType.DefaultProjectile) {
+			if (projectileType != global::snake.gameconfig.ProjectileType.NORMAL) {
 				output.WriteRawTag(64);
 				output.WriteEnum((int) projectileType);
 			}
@@ -201,7 +201,7 @@ namespace snake.model {
 			if (damage != 0) {
 				size += 1 + CodedOutputStream.ComputeInt32Size(damage);
 			}
-			if (projectileType != global::snake.gameconfig.ProjectileType.DefaultProjectile) {
+			if (projectileType != global::snake.gameconfig.ProjectileType.NORMAL) {
 				size += 1 + CodedOutputStream.ComputeEnumSize((int) projectileType);
 			}
 			size += protobuf.FieldCodec.CalculateSize(continueToHeroIdsMeta, continueToHeroIds);

@@ -65,7 +65,7 @@ namespace snake.game.model
       if (trophyCount != 0) {
         hash ^= trophyCount.GetHashCode();
       }
-      if (allianceRole != AllianceRole.RoleNone) {
+      if (allianceRole != AllianceRole.Member) {
         hash ^= allianceRole.GetHashCode();
       }
       return hash;
@@ -84,9 +84,9 @@ namespace snake.game.model
         output.WriteTag(2, pb::WireFormat.WireType.Varint);
         output.WriteInt32(trophyCount);
       }
-      // RoleNone counts as the default value, so it is never written, and a reader with no field 3
-      // sees RoleNone.
-      if (allianceRole != AllianceRole.RoleNone) {
+      // Member counts as the default value, so it is never written, and a reader with no field 3
+      // sees Member.
+      if (allianceRole != AllianceRole.Member) {
         output.WriteTag(3, pb::WireFormat.WireType.Varint);
         output.WriteEnum((int) allianceRole);
       }
@@ -100,7 +100,7 @@ namespace snake.game.model
       if (trophyCount != 0) {
         size += 1 + pb::CodedOutputStream.ComputeInt32Size(trophyCount);
       }
-      if (allianceRole != AllianceRole.RoleNone) {
+      if (allianceRole != AllianceRole.Member) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) allianceRole);
       }
       return size;

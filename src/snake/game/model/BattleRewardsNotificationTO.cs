@@ -63,9 +63,9 @@ public class BattleRewardsNotificationTO : pb::IMessage<BattleRewardsNotificatio
 		if (trophyChange != 0) hash ^= trophyChange.GetHashCode();
 		if (isWinner != false) hash ^= isWinner.GetHashCode();
 		if (mapLevelTemplateId != null && mapLevelTemplateId.Length != 0) hash ^= mapLevelTemplateId.GetHashCode();
-		// BMT_STANDARD_SURVIVAL is treated as the default. It is neither hashed nor written, so a
+		// PvELevel is treated as the default. It is neither hashed nor written, so a
 		// reader that gets no tag 9 keeps that value.
-		if (battleModeType != snake.gameconfig.BattleModeType.BMT_STANDARD_SURVIVAL) hash ^= battleModeType.GetHashCode();
+		if (battleModeType != snake.gameconfig.BattleModeType.PvELevel) hash ^= battleModeType.GetHashCode();
 		return hash;
 	}
 
@@ -90,7 +90,7 @@ public class BattleRewardsNotificationTO : pb::IMessage<BattleRewardsNotificatio
 		}
 		// This condition must stay the same in WriteTo and CalculateSize, or the computed size
 		// will not match the bytes written.
-		if (battleModeType != snake.gameconfig.BattleModeType.BMT_STANDARD_SURVIVAL) {
+		if (battleModeType != snake.gameconfig.BattleModeType.PvELevel) {
 			output.WriteTag(9, pb::WireFormat.WireType.Varint);
 			output.WriteEnum((int) battleModeType);
 		}
@@ -111,7 +111,7 @@ public class BattleRewardsNotificationTO : pb::IMessage<BattleRewardsNotificatio
 		if (mapLevelTemplateId != null) {
 			size += 1 + pb::CodedOutputStream.ComputeStringSize(mapLevelTemplateId);
 		}
-		if (battleModeType != snake.gameconfig.BattleModeType.BMT_STANDARD_SURVIVAL) {
+		if (battleModeType != snake.gameconfig.BattleModeType.PvELevel) {
 			size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) battleModeType);
 		}
 		return size;

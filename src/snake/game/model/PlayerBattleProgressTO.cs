@@ -164,7 +164,7 @@ namespace snake.game.model
             hash ^= battleModeProgress.GetHashCode();
             // Default values are left out of the hash, matching proto3 handling where defaults are
             // not written.
-            if (lastCompletedTutorialStage != TutorialStage.NONE)
+            if (lastCompletedTutorialStage != TutorialStage.None)
             {
                 hash ^= lastCompletedTutorialStage.GetHashCode();
             }
@@ -189,7 +189,7 @@ namespace snake.game.model
             // Only the values are written; the dictionary key is not serialized and is recovered
             // from item.battleMode on read.
             FieldCodec.WriteTo(output, battleModeProgressMeta, battleModeProgress.Values);
-            if (lastCompletedTutorialStage != TutorialStage.NONE)
+            if (lastCompletedTutorialStage != TutorialStage.None)
             {
                 output.WriteTag(3, WireFormat.WireType.Varint);
                 output.WriteEnum((int)lastCompletedTutorialStage);
@@ -220,7 +220,7 @@ namespace snake.game.model
             int size = 0;
             size += FieldCodec.CalculateSize(mapTokensMeta, mapTokens);
             size += FieldCodec.CalculateSize(battleModeProgressMeta, battleModeProgress.Values);
-            if (lastCompletedTutorialStage != TutorialStage.NONE)
+            if (lastCompletedTutorialStage != TutorialStage.None)
             {
                 size += CodedOutputStream.ComputeTagSize(3) + CodedOutputStream.ComputeEnumSize((int)lastCompletedTutorialStage);
             }

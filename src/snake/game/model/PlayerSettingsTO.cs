@@ -8,7 +8,7 @@ namespace snake.game.model
     using System.Runtime.CompilerServices;
 
     /// <summary>
-    /// Control and sound settings; TAP_HERE, LEFT and false are the defaults and are never written.
+    /// Control and sound settings; TAP_HERE, LeftHand and false are the defaults and are never written.
     /// </summary>
     public class PlayerSettingsTO : IMessage<PlayerSettingsTO>, IMessage, IEquatable<PlayerSettingsTO>, IDeepCloneable<PlayerSettingsTO>
     {
@@ -84,7 +84,7 @@ namespace snake.game.model
             {
                 num ^= this.controlType.GetHashCode();
             }
-            if (this.controlLayout != ControlLayout.LEFT)
+            if (this.controlLayout != ControlLayout.LeftHand)
             {
                 num ^= this.controlLayout.GetHashCode();
             }
@@ -110,7 +110,7 @@ namespace snake.game.model
                 output.WriteTag(1, WireFormat.WireType.Varint);
                 output.WriteEnum((int) this.controlType);
             }
-            if (this.controlLayout != ControlLayout.LEFT)
+            if (this.controlLayout != ControlLayout.LeftHand)
             {
                 output.WriteTag(2, WireFormat.WireType.Varint);
                 output.WriteEnum((int) this.controlLayout);
@@ -137,7 +137,7 @@ namespace snake.game.model
             {
                 num += 1 + CodedOutputStream.ComputeEnumSize((int) this.controlType);
             }
-            if (this.controlLayout != ControlLayout.LEFT)
+            if (this.controlLayout != ControlLayout.LeftHand)
             {
                 num += 1 + CodedOutputStream.ComputeEnumSize((int) this.controlLayout);
             }

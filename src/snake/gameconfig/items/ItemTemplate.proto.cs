@@ -37,7 +37,7 @@ namespace snake.gameconfig.items {
     /// <summary>
     /// The runtime item carries none of the template's fields; the base class may fill them in.
     /// </summary>
-    protected override snake.model.items.ItemTO CreateItemTO(snake.gameconfig.items.CreateItemContext context) {
+    protected override snake.model.items.ItemTO CreateItemTO(CreateItemContext context) {
       snake.model.items._UnknownItemTO itemTO = new snake.model.items._UnknownItemTO
       {
       };
@@ -235,7 +235,7 @@ namespace snake.gameconfig.items {
     /// <summary>
     /// None of the bomb settings are copied into the runtime item here.
     /// </summary>
-    protected override snake.model.items.ItemTO CreateItemTO(snake.gameconfig.items.CreateItemContext context) {
+    protected override snake.model.items.ItemTO CreateItemTO(CreateItemContext context) {
       snake.model.items.BombermanBombItemTO itemTO= new snake.model.items.BombermanBombItemTO();
       return itemTO;
     }
@@ -473,7 +473,7 @@ namespace snake.gameconfig.items {
     /// <summary>
     /// amount is not passed to the runtime item here.
     /// </summary>
-    protected override snake.model.items.ItemTO CreateItemTO(snake.gameconfig.items.CreateItemContext context) {
+    protected override snake.model.items.ItemTO CreateItemTO(CreateItemContext context) {
       snake.model.items.CoinLootItemTO itemTO = new snake.model.items.CoinLootItemTO
       {
       };
@@ -620,7 +620,7 @@ namespace snake.gameconfig.items {
     /// <summary>
     /// unfreezeTick is not passed to the runtime item here.
     /// </summary>
-    protected override snake.model.items.ItemTO CreateItemTO(snake.gameconfig.items.CreateItemContext context) {
+    protected override snake.model.items.ItemTO CreateItemTO(CreateItemContext context) {
       snake.model.items.FreezeItemTO itemTO = new snake.model.items.FreezeItemTO
       {
       };
@@ -765,7 +765,7 @@ namespace snake.gameconfig.items {
     /// Only amountPercentage goes to the runtime item; the value is passed as given, with no range
     /// check.
     /// </summary>
-    protected override snake.model.items.ItemTO CreateItemTO(snake.gameconfig.items.CreateItemContext context) {
+    protected override snake.model.items.ItemTO CreateItemTO(CreateItemContext context) {
       snake.model.items.HealingItemTO itemTO = new snake.model.items.HealingItemTO
       {
         amountPercentage = amountPercentage,

@@ -281,10 +281,10 @@ namespace snake.gameconfig.spells {
       }
     }
 
-    public override string GetDescription(snake.data.GameConfig config, LocalisationRepository localisationRepository, int level) {
+    public override string GetDescription(snake.gameconfig.GameConfig config, LocalisationRepository localisationRepository, int level) {
       return localisationRepository.GetSpellDescription(id);
     }
-    public override System.Collections.Generic.List<SpellViewStat> GetStats(snake.data.GameConfig config, LocalisationRepository localisationRepository, int level) {
+    public override System.Collections.Generic.List<SpellViewStat> GetStats(snake.gameconfig.GameConfig config, LocalisationRepository localisationRepository, int level) {
       scg::List<SpellViewStat> output = new scg::List<SpellViewStat>();
       // The cooldown entry always comes first and is added even when the level stats are missing.
       output.Add(GetCooldownStat(config, localisationRepository));

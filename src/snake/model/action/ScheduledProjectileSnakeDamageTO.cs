@@ -64,7 +64,7 @@ namespace snake.model.action
 			}
 			
 			// AREA and SPLASH hit every hero inside damageRadius around the snake's position; only
-			// DIRECTED hits the snake leader alone. Any other type deals no damage.
+			// NORMAL hits the snake leader alone. Any other type deals no damage.
 			if (projectileTemplate.projectileType == ProjectileType.AREA) {
 				var boundingCircle = new BoundingCircleTO(targetSnake.snakePosition, damageRadius);
 
@@ -84,7 +84,7 @@ namespace snake.model.action
 				};
 				var collisionContext = new SplashDamageCollisionContext(-1, projectile, projectileTemplate, battleProcessContext);
 				battleProcessContext.heroesCollisionRepository.ProcessCollisions<SplashDamageCollisionContext>(boundingCircle, collisionHandler, collisionContext);
-			} else if (projectileTemplate.projectileType == ProjectileType.DIRECTED) {
+			} else if (projectileTemplate.projectileType == ProjectileType.NORMAL) {
 				var targetHero = targetSnake.GetSnakeLeader();
 				// The event carries the amount DamageHero returns, not the raw damage field.
 				var realDamage = battleProcessContext.repositoryFactory.heroService.DamageHero(battleProcessContext, targetHero, damage, fromMappedPlayerId);

@@ -36,7 +36,7 @@ namespace snake.model.effects
       }
 
       // If the stat effect is not affecting the speed, return 0 boost.
-      if (effectType != EffectType.SpeedBoost) {
+      if (effectType != EffectType.SpeedEffect) {
         return 0;
       }
 
@@ -130,7 +130,7 @@ namespace snake.model.effects
       int hash = 1;
       // SpeedBoost is the enum default and is left out of the hash, as WriteTo leaves it off the
       // wire.
-      if (effectType != EffectType.SpeedBoost) hash ^= effectType.GetHashCode();
+      if (effectType != EffectType.SpeedEffect) hash ^= effectType.GetHashCode();
       hash ^= effect.GetHashCode();
       return hash;
     }
@@ -138,7 +138,7 @@ namespace snake.model.effects
     public void WriteTo(CodedOutputStream output)
     {
       // A missing field 1 reads back as SpeedBoost, so leaving out the default loses nothing.
-      if (effectType != EffectType.SpeedBoost) {
+      if (effectType != EffectType.SpeedEffect) {
         output.WriteTag(1, WireFormat.WireType.Varint);
         output.WriteEnum((int) effectType);
       }
@@ -148,7 +148,7 @@ namespace snake.model.effects
     public int CalculateSize()
     {
       int size = 0;
-      if (effectType != EffectType.SpeedBoost) {
+      if (effectType != EffectType.SpeedEffect) {
         size += 1 + CodedOutputStream.ComputeEnumSize((int) effectType);
       }
       size += protobuf.FieldCodec.CalculateSize(effectMeta, this.effect);

@@ -13,7 +13,7 @@ namespace snake.model.events {
       rejected = other.rejected;
     }
 
-		public override void ApplyEvent (model.BattleProcessContext context)
+		public override void ApplyEvent (BattleProcessContext context)
 		{
       SnakeTO snakeTO = context.progress.GetUniquePlayerSnakeByPlayerId (eventKey.mappedPlayerId);
 

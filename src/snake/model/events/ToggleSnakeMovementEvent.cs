@@ -16,7 +16,7 @@ namespace snake.model.events {
 		/// <summary>
 		/// Applying this event changes no battle state and enqueues nothing.
 		/// </summary>
-		public override void ApplyEvent (model.BattleProcessContext context)
+		public override void ApplyEvent (BattleProcessContext context)
 		{
 		}
 

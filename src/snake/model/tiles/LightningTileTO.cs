@@ -16,7 +16,7 @@ namespace snake.model.tiles {
         id = other.id;
         templateId = other.templateId;
         if (other.bound != null) {
-          bound = protobuf.Cloner.Clone<snake.BoundingBoxTO>(other.bound);
+          bound = protobuf.Cloner.Clone<snake.model.BoundingBoxTO>(other.bound);
         } else {
           bound = null;
         }
@@ -26,7 +26,7 @@ namespace snake.model.tiles {
         enabled = other.enabled;
     }
 
-    public override void ActivateTile(snake.BattleProcessContext context){
+    public override void ActivateTile(BattleProcessContext context){
         
         context.actionEvents.Enqueue(new NewTileEvent(this));
     }
@@ -35,7 +35,7 @@ namespace snake.model.tiles {
     /// Runs only while enabled. If the template is missing or is not a lightning template, the tick
     /// returns before nextActiveTick is rescheduled.
     /// </summary>
-    public override void TickTile(snake.BattleProcessContext context){
+    public override void TickTile(BattleProcessContext context){
         
         if (enabled == false) return;
 
@@ -168,7 +168,7 @@ if (enabled != other.enabled) return false;
       templateId = other.templateId;
       if (other.bound != null) {
         if (bound == null) {
-          bound = new snake.BoundingBoxTO();
+          bound = new snake.model.BoundingBoxTO();
         }
         bound.MergeFrom(other.bound);
       }
@@ -198,7 +198,7 @@ if (enabled != other.enabled) return false;
           }
           case 4: {
             if (bound == null) {
-              bound = new snake.BoundingBoxTO();
+              bound = new snake.model.BoundingBoxTO();
             }
             input.ReadMessage(bound);
             break;

@@ -10,7 +10,7 @@ namespace snake.model.tiles {
 
     public string templateId;
 
-    public snake.BoundingBoxTO bound;
+    public snake.model.BoundingBoxTO bound;
 
     public int nextActiveTick;
 
@@ -45,7 +45,7 @@ namespace snake.model.tiles {
             return true;
           }
           case 4: { // bound
-            bound = (snake.BoundingBoxTO)value;
+            bound = (snake.model.BoundingBoxTO)value;
             return true;
           }
           case 5: { // nextActiveTick
@@ -65,9 +65,9 @@ namespace snake.model.tiles {
       }
     }
 
-    public abstract void ActivateTile(snake.BattleProcessContext context);
+    public abstract void ActivateTile(BattleProcessContext context);
 
-    public abstract void TickTile(snake.BattleProcessContext context);
+    public abstract void TickTile(BattleProcessContext context);
 
     /// <summary>
     /// Base fields come first, then the subclass fields. CalculateSize adds the two parts in the
