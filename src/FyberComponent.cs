@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using common;
 using FyberPlugin;
-using snake.core.service.config;
 using UnityEngine;
 using FPLogger = common.FPLogger;
 using Random = UnityEngine.Random;

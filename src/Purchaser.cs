@@ -233,7 +233,7 @@ public class Purchaser : IStoreListener
         // SUCCESS or AlreadyProcessed, otherwise it can be redelivered to ProcessPurchase later.
         command.OnResponded = (RespProcessInAppPurchase resp) =>
         {
-            if (resp.status == ProcessInAppPurchaseRespStatus.SUCCESS)
+            if (resp.status == ProcessInAppPurchaseRespStatus.NoError)
             {
                 storeController.ConfirmPendingPurchase(args.purchasedProduct);
 
@@ -297,7 +297,7 @@ public class Purchaser : IStoreListener
 
         command.OnResponded = (RespProcessInAppPurchase resp) =>
         {
-            if (resp.status == ProcessInAppPurchaseRespStatus.SUCCESS)
+            if (resp.status == ProcessInAppPurchaseRespStatus.NoError)
             {
                 storeController.ConfirmPendingPurchase(args.purchasedProduct);
                 globalContext.analyticsHelper.LogEventIAP(bundleProduct.iapId, bundleProduct.name, bundleProduct.usdPrice, bundleProduct.currencies, args.purchasedProduct.receipt, args.purchasedProduct.transactionID);
