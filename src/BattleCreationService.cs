@@ -67,8 +67,8 @@ public class BattleCreationService {
 			mapTemplate.lastMinuteMaxHeroSpawnIntervalTicks, mapTemplate.numberLastTicksBoost,
 			battleInit.initSettings.durationInTicks);
 		// Bases are created before towers, so bases get the lower hero ids.
-		battleInit.progress.bases=CreateTowersOrBases(battleInit.initSettings, mapTemplate, new NextHeroId(battleInit.progress.NextHeroId), EditorPointType.Base);
-		battleInit.progress.towers=CreateTowersOrBases(battleInit.initSettings, mapTemplate, new NextHeroId(battleInit.progress.NextHeroId), EditorPointType.Tower);
+		battleInit.progress.bases=CreateTowersOrBases(battleInit.initSettings, mapTemplate, new HeroService.NextHeroId(battleInit.progress.NextHeroId), EditorPointType.Base);
+		battleInit.progress.towers=CreateTowersOrBases(battleInit.initSettings, mapTemplate, new HeroService.NextHeroId(battleInit.progress.NextHeroId), EditorPointType.Tower);
 		PrepareTeams(mapTemplate, battleInit.progress.teams);
 		PreparePlayerProgressTO(battleInit.progress.playerProgress, battleInit.initSettings.players, mapTemplate);
 
@@ -232,10 +232,10 @@ public class BattleCreationService {
 
 	/// <summary>
 	/// Builds one hero per tower or base point, owned by the point's player. Tower level comes from
-	/// the highest level of the owning team, or level 1 when that player has no entry. A missing
+	/// the highest level of the owning team, or level 1 when that team has no entry. A missing
 	/// hero template returns an empty list for all points, and towers already built are dropped.
 	/// </summary>
-	List<HeroTO> CreateTowersOrBases(BattleInitTO battleInit, MapTemplate mapTemplate, NextHeroId nextHeroId, EditorPointType pointType) {
+	List<HeroTO> CreateTowersOrBases(BattleInitTO battleInit, MapTemplate mapTemplate, HeroService.NextHeroId nextHeroId, EditorPointType pointType) {
 		Dictionary<int, int> playerLevels = battleInit.GetHighestPlayerLevelByTeams();
 		List<EditorPoint> towersOrBasesEditorPoints = mapTemplate.GetTowersOrBases(pointType);
 		List<HeroTO> towersOrBasesHeros = new List<HeroTO>(towersOrBasesEditorPoints.Count);
@@ -252,7 +252,7 @@ public class BattleCreationService {
 				int playerId = towerEditorPointData.playerId;
 
 				//Get Levels to determine stats of towers and bases
-				int highestTeamLevel = (playerLevels.ContainsKey(playerId) ? playerLevels[battleInit.GetPlayerTeamId(playerId)] : 1);
+				int highestTeamLevel = (playerLevels.ContainsKey(battleInit.GetPlayerTeamId(playerId)) ? playerLevels[battleInit.GetPlayerTeamId(playerId)] : 1);
 				PlayerLevelTemplate playerLevelTemplate = battleConfigHandler.config.GetPlayerLevelTemplate(highestTeamLevel);
 				if (playerLevelTemplate != null) {
 					int towerLevel = playerLevelTemplate.towerLevel;

@@ -305,10 +305,10 @@ public class BattleLogicService
 		}
 		SpawnRandomItemOnOneRandomSpawnPoint(context);
 		if (context.tickConstants.mapTemplate.IsPvEMap()) {
-			npcService.SpawnNPCs(context.tickConstants.mapTemplate, context.tickConstants.mapLevelTemplate, context.progress, context.actionEvents);
+			npcService.SpawnNPCs(context.tickConstants.mapTemplate, context.tickConstants.mapLevelTemplate, context.progress, context.actionEvents, true);
 		} else {
 			npcService.SpawnPvPNPCs(context.tickConstants.mapTemplate, context.tickConstants.mapLevelTemplate, 
-				context.progress, context.tickConstants.battleInitSettings.GetHighestPlayerLevelByTeams(), context.actionEvents);
+				context.progress, context.tickConstants.battleInitSettings.GetHighestPlayerLevelByTeams(), context.actionEvents, true);
 		}
 	}
 

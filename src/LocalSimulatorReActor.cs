@@ -13,6 +13,8 @@ public class LocalSimulatorReActor : ReActor
 
     private BattleModelHelper battleModelHelper;
 
+    private int tickNum;
+
     public LocalSimulatorReActor(BattleModelHelper battleModelHelper)
     {
         this.battleModelHelper = battleModelHelper;
@@ -25,6 +27,7 @@ public class LocalSimulatorReActor : ReActor
     /// </summary>
     public void Start(BattleProcessContext context)
     {
+        tickNum = context.progress.tickNum;
         for (var index = 0; index < battleEvents.Count; index++)
         {
             var e = battleEvents[index];
@@ -46,9 +49,9 @@ public class LocalSimulatorReActor : ReActor
 
     public void ChangeDirection(SnakeTO snake, Direction direction)
     {
-        battleEvents.Add(
-            battleModelHelper.CreateLocalChangheDirectionEvent(snake.mappedPlayerId, direction)
-        );
+        var changeDirectionEvent = battleModelHelper.CreateLocalChangheDirectionEvent(snake.mappedPlayerId, direction);
+        changeDirectionEvent.tickNum = tickNum;
+        battleEvents.Add(changeDirectionEvent);
     }
 
     public void ChangeSpeed(int playerId, int heroId, int currentTick, int delayedTicks, int speed)

@@ -27,7 +27,7 @@ public static class RecordingHelper
 	/// The comparison is inclusive: a revive recorded exactly at the tick counts. The event's own
 	/// tickNum is used, not the recording tick.
 	/// </summary>
-	public static bool AreThereReviveEventsAfterTick(List<BattleRecordedEvent> events, long tick)
+	public static bool AreThereReviveEventsAfterTick(this List<BattleRecordedEvent> events, long tick)
 	{
 		foreach (BattleRecordedEvent e in events)
 		{
