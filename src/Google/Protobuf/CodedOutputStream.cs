@@ -265,7 +265,7 @@ namespace Google.Protobuf {
             buffer[position++] = value;
         }
 
-        private void WriteRawBytes(byte[] value) {
+        public void WriteRawBytes(byte[] value) {
             int offset = 0;
             while (offset < value.Length) {
                 if (position == buffer.Length) {

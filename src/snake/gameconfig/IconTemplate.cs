@@ -1,9 +1,7 @@
 using System;
-using ICSharpCode.SharpZipLib.Checksums;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using snake.game.model;
-using snake.ITI.common;
 
 
 namespace snake.gameconfig

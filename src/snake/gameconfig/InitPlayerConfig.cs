@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using ICSharpCode.SharpZipLib.Checksums;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using snake.game.model;
-using snake.ITI.common;
 
 
 namespace snake.gameconfig

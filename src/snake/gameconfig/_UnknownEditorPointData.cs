@@ -65,26 +65,15 @@ namespace snake.gameconfig {
     }
 
     public override void WriteSubMessageTo(CodedOutputStream output) {
-      if (_inheritanceType != 0) {
-        output.WriteTag(999999, WireFormat.WireType.Varint);
-        output.WriteInt32(_inheritanceType);
-      }
-      // A zero-length array is still written. Only a null array is left out.
       if (_inheritanceBytes != null) {
-        output.WriteTag(999998, WireFormat.WireType.LengthDelimited);
-        output.WriteBytes(_inheritanceBytes);
+        output.WriteRawBytes(_inheritanceBytes);
       }
     }
 
     public override int CalculateSubMessageSize() {
       int ret = 0;
-      if (_inheritanceType != 0) {
-        // These tags need more than one byte: 999999 << 3 = 7999992 encodes as a 4-byte varint, so
-        // ComputeTagSize is used here instead of a fixed 1.
-        ret += CodedOutputStream.ComputeTagSize(999999) + CodedOutputStream.ComputeInt32Size(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        ret += CodedOutputStream.ComputeTagSize(999998) + CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+        ret += _inheritanceBytes.Length;
       }
       return ret;
     }

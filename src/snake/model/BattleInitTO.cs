@@ -6,7 +6,6 @@ using Google.Protobuf.Reflection;
 using pb = global::Google.Protobuf;
 using protobuf;
 using snake;
-using debug;
 using System.Runtime.CompilerServices;
 
 namespace snake.model

@@ -2,7 +2,6 @@ using Google.Protobuf;
 using Google.Protobuf.Collections;
 using Google.Protobuf.WellKnownTypes;
 using protobuf;
-using fsm;
 using snake.gameconfig.behaviours;
 using snake.gameconfig.spells;
 

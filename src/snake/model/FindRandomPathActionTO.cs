@@ -2,10 +2,8 @@ using Google.Protobuf;
 using Google.Protobuf.Collections;
 using Google.Protobuf.WellKnownTypes;
 using protobuf;
-using fsm;
 using snake.gameconfig.behaviours;
 using snake.gameconfig;
-using snake.model.services;
 
 namespace snake.model {
 

@@ -71,27 +71,15 @@ namespace snake.model
 		/// ReadFrom leaves such fields untouched.
 		/// </summary>
 		public override void WriteSubMessageTo(pb::CodedOutputStream output) {
-				if (_inheritanceType != default(int)) {
-					// Field number 999999 shifted left by three bits is larger than 2^21, so the
-					// tag varint takes 4 bytes. CalculateSubMessageSize adds 4 for it.
-					output.WriteTag(999999, pb::WireFormat.WireType.Varint);
-					output.WriteInt32(_inheritanceType);
-				}
 				if (_inheritanceBytes != null) {
-					output.WriteTag(999998, pb::WireFormat.WireType.LengthDelimited);
-					output.WriteBytes(_inheritanceBytes);
+					output.WriteRawBytes(_inheritanceBytes);
 				}
 		}
 
 		public override int CalculateSubMessageSize() {
 			int size = 0;
-				if (_inheritanceType != default(int)) {
-					// The 4 is the size of the tag varint for field numbers 999998 and 999999. It
-					// must match the tags written in WriteSubMessageTo.
-					size += 4 + pb::CodedOutputStream.ComputeInt32Size(_inheritanceType);
-				}
 				if (_inheritanceBytes != null) {
-					size += 4 + pb::CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+					size += _inheritanceBytes.Length;
 				}
 			return size;
 		}

@@ -4,7 +4,6 @@ using common;
 using Google.Protobuf;
 using snake.gameconfig;
 using snake.gameconfig.behaviours;
-using snake.model.towers;
 using UnityEngine;
 
 namespace snake.model

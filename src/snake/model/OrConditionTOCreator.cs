@@ -1,7 +1,6 @@
 using protobuf;
 using Google.Protobuf;
 using snake.gameconfig;
-using stork.time;
 
 namespace snake.model
 {

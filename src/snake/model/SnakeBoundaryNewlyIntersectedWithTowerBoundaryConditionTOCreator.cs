@@ -1,6 +1,5 @@
 using Google.Protobuf;
 using protobuf;
-using snake.behaviours.model;
 
 namespace snake.model {
 	/// <summary>

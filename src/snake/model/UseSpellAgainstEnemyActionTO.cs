@@ -5,7 +5,6 @@ using Google.Protobuf;
 using snake.gameconfig;
 using snake.gameconfig.behaviours;
 using snake.gameconfig.spells;
-using snake.model.towers;
 using UnityEngine;
 
 namespace snake.model

@@ -1,6 +1,5 @@
 namespace snake.gameconfig.behaviours
 {
-	using pumpkin.model;
 	using System;
 	using System.Collections.Generic;
 	using Google.Protobuf;

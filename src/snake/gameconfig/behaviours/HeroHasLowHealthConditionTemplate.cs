@@ -1,6 +1,5 @@
 namespace snake.gameconfig.behaviours
 {
-	using pumpkin.model;
 	using System;
 	using Google.Protobuf;
 	using Google.Protobuf.Collections;

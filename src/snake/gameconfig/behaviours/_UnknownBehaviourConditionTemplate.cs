@@ -56,25 +56,14 @@ namespace snake.gameconfig.behaviours {
       return hash;
     }
     public override void WriteSubMessageTo(pb::CodedOutputStream output) {
-      // A type number of zero is not written, so zero reads back the same as an absent field.
-      if (_inheritanceType != 0) {
-        output.WriteTag(999999, Google.Protobuf.WireFormat.WireType.Varint);
-        output.WriteInt32(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        output.WriteTag(999998, Google.Protobuf.WireFormat.WireType.LengthDelimited);
-        output.WriteBytes(_inheritanceBytes);
+        output.WriteRawBytes(_inheritanceBytes);
       }
     }
     public override int CalculateSubMessageSize() {
       var size = 0;
-      if (_inheritanceType != 0) {
-        size += pb::CodedOutputStream.ComputeTagSize(999999) +
-          pb::CodedOutputStream.ComputeInt32Size(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        size += pb::CodedOutputStream.ComputeTagSize(999998) +
-         pb::CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+        size += _inheritanceBytes.Length;
       }
       return size;
     }
@@ -157,24 +146,14 @@ namespace snake.gameconfig.behaviours {
       return hash;
     }
     public override void WriteSubMessageTo(pb::CodedOutputStream output) {
-      if (_inheritanceType != 0) {
-        output.WriteTag(999999, Google.Protobuf.WireFormat.WireType.Varint);
-        output.WriteInt32(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        output.WriteTag(999998, Google.Protobuf.WireFormat.WireType.LengthDelimited);
-        output.WriteBytes(_inheritanceBytes);
+        output.WriteRawBytes(_inheritanceBytes);
       }
     }
     public override int CalculateSubMessageSize() {
       var size = 0;
-      if (_inheritanceType != 0) {
-        size += pb::CodedOutputStream.ComputeTagSize(999999) +
-          pb::CodedOutputStream.ComputeInt32Size(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        size += pb::CodedOutputStream.ComputeTagSize(999998) +
-         pb::CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+        size += _inheritanceBytes.Length;
       }
       return size;
     }

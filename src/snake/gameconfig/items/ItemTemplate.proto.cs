@@ -95,17 +95,8 @@ namespace snake.gameconfig.items {
     /// and subtype fields start at 101, so the base class presumably writes the shared part.
     /// </summary>
     public override void WriteSubMessageTo(pb::CodedOutputStream output) {
-      if (_inheritanceType != 0) {
-        // Field numbers 999999 and 999998 sit far above every other field so they cannot clash
-        // with real item fields.
-        output.WriteTag(999999, pb::WireFormat.WireType.Varint);
-        output.WriteInt32(_inheritanceType);
-      }
-      // An empty array is still written, as a zero-length field, so empty and null stay distinct
-      // after a round trip.
       if (_inheritanceBytes != null) {
-        output.WriteTag(999998, pb::WireFormat.WireType.LengthDelimited);
-        output.WriteBytes(_inheritanceBytes);
+        output.WriteRawBytes(_inheritanceBytes);
       }
     }
 
@@ -115,11 +106,8 @@ namespace snake.gameconfig.items {
     /// </summary>
     public override int CalculateSubMessageSize() {
       int size = 0;
-      if (_inheritanceType != 0) {
-        size += pb::CodedOutputStream.ComputeTagSize(999999) + pb::CodedOutputStream.ComputeInt32Size(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        size += pb::CodedOutputStream.ComputeTagSize(999998) + pb::CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+        size += _inheritanceBytes.Length;
       }
       return size;
     }

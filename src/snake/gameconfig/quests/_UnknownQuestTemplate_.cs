@@ -76,23 +76,15 @@ namespace snake.gameconfig.quests {
     }
 
     public override void WriteSubMessageTo(Google.Protobuf.CodedOutputStream output) {
-        if (_inheritanceType != 0) {
-          output.WriteTag(999999, Google.Protobuf.WireFormat.WireType.Varint);
-          output.WriteInt32(_inheritanceType);
-        }
         if (_inheritanceBytes != null) {
-          output.WriteTag(999998, Google.Protobuf.WireFormat.WireType.LengthDelimited);
-          output.WriteBytes(_inheritanceBytes);
+          output.WriteRawBytes(_inheritanceBytes);
         }
     }
 
     public override int CalculateSubMessageSize() {
       int size = 0;
-        if (_inheritanceType != 0) {
-          size += Google.Protobuf.CodedOutputStream.ComputeTagSize(999999) + Google.Protobuf.CodedOutputStream.ComputeInt32Size(_inheritanceType);
-        }
         if (_inheritanceBytes != null) {
-          size += Google.Protobuf.CodedOutputStream.ComputeTagSize(999998) + Google.Protobuf.CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+          size += _inheritanceBytes.Length;
         }
       return size;
     }

@@ -79,30 +79,18 @@ namespace snake.gameconfig.requirements
 
 		public override void WriteSubMessageTo(CodedOutputStream output)
 		{
-			if (_inheritanceType != 0)
-			{
-				// These field numbers match the ones Requirement.CalculateTotalPolySize reserves
-				// for the type number and payload.
-				output.WriteTag(999999, WireFormat.WireType.Varint);
-				output.WriteInt32(_inheritanceType);
-			}
 			if (_inheritanceBytes != null)
 			{
-				output.WriteTag(999998, WireFormat.WireType.LengthDelimited);
-				output.WriteBytes(_inheritanceBytes);
+				output.WriteRawBytes(_inheritanceBytes);
 			}
 		}
 
 		public override int CalculateSubMessageSize()
 		{
 			int num = 0;
-			if (_inheritanceType != 0)
-			{
-				num += CodedOutputStream.ComputeTagSize(999999) + CodedOutputStream.ComputeInt32Size(_inheritanceType);
-			}
 			if (_inheritanceBytes != null)
 			{
-				num += CodedOutputStream.ComputeTagSize(999998) + CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+				num += _inheritanceBytes.Length;
 			}
 			return num;
 		}

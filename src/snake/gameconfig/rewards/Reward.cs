@@ -63,13 +63,8 @@ if (this._inheritanceBytes != null) result ^= this._inheritanceBytes.GetHashCode
   }
   
   public override void WriteSubMessageTo(global::Google.Protobuf.CodedOutputStream output) {
-      if (this._inheritanceType != 0) {
-          output.WriteTag(999999, global::Google.Protobuf.WireFormat.WireType.Varint);
-          output.WriteInt32(this._inheritanceType);
-      }
       if (this._inheritanceBytes != null) {
-          output.WriteTag(999998, global::Google.Protobuf.WireFormat.WireType.LengthDelimited);
-          output.WriteBytes(this._inheritanceBytes);
+          output.WriteRawBytes(this._inheritanceBytes);
       }
   }
   
@@ -79,13 +74,9 @@ if (this._inheritanceBytes != null) result ^= this._inheritanceBytes.GetHashCode
   /// </summary>
   public override int CalculateSubMessageSize() {
       int size = 0;
-      if (this._inheritanceType != 0) {
-          size += global::Google.Protobuf.CodedOutputStream.ComputeTagSize(999999) + global::Google.Protobuf.CodedOutputStream.ComputeInt32Size(this._inheritanceType);
-      }
       if (this._inheritanceBytes != null) {
-          size += global::Google.Protobuf.CodedOutputStream.ComputeTagSize(999998) + global::Google.Protobuf.CodedOutputStream.ComputeBytesSize(this._inheritanceBytes);
+          size += this._inheritanceBytes.Length;
       }
-
       return size;
   }
   

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using Google.Protobuf;
 using protobuf;
 using snake.model;
-using snake.model.actions;
 using snake.model.spells;
-using snake.services;
-using snake.utils;
 
 namespace snake.gameconfig.spells {
     /// <summary>

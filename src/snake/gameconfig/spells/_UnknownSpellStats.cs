@@ -111,30 +111,18 @@ namespace snake.gameconfig.spells
 		/// </summary>
 		public override void WriteSubMessageTo(CodedOutputStream output)
 		{
-			if (_inheritanceType != 0)
-			{
-				// Fields 999999 and 999998 sit far above the spell-specific range so they never
-				// clash with field 100 or the shared 1, 3 and 8.
-				output.WriteTag(999999, WireFormat.WireType.Varint);
-				output.WriteInt32(_inheritanceType);
-			}
 			if (_inheritanceBytes != null)
 			{
-				output.WriteTag(999998, WireFormat.WireType.LengthDelimited);
-				output.WriteBytes(_inheritanceBytes);
+				output.WriteRawBytes(_inheritanceBytes);
 			}
 		}
 
 		public override int CalculateSubMessageSize()
 		{
 			int size = 0;
-			if (_inheritanceType != 0)
-			{
-				size += CodedOutputStream.ComputeTagSize(999999) + CodedOutputStream.ComputeInt32Size(_inheritanceType);
-			}
 			if (_inheritanceBytes != null)
 			{
-				size += CodedOutputStream.ComputeTagSize(999998) + CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+				size += _inheritanceBytes.Length;
 			}
 			return size;
 		}

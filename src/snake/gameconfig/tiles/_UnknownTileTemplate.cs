@@ -79,13 +79,8 @@ namespace snake.gameconfig.tiles {
     /// array is written even when empty.
     /// </summary>
     public override void WriteSubMessageTo(pb::CodedOutputStream output) {
-      if (_inheritanceType != 0) {
-        output.WriteTag(999999, pb::WireFormat.WireType.Varint);
-        output.WriteInt32(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        output.WriteTag(999998, pb::WireFormat.WireType.LengthDelimited);
-        output.WriteBytes(_inheritanceBytes);
+        output.WriteRawBytes(_inheritanceBytes);
       }
     }
 
@@ -95,11 +90,8 @@ namespace snake.gameconfig.tiles {
     /// </summary>
     public override int CalculateSubMessageSize() {
       int size = 0;
-      if (_inheritanceType != 0) {
-        size += pb::CodedOutputStream.ComputeTagSize(999999) + pb::CodedOutputStream.ComputeInt32Size(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        size += pb::CodedOutputStream.ComputeTagSize(999998) + pb::CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+        size += _inheritanceBytes.Length;
       }
       return size;
     }

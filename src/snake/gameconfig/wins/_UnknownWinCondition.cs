@@ -84,25 +84,15 @@ namespace snake.gameconfig.wins
 		
 		public override void WriteSubMessageTo(pb::CodedOutputStream output)
 		{
-			if (_inheritanceType != 0) {
-				// Field numbers 999999 and 999998 must match the ones read back below, or the kept
-				// type and bytes are lost on the next load.
-				output.WriteTag(999999, pb::WireFormat.WireType.Varint);
-				output.WriteInt32(_inheritanceType);
-			}
 			if (_inheritanceBytes != null) {
-				output.WriteTag(999998, pb::WireFormat.WireType.LengthDelimited);
-				output.WriteBytes(_inheritanceBytes);
+				output.WriteRawBytes(_inheritanceBytes);
 			}
 		}
 		
 		public override int CalculateSubMessageSize() {
 			int __size = 0;
-			if (_inheritanceType != 0) {
-				__size += pb::CodedOutputStream.ComputeTagSize(999999) + pb::CodedOutputStream.ComputeInt32Size(_inheritanceType);
-			}
 			if (_inheritanceBytes != null) {
-				__size += pb::CodedOutputStream.ComputeTagSize(999998) + pb::CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+				__size += _inheritanceBytes.Length;
 			}
 			return __size;
 		}

@@ -4,7 +4,6 @@ using Google.Protobuf.Collections;
 using Google.Protobuf.Reflection;
 using pb = global::Google.Protobuf;
 using protobuf;
-using debug;
 using snake.gameconfig;
 using common;
 

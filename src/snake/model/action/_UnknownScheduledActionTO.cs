@@ -65,23 +65,15 @@ namespace snake.model.action {
 	    }
 
 		public override void WriteSubMessageTo(CodedOutputStream output) {
-			if (_inheritanceType != 0) {
-				output.WriteTag(999999, WireFormat.WireType.Varint);
-				output.WriteInt32(_inheritanceType);
-			}
 			if (_inheritanceBytes != null) {
-				output.WriteTag(999998, WireFormat.WireType.LengthDelimited);
-				output.WriteBytes(_inheritanceBytes);
+				output.WriteRawBytes(_inheritanceBytes);
 			}
 		}
 
 		public override int CalculateSubMessageSize() {
 			int size = 0;
-			if (_inheritanceType != 0) {
-				size += CodedOutputStream.ComputeTagSize(999999) + CodedOutputStream.ComputeInt32Size(_inheritanceType);
-			}
 			if (_inheritanceBytes != null) {
-				size += CodedOutputStream.ComputeTagSize(999998) + CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+				size += _inheritanceBytes.Length;
 			}
 			return size;
 		}

@@ -93,28 +93,16 @@ namespace snake.model.effects
 
 		  public override void WriteSubMessageTo(pb::CodedOutputStream output)
       {
-        if (_inheritanceType != 0) {
-          // Field 999999 as a varint is 7999992, which encodes as the four tag bytes written here.
-          output.WriteRawTag(248, 163, 232, 3);
-          output.WriteInt32(_inheritanceType);
-        }
         if (_inheritanceBytes != null) {
-          // Same field range with wire type 2 for the bytes payload, so the first byte is 242
-          // instead of 248.
-          output.WriteRawTag(242, 163, 232, 3);
-          output.WriteBytes(_inheritanceBytes);
+          output.WriteRawBytes(_inheritanceBytes);
         }
       }
 
       public override int CalculateSubMessageSize()
       {
 			int size = 0;
-        if (_inheritanceType != 0) {
-          // Each tag is 4 bytes long, which matches the raw tags in WriteSubMessageTo.
-          size += 4 + pb::CodedOutputStream.ComputeInt32Size(_inheritanceType);
-        }
         if (_inheritanceBytes != null) {
-          size += 4 + pb::CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+          size += _inheritanceBytes.Length;
         }
 			return size;
       }

@@ -1,5 +1,4 @@
 using Google.Protobuf; 
-using tracing;
 using System.IO; using System; 
 using common; 
 using Google.Protobuf.Reflection; 

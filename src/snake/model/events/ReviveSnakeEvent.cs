@@ -2,7 +2,6 @@ using Google.Protobuf;
 using snake.gameconfig; using System.IO; 
 using protobuf; 
 using common; 
-using tracing;
 using System; 
 using Google.Protobuf.Reflection; 
 namespace snake.model.events { 

@@ -82,26 +82,16 @@ namespace snake.model.events
 
     public override void WriteSubMessageTo(CodedOutputStream output)
     {
-      if (_inheritanceType != 0) {
-        // Field numbers 999999 and 999998 keep these well away from real event fields; their tags
-        // take four bytes each.
-        output.WriteTag(999999, WireFormat.WireType.Varint);
-        output.WriteInt32(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        output.WriteTag(999998, WireFormat.WireType.LengthDelimited);
-        output.WriteBytes(_inheritanceBytes);
+        output.WriteRawBytes(_inheritanceBytes);
       }
     }
 
     public override int CalculateSubMessageSize()
     {
       int size = 0;
-      if (_inheritanceType != 0) {
-        size += 4 + CodedOutputStream.ComputeInt32Size(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        size += 4 + CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+        size += _inheritanceBytes.Length;
       }
       return size;
     }

@@ -1,6 +1,5 @@
 using pb = global::Google.Protobuf;
 using snake.model.events;
-using snake.model.to;
 
 namespace snake.model.events {
   public class ChangeSpeedEvent : BattleEvent, pb::IMessage<ChangeSpeedEvent>, pb::IMessage, System.IEquatable<ChangeSpeedEvent>, pb::IDeepCloneable<ChangeSpeedEvent> {

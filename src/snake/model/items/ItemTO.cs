@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using snake.action.triggerinfo;
 using snake.gameconfig;
 using snake.gameconfig.items;
-using snake.model.against;
 using snake.model.action;
 using snake.model.items;
 using protobuf;

@@ -2,7 +2,6 @@ using protobuf;
 using Google.Protobuf;
 using System;
 using snake.gameconfig;
-using stork.time;
 
 namespace snake.model.items
 {

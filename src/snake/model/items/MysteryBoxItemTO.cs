@@ -1,7 +1,6 @@
 using System;
 using snake.gameconfig;
 using snake.gameconfig.items;
-using snake.model.against;
 using snake.model.action;
 using protobuf;
 using Google.Protobuf;

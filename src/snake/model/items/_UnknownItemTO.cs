@@ -75,16 +75,8 @@ namespace snake.model.items {
       return hash;
     }
     public override void WriteSubMessageTo(pb::CodedOutputStream output) {
-      // Writes only the two carried fields; the shared item fields are not written by this method.
-      if (_inheritanceType != 0) {
-        // Field numbers 999999 and 999998 sit far above the 1 to 8 and 101 to 102 used by the item
-        // fields, so they cannot clash with them.
-        output.WriteTag(999999, pb::WireFormat.WireType.Varint);
-        output.WriteInt32(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        output.WriteTag(999998, pb::WireFormat.WireType.LengthDelimited);
-        output.WriteBytes(_inheritanceBytes);
+        output.WriteRawBytes(_inheritanceBytes);
       }
     }
     /// <summary>
@@ -93,11 +85,8 @@ namespace snake.model.items {
     /// </summary>
     public override int CalculateSubMessageSize() {
       int size = 0;
-      if (_inheritanceType != 0) {
-        size += pb::CodedOutputStream.ComputeTagSize(999999) + pb::CodedOutputStream.ComputeInt32Size(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        size += pb::CodedOutputStream.ComputeTagSize(999998) + pb::CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+        size += _inheritanceBytes.Length;
       }
       return size;
     }

@@ -2,7 +2,6 @@ using System;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using snake.gameconfig;
-using snake.gameconfig.hero;
 using snake.gameconfig.spells;
 using snake.model.action;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using common;
 using System;
 using snake.gameconfig;
-using snake.gameconfig.npc;
-using snake.gameconfig.hero;
 using snake.gameconfig.spells;
 using protobuf;
 

@@ -126,15 +126,9 @@ namespace snake.model.spells
         /// </summary>
         public override void WriteSubMessageTo(CodedOutputStream output)
         {
-            if (_inheritanceType != 0)
-            {
-                output.WriteTag(999999, WireFormat.WireType.Varint);
-                output.WriteInt32(_inheritanceType);
-            }
             if (_inheritanceBytes != null)
             {
-                output.WriteTag(999998, WireFormat.WireType.LengthDelimited);
-                output.WriteBytes(_inheritanceBytes);
+                output.WriteRawBytes(_inheritanceBytes);
             }
         }
 
@@ -145,13 +139,9 @@ namespace snake.model.spells
         public override int CalculateSubMessageSize()
         {
             int size = 0;
-            if (_inheritanceType != 0)
-            {
-                size += CodedOutputStream.ComputeTagSize(999999) + CodedOutputStream.ComputeInt32Size(_inheritanceType);
-            }
             if (_inheritanceBytes != null)
             {
-                size += CodedOutputStream.ComputeTagSize(999998) + CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+                size += _inheritanceBytes.Length;
             }
             return size;
         }

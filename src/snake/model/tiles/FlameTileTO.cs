@@ -1,7 +1,6 @@
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using snake.gameconfig.tiles;
-using snake.common;
 using snake.gameconfig;
 
 
