@@ -37,7 +37,7 @@ namespace snake.gameconfig.items {
     /// <summary>
     /// The runtime item carries none of the template's fields; the base class may fill them in.
     /// </summary>
-    protected override snake.model.items.ItemTO CreateItemTO(snake.gameconfig.items.CreateItemContext context) {
+    protected override snake.model.items.ItemTO CreateItemTO(CreateItemContext context) {
       snake.model.items._UnknownItemTO itemTO = new snake.model.items._UnknownItemTO
       {
       };
@@ -95,17 +95,8 @@ namespace snake.gameconfig.items {
     /// and subtype fields start at 101, so the base class presumably writes the shared part.
     /// </summary>
     public override void WriteSubMessageTo(pb::CodedOutputStream output) {
-      if (_inheritanceType != 0) {
-        // Field numbers 999999 and 999998 sit far above every other field so they cannot clash
-        // with real item fields.
-        output.WriteTag(999999, pb::WireFormat.WireType.Varint);
-        output.WriteInt32(_inheritanceType);
-      }
-      // An empty array is still written, as a zero-length field, so empty and null stay distinct
-      // after a round trip.
       if (_inheritanceBytes != null) {
-        output.WriteTag(999998, pb::WireFormat.WireType.LengthDelimited);
-        output.WriteBytes(_inheritanceBytes);
+        output.WriteRawBytes(_inheritanceBytes);
       }
     }
 
@@ -115,11 +106,8 @@ namespace snake.gameconfig.items {
     /// </summary>
     public override int CalculateSubMessageSize() {
       int size = 0;
-      if (_inheritanceType != 0) {
-        size += pb::CodedOutputStream.ComputeTagSize(999999) + pb::CodedOutputStream.ComputeInt32Size(_inheritanceType);
-      }
       if (_inheritanceBytes != null) {
-        size += pb::CodedOutputStream.ComputeTagSize(999998) + pb::CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+        size += _inheritanceBytes.Length;
       }
       return size;
     }
@@ -235,7 +223,7 @@ namespace snake.gameconfig.items {
     /// <summary>
     /// None of the bomb settings are copied into the runtime item here.
     /// </summary>
-    protected override snake.model.items.ItemTO CreateItemTO(snake.gameconfig.items.CreateItemContext context) {
+    protected override snake.model.items.ItemTO CreateItemTO(CreateItemContext context) {
       snake.model.items.BombermanBombItemTO itemTO= new snake.model.items.BombermanBombItemTO();
       return itemTO;
     }
@@ -473,7 +461,7 @@ namespace snake.gameconfig.items {
     /// <summary>
     /// amount is not passed to the runtime item here.
     /// </summary>
-    protected override snake.model.items.ItemTO CreateItemTO(snake.gameconfig.items.CreateItemContext context) {
+    protected override snake.model.items.ItemTO CreateItemTO(CreateItemContext context) {
       snake.model.items.CoinLootItemTO itemTO = new snake.model.items.CoinLootItemTO
       {
       };
@@ -620,7 +608,7 @@ namespace snake.gameconfig.items {
     /// <summary>
     /// unfreezeTick is not passed to the runtime item here.
     /// </summary>
-    protected override snake.model.items.ItemTO CreateItemTO(snake.gameconfig.items.CreateItemContext context) {
+    protected override snake.model.items.ItemTO CreateItemTO(CreateItemContext context) {
       snake.model.items.FreezeItemTO itemTO = new snake.model.items.FreezeItemTO
       {
       };
@@ -765,7 +753,7 @@ namespace snake.gameconfig.items {
     /// Only amountPercentage goes to the runtime item; the value is passed as given, with no range
     /// check.
     /// </summary>
-    protected override snake.model.items.ItemTO CreateItemTO(snake.gameconfig.items.CreateItemContext context) {
+    protected override snake.model.items.ItemTO CreateItemTO(CreateItemContext context) {
       snake.model.items.HealingItemTO itemTO = new snake.model.items.HealingItemTO
       {
         amountPercentage = amountPercentage,

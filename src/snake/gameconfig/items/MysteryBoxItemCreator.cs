@@ -1,7 +1,6 @@
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using snake.game.model;
-using snake.ITI.common;
 
 
 namespace snake.gameconfig.items
