@@ -19,7 +19,7 @@ public class MatchmakingRoomDialog : GameUIDialog
 {
     private NotificationRepository notificationRepository;
     protected GameRpcService gameRpcService;
-    protected GameRpcServiceConfig rpcConfig;
+    protected net.rpc.RpcServiceConfig rpcConfig;
     protected EnvBuildConfig buildConfig;
     protected GameContainer gameContainer;
     protected ServerTime serverTime;

@@ -126,6 +126,7 @@ public class MockGameRpcService : GameRpcService {
         rpcResponse.responseBody = protobuf.MessageWriter.ToBytes(response);
 
         var header = new RespHeaders();
+        header.serverTime = DateUtils.DateTimeToUnixMs(DateTime.UtcNow);
         header.notifications = new List<NotificationTO>();
         var notificationId = "rewardID" + this.battleRewardSequenceId;
         this.battleRewardSequenceId += 1;
@@ -170,6 +171,7 @@ public class MockGameRpcService : GameRpcService {
         rpcResponse.responseBody = protobuf.MessageWriter.ToBytes(response);
 
         var header = new RespHeaders();
+        header.serverTime = DateUtils.DateTimeToUnixMs(DateTime.UtcNow);
         header.notifications = new List<NotificationTO>();
         rpcResponse.rpcHeader = protobuf.MessageWriter.ToBytes(header);
 
@@ -337,7 +339,8 @@ public class MockGameRpcService : GameRpcService {
     }
 
     private void MockSaveBattle(BackEndServiceCommand cmd) {
-        var projectDir = Application.dataPath + "/";
+        var projectDir = Application.dataPath + "/Configs/Resources/";
+        System.IO.Directory.CreateDirectory(projectDir);
         System.IO.File.WriteAllBytes(projectDir + "replay.bytes", (cmd as RecordBattleCommand).recordBattleReq.recording);
     }
 
@@ -398,11 +401,12 @@ public class MockGameRpcService : GameRpcService {
         rpcResponse.responseBody = protobuf.MessageWriter.ToBytes(response);
 
         var header = new RespHeaders();
+        header.serverTime = DateUtils.DateTimeToUnixMs(DateTime.UtcNow);
         header.notifications = new List<NotificationTO>();
         header.notifications.Add(notification);
         rpcResponse.rpcHeader = protobuf.MessageWriter.ToBytes(header);
 
-        upCmd.ReceivedResponseBodyPayload(protobuf.MessageWriter.ToBytes(response));
+        upCmd.ReceivedResponseBody(rpcResponse);
     }
 
     public override void Disconnect() {}
@@ -709,6 +713,7 @@ public class MockGameRpcService : GameRpcService {
     private void MockJoinAlliance(BackEndServiceCommand cmd) {
         var joinCmd = cmd as JoinAllianceCommand;
         var response = new RespJoinAlliance();
+        joinCmd.ReceivedResponseBodyPayload(protobuf.MessageWriter.ToBytes(response));
     }
 
     private void MockPromoteAllianceMember(BackEndServiceCommand cmd) {
@@ -1031,7 +1036,7 @@ public class MockGameRpcService : GameRpcService {
         playerTO.heroes.unlockedHeroes = new Dictionary<string, PlayerHeroTO>();
         foreach (var newPlayerHero in newPlayerGameConf.initHeroes) {
             var heroConfig = gameConfigHandler.config.HeroById(newPlayerHero);
-            var heroTO = heroConfig.CreateNewPlayerHero();
+            var heroTO = heroConfig.CreateNewPlayerHero(1);
 
             //add skins
             foreach(var skin in skins) {
@@ -1057,7 +1062,7 @@ public class MockGameRpcService : GameRpcService {
             if (!battleModes.Contains(node.battleMode)) {
                 battleModes.Add(node.battleMode);
                 if (!localPlayer.player.battleProgress.battleModeProgress.ContainsKey(node.battleMode)) {
-                    var mapExp = MockPlayer.CreateMapProgress(node, node.battleMode, false);
+                    var mapExp = MockPlayer.CreateMapProgress(node, node.battleMode, false, false);
                     playerTO.battleProgress.battleModeProgress.Add(mapExp.battleMode, mapExp);
                 }
             }
@@ -1086,7 +1091,7 @@ public class MockGameRpcService : GameRpcService {
         response.currencyBoostTO.boostedPercentage = boostTemplate.boostPercentage;
         response.currencyBoostTO.currencyType = boostTemplate.boostedCurrency;
 
-        DateTime localDateTime = globalContext.serverTime.GetCurrentTimeLongMs().UnixMsToDateTime();
+        DateTime localDateTime = DateUtils.UnixMsToDateTime(globalContext.serverTime.GetCurrentTimeLongMs());
         if (useOriginalTime) {
             response.currencyBoostTO.endTimeMS = DateUtils.DateTimeToUnixMs(localDateTime.AddMinutes(boostTemplate.boostDurationMins));
         } else {

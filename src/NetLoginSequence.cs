@@ -542,7 +542,7 @@ public class NetLoginSequence : LoginSequence
         var cmd = new ChangePlayerNameCommand(localPlayer.player.coreInfo.playerName, username);
         cmd.OnResponded = (response) =>
         {
-            if (response.status == ChangePlayerNameResponse.SUCCESS)
+            if (response.status == ChangePlayerNameRespStatus.NoError)
             {
                 localPlayer.player.coreInfo.playerName = username;
             }

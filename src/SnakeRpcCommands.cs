@@ -7,7 +7,10 @@ using snake.proto;
 public static class BattleRpcType
 {
     public const int StartBattle = 1;
+    public const int Ping = 2;
     public const int Sync = 3;
+    public const int Poll = 7;
+    public const int ConfirmRemotePush = 13;
     public const int BattleEvent = 4;
     public const int TerminateBattle = 15;
     public const int GetMissingEvents = 5;

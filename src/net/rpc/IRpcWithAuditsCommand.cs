@@ -57,8 +57,8 @@ namespace net.rpc {
         /// Called before sending the request
         /// </summary>
         public virtual void PrepareRpcRequest() {
-            // Overrides must keep this call or the audits are never sent. Each call appends again,
-            // so preparing the same request twice lists every audit twice.
+            // Overrides must keep this call or the audits are never sent. Each call lists them
+            // afresh, so a resend carries every audit once.
             AttachAuditsToRpc();
         }
 
@@ -72,6 +72,7 @@ namespace net.rpc {
 
             var rpcRequest = GetRpcRequest();
             var reqList = rpcRequest.auditChanges;
+            reqList.Clear();
             for (int i = 0; i < this.audits.Count; i++) {
                 var req = new AuditChangeRequest();
                 // The audit id is its index in the list, starting at 0. It ties each

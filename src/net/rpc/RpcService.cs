@@ -31,7 +31,9 @@ namespace net.rpc
 
 		private float timeToAutoFlush;
 
-		private long lastDisconnectionTime;
+		private long lastDisconnectionTime = -1L;
+
+		private bool closed;
 
 		private int numOfResend;
 
@@ -89,6 +91,7 @@ namespace net.rpc
 		}
 
         public void Connect(bool force = false) {
+            closed = false;
             if (!netClient.IsConnected()) {
                 netClient.ConnectAsync(force);
             }
@@ -547,6 +550,9 @@ namespace net.rpc
 		/// </summary>
 		private void DisconnectionHandling ()
 		{
+			if (closed) {
+				return;
+			}
 			if (config.autoReconnecting) {
 				if (this.OnSignalNetworkIssueEvent != null) {
 					this.OnSignalNetworkIssueEvent (NetworkIssueSignalType.Reconnecting);
@@ -578,6 +584,7 @@ namespace net.rpc
 		public void Close ()
 		{
 			this.currentRequest = null;
+			closed = true;
 			netClient.Close ();
 		}
 

@@ -24,14 +24,17 @@ namespace org.garvavia.network
 
 		private void ReadMessageHeader ()
 		{
+			ReadMessageHeaderRecursive (new byte[frameLengthSize], 0);
+		}
+
+		private void ReadMessageHeaderRecursive (byte[] buffer, int bytesRead)
+		{
 		    if (isStopped)
 		    {
 		        return;
 		    }
 
-			byte[] buffer = new byte[frameLengthSize];
-
-			stream.BeginRead (buffer, 0, frameLengthSize, (IAsyncResult result) => {
+			stream.BeginRead (buffer, bytesRead, frameLengthSize - bytesRead, (IAsyncResult result) => {
 				int lengthBytesRead = 0;
 
 				try {
@@ -43,7 +46,10 @@ namespace org.garvavia.network
 				}
 
 				if (lengthBytesRead == 0) { //connection closed
-					this.listener.OnPayLoadReceived(new byte[0]);
+				    isStopped = true;
+					this.listener.OnReceiveEndWithError (new EndOfStreamException ("connection closed by the server"));
+				} else if (bytesRead + lengthBytesRead < frameLengthSize) {
+					ReadMessageHeaderRecursive (buffer, bytesRead + lengthBytesRead);
 				} else {
 					int expectedPayloadSize = NetworkUtils.byteArrayToInt(buffer);
                     ReadMessageBodyRecursive (new byte[expectedPayloadSize], 0);
@@ -71,7 +77,10 @@ namespace org.garvavia.network
 					return;
 				}
 
-				if (bytesRead < expectedSize) {
+				if (bodyBytesRead == 0 && expectedSize > 0) { //connection closed
+				    isStopped = true;
+					this.listener.OnReceiveEndWithError (new EndOfStreamException ("connection closed by the server"));
+				} else if (bytesRead < expectedSize) {
                     ReadMessageBodyRecursive (payload, bytesRead);
 				} else {
                     this.listener.OnPayLoadReceived(payload);

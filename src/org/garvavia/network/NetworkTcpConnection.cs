@@ -13,7 +13,7 @@ namespace org.garvavia.network
 	{
 		private readonly object connectionLock = new object ();
 
-		private NetworkState state;
+		private NetworkState state = NetworkState.Closed;
 		private NetworkConfig config;
 		private ConnectionListener listener;
 		private TcpClient tcpClient;

@@ -75,10 +75,6 @@ namespace org.garvavia.network
 			if (listener != null) {
 				listener.OnDisconnected ();
 			}
-
-			if (run != null) {
-				run.Abort ();
-			}
 		}
 
 		public void Connect()
@@ -131,7 +127,9 @@ namespace org.garvavia.network
 					Buffer.BlockCopy (buff, 0, payLoad, 0, received);
 					this.OnPayLoadReceived (payLoad);
 				} catch ( Exception e ) {
-					OnReceiveEndWithError (e);
+					if (state == NetworkState.Connected) {
+						OnReceiveEndWithError (e);
+					}
 				}
 			}
 		}

@@ -42,16 +42,16 @@ namespace snake.game.proto {
 
 		public override int GetHashCode() {
 			int hash = 1;
-			// Rjpars_Ok is treated as the default and contributes nothing to the hash, which keeps
+			// NoError is treated as the default and contributes nothing to the hash, which keeps
 			// the hash consistent with WriteTo omitting it.
-			if (status != RequestJoinPrivateAllianceRespStatus.Rjpars_Ok) hash ^= status.GetHashCode();
+			if (status != RequestJoinPrivateAllianceRespStatus.NoError) hash ^= status.GetHashCode();
 			return hash;
 		}
 
 		public void WriteTo(CodedOutputStream output) {
-			// Rjpars_Ok is never written, so an empty payload decodes to the default enum value.
-			// This relies on Rjpars_Ok being that default.
-			if (status != RequestJoinPrivateAllianceRespStatus.Rjpars_Ok) {
+			// NoError is never written, so an empty payload decodes to the default enum value.
+			// This relies on NoError being that default.
+			if (status != RequestJoinPrivateAllianceRespStatus.NoError) {
 				output.WriteTag(1, WireFormat.WireType.Varint);
 				output.WriteEnum((int) status);
 			}
@@ -60,7 +60,7 @@ namespace snake.game.proto {
 		public int CalculateSize() {
 			var size = 0;
 
-			if (status != RequestJoinPrivateAllianceRespStatus.Rjpars_Ok) {
+			if (status != RequestJoinPrivateAllianceRespStatus.NoError) {
 				// A varint enum costs 1 tag byte plus 1 to 5 bytes for the value, and up to 10 if
 				// the value is negative.
 				size += 1 + CodedOutputStream.ComputeEnumSize((int) status);

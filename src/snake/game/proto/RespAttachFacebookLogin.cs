@@ -42,15 +42,15 @@ namespace snake.game.proto {
 
 		public override int GetHashCode() {
 			int hash = 1;
-			// Afs_Ok is treated as the default and leaves the hash at 1.
-			if (attachStatus != AttachFacebookStatus.Afs_Ok) hash ^= attachStatus.GetHashCode();
+			// Attached is treated as the default and leaves the hash at 1.
+			if (attachStatus != AttachFacebookStatus.Attached) hash ^= attachStatus.GetHashCode();
 			return hash;
 		}
 
 		public void WriteTo(CodedOutputStream output) {
-			// Afs_Ok is omitted on the wire, so a missing field 1 reads back as Afs_Ok only if it
+			// Attached is omitted on the wire, so a missing field 1 reads back as Attached only if it
 			// is the enum's default value.
-			if (attachStatus != AttachFacebookStatus.Afs_Ok) {
+			if (attachStatus != AttachFacebookStatus.Attached) {
 				output.WriteTag(1, WireFormat.WireType.Varint);
 				output.WriteEnum((int) attachStatus);
 			}
@@ -59,7 +59,7 @@ namespace snake.game.proto {
 		public int CalculateSize() {
 			var size = 0;
 
-			if (attachStatus != AttachFacebookStatus.Afs_Ok) {
+			if (attachStatus != AttachFacebookStatus.Attached) {
 				// The size must skip the same value that WriteTo skips, or the declared lengths
 				// will not match.
 				size += 1 + CodedOutputStream.ComputeEnumSize((int) attachStatus);

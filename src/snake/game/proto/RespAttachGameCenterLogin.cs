@@ -42,15 +42,15 @@ namespace snake.game.proto {
 
 		public override int GetHashCode() {
 			int hash = 1;
-			// Ags_AttachOk is the value skipped both in the hash and on the wire.
-			if (attachStatus != AttachGameCenterStatus.Ags_AttachOk) hash ^= attachStatus.GetHashCode();
+			// Attached is the value skipped both in the hash and on the wire.
+			if (attachStatus != AttachGameCenterStatus.Attached) hash ^= attachStatus.GetHashCode();
 			return hash;
 		}
 
 		public void WriteTo(CodedOutputStream output) {
-			// Nothing is written for Ags_AttachOk, so the reader depends on that value being the
+			// Nothing is written for Attached, so the reader depends on that value being the
 			// enum's default.
-			if (attachStatus != AttachGameCenterStatus.Ags_AttachOk) {
+			if (attachStatus != AttachGameCenterStatus.Attached) {
 				output.WriteTag(1, WireFormat.WireType.Varint);
 				output.WriteEnum((int) attachStatus);
 			}
@@ -59,7 +59,7 @@ namespace snake.game.proto {
 		public int CalculateSize() {
 			var size = 0;
 
-			if (attachStatus != AttachGameCenterStatus.Ags_AttachOk) {
+			if (attachStatus != AttachGameCenterStatus.Attached) {
 				// This condition mirrors the one in WriteTo, and the two must be kept the same.
 				size += 1 + CodedOutputStream.ComputeEnumSize((int) attachStatus);
 			}

@@ -42,15 +42,15 @@ namespace snake.game.proto {
 
 		public override int GetHashCode() {
 			int hash = 1;
-			// Ags_Ok contributes nothing, which matches its omission from the encoded form.
-			if (attachStatus != AttachGooglePlayStatus.Ags_Ok) hash ^= attachStatus.GetHashCode();
+			// Attached contributes nothing, which matches its omission from the encoded form.
+			if (attachStatus != AttachGooglePlayStatus.Attached) hash ^= attachStatus.GetHashCode();
 			return hash;
 		}
 
 		public void WriteTo(CodedOutputStream output) {
-			// Ags_Ok is left out of the output, so an empty message decodes to the enum's default,
-			// expected to be Ags_Ok.
-			if (attachStatus != AttachGooglePlayStatus.Ags_Ok) {
+			// Attached is left out of the output, so an empty message decodes to the enum's default,
+			// expected to be Attached.
+			if (attachStatus != AttachGooglePlayStatus.Attached) {
 				output.WriteTag(1, WireFormat.WireType.Varint);
 				output.WriteEnum((int) attachStatus);
 			}
@@ -59,7 +59,7 @@ namespace snake.game.proto {
 		public int CalculateSize() {
 			var size = 0;
 
-			if (attachStatus != AttachGooglePlayStatus.Ags_Ok) {
+			if (attachStatus != AttachGooglePlayStatus.Attached) {
 				// This must skip exactly what WriteTo skips so that the computed size is right.
 				size += 1 + CodedOutputStream.ComputeEnumSize((int) attachStatus);
 			}

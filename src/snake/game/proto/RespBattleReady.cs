@@ -42,14 +42,14 @@ namespace snake.game.proto {
 
 		public override int GetHashCode() {
 			int hash = 1;
-			// Brrs_Ok is treated as the default and leaves the hash at 1.
-			if (status != BattleReadyRespStatus.Brrs_Ok) hash ^= status.GetHashCode();
+			// NoError is treated as the default and leaves the hash at 1.
+			if (status != BattleReadyRespStatus.NoError) hash ^= status.GetHashCode();
 			return hash;
 		}
 
 		public void WriteTo(CodedOutputStream output) {
-			// Brrs_Ok is not sent, so a reader that gets no field 1 sees the enum's default.
-			if (status != BattleReadyRespStatus.Brrs_Ok) {
+			// NoError is not sent, so a reader that gets no field 1 sees the enum's default.
+			if (status != BattleReadyRespStatus.NoError) {
 				output.WriteTag(1, WireFormat.WireType.Varint);
 				output.WriteEnum((int) status);
 			}
@@ -58,7 +58,7 @@ namespace snake.game.proto {
 		public int CalculateSize() {
 			var size = 0;
 
-			if (status != BattleReadyRespStatus.Brrs_Ok) {
+			if (status != BattleReadyRespStatus.NoError) {
 				// This mirrors the WriteTo condition. The 1 is the tag byte.
 				size += 1 + CodedOutputStream.ComputeEnumSize((int) status);
 			}

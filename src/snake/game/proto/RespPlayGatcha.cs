@@ -6,7 +6,7 @@ namespace snake.game.proto {
   public class RespPlayGatcha : global::Google.Protobuf.IMessage<RespPlayGatcha>, global::Google.Protobuf.IMessage, global::System.IEquatable<RespPlayGatcha>, global::Google.Protobuf.IDeepCloneable<RespPlayGatcha> {
     public System.Collections.Generic.List<global::snake.game.model.Currency> currencies = new System.Collections.Generic.List<global::snake.game.model.Currency>();
     public System.Collections.Generic.List<string> icons = new System.Collections.Generic.List<string>();
-    public global::snake.game.proto.PlayGatchaErrorStatus errorStatus = snake.game.proto.PlayGatchaErrorStatus.Ok;
+    public global::snake.game.proto.PlayGatchaErrorStatus errorStatus = (snake.game.proto.PlayGatchaErrorStatus) 0;
     public global::snake.game.model.FreeGachaTO freeGacha = null;
     public System.Collections.Generic.List<string> newlyUnlockedHeroes = new System.Collections.Generic.List<string>();
 
@@ -44,7 +44,7 @@ namespace snake.game.proto {
       // contribute the same value.
       hash ^= currencies.GetHashCode();
       hash ^= icons.GetHashCode();
-      if (errorStatus != snake.game.proto.PlayGatchaErrorStatus.Ok) hash ^= errorStatus.GetHashCode();
+      if (errorStatus != (snake.game.proto.PlayGatchaErrorStatus) 0) hash ^= errorStatus.GetHashCode();
       if (freeGacha != null) hash ^= freeGacha.GetHashCode();
       hash ^= newlyUnlockedHeroes.GetHashCode();
       return hash;
@@ -54,7 +54,7 @@ namespace snake.game.proto {
       protobuf.FieldCodec.WriteTo(output, iconsMeta, icons);
       // Ok is the default, so it is never put on the wire. A reader that sees no field 3 leaves
       // the status at Ok.
-      if (errorStatus != snake.game.proto.PlayGatchaErrorStatus.Ok) {
+      if (errorStatus != (snake.game.proto.PlayGatchaErrorStatus) 0) {
         output.WriteTag(3, global::Google.Protobuf.WireFormat.WireType.Varint);
         output.WriteEnum((int) errorStatus);
       }
@@ -70,7 +70,7 @@ namespace snake.game.proto {
       int size = 0;
       size += protobuf.FieldCodec.CalculateSize(currenciesMeta, currencies);
       size += protobuf.FieldCodec.CalculateSize(iconsMeta, icons);
-      if (errorStatus != snake.game.proto.PlayGatchaErrorStatus.Ok) {
+      if (errorStatus != (snake.game.proto.PlayGatchaErrorStatus) 0) {
         // The 1 is the tag byte for field 3. ComputeEnumSize gives the varint length, for example
         // 1 byte for values 0 to 127.
         size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) errorStatus);

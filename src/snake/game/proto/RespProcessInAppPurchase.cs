@@ -1,10 +1,10 @@
 namespace snake.game.proto {
   /// <summary>
-  /// In-app purchase outcome with a single enum in field 1. purchase_success is the default and is
+  /// In-app purchase outcome with a single enum in field 1. NoError is the default and is
   /// never written.
   /// </summary>
   public class RespProcessInAppPurchase : global::Google.Protobuf.IMessage<RespProcessInAppPurchase>, global::Google.Protobuf.IMessage, global::System.IEquatable<RespProcessInAppPurchase>, global::Google.Protobuf.IDeepCloneable<RespProcessInAppPurchase> {
-    public global::snake.game.proto.ProcessInAppPurchaseRespStatus status = snake.game.proto.ProcessInAppPurchaseRespStatus.purchase_success;
+    public global::snake.game.proto.ProcessInAppPurchaseRespStatus status = snake.game.proto.ProcessInAppPurchaseRespStatus.NoError;
 
     public RespProcessInAppPurchase() { }
     public RespProcessInAppPurchase(RespProcessInAppPurchase other): this() {
@@ -21,22 +21,22 @@ namespace snake.game.proto {
     }
     public override int GetHashCode() {
       int hash = 1;
-      // A default status adds nothing to the hash, so any message holding purchase_success hashes
+      // A default status adds nothing to the hash, so any message holding NoError hashes
       // to 1.
-      if (status != snake.game.proto.ProcessInAppPurchaseRespStatus.purchase_success) hash ^= status.GetHashCode();
+      if (status != snake.game.proto.ProcessInAppPurchaseRespStatus.NoError) hash ^= status.GetHashCode();
       return hash;
     }
     public void WriteTo(global::Google.Protobuf.CodedOutputStream output) {
-      // When the status is purchase_success the body is zero bytes long, and reading zero bytes
+      // When the status is NoError the body is zero bytes long, and reading zero bytes
       // restores that default.
-      if (status != snake.game.proto.ProcessInAppPurchaseRespStatus.purchase_success) {
+      if (status != snake.game.proto.ProcessInAppPurchaseRespStatus.NoError) {
         output.WriteTag(1, global::Google.Protobuf.WireFormat.WireType.Varint);
         output.WriteEnum((int) status);
       }
     }
     public int CalculateSize() {
       int size = 0;
-      if (status != snake.game.proto.ProcessInAppPurchaseRespStatus.purchase_success) {
+      if (status != snake.game.proto.ProcessInAppPurchaseRespStatus.NoError) {
         size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) status);
       }
       return size;

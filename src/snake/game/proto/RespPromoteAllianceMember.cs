@@ -1,10 +1,10 @@
 namespace snake.game.proto {
   /// <summary>
   /// Outcome of promoting an alliance member. Field 1 is omitted when the status is
-  /// edit_member_success.
+  /// NoError.
   /// </summary>
   public class RespPromoteAllianceMember : global::Google.Protobuf.IMessage<RespPromoteAllianceMember>, global::Google.Protobuf.IMessage, global::System.IEquatable<RespPromoteAllianceMember>, global::Google.Protobuf.IDeepCloneable<RespPromoteAllianceMember> {
-    public global::snake.game.proto.EditAllianceMemberRespStatus status = snake.game.proto.EditAllianceMemberRespStatus.edit_member_success;
+    public global::snake.game.proto.EditAllianceMemberRespStatus status = snake.game.proto.EditAllianceMemberRespStatus.NoError;
 
     public RespPromoteAllianceMember() { }
     public RespPromoteAllianceMember(RespPromoteAllianceMember other): this() {
@@ -22,19 +22,19 @@ namespace snake.game.proto {
     public override int GetHashCode() {
       int hash = 1;
       // The default adds nothing to the hash, so every success reply hashes to 1.
-      if (status != snake.game.proto.EditAllianceMemberRespStatus.edit_member_success) hash ^= status.GetHashCode();
+      if (status != snake.game.proto.EditAllianceMemberRespStatus.NoError) hash ^= status.GetHashCode();
       return hash;
     }
     public void WriteTo(global::Google.Protobuf.CodedOutputStream output) {
-      // Success writes zero bytes, and reading zero bytes restores edit_member_success.
-      if (status != snake.game.proto.EditAllianceMemberRespStatus.edit_member_success) {
+      // Success writes zero bytes, and reading zero bytes restores NoError.
+      if (status != snake.game.proto.EditAllianceMemberRespStatus.NoError) {
         output.WriteTag(1, global::Google.Protobuf.WireFormat.WireType.Varint);
         output.WriteEnum((int) status);
       }
     }
     public int CalculateSize() {
       int size = 0;
-      if (status != snake.game.proto.EditAllianceMemberRespStatus.edit_member_success) {
+      if (status != snake.game.proto.EditAllianceMemberRespStatus.NoError) {
         size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) status);
       }
       return size;

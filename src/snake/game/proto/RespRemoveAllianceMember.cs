@@ -4,7 +4,7 @@ namespace snake.game.proto {
   /// omit-on-success rule.
   /// </summary>
   public class RespRemoveAllianceMember : global::Google.Protobuf.IMessage<RespRemoveAllianceMember>, global::Google.Protobuf.IMessage, global::System.IEquatable<RespRemoveAllianceMember>, global::Google.Protobuf.IDeepCloneable<RespRemoveAllianceMember> {
-    public global::snake.game.proto.EditAllianceMemberRespStatus status = snake.game.proto.EditAllianceMemberRespStatus.edit_member_success;
+    public global::snake.game.proto.EditAllianceMemberRespStatus status = snake.game.proto.EditAllianceMemberRespStatus.NoError;
 
     public RespRemoveAllianceMember() { }
     public RespRemoveAllianceMember(RespRemoveAllianceMember other): this() {
@@ -22,19 +22,19 @@ namespace snake.game.proto {
     public override int GetHashCode() {
       int hash = 1;
       // The default adds nothing to the hash, so every success reply hashes to 1.
-      if (status != snake.game.proto.EditAllianceMemberRespStatus.edit_member_success) hash ^= status.GetHashCode();
+      if (status != snake.game.proto.EditAllianceMemberRespStatus.NoError) hash ^= status.GetHashCode();
       return hash;
     }
     public void WriteTo(global::Google.Protobuf.CodedOutputStream output) {
-      // A success reply has an empty body. Readers get edit_member_success by default.
-      if (status != snake.game.proto.EditAllianceMemberRespStatus.edit_member_success) {
+      // A success reply has an empty body. Readers get NoError by default.
+      if (status != snake.game.proto.EditAllianceMemberRespStatus.NoError) {
         output.WriteTag(1, global::Google.Protobuf.WireFormat.WireType.Varint);
         output.WriteEnum((int) status);
       }
     }
     public int CalculateSize() {
       int size = 0;
-      if (status != snake.game.proto.EditAllianceMemberRespStatus.edit_member_success) {
+      if (status != snake.game.proto.EditAllianceMemberRespStatus.NoError) {
         size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) status);
       }
       return size;

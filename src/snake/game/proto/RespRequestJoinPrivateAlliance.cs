@@ -1,10 +1,10 @@
 namespace snake.game.proto {
   /// <summary>
-  /// Reply to a join request for a private alliance. request_sent is the default and is left off
+  /// Reply to a join request for a private alliance. NoError is the default and is left off
   /// the wire.
   /// </summary>
   public class RespRequestJoinPrivateAlliance : global::Google.Protobuf.IMessage<RespRequestJoinPrivateAlliance>, global::Google.Protobuf.IMessage, global::System.IEquatable<RespRequestJoinPrivateAlliance>, global::Google.Protobuf.IDeepCloneable<RespRequestJoinPrivateAlliance> {
-    public global::snake.game.proto.RequestJoinPrivateAllianceRespStatus respStatus = snake.game.proto.RequestJoinPrivateAllianceRespStatus.request_sent;
+    public global::snake.game.proto.RequestJoinPrivateAllianceRespStatus respStatus = snake.game.proto.RequestJoinPrivateAllianceRespStatus.NoError;
 
     public RespRequestJoinPrivateAlliance() { }
     public RespRequestJoinPrivateAlliance(RespRequestJoinPrivateAlliance other): this() {
@@ -21,21 +21,21 @@ namespace snake.game.proto {
     }
     public override int GetHashCode() {
       int hash = 1;
-      // The default adds nothing to the hash, so a reply holding request_sent hashes to 1.
-      if (respStatus != snake.game.proto.RequestJoinPrivateAllianceRespStatus.request_sent) hash ^= respStatus.GetHashCode();
+      // The default adds nothing to the hash, so a reply holding NoError hashes to 1.
+      if (respStatus != snake.game.proto.RequestJoinPrivateAllianceRespStatus.NoError) hash ^= respStatus.GetHashCode();
       return hash;
     }
     public void WriteTo(global::Google.Protobuf.CodedOutputStream output) {
-      // request_sent produces an empty message. Any other value costs a one-byte tag plus a
+      // NoError produces an empty message. Any other value costs a one-byte tag plus a
       // varint.
-      if (respStatus != snake.game.proto.RequestJoinPrivateAllianceRespStatus.request_sent) {
+      if (respStatus != snake.game.proto.RequestJoinPrivateAllianceRespStatus.NoError) {
         output.WriteTag(1, global::Google.Protobuf.WireFormat.WireType.Varint);
         output.WriteEnum((int) respStatus);
       }
     }
     public int CalculateSize() {
       int size = 0;
-      if (respStatus != snake.game.proto.RequestJoinPrivateAllianceRespStatus.request_sent) {
+      if (respStatus != snake.game.proto.RequestJoinPrivateAllianceRespStatus.NoError) {
         size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) respStatus);
       }
       return size;

@@ -7,7 +7,7 @@ namespace snake.game.proto {
   
   /// <summary>
   /// Reply to a sync request: the player state plus a result code. A null player or a
-  /// RES_SYNC_UNDEFINED code is not written, so either reads back as null or undefined.
+  /// NoError code is not written, so either reads back as null or NoError.
   /// </summary>
   public class RespSync : pb::IMessage<RespSync>, pb::IMessage, global::System.IEquatable<RespSync>, pb::IDeepCloneable<RespSync> {
     public RespSync() {
@@ -28,7 +28,7 @@ namespace snake.game.proto {
 
     public snake.game.model.PlayerTO player;
 
-    public SyncRespCode syncRespCode = global::snake.game.proto.SyncRespCode.RES_SYNC_UNDEFINED;
+    public SyncRespCode syncRespCode = global::snake.game.proto.SyncRespCode.NoError;
 
     public object CloneMessage() {
       return Clone();
@@ -53,7 +53,7 @@ namespace snake.game.proto {
     public override int GetHashCode() {
       int hash = 1;
       if (player != null) hash ^= player.GetHashCode();
-      if (syncRespCode != global::snake.game.proto.SyncRespCode.RES_SYNC_UNDEFINED) hash ^= syncRespCode.GetHashCode();
+      if (syncRespCode != global::snake.game.proto.SyncRespCode.NoError) hash ^= syncRespCode.GetHashCode();
       return hash;
     }
 
@@ -66,7 +66,7 @@ namespace snake.game.proto {
         output.WriteTag(1, pb::WireFormat.WireType.LengthDelimited);
         output.WriteMessage(player);
       }
-      if (syncRespCode != global::snake.game.proto.SyncRespCode.RES_SYNC_UNDEFINED) {
+      if (syncRespCode != global::snake.game.proto.SyncRespCode.NoError) {
         output.WriteTag(2, pb::WireFormat.WireType.Varint);
         output.WriteEnum((int) syncRespCode);
       }
@@ -82,7 +82,7 @@ namespace snake.game.proto {
       if (player != null) {
         size += 1 + pb::CodedOutputStream.ComputeMessageSize(player);
       }
-      if (syncRespCode != global::snake.game.proto.SyncRespCode.RES_SYNC_UNDEFINED) {
+      if (syncRespCode != global::snake.game.proto.SyncRespCode.NoError) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) syncRespCode);
       }
       return size;

@@ -21,7 +21,7 @@ namespace snake.game.proto {
       return new RespTransferAllianceOwnership(this);
     }
 
-    public EditAllianceMemberRespStatus status = global::snake.game.proto.EditAllianceMemberRespStatus.EDIT_ALLIANCE_MEMBER_RESP_STATUS_UNDEFINED;
+    public EditAllianceMemberRespStatus status = global::snake.game.proto.EditAllianceMemberRespStatus.NoError;
 
     public object CloneMessage() {
       return Clone();
@@ -48,12 +48,12 @@ namespace snake.game.proto {
     /// </summary>
     public override int GetHashCode() {
       int hash = 1;
-      if (status != global::snake.game.proto.EditAllianceMemberRespStatus.EDIT_ALLIANCE_MEMBER_RESP_STATUS_UNDEFINED) hash ^= status.GetHashCode();
+      if (status != global::snake.game.proto.EditAllianceMemberRespStatus.NoError) hash ^= status.GetHashCode();
       return hash;
     }
 
     public void WriteTo(pb::CodedOutputStream output) {
-      if (status != global::snake.game.proto.EditAllianceMemberRespStatus.EDIT_ALLIANCE_MEMBER_RESP_STATUS_UNDEFINED) {
+      if (status != global::snake.game.proto.EditAllianceMemberRespStatus.NoError) {
         output.WriteTag(1, pb::WireFormat.WireType.Varint);
         output.WriteEnum((int) status);
       }
@@ -65,7 +65,7 @@ namespace snake.game.proto {
     /// </summary>
     public int CalculateSize() {
       int size = 0;
-      if (status != global::snake.game.proto.EditAllianceMemberRespStatus.EDIT_ALLIANCE_MEMBER_RESP_STATUS_UNDEFINED) {
+      if (status != global::snake.game.proto.EditAllianceMemberRespStatus.NoError) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) status);
       }
       return size;

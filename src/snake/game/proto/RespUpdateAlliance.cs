@@ -32,7 +32,7 @@ namespace snake.game.proto {
 
     public snake.game.model.AllianceTO alliance;
 
-    public UpdateAllianceStatus status = global::snake.game.proto.UpdateAllianceStatus.UPDATE_ALLIANCE_STATUS_UNDEFINED;
+    public UpdateAllianceStatus status = global::snake.game.proto.UpdateAllianceStatus.Success;
 
     public object CloneMessage() {
       return Clone();
@@ -57,7 +57,7 @@ namespace snake.game.proto {
     public override int GetHashCode() {
       int hash = 1;
       if (alliance != null) hash ^= alliance.GetHashCode();
-      if (status != global::snake.game.proto.UpdateAllianceStatus.UPDATE_ALLIANCE_STATUS_UNDEFINED) hash ^= status.GetHashCode();
+      if (status != global::snake.game.proto.UpdateAllianceStatus.Success) hash ^= status.GetHashCode();
       return hash;
     }
 
@@ -66,7 +66,7 @@ namespace snake.game.proto {
         output.WriteTag(1, pb::WireFormat.WireType.LengthDelimited);
         output.WriteMessage(alliance);
       }
-      if (status != global::snake.game.proto.UpdateAllianceStatus.UPDATE_ALLIANCE_STATUS_UNDEFINED) {
+      if (status != global::snake.game.proto.UpdateAllianceStatus.Success) {
         output.WriteTag(2, pb::WireFormat.WireType.Varint);
         output.WriteEnum((int) status);
       }
@@ -81,7 +81,7 @@ namespace snake.game.proto {
       if (alliance != null) {
         size += 1 + pb::CodedOutputStream.ComputeMessageSize(alliance);
       }
-      if (status != global::snake.game.proto.UpdateAllianceStatus.UPDATE_ALLIANCE_STATUS_UNDEFINED) {
+      if (status != global::snake.game.proto.UpdateAllianceStatus.Success) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) status);
       }
       return size;

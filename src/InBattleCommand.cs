@@ -1,0 +1,6 @@
+/// <summary>
+/// A battle command sent while the battle runs (events, kills, end, acknowledgements).
+/// </summary>
+public abstract class InBattleCommand : AbstractBattleCommand
+{
+}
