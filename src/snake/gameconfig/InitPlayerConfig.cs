@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using snake.game.model;
-using snake.ITI.common;
 
 
 namespace snake.gameconfig
