@@ -1,0 +1,13 @@
+using snake.gameconfig;
+
+/// <summary>
+/// Config ids of currencies: the currency type's name, followed for hero and skin pieces by the id
+/// of the hero or skin they belong to ("Coins", "HeroPiecearcher").
+/// </summary>
+public static class CurrencyHelper
+{
+	public static string CurrencyTemplateId(CurrencyType currencyType, string bindToTemplateId = null)
+	{
+		return currencyType.ToString() + bindToTemplateId;
+	}
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using snake.game.model;
+using snake.gameconfig;
+using snake.model;
+using UnityEngine;
+
+/// <summary>
+/// The battle session lifecycle: one session at a time (single-player battle or replay), each on
+/// its own game object under the container, with its own BattleContext.
+/// </summary>
+public partial class GameContainer
+{
+	private BattleSession currentBattleSession;
+
+	public BattleSession GetCurrentBattleSession()
+	{
+		return currentBattleSession;
+	}
+
+	/// <summary>
+	/// Builds the battle of the selected map level on the device (the participants' bots included)
+	/// and prepares its world; the session reports its start time through
+	/// SendBattleStartNotification.
+	/// </summary>
+	public IEnumerator CreateSinglePlayerBattleSession(string battleId, uint seed, List<BattleParticipantTO> participants, BattleStartListener listener)
+	{
+		EndCurrentBattleSession(false);
+
+		UserProfile localPlayer = globalContext.GetLocalPlayer();
+		GameConfig config = globalContext.gameConfigHandler.config;
+		MapLevelTemplate mapLevelTemplate = config.GetMapLevelById(localPlayer.player.battle.selectedMapLevelTemplateId);
+
+		BattleSinglePlayerManager manager = new GameObject("BattleSinglePlayerManager").AddComponent<BattleSinglePlayerManager>();
+		manager.transform.SetParent(transform, false);
+		manager.InitDependencies(globalContext);
+		currentBattleSession = manager;
+
+		BattleContext battleContext = GameContext.Create<BattleContext>("BattleContext", globalContext, null);
+		BattleConfigHandler battleConfigHandler = battleContext.battleRepositoryFactory.battleConfigHandler;
+		battleConfigHandler.config = config;
+
+		BattleData battleData = new BattleData();
+		battleData.battleConfigHandler = battleConfigHandler;
+		battleData.initBattle = battleContext.battleRepositoryFactory.battleCreationService.CreateNewBattle(battleId,
+			localPlayer.player.battle.selectedWorldMapNodeId, seed, participants, mapLevelTemplate, globalContext.gameConfigHandler.GetVersion(), false);
+
+		IEnumerator task = manager.StartBattleManager(battleData, battleContext, listener);
+		while (task.MoveNext())
+		{
+			yield return task.Current;
+		}
+	}
+
+	public void StartPreparedBattleSession(long startTime)
+	{
+		if (currentBattleSession != null)
+		{
+			currentBattleSession.StartPreparedBattle(startTime);
+		}
+	}
+
+	/// <summary>
+	/// Plays a recorded battle; onStarted (may be null) runs once the replay world is up.
+	/// </summary>
+	public void StartBattleReplay(BattleRecordingTO recording, bool withReverting, bool postBattleReplay, int tickToNum, Action onStarted = null)
+	{
+		EndCurrentBattleSession(false);
+
+		BattleReplayManager manager = new GameObject("BattleReplayManager").AddComponent<BattleReplayManager>();
+		manager.transform.SetParent(transform, false);
+		manager.InitDependencies(globalContext);
+		currentBattleSession = manager;
+		StartCoroutine(StartBattleReplayRoutine(manager, recording, withReverting, postBattleReplay, tickToNum, onStarted));
+	}
+
+	private IEnumerator StartBattleReplayRoutine(BattleReplayManager manager, BattleRecordingTO recording, bool withReverting, bool postBattleReplay, int tickToNum, Action onStarted)
+	{
+		IEnumerator task = manager.StartBattleWorld(recording, withReverting, postBattleReplay, tickToNum);
+		while (task.MoveNext())
+		{
+			yield return task.Current;
+		}
+		if (onStarted != null)
+		{
+			onStarted();
+		}
+	}
+
+	/// <summary>
+	/// Leaves the current session, if any (ending with none is allowed: several screens end it on
+	/// their way out).
+	/// </summary>
+	public void EndCurrentBattleSession(bool clearBattleCache)
+	{
+		BattleSession session = currentBattleSession;
+		currentBattleSession = null;
+		if (session != null)
+		{
+			session.LeaveBattle(clearBattleCache);
+		}
+	}
+}
