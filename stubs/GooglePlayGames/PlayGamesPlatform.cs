@@ -1,15 +1,11 @@
-// Stand-in for Google Play Games for Unity (GooglePlayGames.PlayGamesPlatform). Activate makes it
-// the UnityEngine.Social platform; it never signs in: Authenticate reports failure and the local
-// user keeps no id.
-using UnityEngine;
-using UnityEngine.SocialPlatforms;
-
+// Stand-in for Google Play Games for Unity (GooglePlayGames.PlayGamesPlatform). There are no Play
+// Games services here: activating it leaves UnityEngine.Social's local user as it is, which never
+// signs in, and signing out has no session to end.
 namespace GooglePlayGames
 {
-    public class PlayGamesPlatform : ISocialPlatform
+    public class PlayGamesPlatform
     {
         private static readonly PlayGamesPlatform instance = new PlayGamesPlatform();
-        private readonly LocalUser user = new LocalUser();
 
         public static PlayGamesPlatform Instance
         {
@@ -18,13 +14,7 @@ namespace GooglePlayGames
 
         public static PlayGamesPlatform Activate()
         {
-            Social.Active = instance;
             return instance;
-        }
-
-        public ILocalUser localUser
-        {
-            get { return user; }
         }
 
         public void SignOut()
