@@ -299,7 +299,7 @@ namespace snake.model
 	        AddNpcSnakeToProgress(context.battleProcessContext.progress, spawnPoint,
 	          template.spawnMinionUnits, template.spawnMinionBehaviour, context.battleProcessContext.actionEvents);
 
-	      context.battleProcessContext.repositoryFactory.npcService.PrepareBotSnake(npcSnake, context.battleProcessContext.tickConstants.mapTemplate);
+	      context.battleProcessContext.repositoryFactory.npcService.PrepareBotSnake(npcSnake, context.battleProcessContext.tickConstants.mapTemplate, false);
 	    }
 	  }
 
@@ -602,7 +602,7 @@ namespace snake.model
 	      var predefinedBehaviourTemplate = gameConfig.GetPredefinedBehaviourTemplate(npcBehaviourTemplateId);
 	      behaviourStateTO.behaviour = predefinedBehaviourTemplate.behaviourTemplate.CreateBehaviourTO();
 	      mirrorHero.behaviourState = behaviourStateTO;
-	      actionEvents.Enqueue(new NewHeroAddedEvent(mirrorHero, mirrorSnake));
+	      actionEvents.Enqueue(new NewHeroAddedEvent(mirrorHero, mirrorSnake, 0));
 	    }
 
 	    // The first turning point comes from the first hero's position, so the original snake must
@@ -626,7 +626,7 @@ namespace snake.model
 	        AddNpcSnakeToProgress(context.battleProcessContext.progress, spawnPoint,
 	          template.spawnMinionUnits, template.spawnMinionBehaviour, context.battleProcessContext.actionEvents);
 
-	      context.battleProcessContext.repositoryFactory.npcService.PrepareBotSnake(npcSnake, context.battleProcessContext.tickConstants.mapTemplate);
+	      context.battleProcessContext.repositoryFactory.npcService.PrepareBotSnake(npcSnake, context.battleProcessContext.tickConstants.mapTemplate, false);
 	    }
 	  }
 

@@ -30,14 +30,18 @@ namespace snake.model.events {
 			// slot.
 			HeroTO lastHero = snakeTO.heroes [0];
 
-			context.actionEvents.Enqueue (new ActionEvents.HideSpellCastAreaEvent (eventKey.mappedPlayerId, lastHero.heroId, lastHero.belongsTOSnakeId));
+			context.actionEvents.Enqueue (new HideSpellCastAreaEvent (eventKey.mappedPlayerId, lastHero.heroId, lastHero.belongsTOSnakeId));
+
+      // The position, direction and head distance the predecessor had before the rotation.
+      snake.gameconfig.LongPosition position = lastHero.position;
+      snake.gameconfig.Direction direction = lastHero.direction;
+      int distanceToSnakeHead = lastHero.distanceToSnakeHead;
 
       int i = 0;
       // Each hero shifts one slot toward 0 and takes over its predecessor's position, direction
       // and head distance. The loop stops at the first summon, so summons keep their slots. For
       // example, [A,B,C,S] becomes [B,C,A,S].
       for (; i < snakeTO.heroes.Count - 1; i++) {
-        HeroTO firstHero = snakeTO.heroes [i];
         HeroTO nextHero = snakeTO.heroes [i + 1];
 
 				if (nextHero.isSummon) {
@@ -47,21 +51,25 @@ namespace snake.model.events {
         snakeTO.heroes [i] = nextHero;
 
 				// Update next hero position based on current's
-        nextHero.position = firstHero.position;
-        nextHero.direction = firstHero.direction;
-        nextHero.distanceToSnakeHead = firstHero.distanceToSnakeHead;
+        snake.gameconfig.LongPosition nextPosition = nextHero.position;
+        snake.gameconfig.Direction nextDirection = nextHero.direction;
+        int nextDistanceToSnakeHead = nextHero.distanceToSnakeHead;
+        nextHero.position = position;
+        nextHero.direction = direction;
+        nextHero.distanceToSnakeHead = distanceToSnakeHead;
+        position = nextPosition;
+        direction = nextDirection;
+        distanceToSnakeHead = nextDistanceToSnakeHead;
       }
 
-      // If heroes[1] is a summon, i stays 0, lastUsedHero is lastHero itself, and the order is
+      // If heroes[1] is a summon, i stays 0, lastHero keeps its own values, and the order is
       // unchanged.
-      HeroTO lastUsedHero = snakeTO.heroes [i];
-
       snakeTO.heroes[i] = lastHero;
 
 			// First moves to the freed slot. Position belongs to the hero that was there.
-			lastHero.position = lastUsedHero.position;
-			lastHero.direction = lastUsedHero.direction;
-			lastHero.distanceToSnakeHead = lastUsedHero.distanceToSnakeHead;
+			lastHero.position = position;
+			lastHero.direction = direction;
+			lastHero.distanceToSnakeHead = distanceToSnakeHead;
 
 			// Update shield on hero
 			var heroService = context.repositoryFactory.heroService;
@@ -74,12 +82,12 @@ namespace snake.model.events {
 				heroService.SetHeroShield(newLastHero, lastHero.combinedStats.shieldEndTick);
 				heroService.DisableHeroShield(lastHero);
 
-				context.actionEvents.Enqueue(new ActionEvents.TriggerHeroShieldEvent(lastHero.heroId, false));
-				context.actionEvents.Enqueue(new ActionEvents.TriggerHeroShieldEvent(newLastHero.heroId, true));
+				context.actionEvents.Enqueue(new TriggerHeroShieldEvent(lastHero.heroId, false));
+				context.actionEvents.Enqueue(new TriggerHeroShieldEvent(newLastHero.heroId, true));
 			}
 
 			// Enqueued on every rotation, whether or not a shield moved.
-			context.actionEvents.Enqueue (new ActionEvents.UpdateSpellInventoryButtonEvent (0, eventKey.mappedPlayerId));
+			context.actionEvents.Enqueue (new UpdateSpellInventoryButtonEvent (0, eventKey.mappedPlayerId));
 		}
 
     public RotateSnakeHeroesEvent Clone() {
