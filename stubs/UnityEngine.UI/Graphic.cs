@@ -1,6 +1,6 @@
 // Stands in for Unity's UnityEngine.UI.Graphic and MaskableGraphic: a UI element's colour, material, raycast flag,
 // canvas and CanvasRenderer. Nothing is drawn: no mesh rebuild is queued, UpdateMaterial hands the material and
-// texture to the CanvasRenderer, and clipping is kept as state on it.
+// texture to the CanvasRenderer, and a maskable graphic keeps its clip rect and whether it is culled.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -8,6 +8,7 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         private static Material s_DefaultUI;
+        private static Texture2D s_WhiteTexture;
 
         [SerializeField]
         protected Material m_Material;
@@ -30,7 +31,11 @@ namespace UnityEngine.UI
             get
             {
                 if (s_DefaultUI == null)
-                    s_DefaultUI = new Material(Shader.Find("UI/Default"));
+                {
+                    Shader shader = new Shader();
+                    shader.name = "UI/Default";
+                    s_DefaultUI = new Material(shader);
+                }
                 return s_DefaultUI;
             }
         }
@@ -89,9 +94,21 @@ namespace UnityEngine.UI
             get { return material; }
         }
 
+        // Unity's 4x4 white texture.
         public virtual Texture mainTexture
         {
-            get { return Texture2D.whiteTexture; }
+            get
+            {
+                if (s_WhiteTexture == null)
+                {
+                    s_WhiteTexture = new Texture2D(4, 4);
+                    Color[] white = new Color[16];
+                    for (int i = 0; i < white.Length; i++)
+                        white[i] = Color.white;
+                    s_WhiteTexture.SetPixels(white);
+                }
+                return s_WhiteTexture;
+            }
         }
 
         public virtual void SetVerticesDirty()
@@ -112,19 +129,20 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic, IClippable
     {
+        private bool m_Culled;
+        private Rect m_ClipRect;
+        private bool m_HasClipRect;
+
         // Culled when the clip rect is not valid or does not overlap this graphic's rect on the canvas.
         public virtual void Cull(Rect clipRect, bool validRect)
         {
-            bool cull = !validRect || !clipRect.Overlaps(Clipping.CanvasRect(rectTransform, canvas), true);
-            canvasRenderer.cull = cull;
+            m_Culled = !validRect || !clipRect.Overlaps(Clipping.CanvasRect(rectTransform, canvas), true);
         }
 
         public virtual void SetClipRect(Rect clipRect, bool validRect)
         {
-            if (validRect)
-                canvasRenderer.EnableRectClipping(clipRect);
-            else
-                canvasRenderer.DisableRectClipping();
+            m_ClipRect = clipRect;
+            m_HasClipRect = validRect;
         }
     }
 }
