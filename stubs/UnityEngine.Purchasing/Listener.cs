@@ -46,8 +46,7 @@ namespace UnityEngine.Purchasing
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending
+        PurchasingUnavailable
     }
 
     public class PurchaseEventArgs

@@ -68,11 +68,6 @@ namespace UnityEngine.Purchasing
         public void InitiatePurchase(Product product)
         {
             KeyValuePair<string, string> purchase;
-            if (pending.Contains(product))
-            {
-                listener.OnPurchaseFailed(product, PurchaseFailureReason.ExistingPurchasePending);
-                return;
-            }
             if (!UnityPurchasing.TakeApprovedPurchase(product.definition.id, out purchase))
             {
                 listener.OnPurchaseFailed(product, PurchaseFailureReason.PurchasingUnavailable);
