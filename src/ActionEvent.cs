@@ -1,6 +1,3 @@
-using common.dependency;
-using snake.model.projectile.numeric;
-using snake.gameconfig.Template.numeric;
 
 /// <summary>
 /// A view action that can chain to a next action; dependencies have to be set before DoView is

@@ -1,4 +1,3 @@
-using snakeUtils;
 using snake.model;
 using snake.model.items;
 using snake.model.tutorial;

@@ -2,14 +2,10 @@ using snake.gameconfig;
 using snake.game.proto;
 using System.Collections.Generic;
 using snake.gameconfig.spells;
-using snake.gameconfig.missiles;
 using snake.gameconfig.tiles;
 using snake.gameconfig.items;
 using snake.game.model;
 using System;
-using Snake.Bundles.Battle.Math;
-using snake.math;
-using snake.gameconfig.conditions;
 using ICSharpCode.SharpZipLib.Zip;
 using snake.model;
 

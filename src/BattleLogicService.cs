@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using common;
 using snake;
-using snake.battle.collisions;
 using snake.gameconfig;
 using snake.gameconfig.spells;
 using snake.model;
@@ -821,13 +820,13 @@ public class BattleLogicService
 						PeriodicEffect periodicEffect = progress.periodicEffects[projectile.periodicEffectId];
 						EffectStackResult stackResult = periodicEffect.StackEffectToHero(progress, hitHeroTO);
 						// When the effect stacks onto an existing one on the hero, this
-						// projectile's effect instance ends. When it is refreshed, the hero joins
+						// projectile's effect instance ends. When it is new on the hero, the hero joins
 						// this effect and the next activation is scheduled one interval ahead.
 						if (stackResult == EffectStackResult.Stacked)
 						{
 							repositoryFactory.periodicEffectService.EndEffect(progress, periodicEffect);
 						}
-						else if (stackResult == EffectStackResult.Refreshed)
+						else if (stackResult == EffectStackResult.NewEffect)
 						{
 							periodicEffect.heroIds.Add(hitHeroTO.heroId);
 							repositoryFactory.periodicEffectService.ActivateEffectAtTick(progress, periodicEffect, progress.tickNum + periodicEffect.tickIntervals);

@@ -1,14 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
 using common;
-using common.dependency;
-using snake.database.number;
 using snake.game;
 using snake.gameconfig;
-using snake.gameconfig.Template.numeric;
 using snake.model;
 using snake.model.events;
-using Tokenizer;
 using UnityEngine;
 
 /// <summary>

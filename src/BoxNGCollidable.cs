@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using snake.constants;
 using snake.gameconfig;
 using snake.model;
 

@@ -1,4 +1,3 @@
-using snake.constants;
 using snake.model;
 
 /// <summary>

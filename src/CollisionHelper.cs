@@ -1,4 +1,3 @@
-using snake.constants;
 using snake.gameconfig;
 using snake.model;
 
@@ -121,7 +120,7 @@ public static class CollisionHelper
                 if (heroTouched)
                 {
                     int damage = collidableContext.context.repositoryFactory.heroService.GetHeroMaxHealth(hero) * snakeCollisionConfig.snakeCollisionDamagePercentage / 100;
-                    heroService.DamageHero(collidableContext.context, hero, damage, EditorPointType.SnakeCollisionBomb);
+                    heroService.DamageHero(collidableContext.context, hero, damage, GameConfigConstants.InvalidMappedPlayerId);
 
                     collidableContext.context.actionEvents.Enqueue(new DamageHeroesEvent(hero.heroId, damage));
                 }

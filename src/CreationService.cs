@@ -1,15 +1,7 @@
 using System.Collections.Generic;
 using common.dependency;
 using snake.game.model;
-using snake.game.services;
 using snake.gameconfig;
-using snake.gameservices;
-using snake.gameservices.control;
-using snake.gameservices.hero;
-using snake.gameservices.Inventory;
-using snake.gameservices.obstacle;
-using snake.gameservices.projectile;
-using snake.gameservices.snake;
 
 [Bean.ConstructorInjection]
 public class CreationService

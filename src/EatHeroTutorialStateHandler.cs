@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using snakeUtils;
 using snake.model;
 using snake.model.items;
 using snake.model.tutorial;

@@ -1,4 +1,3 @@
-using GameplayCommon;
 using System;
 using System.Collections;
 using System.Collections.Generic;

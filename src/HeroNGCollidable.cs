@@ -23,11 +23,6 @@ public class HeroNGCollidable : NGCollidable, AttackableHeroTarget
         return heroTO;
     }
 
-    public HeroTO GetHeroTO(BattleProcessContext context)
-    {
-        return heroTO;
-    }
-
     public override bool HandleCollision(CollidableContext collidableContext, System.Collections.Generic.Queue<ActionEvent> actionEvents)
     {
         SnakeTO snakeTO = collidableContext.snake;

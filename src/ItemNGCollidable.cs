@@ -1,6 +1,5 @@
 using snake.gameconfig;
 using System.Collections.Generic;
-using snake.constants;
 using snake.model;
 using snake.model.items;
 

@@ -5,7 +5,6 @@ using snake.gameconfig;
 using snake.gameconfig.spells;
 using snake.model;
 using snake.model.action;
-using snake.model.behaviour;
 using snake.model.effects;
 using snake.model.items;
 
@@ -176,7 +175,7 @@ public class SnakeService
             var distanceWithCurrent = PointHelper.GetLongDistance(currentEndPosition, turningPoint.position);
 
             //only count turning when at the start of each segment
-            if (turningPoint.turnType == TurningPointType.None ||
+            if (turningPoint.turnType == TurningPointType.Normal ||
                 turningPoint.turnType == TurningPointType.TeleporterExit)
             {
                 traversedDistanceFromHead += distanceWithCurrent;

@@ -1,7 +1,6 @@
 using common;
 using snake.gameconfig;
 using snake.model;
-using snake.model.utils;
 
 /// <summary>
 /// Finds one enemy hero in an area. Despite the "Random" in the method names, it returns whatever

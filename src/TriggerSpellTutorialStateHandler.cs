@@ -4,9 +4,6 @@ using snake.gameconfig.tutorial;
 using snake.model;
 using snake.model.items;
 using snake.model.tutorial;
-using snake.gameconfig.messaging;
-using snake.Utils;
-using snake.localization;
 using snake.gameconfig;
 
 /// <summary>

@@ -8,6 +8,11 @@ namespace common
 	/// </summary>
 	public class DegreeUtils
 	{
+		/// <summary>
+		/// GameConfigConstants.PositionAccuracy.
+		/// </summary>
+		private const int PositionAccuracy = 1000;
+
 		private static DegreeUtils instance;
 
 		private readonly long[] sinTable = new long[360];
@@ -16,7 +21,7 @@ namespace common
 		{
 			for (int i = 0; i < 360; i++)
 			{
-				sinTable[i] = (long)Math.Round(Math.Sin(i * Math.PI / 180.0) * GameConfigConstants.PositionAccuracy);
+				sinTable[i] = (long)Math.Round(Math.Sin(i * Math.PI / 180.0) * PositionAccuracy);
 			}
 		}
 

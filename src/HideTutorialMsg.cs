@@ -1,0 +1,14 @@
+/// <summary>
+/// Hides the tutorial message.
+/// </summary>
+public class HideTutorialMsg : ActionEvent
+{
+    public HideTutorialMsg()
+    {
+    }
+
+    public override void DoView()
+    {
+        // The view part is a later issue.
+    }
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// Hides the tutorial hint.
+/// </summary>
+public class HideTutorialPrefab : ActionEvent
+{
+    public HideTutorialPrefab()
+    {
+    }
+
+    public override void DoView()
+    {
+        // The view part is a later issue.
+    }
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// A projectile was added to the progress and flies from now on.
+/// </summary>
+public class ShootProjectileEvent : ActionEvent
+{
+    private readonly int projectileId;
+    private readonly bool hasBoom;
+
+    public ShootProjectileEvent(int projectileId, bool hasBoom)
+    {
+        this.projectileId = projectileId;
+        this.hasBoom = hasBoom;
+    }
+
+    public override void DoView()
+    {
+        // The view part is a later issue.
+    }
+}

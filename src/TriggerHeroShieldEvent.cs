@@ -1,0 +1,19 @@
+/// <summary>
+/// A hero's shield went up or down.
+/// </summary>
+public class TriggerHeroShieldEvent : ActionEvent
+{
+    private readonly int heroId;
+    private readonly bool shieldOn;
+
+    public TriggerHeroShieldEvent(int heroId, bool shieldOn)
+    {
+        this.heroId = heroId;
+        this.shieldOn = shieldOn;
+    }
+
+    public override void DoView()
+    {
+        // The view part is a later issue.
+    }
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// A spell slot of a player changed.
+/// </summary>
+public class UpdateSpellInventoryButtonEvent : ActionEvent
+{
+    private readonly int spellIndex;
+    private readonly int mappedPlayerId;
+
+    public UpdateSpellInventoryButtonEvent(int spellIndex, int mappedPlayerId)
+    {
+        this.spellIndex = spellIndex;
+        this.mappedPlayerId = mappedPlayerId;
+    }
+
+    public override void DoView()
+    {
+        // The view part is a later issue.
+    }
+}
