@@ -71,27 +71,15 @@ namespace snake.model
 		/// ReadFrom leaves such fields untouched.
 		/// </summary>
 		public override void WriteSubMessageTo(pb::CodedOutputStream output) {
-				if (_inheritanceType != default(int)) {
-					// Field number 999999 shifted left by three bits is larger than 2^21, so the
-					// tag varint takes 4 bytes. CalculateSubMessageSize adds 4 for it.
-					output.WriteTag(999999, pb::WireFormat.WireType.Varint);
-					output.WriteInt32(_inheritanceType);
-				}
 				if (_inheritanceBytes != null) {
-					output.WriteTag(999998, pb::WireFormat.WireType.LengthDelimited);
-					output.WriteBytes(_inheritanceBytes);
+					output.WriteRawBytes(_inheritanceBytes);
 				}
 		}
 
 		public override int CalculateSubMessageSize() {
 			int size = 0;
-				if (_inheritanceType != default(int)) {
-					// The 4 is the size of the tag varint for field numbers 999998 and 999999. It
-					// must match the tags written in WriteSubMessageTo.
-					size += 4 + pb::CodedOutputStream.ComputeInt32Size(_inheritanceType);
-				}
 				if (_inheritanceBytes != null) {
-					size += 4 + pb::CodedOutputStream.ComputeBytesSize(_inheritanceBytes);
+					size += _inheritanceBytes.Length;
 				}
 			return size;
 		}
@@ -187,19 +175,19 @@ namespace snake.model
 
 	    switch (context.behavingHero.behaviourState.behaviourStage) {
 	      // while returning to base
-	      case (int) BossArcherBehaviourStage.RETURN_TO_BASE:
+	      case (int) BossArcherStage.BackToBase:
 	        // An empty path means the route set by BackToBase is finished.
 	        if (context.snake.pathPoints.Count == 0) {
 	          // base reached
 	          context.snake.isStopped = true;
 	          context.battleProcessContext.actionEvents.Enqueue(new TriggerSnakeMovementEvent(context.snake.snakeId, false));
-	          context.behavingHero.behaviourState.behaviourStage = (int) BossArcherBehaviourStage.SHOOT_STAION;
+	          context.behavingHero.behaviourState.behaviourStage = (int) BossArcherStage.StationaryShoot;
 	          nextStageTick = context.battleProcessContext.progress.tickNum + template.stationaryShootStageTicks;
 	        }
 	        break;
 
 	      // during shoot state
-	      case (int) BossArcherBehaviourStage.SHOOT_STAION:
+	      case (int) BossArcherStage.StationaryShoot:
 	        // When the stationary phase ends, missing minion heroes are refilled before the boss
 	        // starts seeking again.
 	        if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
@@ -219,7 +207,7 @@ namespace snake.model
 	      // switches to returning to base.
 	      default:
 	        if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
-	          context.behavingHero.behaviourState.behaviourStage = (int) BossArcherBehaviourStage.RETURN_TO_BASE;
+	          context.behavingHero.behaviourState.behaviourStage = (int) BossArcherStage.BackToBase;
 	          BackToBase(context);
 	        }
 	        break;
@@ -246,7 +234,7 @@ namespace snake.model
 	      context.snake.isStopped = false;
 	      context.battleProcessContext.actionEvents.Enqueue(new TriggerSnakeMovementEvent(context.snake.snakeId, true));
 	    }
-	    context.behavingHero.behaviourState.behaviourStage = (int) BossArcherBehaviourStage.SEEK;
+	    context.behavingHero.behaviourState.behaviourStage = (int) BossArcherStage.SeekPlayer;
 	    nextStageTick = context.battleProcessContext.progress.tickNum + template.seekPlayerStageTicks;
 	  }
 
@@ -311,7 +299,7 @@ namespace snake.model
 	        AddNpcSnakeToProgress(context.battleProcessContext.progress, spawnPoint,
 	          template.spawnMinionUnits, template.spawnMinionBehaviour, context.battleProcessContext.actionEvents);
 
-	      context.battleProcessContext.repositoryFactory.npcService.PrepareBotSnake(npcSnake, context.battleProcessContext.tickConstants.mapTemplate);
+	      context.battleProcessContext.repositoryFactory.npcService.PrepareBotSnake(npcSnake, context.battleProcessContext.tickConstants.mapTemplate, false);
 	    }
 	  }
 
@@ -492,7 +480,7 @@ namespace snake.model
 	  public override BehaviourReturnCode Behave(BehaviourContext context, ReActor reactor) {
 	    // On the first call the cycle starts in NO_ACTION, with its full noActionStageTicks wait.
 	    if (nextStageTick == 0) {
-	      bossStage = (int) BossNinjaCatBehaviourStage.NO_ACTION;
+	      bossStage = (int) NinjaCat.NoAction;
 	      context.behavingHero.behaviourState.behaviourStage = bossStage;
 	      nextStageTick = context.battleProcessContext.progress.tickNum + template.noActionStageTicks;
 	    }
@@ -512,9 +500,9 @@ namespace snake.model
 
 	    // While evasion lasts, the speed boost is applied again every tick. Its end tick keeps
 	    // moving to tickNum + speedBoostStageTicks.
-	    if (bossStage == (int) BossNinjaCatBehaviourStage.EVASION) {
+	    if (bossStage == (int) NinjaCat.SpeedBoost) {
 	      if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
-	        bossStage = (int) BossNinjaCatBehaviourStage.MIRROR;
+	        bossStage = (int) NinjaCat.Mirror;
 	        context.behavingHero.behaviourState.behaviourStage = bossStage;
 	        nextStageTick = context.battleProcessContext.progress.tickNum + template.mirrorStageTicks;
 				// actionAvailabeTick is set to the end of the mirror stage, the same as on
@@ -524,12 +512,12 @@ namespace snake.model
 	        var endTick = context.battleProcessContext.progress.tickNum + template.speedBoostStageTicks;
 	        context.battleProcessContext.repositoryFactory.snakeService.AddSpeedBoostEffect(context.snake, template.speedBoost, endTick);
 	      }
-	    } else if (bossStage == (int) BossNinjaCatBehaviourStage.MIRROR) {
+	    } else if (bossStage == (int) NinjaCat.Mirror) {
 	      if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
 	        // Mirrors are killed before shooting begins, so they exist only during the MIRROR
 	        // stage.
 	        KillAllMirrors(context.battleProcessContext);
-	        bossStage = (int) BossNinjaCatBehaviourStage.SHOOT;
+	        bossStage = (int) NinjaCat.Shooting;
 	        context.behavingHero.behaviourState.behaviourStage = bossStage;
 	        // The negated cooldownReduce shortens the attack cooldown during SHOOT. Leaving SHOOT
 	        // resets the buff to 0.
@@ -545,15 +533,15 @@ namespace snake.model
 	          nextMirrorTick = context.battleProcessContext.progress.tickNum + template.mirrorIntervalTicks;
 	        }
 	      }
-	    } else if (bossStage == (int) BossNinjaCatBehaviourStage.SHOOT) {
+	    } else if (bossStage == (int) NinjaCat.Shooting) {
 	      if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
-	        bossStage = (int) BossNinjaCatBehaviourStage.NO_ACTION;
+	        bossStage = (int) NinjaCat.NoAction;
 	        context.behavingHero.behaviourState.behaviourStage = bossStage;
 	        context.battleProcessContext.repositoryFactory.heroService.SetAttackCooldownBuff(context.behavingHero, 0);
 	        nextStageTick = context.battleProcessContext.progress.tickNum + template.noActionStageTicks;
 	      }
 	    } else if (nextStageTick <= context.battleProcessContext.progress.tickNum) {
-	      bossStage = (int) BossNinjaCatBehaviourStage.EVASION;
+	      bossStage = (int) NinjaCat.SpeedBoost;
 	      context.behavingHero.behaviourState.behaviourStage = bossStage;
 	      nextStageTick = context.battleProcessContext.progress.tickNum + template.speedBoostStageTicks;
 				context.behavingHero.actionAvailabeTick = nextStageTick;
@@ -614,7 +602,7 @@ namespace snake.model
 	      var predefinedBehaviourTemplate = gameConfig.GetPredefinedBehaviourTemplate(npcBehaviourTemplateId);
 	      behaviourStateTO.behaviour = predefinedBehaviourTemplate.behaviourTemplate.CreateBehaviourTO();
 	      mirrorHero.behaviourState = behaviourStateTO;
-	      actionEvents.Enqueue(new NewHeroAddedEvent(mirrorHero, mirrorSnake));
+	      actionEvents.Enqueue(new NewHeroAddedEvent(mirrorHero, mirrorSnake, 0));
 	    }
 
 	    // The first turning point comes from the first hero's position, so the original snake must
@@ -638,7 +626,7 @@ namespace snake.model
 	        AddNpcSnakeToProgress(context.battleProcessContext.progress, spawnPoint,
 	          template.spawnMinionUnits, template.spawnMinionBehaviour, context.battleProcessContext.actionEvents);
 
-	      context.battleProcessContext.repositoryFactory.npcService.PrepareBotSnake(npcSnake, context.battleProcessContext.tickConstants.mapTemplate);
+	      context.battleProcessContext.repositoryFactory.npcService.PrepareBotSnake(npcSnake, context.battleProcessContext.tickConstants.mapTemplate, false);
 	    }
 	  }
 
