@@ -13,7 +13,7 @@ namespace org.garvavia.network
 	{
 		private readonly object connectionLock = new object ();
 
-		private NetworkState state = NetworkState.Closed;
+		private NetworkState state;
 		private NetworkConfig config;
 		private ConnectionListener listener;
 		private TcpClient tcpClient;
@@ -62,15 +62,15 @@ namespace org.garvavia.network
 
 		public void Close ()
 		{
+			lock (connectionLock) {
+				state = NetworkState.Closed;
+			}
+
 			try {
 				if (this.tcpClient != null) {
 					tcpClient.Close();
 				}
 			} catch (Exception) {
-			}
-
-			lock (connectionLock) {
-				state = NetworkState.Closed;
 			}
 
 			if (listener != null) {
@@ -81,11 +81,15 @@ namespace org.garvavia.network
 		public void Connect()
 		{
 			Boolean isValidState = true;
+			IAsyncResult result = null;
+			// The connect starts under the lock, so a Close either comes first and stops it or
+			// comes after and fails it.
 			lock (connectionLock) {
-				if (state != NetworkState.Closed) {
+				if (state != NetworkState.NotConnected) {
 					isValidState = false;
 				} else {
 					state = NetworkState.Connecting;
+					result = tcpClient.BeginConnect (config.host, config.port, new AsyncCallback(EndConnecting), this);
 				}
 			}
 
@@ -96,7 +100,6 @@ namespace org.garvavia.network
 				return;
 			}
 
-			IAsyncResult result = tcpClient.BeginConnect (config.host, config.port, new AsyncCallback(EndConnecting), this);
 			Boolean connectRespondReceived = result.AsyncWaitHandle.WaitOne (TimeSpan.FromSeconds(config.tcpConnectingTimeoutSeconds), false); 
 
 			if (connectRespondReceived == false || tcpClient.Connected == false) {

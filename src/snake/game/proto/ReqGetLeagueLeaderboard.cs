@@ -2,7 +2,6 @@ using Google.Protobuf;
 using System;
 
 using snake.game;
-using snake.game.tinyrpc;
 
 namespace snake.game.proto {
   public class ReqGetLeagueLeaderboard : IMessage<ReqGetLeagueLeaderboard>, System.IEquatable<ReqGetLeagueLeaderboard>, IDeepCloneable<ReqGetLeagueLeaderboard> {

@@ -4,10 +4,7 @@ using Google.Protobuf.Map;
 using Google.Protobuf.WellKnownTypes;
 using protobuf;
 using snake.game.model;
-using snake.@event;
-using snake.gameconfig.combat;
 using snake.gameconfig.iap;
-using snake.gameconfig.shop;
 using System;
 using System.Collections.Generic;
 
