@@ -1,6 +1,5 @@
 using UnityEngine;
 using protobuf;
-using snake.network;
 using System;
 
 /// <summary>
