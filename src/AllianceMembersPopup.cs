@@ -261,7 +261,7 @@ public class AllianceMembersPopup : UIPopup
 
 	void OnJoinAllianceResponded(RespJoinAlliance resp)
 	{
-		if (resp.respStatus == JoinAllianceResponseStatus.OK)
+		if (resp.respStatus == JoinAllianceRespStatus.NoError)
 		{
 			if (UpdateAlliancePanel != null)
 			{
@@ -289,7 +289,7 @@ public class AllianceMembersPopup : UIPopup
 
 	void OnLeaveAllianceResponded(RespLeaveAlliance resp)
 	{
-		if (resp.status == LeaveAllianceReponseStatus.OK)
+		if (resp.status == EditAllianceMemberRespStatus.NoError)
 		{
 			if (UpdateAlliancePanel != null)
 			{

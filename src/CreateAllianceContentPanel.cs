@@ -293,7 +293,7 @@ public class CreateAllianceContentPanel : UITab
 
 	private void OnCreatingResponded (RespCreateAlliance resp)
 	{
-		if (resp.status != snake.game.proto.RespCreateAlliance.Status.Ok) {
+		if (resp.status != snake.game.proto.CreateAllianceStatus.Success) {
 			string title = localisationRepository.GetTranslation ("AllianceError_Title");
 			string message = localisationRepository.GetTranslation ("CreateAllianceFailure_Message");
 			string ok = globalContext.localisationRepository.GetTranslation ("OK_Default");
@@ -319,7 +319,7 @@ public class CreateAllianceContentPanel : UITab
 
 	private void OnUpdatingResponded (RespUpdateAlliance resp)
 	{
-		if (resp.status != snake.game.proto.RespUpdateAlliance.Status.Ok) {
+		if (resp.status != snake.game.proto.UpdateAllianceStatus.Success) {
 			string title = localisationRepository.GetTranslation ("AllianceError_Title");
 			string message = localisationRepository.GetTranslation ("UpdateAllianceFailure_Message");
 			string ok = globalContext.localisationRepository.GetTranslation ("OK_Default");

@@ -165,7 +165,7 @@ public class GachaElement : MonoBehaviour
                 }
             }
         
-            if (gacha.requiredCurrencyType == CurrencyType.COINS)
+            if (gacha.requiredCurrencyType == CurrencyType.Coins)
             {
                 // A cost of zero shows the localised "Free" label instead of "0".
                 priceText.text = gacha.costCoins == 0 ? localisationRepository.GetTranslation("Free") : gacha.costCoins.ToString();

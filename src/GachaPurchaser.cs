@@ -77,7 +77,7 @@ public class GachaPurchaser
         {
             var title = globalContext.localisationRepository.GetTranslation("OpenFailedTitle_GachaPanel");
             var additionalMessage = string.Empty;
-            if (purchasedGacha.requiredCurrencyType == snake.model.CurrencyType.Stardust)
+            if (purchasedGacha.requiredCurrencyType == CurrencyType.Stardusts)
             {
                 additionalMessage = localisationRepository.GetTranslation("NotEnoughStardusts_GachaPanel");
             }

@@ -1,5 +1,6 @@
 using snake.gameconfig;
 using snake.game.model;
+using snake.model;
 
 /// <summary>
 /// Builds hero stats for a level; per-level override values take priority over the template.

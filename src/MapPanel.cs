@@ -299,7 +299,7 @@ public abstract class MapPanel : UIDialogCanvasPanel
         // fresh.
         gameContainer.RejoinBattleSession(localPlayer.player.battle.lastBattleTicket, (GetBattleRespStatus status) =>
         {
-            if (status == GetBattleRespStatus.Ok)
+            if (status == GetBattleRespStatus.BattleStarted)
             {
                 if (mainDialog != null)
                 {
@@ -412,7 +412,7 @@ public abstract class MapPanel : UIDialogCanvasPanel
 
     void OnJoinLobbyResponded(string battleSlotId, MapLevelTemplate mapLevelTemplate, RespJoinLobby joinResp)
     {
-        if (joinResp.status == RespJoinLobbyStatus.Ok)
+        if (joinResp.status == JoinLobbyRespStatus.NoError)
         {
             // Both indexers throw if the slot or its node is no longer present.
             var battleSlot = localPlayer.player.battleProgress.battleSlots[battleSlotId];

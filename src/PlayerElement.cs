@@ -1,6 +1,7 @@
 using System;
 using snake.game.model;
 using snake.model;
+using snake.gameconfig;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

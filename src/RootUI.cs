@@ -49,6 +49,7 @@ public class RootUI : AbstractRootUI
 		var dialogID = dialog.GetDialogID();
 		if (!dialogs.ContainsKey(dialogID))
 			dialogs.Add(dialogID, dialog);
+		dialog.Closed = CloseDialog;
 
 		// Passing false keeps the dialog's local position, rotation and scale instead of
 		// preserving its world placement.

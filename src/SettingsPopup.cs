@@ -297,7 +297,7 @@ public class SettingsPopup : UIPopup {
                     AttachGooglePlayCommand attachCmd = new AttachGooglePlayCommand(Social.localUser.id);
                     attachCmd.OnResponded = (attachResp) =>
                     {
-                        if (attachResp.attachStatus == AttachGooglePlayStatus._OK)
+                        if (attachResp.attachStatus == AttachGooglePlayStatus.Attached)
                         {
                             // Succeeded, need to update player information!
                             string googlePlayId = Social.localUser.id;
@@ -406,7 +406,7 @@ public class SettingsPopup : UIPopup {
             AttachFacebookCommand attachCmd = new AttachFacebookCommand(Facebook.Unity.AccessToken.CurrentAccessToken.UserId);
             attachCmd.OnResponded = (attachResp) =>
             {
-                if (attachResp.attachStatus == AttachFacebookStatus._OK)
+                if (attachResp.attachStatus == AttachFacebookStatus.Attached)
                 {
                     // Succeeded, need to update player information!
                     string facebookId = Facebook.Unity.AccessToken.CurrentAccessToken.UserId;

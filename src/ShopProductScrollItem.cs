@@ -77,7 +77,7 @@ public abstract class ShopProductScrollItem : MonoBehaviour
         Color color = Color.white;
         if (gameConfigHandler.config.currencies.TryGetValue(currency.currencyTemplateId, out CurrencyTemplate currencyTemplate))
         {
-            if (currencyTemplate.currencyType == CurrencyType.Coin)
+            if (currencyTemplate.currencyType == CurrencyType.Coins)
             {
                 color = coinColor;
             }

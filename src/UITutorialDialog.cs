@@ -51,7 +51,7 @@ public class UITutorialDialog : GameUIDialog
         {
             if (_mainDialog == null)
             {
-                GameObject mainDialogGo = rootUI.GetDialog(RootUI.Dialog.MainDialog);
+                GameObject mainDialogGo = rootUI.GetDialog("MainDialog");
                 _mainDialog = mainDialogGo.GetComponent<MainDialog>();
 
             }
@@ -68,7 +68,7 @@ public class UITutorialDialog : GameUIDialog
         {
             if (_popupDialog == null)
             {
-                GameObject popupDialogGo = rootUI.GetDialog(RootUI.Dialog.PopupDialog);
+                GameObject popupDialogGo = rootUI.GetDialog("PopupDialog");
                 if (popupDialogGo != null)
                 {
                     _popupDialog = popupDialogGo.GetComponent<PopUpDialog>();
@@ -693,7 +693,7 @@ public class UITutorialDialog : GameUIDialog
         ShowMessage("Open_Gacha_3", delegate
         {
             // Any open popup is closed so nothing covers the tutorial gacha tile.
-            GameObject popUpDialog = rootUI.GetDialog(RootUI.Dialog.PopupDialog);
+            GameObject popUpDialog = rootUI.GetDialog("PopupDialog");
             if (popUpDialog != null)
             {
                 popUpDialog.GetComponent<PopUpDialog>().CloseImmediate();

@@ -437,9 +437,9 @@ public class UserProfile
 
 	public bool IsInBattleTutorialStage()
 	{
-		// Depends on TutorialStage's numeric order: any stage before FirstBattleLevelTutorialStage
+		// Depends on TutorialStage's numeric order: any stage before EndBattleTutorial
 		// counts as in battle tutorial.
-		return (int)player.battleProgress.lastCompletedTutorialStage < (int)TutorialStage.FirstBattleLevelTutorialStage;
+		return (int)player.battleProgress.lastCompletedTutorialStage < (int)TutorialStage.EndBattleTutorial;
 	}
 
 	public bool HasFinishedBattleTutorial()

@@ -269,7 +269,7 @@ public class WaitingForPlayersDialog : GameUIDialog
             JoinLobbyCommand cmd = new JoinLobbyCommand(this.battleSlotId);
             cmd.OnResponded = delegate (RespJoinLobby joinResp)
             {
-                if (joinResp.status == RespJoinLobby.Status.OK)
+                if (joinResp.status == JoinLobbyRespStatus.NoError)
                 {
                     UpdateWaiting(joinResp.notification);
                 }
