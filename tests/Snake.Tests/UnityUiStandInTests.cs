@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Reflection;
+using MovementEffects;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -58,6 +60,71 @@ namespace Snake.Tests
             Assert.False(opened);
             Assert.True(closed);
             Assert.Equal(0f, group.alpha);
+        }
+
+        [Fact]
+        public void SwipeHintFadesInSlidesFadesOutAndStartsOver()
+        {
+            PlayerLoop.Reset();
+            var hint = new GameObject("hint").AddComponent<TouchInputSwipeAnimation>();
+            var thumb = new GameObject("thumb").AddComponent<Image>();
+            thumb.transform.SetParent(hint.transform, false);
+            SetField(hint, "thumb", thumb);
+
+            PlayerLoop.RunFrames(33);
+            Assert.Equal(1f, thumb.color.a);
+            Assert.Equal(0f, thumb.transform.localPosition.x);
+
+            PlayerLoop.RunFrames(141);
+            Assert.Equal(160f, thumb.transform.localPosition.x);
+            Assert.InRange(thumb.color.a, 0f, 0.1f);
+
+            PlayerLoop.RunFrames(24);
+            Assert.Equal(0f, thumb.transform.localPosition.x);
+            Assert.InRange(thumb.color.a, 0.5f, 0.99f);
+        }
+
+        [Fact]
+        public void DamageNumberRisesForItsTimeThenStopsFadedOut()
+        {
+            PlayerLoop.Reset();
+            var view = new GameObject("damage").AddComponent<DamageView>();
+            var text = view.gameObject.AddComponent<TMPro.TextMeshPro>();
+            SetField(view, "text", text);
+
+            view.Init(25, 100, true);
+            PlayerLoop.RunFrames(3);
+            float risingY = view.transform.position.y;
+            PlayerLoop.RunFrames(30);
+            float stoppedY = view.transform.position.y;
+            PlayerLoop.RunFrames(30);
+
+            Assert.Equal("25", text.text);
+            Assert.True(stoppedY > risingY);
+            Assert.Equal(stoppedY, view.transform.position.y);
+            Assert.Equal(0f, text.color.a);
+        }
+
+        // HeroAttackEvent.RunNextEvent's wait (no battle can be built in a test yet): the next event is queued only
+        // once the delay has passed.
+        private static IEnumerator<float> QueueAfter(float seconds, Queue<string> events)
+        {
+            yield return Timing.WaitForSeconds(seconds);
+            events.Enqueue("next");
+        }
+
+        [Fact]
+        public void MecWaitForSecondsResumesOnceTheDelayHasPassed()
+        {
+            PlayerLoop.Reset();
+            var events = new Queue<string>();
+
+            Timing.RunCoroutine(QueueAfter(0.5f, events));
+            PlayerLoop.RunFrames(28);
+            Assert.Empty(events);
+
+            PlayerLoop.RunFrames(3);
+            Assert.Single(events);
         }
 
         [Fact]
