@@ -21,7 +21,7 @@ public class WaitingForPlayersDialog : GameUIDialog
 
     private NotificationRepository notificationRepository;
     protected GameRpcService gameRpcService;
-    protected GameRpcServiceConfig rpcConfig;
+    protected net.rpc.RpcServiceConfig rpcConfig;
     protected EnvBuildConfig buildConfig;
     protected GameContainer gameContainer;
     protected ServerTime serverTime;
@@ -269,7 +269,7 @@ public class WaitingForPlayersDialog : GameUIDialog
             JoinLobbyCommand cmd = new JoinLobbyCommand(this.battleSlotId);
             cmd.OnResponded = delegate (RespJoinLobby joinResp)
             {
-                if (joinResp.status == RespJoinLobby.Status.OK)
+                if (joinResp.status == JoinLobbyRespStatus.NoError)
                 {
                     UpdateWaiting(joinResp.notification);
                 }
