@@ -1,4 +1,3 @@
-using JetBrains.Annotations;
 using snake.model;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using common;
 using snake.gameconfig;
 using System.Collections.Generic;
 using snake.model;
