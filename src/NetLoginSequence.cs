@@ -5,7 +5,6 @@ using sharedlibs.rpc;
 using snake.game.model;
 using snake.game.proto;
 using snake.gameconfig;
-using snake.model.battle.events;
 using snake.model.tutorial;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
