@@ -129,6 +129,7 @@ namespace Snake.Tests
                 rpc.Close();
                 Thread.Sleep(300);
                 Assert.Equal(2, connected);
+                Assert.Equal(1, receivingFailures);
                 Assert.False(rpc.IsConnected());
             }
         }

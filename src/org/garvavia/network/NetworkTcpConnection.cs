@@ -272,6 +272,11 @@ namespace org.garvavia.network
 
 		public void OnReceiveEndWithError(Exception e)
 		{
+			// Once closed here, the pending read fails; that is no news to report.
+			if (state == NetworkState.Closed) {
+				return;
+			}
+
 			if (listener != null) {
 				listener.OnReceiveError (e);
 			}
