@@ -4,7 +4,6 @@ using sharedlibs.rpc;
 using snake.game.model;
 using snake.game.proto;
 using snake.model.tutorial;
-using State;
 using System;
 using System.Collections.Generic;
 

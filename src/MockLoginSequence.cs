@@ -1,14 +1,11 @@
 using snake.game.proto;
 using System.Collections.Generic;
 using snake.game.model;
-using snake.Utils;
 using System.IO;
 using Google.Protobuf;
 using UnityEngine;
 using snake.gameconfig;
-using snake.gameconfig.mapworld;
 using gateway.proto;
-using snake.gameconfig.Utils;
 using protobuf;
 using snake.model.tutorial;
 

@@ -1,5 +1,4 @@
 using common.unity;
-using common.utils;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
