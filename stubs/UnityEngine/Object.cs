@@ -121,8 +121,8 @@ namespace UnityEngine
             GameObject sourceGo = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
             if (sourceGo == null)
             {
-                // an asset (Sprite, Material, ScriptableObject, ...): a member-wise copy
-                var copy = (Object)CreateInstance(original.GetType());
+                // an asset (Material, Mesh, ScriptableObject, ...): a copy of its serialized fields (a material: of its properties)
+                var copy = original is Material ? new Material((Material)original) : (Object)CreateInstance(original.GetType());
                 var map0 = new Dictionary<Object, Object> { { original, copy } };
                 CopySerializedFields(original, copy, map0);
                 copy.name = original.name + "(Clone)";
@@ -135,6 +135,12 @@ namespace UnityEngine
                     CopySerializedFields(pair.Key, pair.Value, map);
             rootCopy.name = sourceGo.name + "(Clone)";
             var t = rootCopy.transform;
+            if (sourceGo.transform.parent != null && (parent == null || worldSpace))
+            {
+                // the copy starts where the original is in the world
+                t.position = sourceGo.transform.position;
+                t.rotation = sourceGo.transform.rotation;
+            }
             if (parent != null) t.SetParent(parent, worldSpace);
             if (position.HasValue) t.position = position.Value;
             if (rotation.HasValue) t.rotation = rotation.Value;
@@ -144,7 +150,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name, source.transform is RectTransform, false);
+            var go = new GameObject(source.name, source.transform is RectTransform);
             go.activeSelfField = source.activeSelf;
             go.tag = source.tag;
             go.layer = source.layer;
