@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Hero3DView : BaseHero3DView
+{
+}

@@ -1,0 +1,7 @@
+public enum ViewPlayerRelation
+{
+	None,
+	Myself,
+	SameTeam,
+	Enemy
+}
