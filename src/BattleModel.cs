@@ -123,7 +123,7 @@ public class BattleModel
 
     public bool IsLastMinute()
     {
-        return (mapTemplate.battleDurationInTicks - GetCurrentTickNum()) <= 3529;
+        return (mapTemplate.battleDurationInTicks - GetCurrentTickNum()) <= 60000 / tickConstants.tickIntervalMs;
     }
 
     public void SyncTOToCache(BattleTO battle)

@@ -120,9 +120,9 @@ public static class CollisionHelper
                 if (heroTouched)
                 {
                     int damage = collidableContext.context.repositoryFactory.heroService.GetHeroMaxHealth(hero) * snakeCollisionConfig.snakeCollisionDamagePercentage / 100;
-                    heroService.DamageHero(collidableContext.context, hero, damage, GameConfigConstants.InvalidMappedPlayerId);
+                    int damageApplied = heroService.DamageHero(collidableContext.context, hero, damage, GameConfigConstants.InvalidMappedPlayerId);
 
-                    collidableContext.context.actionEvents.Enqueue(new DamageHeroesEvent(hero.heroId, damage));
+                    collidableContext.context.actionEvents.Enqueue(new DamageHeroesEvent(hero.heroId, damageApplied));
                 }
             }
         }

@@ -197,7 +197,7 @@ public static class MockFactory
         tower.position = towerEntity.position;
         tower.mappedPlayerId = (towerEntity.data as TowerEditorPointData).playerId;
       
-        mockTo.progress.bases.Add(tower);
+        mockTo.progress.towers.Add(tower);
     }
 
     /// <summary>
