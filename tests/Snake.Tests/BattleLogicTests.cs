@@ -157,3 +157,123 @@ public class BattleLogicTests
         Assert.Equal(new LongPosition(-1000, 0), east.Rotate(540));
     }
 }
+
+#if BATTLE_CORE_IN_BUILD
+/// <summary>
+/// A battle on a small config built here: one player and one bot filled in by
+/// BattleCreationService, ticked by BattleLogicService. (Compiled once the battle core is in the
+/// build: define BATTLE_CORE_IN_BUILD.)
+/// </summary>
+public class BattleLogicBattleTests
+{
+    private static GameConfig Config(bool obstacleAhead)
+    {
+        var cfg = new GameConfig();
+        cfg.root = new RootConfig();
+        cfg.root.battleConfig = new BattleConfig { battleTickIntervalMs = 50, battleTicksPerBatch = 3,
+            snakeCollision = new SnakeCollisionConfig { snakeCollisionDamagePercentage = 50, durationInTick = 5, bounceFactor = 1 } };
+        cfg.root.botsConfig = new BotsConfig();
+        foreach (var id in new[] { "archer", "fox" })
+        {
+            cfg.heroes[id] = new HeroTemplate { id = id, isPlayerHero = true, boundingRadius = 400, heroSpeed = 100, rank = 1,
+                spellsTemplateId = new List<string> { "heal" } };
+            cfg.heroLevels[id + "-1"] = new HeroLevelTemplate { heroLevelId = id + "-1", attackPower = 10, health = 100 };
+        }
+        cfg.spells["heal"] = new snake.gameconfig.spells.HealTeamSpellTemplate { id = "heal", cooldownTicks = 100, durationTicks = 10, dotIntervalTicks = 5 };
+        cfg.playerLevels[1] = new PlayerLevelTemplate { playerLevel = 1, towerLevel = 1, minionLevel = 1 };
+        cfg.definedBehaviours["walk"] = new PredefinedBehaviourTemplate { behaviourId = "walk",
+            behaviourTemplate = new snake.gameconfig.behaviours.WalkRandomly { intervalToChangeDiraction = 10 } };
+        var map = new MapTemplate { id = "m1", width = 20000, height = 20000, battleDurationInTicks = 600, playerCount = 2,
+            maxLevelsOfDepth = 4, maxObjectsBeforeSplitting = 8, respawnTimeTicks = 20, maxHeroSpawnIntervalTicks = 100,
+            lastMinuteMaxHeroSpawnIntervalTicks = 50, numberLastTicksBoost = 100, npcBehaviourForMissingPlayer = "walk",
+            playerNpcTicksBehaveInterval = 1, itemSpawnIntervalTick = 100, snapshotBatchSize = 10, snapshotCacheCapacity = 50,
+            playableArea = new LongPosition(20000, 20000) };
+        var spawns = new EditorPointList { pointType = EditorPointType.PlayerSpawn.ToString() };
+        spawns.editorPoints.Add(new EditorPoint { pointType = EditorPointType.PlayerSpawn, position = new LongPosition(5000, 10000),
+            data = new PlayerSpawnEditorPointData { playerId = 1, teamId = 1, direction = Direction.East } });
+        spawns.editorPoints.Add(new EditorPoint { pointType = EditorPointType.PlayerSpawn, position = new LongPosition(15000, 10000),
+            data = new PlayerSpawnEditorPointData { playerId = 2, teamId = 2, direction = Direction.West } });
+        map.elements[spawns.pointType] = spawns;
+        if (obstacleAhead)
+        {
+            var obstacles = new EditorPointList { pointType = EditorPointType.Obstacle.ToString() };
+            obstacles.editorPoints.Add(new EditorPoint { pointType = EditorPointType.Obstacle, position = new LongPosition(9000, 7000),
+                data = new ObstacleEditorPointData { bounds = new LongPosition(1000, 6000) } });
+            map.elements[obstacles.pointType] = obstacles;
+        }
+        cfg.maps[map.id] = map;
+        cfg.mapLevels["m1-1"] = new MapLevelTemplate { levelId = "m1-1", mapId = "m1", winCondition = new snake.gameconfig.wins.SurviveWin() };
+        return cfg;
+    }
+
+    private static BattleModel NewBattle(BattleRepositoryFactory f, bool obstacleAhead)
+    {
+        var cfg = Config(obstacleAhead);
+        f.battleConfigHandler.config = cfg;
+        var me = new snake.game.model.BattleParticipantTO { playerId = "p1", teamId = 1,
+            playerInfo = new snake.game.model.PlayerInfoTO { level = 1, name = "p1" } };
+        me.heroes.Add(new snake.game.model.PlayerHeroTO { heroTemplateId = "archer", level = 1 });
+        var battle = f.battleCreationService.CreateNewBattle("b1", "n1", 7, new List<snake.game.model.BattleParticipantTO> { me },
+            cfg.GetMapLevelById("m1-1"), new snake.game.proto.ConfigInfo(), false);
+        var model = new BattleModel(battle, f.battleConfigHandler, "p1", f.battleInitializerHelper, 100);
+        f.randomNumberGenerator.Seed((uint)battle.progress.randomSeed);
+        return model;
+    }
+
+    [Fact]
+    public void CreatedBattleTicksToItsEndWithMovingBotAndWinner()
+    {
+        var f = new BattleRepositoryFactory();
+        var model = NewBattle(f, true);
+        var logic = new BattleLogicService(f);
+        SnakeTO bot = model.battle.progress.snakes.Find(s => s.mappedPlayerId != model.localMappedPlayerId);
+        Assert.True(model.battle.progress.GetPlayerProgress(bot.mappedPlayerId).isSimulated);
+        var botFacings = new HashSet<Direction>();
+        bool ended = false;
+        while (!ended && model.GetCurrentTickNum() <= model.battle.initSettings.durationInTicks)
+        {
+            logic.TickAllSnakes(model);
+            botFacings.Add(model.battle.progress.GetUniquePlayerSnakeByPlayerId(bot.mappedPlayerId).facing);
+            while (model.actionEvents.Count > 0) ended |= model.actionEvents.Dequeue() is BattleEndEvent;
+        }
+
+        // The player ran into the obstacle and died; the bot turned on its own and survived.
+        Assert.True(ended);
+        Assert.True(botFacings.Count > 1);
+        var context = new BattleProcessContext(f, model.heroesCollisionRepository, model.nonMovableCollisionRepository,
+            model.attackBlockingCollisionRepository, model.tickConstants, model.battle.progress, model.actionEvents,
+            new Dictionary<int, HeroTO>(), new Dictionary<int, SnakeTO>(), new Dictionary<int, ObstacleTO>());
+        BattleResultTO result = model.mapLevelTemplate.winCondition.GetBattleResult(context);
+        Assert.Equal(new List<int> { bot.mappedPlayerId }, result.winnerIds);
+    }
+
+    [Fact]
+    public void LateEventRollsBackToTheSameStateAsOnTime()
+    {
+        var fa = new BattleRepositoryFactory();
+        var onTime = NewBattle(fa, false);
+        var fb = new BattleRepositoryFactory();
+        var late = NewBattle(fb, false);
+        int me = onTime.localMappedPlayerId;
+
+        onTime.AddBattleEvent(fa.battleEventFactory.ChangeDirection(me, 20, 0, Direction.North, 1));
+        TickTo(new BattleLogicService(fa), onTime, 100);
+        var lateLogic = new BattleLogicService(fb);
+        TickTo(lateLogic, late, 45);
+        Assert.True(late.AddBattleEvent(fb.battleEventFactory.ChangeDirection(me, 20, 0, Direction.North, 1)));
+        TickTo(lateLogic, late, 100);
+
+        Assert.Equal(Direction.North, onTime.battle.progress.GetUniquePlayerSnakeByPlayerId(me).facing);
+        Assert.Equal(onTime.battle.progress, late.battle.progress);
+    }
+
+    private static void TickTo(BattleLogicService logic, BattleModel model, int tick)
+    {
+        while (model.GetCurrentTickNum() < tick)
+        {
+            logic.TickAllSnakes(model);
+            model.actionEvents.Clear();
+        }
+    }
+}
+#endif
