@@ -267,6 +267,119 @@ public class BattleLogicBattleTests
         Assert.Equal(onTime.battle.progress, late.battle.progress);
     }
 
+    /// <summary>
+    /// Two players side by side on parallel courses 2000 apart, heading east; p1's archer attacks in
+    /// range 3000 the way attackType says, p2's fox does not attack.
+    /// </summary>
+    private static BattleModel FightBattle(BattleRepositoryFactory f, AttackType attackType, ProjectileType projectileType)
+    {
+        var cfg = Config(false);
+        HeroTemplate archer = cfg.heroes["archer"];
+        archer.attackType = attackType;
+        archer.attackAngle = AttackAngle.FULL_360;
+        archer.attackRange = 3000;
+        archer.attackCooldownTicks = 5;
+        archer.projectileTemplateId = "arrow";
+        cfg.projectiles["arrow"] = new ProjectileTemplate { id = "arrow", speed = 500, collisionWidth = 300, collisionHeight = 300,
+            travelDistance = 3000, projectileType = projectileType, damageRadius = 600 };
+        EditorPoint second = cfg.maps["m1"].elements[EditorPointType.PlayerSpawn.ToString()].editorPoints[1];
+        second.position = new LongPosition(5000, 12000);
+        ((PlayerSpawnEditorPointData)second.data).direction = Direction.East;
+        f.battleConfigHandler.config = cfg;
+        var participants = new List<snake.game.model.BattleParticipantTO>();
+        foreach (var p in new[] { new[] { "p1", "archer" }, new[] { "p2", "fox" } })
+        {
+            var participant = new snake.game.model.BattleParticipantTO { playerId = p[0], teamId = participants.Count + 1,
+                playerInfo = new snake.game.model.PlayerInfoTO { level = 1, name = p[0] } };
+            participant.heroes.Add(new snake.game.model.PlayerHeroTO { heroTemplateId = p[1], level = 1 });
+            participants.Add(participant);
+        }
+        var battle = f.battleCreationService.CreateNewBattle("b1", "n1", 7, participants, cfg.GetMapLevelById("m1-1"),
+            new snake.game.proto.ConfigInfo(), false);
+        var model = new BattleModel(battle, f.battleConfigHandler, "p1", f.battleInitializerHelper, 100);
+        f.randomNumberGenerator.Seed((uint)battle.progress.randomSeed);
+        return model;
+    }
+
+    private static HeroTO Leader(BattleModel model, string playerId)
+    {
+        var player = model.battle.initSettings.players.Find(p => p.id == playerId);
+        SnakeTO snake = model.battle.progress.GetUniquePlayerSnakeByPlayerId(player.mappedPlayerId);
+        return snake != null && snake.heroes.Count > 0 ? snake.heroes[0] : null;
+    }
+
+    [Theory]
+    [InlineData(AttackType.MELEE, ProjectileType.NORMAL)]
+    [InlineData(AttackType.RANGED, ProjectileType.NORMAL)]
+    [InlineData(AttackType.ACCURATE_RANGED, ProjectileType.NORMAL)]
+    [InlineData(AttackType.RANGED_MULTIPLE, ProjectileType.NORMAL)]
+    [InlineData(AttackType.RANGED_DESTINATION, ProjectileType.AREA)]
+    public void EnemyInAttackAreaIsAttackedOnCooldownUntilItsHeroDies(AttackType attackType, ProjectileType projectileType)
+    {
+        var f = new BattleRepositoryFactory();
+        var model = FightBattle(f, attackType, projectileType);
+        var logic = new BattleLogicService(f);
+        int attacks = 0, deaths = 0, firstHitTick = -1;
+        while (deaths == 0 && model.GetCurrentTickNum() < 200)
+        {
+            logic.TickAllSnakes(model);
+            HeroTO enemy = Leader(model, "p2");
+            if (firstHitTick < 0 && (enemy == null || enemy.hp < 100)) firstHitTick = model.GetCurrentTickNum();
+            while (model.actionEvents.Count > 0)
+            {
+                ActionEvent e = model.actionEvents.Dequeue();
+                if (e is HeroAttackEvent) attacks++;
+                if (e is HeroDeathEvent) deaths++;
+            }
+        }
+
+        // 100 health at 10 a hit, one attack every 5 ticks: ten attacks, the last one kills (five
+        // for an area projectile, which hits its target and then blasts it).
+        Assert.Equal(1, deaths);
+        Assert.Null(Leader(model, "p2"));
+        int attacksToKill = projectileType == ProjectileType.AREA ? 5 : 10;
+        Assert.InRange(attacks, attacksToKill, 11);
+        Assert.InRange(model.GetCurrentTickNum(), (attacksToKill - 1) * 5, 200);
+        Assert.InRange(firstHitTick, 1, attackType == AttackType.MELEE ? 1 : 10);
+    }
+
+    [Theory]
+    [InlineData(AttackType.HEAL_SINGLE)]
+    [InlineData(AttackType.HEAL_ALL)]
+    public void HealerHealsHurtAllyInItsArea(AttackType attackType)
+    {
+        var f = new BattleRepositoryFactory();
+        var model = FightBattle(f, attackType, ProjectileType.NORMAL);
+        var logic = new BattleLogicService(f);
+        Leader(model, "p1").hp = 50;
+        Leader(model, "p2").hp = 50;
+        for (int i = 0; i < 12; i++) logic.TickAllSnakes(model);
+
+        // Three heals of 10 on the healer itself; the enemy stays hurt.
+        Assert.Equal(80, Leader(model, "p1").hp);
+        Assert.Equal(50, Leader(model, "p2").hp);
+    }
+
+    [Fact]
+    public void RollbackOverTicksWithAttacksGivesTheSameState()
+    {
+        var fa = new BattleRepositoryFactory();
+        var onTime = FightBattle(fa, AttackType.RANGED, ProjectileType.NORMAL);
+        var fb = new BattleRepositoryFactory();
+        var late = FightBattle(fb, AttackType.RANGED, ProjectileType.NORMAL);
+        int me = onTime.localMappedPlayerId;
+
+        onTime.AddBattleEvent(fa.battleEventFactory.ChangeDirection(me, 12, 0, Direction.South, 1));
+        TickTo(new BattleLogicService(fa), onTime, 60);
+        var lateLogic = new BattleLogicService(fb);
+        TickTo(lateLogic, late, 30);
+        Assert.True(late.AddBattleEvent(fb.battleEventFactory.ChangeDirection(me, 12, 0, Direction.South, 1)));
+        TickTo(lateLogic, late, 60);
+
+        Assert.True(Leader(onTime, "p2") == null || Leader(onTime, "p2").hp < 100);
+        Assert.Equal(onTime.battle.progress, late.battle.progress);
+    }
+
     private static void TickTo(BattleLogicService logic, BattleModel model, int tick)
     {
         while (model.GetCurrentTickNum() < tick)
