@@ -15,7 +15,6 @@ namespace UnityEngine
         static int nextInstanceId = 1;
         readonly int instanceId = nextInstanceId++;
         internal bool destroyed;
-        internal bool destroyPending;
         string objectName = "";
 
         public string name
@@ -177,9 +176,12 @@ namespace UnityEngine
             return go;
         }
 
+        // with its parameterless constructor, or (a serialized class without one) blank, as Unity's serializer does
         internal static object CreateInstance(Type type)
         {
-            return Activator.CreateInstance(type, true);
+            if (type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                return Activator.CreateInstance(type, true);
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
         }
 
         // ---- serialized copy ----

@@ -148,7 +148,6 @@ namespace UnityEngine
         // ---- Destroy ----
         internal static void ScheduleDestroy(Object obj, float delay)
         {
-            obj.destroyPending = true;
             pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
         }
 
