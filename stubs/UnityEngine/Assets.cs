@@ -103,7 +103,8 @@ namespace UnityEngine
         public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes) { data = bytes; }
 
-        public string text { get { return Encoding.UTF8.GetString(data); } }
+        // decoded by its byte order mark (UTF-8 without one), the mark left out
+        public string text { get { using (var reader = new System.IO.StreamReader(new System.IO.MemoryStream(data), Encoding.UTF8, true)) return reader.ReadToEnd(); } }
         public byte[] bytes { get { return data; } }
         public override string ToString() { return text; }
     }
