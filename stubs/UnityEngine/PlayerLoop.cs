@@ -198,6 +198,7 @@ namespace UnityEngine
         float resumeAt;
         PlayerLoop.Phase waitPhase = PlayerLoop.Phase.Update;
         Coroutine waitFor;
+        List<Coroutine> waiters;
         int steppedFrame = -1;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -214,6 +215,15 @@ namespace UnityEngine
             done = true;
             owner.coroutines.Remove(this);
             PlayerLoop.RemoveCoroutine(this);
+        }
+
+        // run to the end: the coroutines that waited for it go on at once, as in Unity
+        void Finish()
+        {
+            Stop();
+            if (waiters == null) return;
+            foreach (var w in waiters)
+                if (w.waitFor == this && !w.done && !w.owner.destroyed) w.Step(PlayerLoop.Phase.Start);
         }
 
         internal void Step(PlayerLoop.Phase phase)
@@ -248,14 +258,21 @@ namespace UnityEngine
                 if (!more)
                 {
                     stack.Pop();
-                    if (stack.Count == 0) { Stop(); return; }
+                    if (stack.Count == 0) { Finish(); return; }
                     continue;
                 }
                 var y = top.Current;
                 var nested = y as IEnumerator;
                 if (nested != null) { stack.Push(nested); continue; }
                 var co = y as Coroutine;
-                if (co != null) { if (co.done) continue; waitFor = co; return; }
+                if (co != null)
+                {
+                    if (co.done) continue;
+                    waitFor = co;
+                    if (co.waiters == null) co.waiters = new List<Coroutine>();
+                    co.waiters.Add(this);
+                    return;
+                }
                 var wait = y as WaitForSeconds;
                 if (wait != null) { resumeAt = Time.time + wait.seconds; return; }
                 if (y is WaitForEndOfFrame) { waitPhase = PlayerLoop.Phase.EndOfFrame; return; }
