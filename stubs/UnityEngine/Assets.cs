@@ -52,7 +52,6 @@ namespace UnityEngine
             return new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit };
         }
 
-        public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); } }
     }
 
     public class Shader : Object { }
@@ -72,9 +71,8 @@ namespace UnityEngine
 
         public bool HasProperty(string name) { return properties.ContainsKey(name); }
         public void SetFloat(string name, float value) { properties[name] = value; }
-        public float GetFloat(string name) { object v; return properties.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
         public void SetColor(string name, Color value) { properties[name] = value; }
-        public Color GetColor(string name) { object v; return properties.TryGetValue(name, out v) && v is Color ? (Color)v : Color.white; }
+        Color GetColor(string name) { object v; return properties.TryGetValue(name, out v) && v is Color ? (Color)v : Color.white; }
         public void SetTextureOffset(string name, Vector2 offset) { properties[name + "_ST_offset"] = offset; }
     }
 
@@ -99,8 +97,7 @@ namespace UnityEngine
     {
         readonly byte[] data;
 
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
+        public TextAsset() { data = new byte[0]; }
         internal TextAsset(byte[] bytes) { data = bytes; }
 
         // decoded by its byte order mark (UTF-8 without one), the mark left out
@@ -109,10 +106,7 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    public sealed class AudioClip : Object
-    {
-        public float length { get; internal set; }
-    }
+    public sealed class AudioClip : Object { }
 
     public class ScriptableObject : Object { }
 }

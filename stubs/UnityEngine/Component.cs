@@ -14,6 +14,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return gameObjectField; } }
         public Transform transform { get { return gameObjectField != null ? gameObjectField.transform : null; } }
+
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public bool TryGetComponent<T>(out T component) { return gameObject.TryGetComponent(out component); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
@@ -22,6 +23,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
+
         // the object became active in the hierarchy (or the component was added to an active object)
         internal virtual void OnBecameActive()
         {

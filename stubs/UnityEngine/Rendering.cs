@@ -88,8 +88,6 @@ namespace UnityEngine
     public sealed class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
     }
 
     public class Renderer : Component
@@ -150,8 +148,6 @@ namespace UnityEngine
     {
         Vector3[] positions = new Vector3[0];
 
-        public int positionCount { get { return positions.Length; } }
-
         public void SetPositions(Vector3[] newPositions) { positions = (Vector3[])newPositions.Clone(); }
     }
 
@@ -170,20 +166,15 @@ namespace UnityEngine
         public AnimatorCullingMode cullingMode { get; set; }
 
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
     }
 
     public sealed class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
         public void PlayOneShot(AudioClip oneShot) { }
     }
 
