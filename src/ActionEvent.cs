@@ -1,3 +1,4 @@
+using common.dependency;
 
 /// <summary>
 /// A view action that can chain to a next action; dependencies have to be set before DoView is

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using common;
+using common.dependency;
 using snake.game;
 using snake.gameconfig;
 using snake.model;
