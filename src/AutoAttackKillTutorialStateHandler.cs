@@ -13,11 +13,13 @@ public class AutoAttackKillTutorialStateHandler : TutorialStateHandler
 	private int npc2SnakeId;
 
 	private bool moveToNextState = false;
+	private bool inited = false;
 
 	public AutoAttackKillTutorialStateHandler() {}
 
 	public void InitState(BattleProcessContext battleContext, GameTutorialConfig tutorialConfig, SnakeTO playerSnake)
 	{
+		inited = true;
 		// Pause is queued before the spawn and messages so the new minion appears while play is
 		// held.
 		battleContext.actionEvents.Enqueue(new PauseTutorial());
@@ -70,5 +72,10 @@ public class AutoAttackKillTutorialStateHandler : TutorialStateHandler
 			}));
 		}
 		return TutorialStage.AutoAttackKill;
+	}
+
+	public bool IsInited()
+	{
+		return inited;
 	}
 }

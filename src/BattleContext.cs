@@ -52,7 +52,7 @@ public class BattleContext : GameContext
 		VFXService vfxService = new VFXService(globalContext.prefabPool, new VFXRepository(), globalContext.flagsService, userProfile);
 		viewCreatingService = new ViewCreatingService(globalContext.prefabPool, globalContext.heroPrefabPool, battleRepositoryFactory, battleTimeMultiplier, globalContext.uiHelper, vfxService);
 		HeroViewService heroViewService = new HeroViewService(new HeroViewRepository(battleRepositoryFactory, globalContext.prefabPool, viewCreatingService));
-		WeaponViewService weaponViewService = new WeaponViewService(new ProjectileRepository(globalContext.prefabPool), vfxService, battleRepositoryFactory.battleModelHelper);
+		WeaponViewService weaponViewService = new WeaponViewService(new ProjectileRepository(), vfxService, battleRepositoryFactory.battleModelHelper);
 		battleViewService = new BattleViewService(this, globalContext.buildConfig, globalContext.flagsService, heroViewService, weaponViewService, new MapViewService());
 		battleWorldInitializer = new BattleWorldInitializer(globalContext, globalContext.prefabPool, battleViewService, viewCreatingService, battleRepositoryFactory, vfxService);
 		turnIndicationService = new TurnIndicationService(battleRepositoryFactory);

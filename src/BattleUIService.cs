@@ -139,7 +139,7 @@ public class BattleUIService
 					battleContext.battleRepositoryFactory.battleConfigHandler.config.worldNodes.TryGetValue(worldNodeId, out worldNode);
 					// The replay popup is given a mode only for world nodes with a non-Normal
 					// battle mode.
-					if (worldNode != null && worldNode.battleMode != snake.model.GameDescription.BattleMode.Normal)
+					if (worldNode != null && worldNode.battleMode != snake.gameconfig.BattleModeType.PvELevel)
 					{
 						r.Init(worldNode.battleMode);
 					}

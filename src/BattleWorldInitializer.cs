@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using common;
 using common.unity;
+using net.rpc;
 using MovementEffects;
 using protobuf;
 using snake.gameconfig;

@@ -11,12 +11,14 @@ public class CollideTutorialStateHandler : TutorialStateHandler
 {
 	private SnakeTO npcSnakeTO;
 	private bool moveToNextState = false;
+	private bool inited = false;
 	private int battleDurationInTicks;
 
 	public CollideTutorialStateHandler() {}
 
 	public void InitState(BattleProcessContext battleContext, GameTutorialConfig tutorialConfig, SnakeTO playerSnake)
 	{
+		inited = true;
 		battleContext.actionEvents.Enqueue(new PauseTutorial());
 		// Setting noAutoAttackUntilTick to the battle length blocks auto attack for the rest of
 		// the battle.
@@ -70,5 +72,10 @@ public class CollideTutorialStateHandler : TutorialStateHandler
 	private void CleanUp()
 	{
 		npcSnakeTO = null;
+	}
+
+	public bool IsInited()
+	{
+		return inited;
 	}
 }

@@ -19,12 +19,14 @@ public class EatHeroTutorialStateHandler : TutorialStateHandler
 	private int spawnBoxId1;
 	public bool showIntMsg = true;
 	private bool moveToNextState = false;
+	private bool inited = false;
 	private bool passTheWall = false;
 	
 	public EatHeroTutorialStateHandler() {}
 
 	public void InitState(BattleProcessContext battleContext, GameTutorialConfig tutorialConfig, SnakeTO playerSnake)
 	{
+		inited = true;
 		battleContext.actionEvents.Enqueue(new PauseTutorial());
 		foreach (var hero in playerSnake.heroes) 
         {
@@ -99,5 +101,10 @@ public class EatHeroTutorialStateHandler : TutorialStateHandler
 		actionEvents.Enqueue(new HideTutorialMsg());
 		actionEvents.Enqueue(new HideTutorialPrefab());
 		swipedToRight = true;
+	}
+
+	public bool IsInited()
+	{
+		return inited;
 	}
 }

@@ -167,7 +167,7 @@ public class MapViewService
         }
 
         var configFile = defaultConfigFile + name + ".bytes";
-        File.WriteAllBytes(configFile, common.Compression.Compress(MessageWriter.ToBytes(data)));
+        File.WriteAllBytes(configFile, net.rpc.Compression.Compress(MessageWriter.ToBytes(data)));
 
         Debug.Log("total tiles: " + tileCount);
         Debug.Log("saved to " + configFile);
