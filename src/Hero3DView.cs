@@ -38,6 +38,7 @@ public class Hero3DView : BaseHero3DView
   public int lootAmount { get; private set; }
   public bool isFrozen { get; private set; }
   public bool isVisible { get; private set; }
+  public TransparencyLevel transparencyLevel { get; private set; }
 
   private GameObject heroModelGO;
   private string heroTemplateId;
@@ -281,6 +282,21 @@ public class Hero3DView : BaseHero3DView
   public void HidePoisonEffect()
   {
     poisonEffect.SetActive(false);
+  }
+
+  /// <summary>
+  /// A semi-transparent hero is drawn at half alpha.
+  /// </summary>
+  public void SetTransparency(TransparencyLevel transparencyLevel)
+  {
+    this.transparencyLevel = transparencyLevel;
+    float alpha = transparencyLevel == TransparencyLevel.SemiTransparent ? 0.5f : 1f;
+    foreach (SpriteRenderer spriteRenderer in GetComponentsInChildren<SpriteRenderer>())
+    {
+      Color color = spriteRenderer.color;
+      color.a = alpha;
+      spriteRenderer.color = color;
+    }
   }
 
   public void FreezeTint()

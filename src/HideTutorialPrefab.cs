@@ -9,6 +9,6 @@ public class HideTutorialPrefab : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        battleSession.GetBattleHud().tutorialBattleHud.HideUIPrefab();
     }
 }

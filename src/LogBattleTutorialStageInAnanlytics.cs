@@ -14,6 +14,6 @@ public class LogBattleTutorialStageInAnanlytics : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        actionEventServiceRepository.analyticsHelper.LogTutorialProgress(stageName, stageNumber);
     }
 }

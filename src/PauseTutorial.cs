@@ -9,6 +9,6 @@ public class PauseTutorial : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        actionEventServiceRepository.battleTimeMultiplier.Pause();
     }
 }

@@ -18,6 +18,13 @@ public class RemoveProjectileEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        ProjectileView projectileView;
+        if (!battleView.projectileViews.TryGetValue(projectileId, out projectileView)) return;
+        battleView.projectileViews.Remove(projectileId);
+        if (projectileView == null || projectileView.Equals(null)) return;
+        // Damage radius is in thousandths of a world unit.
+        var relation = actionEventServiceRepository.viewCreatingService.GetViewPlayerRelation(battleModel.battle.progress.teams, mappedPlayerId, GetSpectatingMappedPlayerId());
+        actionEventServiceRepository.vfxService.SpawnExplosionEffect(explosionPrefab, projectileView.transform.position, battleView, damageRadius / 1000f, relation);
+        projectileView.gameObject.SetActive(false);
     }
 }

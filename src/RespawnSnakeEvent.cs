@@ -18,6 +18,10 @@ public class RespawnSnakeEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        BattleHud battleHud = battleSession.GetBattleHud();
+        if (battleHud != null)
+        {
+            battleHud.ShowKilledSnake(killerMappedPlayerId, mappedPlayerId, respawnTickNum);
+        }
     }
 }

@@ -14,6 +14,10 @@ public class ShootProjectileEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        var projectile = battleModel.battle.progress.projectiles.Find(p => p.projectileId == projectileId);
+        if (projectile == null) return;
+        var viewService = actionEventServiceRepository.battleViewService;
+        viewService.CreateProjectileView(battleView, projectile, hasBoom);
+        viewService.PlayProjectileSound(battleView, battleModel, projectile);
     }
 }

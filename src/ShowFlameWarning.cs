@@ -12,6 +12,9 @@ public class ShowFlameWarning : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        // The warning is the tile's effect, shown where the tile lies (bounds in thousandths of a
+        // world unit).
+        var position = new UnityEngine.Vector2(tile.bound.x / 1000f, tile.bound.y / 1000f);
+        actionEventServiceRepository.vfxService.SpawnBattleParticleEffect("FlameWarning", position, battleView);
     }
 }

@@ -14,6 +14,14 @@ public class ShowOrHideSpellButtonTutorialArrow : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        SpellInventoryUI spellInventory = battleSession.GetBattleHud().GetSpellsInventory();
+        if (show)
+        {
+            spellInventory.ShowTutorialArrowOnButtons(spellIndex);
+        }
+        else
+        {
+            spellInventory.HideTutorialArrowOnButtons(spellIndex);
+        }
     }
 }

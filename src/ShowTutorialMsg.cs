@@ -18,6 +18,6 @@ public class ShowTutorialMsg : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        battleSession.GetBattleHud().tutorialBattleHud.ShowMessage(translationId, heroImageName, shouldCloseMsgAfterTap, callbackWhenClosed);
     }
 }

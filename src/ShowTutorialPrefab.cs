@@ -16,6 +16,6 @@ public class ShowTutorialPrefab : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        battleSession.GetBattleHud().tutorialBattleHud.ShowAdditionalUI(additionalInfo, shouldCloseAfterTap, callbackWhenClosed);
     }
 }

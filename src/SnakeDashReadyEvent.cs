@@ -14,6 +14,8 @@ public class SnakeDashReadyEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        var snake3DView = actionEventServiceRepository.battleViewService.GetSnake3DView(battleView, snakeId);
+        if (snake3DView == null) return;
+        actionEventServiceRepository.heroViewService.UpdateDashReadyState(snake3DView, spellAvailable);
     }
 }

@@ -14,6 +14,11 @@ public class SnakeTransparencyEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        var snake3DView = actionEventServiceRepository.battleViewService.GetSnake3DView(battleView, snakeId);
+        if (snake3DView == null) return;
+        foreach (var hero in snake3DView.hero3DView.Values)
+        {
+            hero.SetTransparency(transparencyLevel);
+        }
     }
 }

@@ -16,6 +16,9 @@ public class SpellEmotionEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        if (battleSession.GetBattleHud() != null && IsSameTeamWithSpectatingMappedPlayer(mappedPlayerId))
+        {
+            battleSession.GetBattleHud().ShowSpellEmotion(heroTemplateId, spellTemplateId);
+        }
     }
 }

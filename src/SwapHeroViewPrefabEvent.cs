@@ -26,6 +26,29 @@ public class SwapHeroViewPrefabEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        actionEventServiceRepository.coroutineRepository.StartCoroutine(SwapHeroModel());
+    }
+
+    /// <summary>
+    /// After delayMs the hero wears the other prefab; durationMs later the next event runs (e.g.
+    /// the swap back).
+    /// </summary>
+    private System.Collections.IEnumerator SwapHeroModel()
+    {
+        yield return new UnityEngine.WaitForSeconds(delayMs / 1000f);
+        Hero3DView heroView = actionEventServiceRepository.battleViewService.GetHero3DViewById(battleView, heroId);
+        if (heroView == null)
+        {
+            yield break;
+        }
+        var viewCreatingService = actionEventServiceRepository.viewCreatingService;
+        var heroModel = viewCreatingService.CreateHero3DGameObject(prefabPath, scaleFactor);
+        viewCreatingService.AddHero3DObjectToHero3DView(battleModel.battle.progress.teams, battleView, heroView, heroModel, mappedPlayerId, heroTemplateId);
+        if (nextEvent != null)
+        {
+            yield return new UnityEngine.WaitForSeconds(durationMs / 1000f);
+            next = nextEvent;
+            DoNext();
+        }
     }
 }

@@ -14,6 +14,15 @@ public class TriggerHeroShieldEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        Hero3DView heroView = actionEventServiceRepository.battleViewService.GetHero3DViewById(battleView, heroId);
+        if (heroView == null || heroView.Equals(null)) return;
+        if (shieldOn)
+        {
+            heroView.ShowShield();
+        }
+        else
+        {
+            heroView.HideShield();
+        }
     }
 }

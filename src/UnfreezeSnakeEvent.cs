@@ -14,6 +14,12 @@ public class UnfreezeSnakeEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        var viewService = actionEventServiceRepository.battleViewService;
+        var snake3DView = viewService.GetSnake3DView(battleView, snakeId);
+        if (snake3DView == null) return;
+        foreach (var hero in snake3DView.hero3DView.Values)
+        {
+            viewService.UnfreezeHero(battleView, hero, movable);
+        }
     }
 }

@@ -14,6 +14,10 @@ public class UpdateSpellInventoryButtonEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        // Only the spectated player's spell buttons are on screen.
+        if (mappedPlayerId == GetSpectatingMappedPlayerId() && battleSession.GetBattleHud() != null)
+        {
+            battleSession.GetBattleHud().GetSpellsInventory().RefreshButtons();
+        }
     }
 }

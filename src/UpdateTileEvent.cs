@@ -12,6 +12,10 @@ public class UpdateTileEvent : ActionEvent
 
     public override void DoView()
     {
-        // The view part is a later issue.
+        TileView tileView;
+        if (battleView.tileViews.TryGetValue(tile.id, out tileView) && tileView != null)
+        {
+            tileView.Init(battleView, tile);
+        }
     }
 }
