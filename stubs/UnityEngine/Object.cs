@@ -15,7 +15,6 @@ namespace UnityEngine
         static int nextInstanceId = 1;
         readonly int instanceId = nextInstanceId++;
         internal bool destroyed;
-        internal bool destroyPending;
         string objectName = "";
 
         public string name
@@ -121,8 +120,8 @@ namespace UnityEngine
             GameObject sourceGo = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
             if (sourceGo == null)
             {
-                // an asset (Sprite, Material, ScriptableObject, ...): a member-wise copy
-                var copy = (Object)CreateInstance(original.GetType());
+                // an asset (Material, Mesh, ScriptableObject, ...): a copy of its serialized fields (a material: of its properties)
+                var copy = original is Material ? new Material((Material)original) : (Object)CreateInstance(original.GetType());
                 var map0 = new Dictionary<Object, Object> { { original, copy } };
                 CopySerializedFields(original, copy, map0);
                 copy.name = original.name + "(Clone)";
@@ -135,6 +134,12 @@ namespace UnityEngine
                     CopySerializedFields(pair.Key, pair.Value, map);
             rootCopy.name = sourceGo.name + "(Clone)";
             var t = rootCopy.transform;
+            if (sourceGo.transform.parent != null && (parent == null || worldSpace))
+            {
+                // the copy starts where the original is in the world
+                t.position = sourceGo.transform.position;
+                t.rotation = sourceGo.transform.rotation;
+            }
             if (parent != null) t.SetParent(parent, worldSpace);
             if (position.HasValue) t.position = position.Value;
             if (rotation.HasValue) t.rotation = rotation.Value;
@@ -144,7 +149,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name, source.transform is RectTransform, false);
+            var go = new GameObject(source.name, source.transform is RectTransform);
             go.activeSelfField = source.activeSelf;
             go.tag = source.tag;
             go.layer = source.layer;
@@ -171,9 +176,12 @@ namespace UnityEngine
             return go;
         }
 
+        // with its parameterless constructor, or (a serialized class without one) blank, as Unity's serializer does
         internal static object CreateInstance(Type type)
         {
-            return Activator.CreateInstance(type, true);
+            if (type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                return Activator.CreateInstance(type, true);
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
         }
 
         // ---- serialized copy ----
