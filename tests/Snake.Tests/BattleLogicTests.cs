@@ -1,0 +1,279 @@
+using System.Collections.Generic;
+using System.Linq;
+using common;
+using snake.gameconfig;
+using snake.model;
+using Xunit;
+
+/// <summary>
+/// The collision geometry the battle rests on: the NG quadtree behind NGCollisionRepository, the
+/// legacy QuadTree, line and circle tests, and rotation through DegreeUtils.
+/// </summary>
+public class BattleLogicTests
+{
+    private class Item : NGQuadTreeItem
+    {
+        private readonly string id;
+
+        public Item(string id, long x, long y, long width, long height)
+        {
+            this.id = id;
+            bound = new Rectangle(x, y, width, height);
+        }
+
+        public override string GetNGItemId()
+        {
+            return id;
+        }
+    }
+
+    private class LegacyItem : QuadTreeItem<LegacyItem>
+    {
+        public readonly string id;
+
+        public LegacyItem(string id, long x, long y)
+        {
+            this.id = id;
+            bound = new Rectangle(x, y, 100, 100);
+        }
+    }
+
+    private class Destroyer : NGQuadTreeItemHandler<List<string>>
+    {
+        public NGCollisionRepository repository;
+
+        /// <summary>
+        /// Records the item; "a" destroys "b" and "c"; "stop" stops the walk.
+        /// </summary>
+        public bool ApplyFoundItem(List<string> seen, NGQuadTreeItem item)
+        {
+            seen.Add(item.GetNGItemId());
+            if (item.GetNGItemId() == "a")
+            {
+                repository.DestroyItem("b");
+                repository.DestroyItem("c");
+            }
+            return item.GetNGItemId() != "stop";
+        }
+    }
+
+    private class AcceptId : QuadTreePredicate<LegacyItem>
+    {
+        public bool IsElementValid(QuadTreeItem<LegacyItem> item)
+        {
+            return ((LegacyItem)item).id == "wanted";
+        }
+    }
+
+    private static NGCollisionRepository GridRepository()
+    {
+        // Capacity 2 and depth 4: sixteen spread items split the tree; the one on the centre
+        // lines stays in the root.
+        var repository = new NGCollisionRepository(new Rectangle(0, 0, 10000, 10000), 2, 4);
+        for (int i = 0; i < 4; i++)
+        {
+            for (int j = 0; j < 4; j++)
+            {
+                repository.AddCollidableObject(new Item(i + "-" + j, i * 2500 + 100, j * 2500 + 100, 200, 200));
+            }
+        }
+        repository.AddCollidableObject(new Item("centre", 4900, 4900, 200, 200));
+        return repository;
+    }
+
+    private static List<string> Ids(List<NGQuadTreeItem> items)
+    {
+        return items.Select(i => i.GetNGItemId()).OrderBy(s => s).ToList();
+    }
+
+    [Fact]
+    public void NGTreeFindsExactlyTheItemsMeetingAnAreaAfterSplitting()
+    {
+        var repository = GridRepository();
+        Assert.Equal(17, repository.QuadTreeItemCount());
+
+        // A box over the lower-left quarter's far corner and the centre item.
+        Assert.Equal(new List<string> { "1-1", "centre" }, Ids(repository.FindCollisions(new BoundingBoxTO(2500, 2500, 2600, 2600))));
+        // A circle round 3-3 that reaches no neighbour.
+        Assert.Equal(new List<string> { "3-3" }, Ids(repository.FindCollisions(new BoundingCircleTO(new LongPosition(7600, 7600), 500))));
+        // Touching an edge only is no collision.
+        Assert.Empty(repository.FindCollisions(new BoundingBoxTO(300, 300, 100, 100)));
+    }
+
+    [Fact]
+    public void DestroyedItemsLeaveTreeAndMapAndProcessingSkipsThem()
+    {
+        var repository = new NGCollisionRepository(new Rectangle(0, 0, 10000, 10000), 2, 4);
+        foreach (string id in new[] { "a", "b", "c" })
+        {
+            repository.AddCollidableObject(new Item(id, 1000, 1000, 100, 100));
+        }
+        repository.AddCollidableObject(new Item("stop", 1000, 1000, 100, 100));
+        repository.AddCollidableObject(new Item("after", 1000, 1000, 100, 100));
+        Assert.Throws<CollisionItemExistException>(() => repository.AddCollidableObject(new Item("a", 0, 0, 1, 1)));
+
+        var seen = new List<string>();
+        repository.ProcessCollisions(new Rectangle(900, 900, 300, 300), new Destroyer { repository = repository }, seen);
+
+        // "a" destroyed "b" and "c" before their turn; "stop" ended the walk before "after".
+        Assert.Equal(new List<string> { "a", "stop" }, seen);
+        Assert.Equal(3, repository.Count());
+        Assert.Equal(3, repository.QuadTreeItemCount());
+        Assert.Equal(new List<string> { "a", "after", "stop" }, Ids(repository.FindCollisions(new BoundingBoxTO(900, 900, 300, 300))));
+    }
+
+    [Fact]
+    public void LegacyTreeRetrievesFirstValidAndForgetsDestroyedItems()
+    {
+        var tree = new QuadTree<LegacyItem>(0, new Rectangle(0, 0, 10000, 10000), 1, 5, 10);
+        var other = new LegacyItem("other", 200, 200);
+        var wanted = new LegacyItem("wanted", 250, 250);
+        tree.Insert(other);
+        tree.Insert(wanted);
+        tree.Insert(new LegacyItem("far", 9000, 9000));
+
+        Assert.Same(wanted, tree.RetrieveFirst(new Circle(300, 300, 200), new AcceptId()));
+        wanted.DestroyFromCollision();
+        Assert.Null(tree.RetrieveFirst(new Circle(300, 300, 200), new AcceptId()));
+        Assert.Equal(2, tree.TotalItemCount());
+    }
+
+    [Fact]
+    public void LinesAwayFromTheOriginMeetRectanglesTheyCross()
+    {
+        var rectangle = new Rectangle(10000, 10000, 1000, 1000);
+        // Steep diagonal through the middle; vertical through the middle; a line passing by.
+        Assert.True(rectangle.Intersects(new Line(10400, 9000, 10600, 12000)));
+        Assert.True(rectangle.Intersects(new Line(10500, 9000, 10500, 12000)));
+        Assert.False(rectangle.Intersects(new Line(9000, 10000, 10100, 12000)));
+    }
+
+    [Fact]
+    public void RotationTurnsByWholeDegreesEitherWay()
+    {
+        var east = new LongPosition(1000, 0);
+        Assert.Equal(new LongPosition(0, 1000), east.Rotate(90));
+        Assert.Equal(new LongPosition(0, -1000), east.Rotate(-90));
+        Assert.Equal(new LongPosition(-1000, 0), east.Rotate(540));
+    }
+}
+
+#if BATTLE_CORE_IN_BUILD
+/// <summary>
+/// A battle on a small config built here: one player and one bot filled in by
+/// BattleCreationService, ticked by BattleLogicService. (Compiled once the battle core is in the
+/// build: define BATTLE_CORE_IN_BUILD.)
+/// </summary>
+public class BattleLogicBattleTests
+{
+    private static GameConfig Config(bool obstacleAhead)
+    {
+        var cfg = new GameConfig();
+        cfg.root = new RootConfig();
+        cfg.root.battleConfig = new BattleConfig { battleTickIntervalMs = 50, battleTicksPerBatch = 3,
+            snakeCollision = new SnakeCollisionConfig { snakeCollisionDamagePercentage = 50, durationInTick = 5, bounceFactor = 1 } };
+        cfg.root.botsConfig = new BotsConfig();
+        foreach (var id in new[] { "archer", "fox" })
+        {
+            cfg.heroes[id] = new HeroTemplate { id = id, isPlayerHero = true, boundingRadius = 400, heroSpeed = 100, rank = 1,
+                spellsTemplateId = new List<string> { "heal" } };
+            cfg.heroLevels[id + "-1"] = new HeroLevelTemplate { heroLevelId = id + "-1", attackPower = 10, health = 100 };
+        }
+        cfg.spells["heal"] = new snake.gameconfig.spells.HealTeamSpellTemplate { id = "heal", cooldownTicks = 100, durationTicks = 10, dotIntervalTicks = 5 };
+        cfg.playerLevels[1] = new PlayerLevelTemplate { playerLevel = 1, towerLevel = 1, minionLevel = 1 };
+        cfg.definedBehaviours["walk"] = new PredefinedBehaviourTemplate { behaviourId = "walk",
+            behaviourTemplate = new snake.gameconfig.behaviours.WalkRandomly { intervalToChangeDiraction = 10 } };
+        var map = new MapTemplate { id = "m1", width = 20000, height = 20000, battleDurationInTicks = 600, playerCount = 2,
+            maxLevelsOfDepth = 4, maxObjectsBeforeSplitting = 8, respawnTimeTicks = 20, maxHeroSpawnIntervalTicks = 100,
+            lastMinuteMaxHeroSpawnIntervalTicks = 50, numberLastTicksBoost = 100, npcBehaviourForMissingPlayer = "walk",
+            playerNpcTicksBehaveInterval = 1, itemSpawnIntervalTick = 100, snapshotBatchSize = 10, snapshotCacheCapacity = 50,
+            playableArea = new LongPosition(20000, 20000) };
+        var spawns = new EditorPointList { pointType = EditorPointType.PlayerSpawn.ToString() };
+        spawns.editorPoints.Add(new EditorPoint { pointType = EditorPointType.PlayerSpawn, position = new LongPosition(5000, 10000),
+            data = new PlayerSpawnEditorPointData { playerId = 1, teamId = 1, direction = Direction.East } });
+        spawns.editorPoints.Add(new EditorPoint { pointType = EditorPointType.PlayerSpawn, position = new LongPosition(15000, 10000),
+            data = new PlayerSpawnEditorPointData { playerId = 2, teamId = 2, direction = Direction.West } });
+        map.elements[spawns.pointType] = spawns;
+        if (obstacleAhead)
+        {
+            var obstacles = new EditorPointList { pointType = EditorPointType.Obstacle.ToString() };
+            obstacles.editorPoints.Add(new EditorPoint { pointType = EditorPointType.Obstacle, position = new LongPosition(9000, 7000),
+                data = new ObstacleEditorPointData { bounds = new LongPosition(1000, 6000) } });
+            map.elements[obstacles.pointType] = obstacles;
+        }
+        cfg.maps[map.id] = map;
+        cfg.mapLevels["m1-1"] = new MapLevelTemplate { levelId = "m1-1", mapId = "m1", winCondition = new snake.gameconfig.wins.SurviveWin() };
+        return cfg;
+    }
+
+    private static BattleModel NewBattle(BattleRepositoryFactory f, bool obstacleAhead)
+    {
+        var cfg = Config(obstacleAhead);
+        f.battleConfigHandler.config = cfg;
+        var me = new snake.game.model.BattleParticipantTO { playerId = "p1", teamId = 1,
+            playerInfo = new snake.game.model.PlayerInfoTO { level = 1, name = "p1" } };
+        me.heroes.Add(new snake.game.model.PlayerHeroTO { heroTemplateId = "archer", level = 1 });
+        var battle = f.battleCreationService.CreateNewBattle("b1", "n1", 7, new List<snake.game.model.BattleParticipantTO> { me },
+            cfg.GetMapLevelById("m1-1"), new snake.game.proto.ConfigInfo(), false);
+        var model = new BattleModel(battle, f.battleConfigHandler, "p1", f.battleInitializerHelper, 100);
+        f.randomNumberGenerator.Seed((uint)battle.progress.randomSeed);
+        return model;
+    }
+
+    [Fact]
+    public void CreatedBattleTicksToItsEndWithMovingBotAndWinner()
+    {
+        var f = new BattleRepositoryFactory();
+        var model = NewBattle(f, true);
+        var logic = new BattleLogicService(f);
+        SnakeTO bot = model.battle.progress.snakes.Find(s => s.mappedPlayerId != model.localMappedPlayerId);
+        Assert.True(model.battle.progress.GetPlayerProgress(bot.mappedPlayerId).isSimulated);
+        var botFacings = new HashSet<Direction>();
+        bool ended = false;
+        while (!ended && model.GetCurrentTickNum() <= model.battle.initSettings.durationInTicks)
+        {
+            logic.TickAllSnakes(model);
+            botFacings.Add(model.battle.progress.GetUniquePlayerSnakeByPlayerId(bot.mappedPlayerId).facing);
+            while (model.actionEvents.Count > 0) ended |= model.actionEvents.Dequeue() is BattleEndEvent;
+        }
+
+        // The player ran into the obstacle and died; the bot turned on its own and survived.
+        Assert.True(ended);
+        Assert.True(botFacings.Count > 1);
+        var context = new BattleProcessContext(f, model.heroesCollisionRepository, model.nonMovableCollisionRepository,
+            model.attackBlockingCollisionRepository, model.tickConstants, model.battle.progress, model.actionEvents,
+            new Dictionary<int, HeroTO>(), new Dictionary<int, SnakeTO>(), new Dictionary<int, ObstacleTO>());
+        BattleResultTO result = model.mapLevelTemplate.winCondition.GetBattleResult(context);
+        Assert.Equal(new List<int> { bot.mappedPlayerId }, result.winnerIds);
+    }
+
+    [Fact]
+    public void LateEventRollsBackToTheSameStateAsOnTime()
+    {
+        var fa = new BattleRepositoryFactory();
+        var onTime = NewBattle(fa, false);
+        var fb = new BattleRepositoryFactory();
+        var late = NewBattle(fb, false);
+        int me = onTime.localMappedPlayerId;
+
+        onTime.AddBattleEvent(fa.battleEventFactory.ChangeDirection(me, 20, 0, Direction.North, 1));
+        TickTo(new BattleLogicService(fa), onTime, 100);
+        var lateLogic = new BattleLogicService(fb);
+        TickTo(lateLogic, late, 45);
+        Assert.True(late.AddBattleEvent(fb.battleEventFactory.ChangeDirection(me, 20, 0, Direction.North, 1)));
+        TickTo(lateLogic, late, 100);
+
+        Assert.Equal(Direction.North, onTime.battle.progress.GetUniquePlayerSnakeByPlayerId(me).facing);
+        Assert.Equal(onTime.battle.progress, late.battle.progress);
+    }
+
+    private static void TickTo(BattleLogicService logic, BattleModel model, int tick)
+    {
+        while (model.GetCurrentTickNum() < tick)
+        {
+            logic.TickAllSnakes(model);
+            model.actionEvents.Clear();
+        }
+    }
+}
+#endif
