@@ -361,6 +361,19 @@ public class BattleLogicBattleTests
     }
 
     [Fact]
+    public void HeroWithAutoAttackSpellCastsItAtEnemiesInItsArea()
+    {
+        var f = new BattleRepositoryFactory();
+        var model = FightBattle(f, AttackType.MELEE, ProjectileType.NORMAL);
+        f.battleConfigHandler.config.heroes["archer"].autoAttackSpellId = "heal";
+        new BattleLogicService(f).TickAllSnakes(model);
+
+        Assert.Single(model.battle.progress.activeSpells);
+        Assert.Contains(model.actionEvents, e => e is HeroAttackEvent);
+        Assert.Equal(100, Leader(model, "p2").hp);
+    }
+
+    [Fact]
     public void RollbackOverTicksWithAttacksGivesTheSameState()
     {
         var fa = new BattleRepositoryFactory();
