@@ -1,8 +1,7 @@
 // Stand-in for Unity's player loop: the one frame loop that Host and tests drive (Unity itself is not here).
 //   PlayerLoop.RunFrames(n) runs n frames; PlayerLoop.Reset() destroys every object and resets Time between tests.
 // Each frame: Time.time and Time.deltaTime advance by PlayerLoop.FrameStep; Start for behaviours not yet started;
-// Update; coroutines waiting on null / WaitForSeconds (on Time.time) / a finished nested
-// routine resume; OnUpdate listeners (tweens and MEC stand-ins hook here); LateUpdate; OnLateUpdate listeners;
+// Update; coroutines waiting on null / WaitForSeconds (on Time.time) / a finished nested routine resume; OnUpdate listeners (tweens and MEC stand-ins hook here); LateUpdate; OnLateUpdate listeners;
 // WaitForEndOfFrame coroutines resume; objects given to Destroy are destroyed (OnDisable, OnDestroy) and drop out.
 // Awake (and OnEnable) run when a component is added to an active object or its object becomes active, as in Unity.
 // An exception thrown by a message or a coroutine is logged (Debug.LogException) and the frame goes on, as in Unity.
@@ -27,6 +26,7 @@ namespace UnityEngine
         static readonly List<Component> components = new List<Component>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+
         public static void RunFrames(int frames)
         {
             for (int i = 0; i < frames; i++) RunFrame();
@@ -148,7 +148,6 @@ namespace UnityEngine
         // ---- Destroy ----
         internal static void ScheduleDestroy(Object obj, float delay)
         {
-            obj.destroyPending = true;
             pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
         }
 
@@ -194,19 +193,18 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
-        internal string methodName;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         float resumeAt;
         PlayerLoop.Phase waitPhase = PlayerLoop.Phase.Update;
         Coroutine waitFor;
+        List<Coroutine> waiters;
         int steppedFrame = -1;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
             this.routine = routine;
-            this.methodName = methodName;
             stack.Push(routine);
             PlayerLoop.AddCoroutine(this);
         }
@@ -217,6 +215,15 @@ namespace UnityEngine
             done = true;
             owner.coroutines.Remove(this);
             PlayerLoop.RemoveCoroutine(this);
+        }
+
+        // run to the end: the coroutines that waited for it go on at once, as in Unity
+        void Finish()
+        {
+            Stop();
+            if (waiters == null) return;
+            foreach (var w in waiters)
+                if (w.waitFor == this && !w.done && !w.owner.destroyed) w.Step(PlayerLoop.Phase.Start);
         }
 
         internal void Step(PlayerLoop.Phase phase)
@@ -251,14 +258,21 @@ namespace UnityEngine
                 if (!more)
                 {
                     stack.Pop();
-                    if (stack.Count == 0) { Stop(); return; }
+                    if (stack.Count == 0) { Finish(); return; }
                     continue;
                 }
                 var y = top.Current;
                 var nested = y as IEnumerator;
                 if (nested != null) { stack.Push(nested); continue; }
                 var co = y as Coroutine;
-                if (co != null) { if (co.done) continue; waitFor = co; return; }
+                if (co != null)
+                {
+                    if (co.done) continue;
+                    waitFor = co;
+                    if (co.waiters == null) co.waiters = new List<Coroutine>();
+                    co.waiters.Add(this);
+                    return;
+                }
                 var wait = y as WaitForSeconds;
                 if (wait != null) { resumeAt = Time.time + wait.seconds; return; }
                 if (y is WaitForEndOfFrame) { waitPhase = PlayerLoop.Phase.EndOfFrame; return; }
