@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using common;
+using common.dependency;
 using snake.game;
 using snake.gameconfig;
 using snake.model;
@@ -123,7 +124,7 @@ public class BattleModel
 
     public bool IsLastMinute()
     {
-        return (mapTemplate.battleDurationInTicks - GetCurrentTickNum()) <= 3529;
+        return (mapTemplate.battleDurationInTicks - GetCurrentTickNum()) <= 60000 / tickConstants.tickIntervalMs;
     }
 
     public void SyncTOToCache(BattleTO battle)
