@@ -1,6 +1,6 @@
+using common;
 using snake.gameconfig;
 using System.Collections.Generic;
-using snake.constants;
 using snake.model;
 using snake.model.items;
 

@@ -5,7 +5,6 @@ using sharedlibs.rpc;
 using snake.game.model;
 using snake.game.proto;
 using snake.gameconfig;
-using snake.model.battle.events;
 using snake.model.tutorial;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -542,7 +541,7 @@ public class NetLoginSequence : LoginSequence
         var cmd = new ChangePlayerNameCommand(localPlayer.player.coreInfo.playerName, username);
         cmd.OnResponded = (response) =>
         {
-            if (response.status == ChangePlayerNameResponse.SUCCESS)
+            if (response.status == ChangePlayerNameRespStatus.NoError)
             {
                 localPlayer.player.coreInfo.playerName = username;
             }

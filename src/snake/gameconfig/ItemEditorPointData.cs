@@ -2,7 +2,6 @@ using System;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using snake.game.model;
-using snake.ITI.common;
 
 
 namespace snake.gameconfig
