@@ -1,11 +1,18 @@
+using System;
+using System.Collections;
+using common;
+using net.rpc;
+using protobuf;
 using snake.gameconfig;
 using snake.model;
 using snake.model.events;
+using UnityEngine;
 
 /// <summary>
 /// Records a battle as it is played: the local player, the battle as it started, the game config,
 /// every battle event with the tick it came in on, the result and the player's level, into one
-/// BattleRecordingTO that replays and RecordBattleCommand read.
+/// BattleRecordingTO that replays and RecordBattleCommand read; the debug console can post it to a
+/// recording server.
 /// </summary>
 public class BattleRecordingRepository
 {
@@ -46,5 +53,21 @@ public class BattleRecordingRepository
 	{
 		battleRecording.playerLevel = playerLevel;
 		battleRecording.playerExprPoints = playerExprPoints;
+	}
+
+	/// <summary>
+	/// Posts the recording, compressed as RecordBattleCommand sends it, in the form field
+	/// "recording" (base64).
+	/// </summary>
+	public IEnumerator SendRecording(string url)
+	{
+		WWWForm form = new WWWForm();
+		form.AddField("recording", Convert.ToBase64String(Compression.Compress(MessageWriter.ToBytes(battleRecording))));
+		WWW request = new WWW(url, form);
+		yield return request;
+		if (!string.IsNullOrEmpty(request.error))
+		{
+			FPLogger.Warn("battle recording not sent: " + request.error);
+		}
 	}
 }

@@ -1,9 +1,7 @@
-using snake.core;
 using snake.gameconfig;
 using snake.model;
 using snake.model.tiles;
 using UnityEngine;
-using Logger = snake.core.Logger;
 
 /// <summary>
 /// Editor-only debug overlay that draws the battle model's state as gizmos. It does nothing until
@@ -128,7 +126,7 @@ public class GizmosWorld : MonoBehaviour
 			for( int i=0; i<snake.turningPoints.Count-1; i++) 
 			{
 				//  eye on turning points
-				Gizmos.color = snake.turningPoints[i].turnType == SnakeTurningTypeEnum.left ? Color.blue : Color.red;
+				Gizmos.color = snake.turningPoints[i].turnType == TurningPointType.Normal ? Color.blue : Color.red;
 				Gizmos.DrawSphere(snake.turningPoints[i].position.GetVector(), 0.5f);
 
 				Gizmos.DrawLine(snake.turningPoints[i].position.GetVector(), snake.turningPoints[i+1].position.GetVector());

@@ -31,7 +31,7 @@ public class Hero3DView : BaseHero3DView
   public AudioSource audioSource;
 
   public ViewPlayerRelation relation { get; private set; }
-  public bool IsControlledByModel { get; private set; }
+  public bool IsControlledByModel { get; set; }
   public int hp { get; private set; }
   public int maxHp { get; private set; }
   public float attackCoolDownProgress { get; private set; }
