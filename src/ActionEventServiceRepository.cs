@@ -1,4 +1,3 @@
-using Snake.Chat;
 using System;
 
 /// <summary>

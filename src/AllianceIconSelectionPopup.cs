@@ -1,9 +1,5 @@
 using UnityEngine;
 using snake.gameconfig;
-using snake.environmentconfig;
-using snake.api.rpcservices;
-using snake.utils;
-using snake.api;
 using snake.game.model;
 
 /// <summary>

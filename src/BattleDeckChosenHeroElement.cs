@@ -3,7 +3,6 @@ using DarkTonic.MasterAudio;
 using DG.Tweening;
 using snake.game.model;
 using snake.gameconfig;
-using snake.utils;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

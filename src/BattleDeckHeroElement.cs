@@ -1,7 +1,4 @@
 using System;
-using snake.api.model;
-using snake.api.rpcservices;
-using snake.api.util;
 using snake.game.model;
 using snake.gameconfig;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using snake.game.model;
-using snake.utils;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

@@ -1,6 +1,5 @@
 using snake.gameconfig;
 using snake.game.model;
-using snake.utils;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,6 @@
 using common;
 using common.unity;
 using MNSCoreSDK;
-using Snake.Model;
-using Snake.Util;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -4,7 +4,6 @@ using MovementEffects;
 using snake.gameconfig;
 using snake.gameconfig.spells;
 using snake.model;
-using snake.Routers.GameRouters;
 using UnityEngine;
 
 public class BattleWorld : GizmosWorld, IBattleWorld

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using snake.game.model;
 using snake.gameconfig;
 using common;
-using snake.game.controller;
-using snake.game.view;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

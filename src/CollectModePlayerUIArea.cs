@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using snake.gameconfig.wins;
 using snake.model;
-using snake.modes.battle;
 using common;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using snake.game.model;
 using snake.gameconfig;
 using System;
 using UnityEngine;

@@ -5,7 +5,6 @@ using TMPro;
 
 using snake.gameconfig.wins;
 using snake.model;
-using snake.modes.battle;
 
 /// <summary>
 /// Overlay for the co-op boss mode: one bar per player, boss health and a normal/final countdown

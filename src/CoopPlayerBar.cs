@@ -2,9 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 
-using snake.utils;
 using snake.model;
-using snake.modes.battle;
 
 /// <summary>
 /// One player entry in the co-op list; clicking it while the local snake is dead switches

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.Util;
 using snake.gameconfig;
 using snake.game;
 using snake.game.model;
@@ -8,7 +7,6 @@ using snake.game.proto;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using snake.communication;
 
 
 /// <summary>

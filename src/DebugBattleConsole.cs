@@ -1,5 +1,4 @@
 using common;
-using gateway.model;
 using snake.game.proto;
 using System;
 using System.Collections.Generic;

@@ -9,9 +9,7 @@ using protobuf;
 using UnityEngine;
 
 using gateway.proto;
-using gateway.model;
 
-using pm;
 using snake.game.proto;
 
 /// <summary>

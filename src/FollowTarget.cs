@@ -1,9 +1,6 @@
 using System.Collections;
 using DG.Tweening;
-using Snake;
-using Snake.Battle.View.ThreeD.Viewable;
 using snake.model;
-using snake.model.battle;
 using UnityEngine;
 
 /// <summary>

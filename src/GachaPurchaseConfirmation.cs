@@ -1,9 +1,6 @@
 using System;
-using common.logging;
 using snake.game.model;
-using snake.game.util;
 using snake.gameconfig;
-using snake.logic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

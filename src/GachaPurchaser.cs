@@ -4,7 +4,6 @@ using snake.game.proto;
 using snake.game.model;
 using protobuf;
 using snake.gameconfig;
-using snake.gameconfig.mapworld;
 
 /// <summary>
 /// Sends gacha purchases and allows only one request in flight at a time.
@@ -49,8 +48,9 @@ public class GachaPurchaser
         var purchasedGacha = gameConfigHandler.config.GatchaById(gachaTemplateId);
         PlayGatchaCommand command = new PlayGatchaCommand(purchasedGacha.gatchaId, bundleId);
         command.OnResponded = (resp) => OnPlayGatchaResponded(purchasedGacha, resp);
+        command.OnRequestFailure = (rpcResponse) => this.waitingForResponse = false;
         // The flag is set before sending, so a second tap during the request is dropped; it is
-        // cleared only in the response handler.
+        // cleared by the response handler, or when the request fails.
         this.waitingForResponse = true;
         globalContext.GetGameRpcService().ExecuteCmd(command);
         // The reward dialog opens straight away, before the response, and is filled in when it

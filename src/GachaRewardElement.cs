@@ -135,7 +135,7 @@ public class GachaRewardElement : MonoBehaviour
         {
             // A hero the player has not unlocked is shown as a fresh player hero built from its
             // template.
-            playerHero = heroTemplate.CreateNewPlayerHero();
+            playerHero = heroTemplate.CreateNewPlayerHero(1);
         }
 
         playerHeroDisplay.ShowHero(playerHero);

@@ -2,7 +2,6 @@ using snake.game.model;
 using snake.game;
 using snake.game.proto;
 using snake.gameconfig;
-using snake.pluginbindings;
 using common;
 using UnityEngine;
 using UnityEngine.UI;

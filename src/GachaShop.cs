@@ -5,7 +5,6 @@ using snake.gameconfig;
 using DG.Tweening;
 using snake.game;
 using snake.game.model;
-using snake.pluginbindings;
 using snake.game.proto;
 
 /// <summary>
@@ -147,9 +146,9 @@ public class GachaShop : MonoBehaviour
 
     bool ShouldAddGatcha(GatchaTemplate gacha, string tutorialGatchaId)
     {
-        // Until the tutorial's second gacha stage is complete, only the tutorial box is listed,
+        // Until the tutorial's gacha stage is complete, only the tutorial box is listed,
         // whatever its shop flag says.
-        if (localPlayer.player.battleProgress.lastCompletedTutorialStage < TutorialStages.GACHA2_COMPLETED_CHEST)
+        if (localPlayer.player.battleProgress.lastCompletedTutorialStage < snake.model.tutorial.TutorialStage.OpenFirstGatcha)
         {
             return gacha.gatchaId == tutorialGatchaId;
         }

@@ -55,7 +55,7 @@ public class GameReloader
         var player = globalContext.GetLocalPlayer();
         Action upgrade = () =>
         {
-            UnityEngine.Application.OpenURL(version.androidUpgradeUrl);
+            UnityEngine.Application.OpenURL(UnityEngine.Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer ? version.appleUpgradeUrl : version.androidUpgradeUrl);
             Reloading(player);
         };
         var body = globalContext.localisationRepository.GetTranslation("Message_ForceUpgradeDialog");
@@ -81,7 +81,7 @@ public class GameReloader
         player.playerId = null;
         Action forceUpgrade = () =>
         {
-            UnityEngine.Application.OpenURL(version.androidUpgradeUrl);
+            UnityEngine.Application.OpenURL(UnityEngine.Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer ? version.appleUpgradeUrl : version.androidUpgradeUrl);
         };
         var body = globalContext.localisationRepository.GetTranslation("Message_ForceUpgradeDialog");
         body = string.Format(body, version.latestVersion);

@@ -1,9 +1,7 @@
-using snake.core;
 using snake.gameconfig;
 using snake.model;
 using snake.model.tiles;
 using UnityEngine;
-using Logger = snake.core.Logger;
 
 /// <summary>
 /// Editor-only debug overlay that draws the battle model's state as gizmos. It does nothing until

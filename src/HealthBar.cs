@@ -1,4 +1,3 @@
-using snake.core;
 using UnityEngine;
 using System.Collections.Generic;
 using MovementEffects;

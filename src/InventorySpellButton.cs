@@ -3,7 +3,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using UI.WebImages;
 using snake.gameconfig;
 using snake.gameconfig.spells;
 using snake.model;

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using TMPro;
 
 using snake.model;
-using snake.modes.battle;
 using snake.gameconfig.wins;
 
 /// <summary>

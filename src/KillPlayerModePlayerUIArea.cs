@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using snake.gameconfig.wins;
 using snake.model;
-using snake.modes.battle;
 using common;
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using TMPro;
 using snake.gameconfig.wins;
 using snake.model;
-using snake.modes.battle;
 
 /// <summary>
 /// Overlay for the tower mode: ally and enemy tower health as a number and a 0..1 fraction.

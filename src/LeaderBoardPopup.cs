@@ -423,10 +423,16 @@ public class LeaderBoardPopup : UIPopup
             ShowLoading();
 
             var command = new GetHallOfFameCommand();
-            // The response is ignored: hallOfFameBoard is never filled, so the loading icon stays
-            // visible.
+            // The latest stored board is shown.
             command.OnResponded = (RespGetHallOfFame resp) =>
             {
+                HideLoading();
+                HallOfFameTO latest = null;
+                foreach (var hallOfFame in resp.hallsOfFame)
+                    if (latest == null || hallOfFame.storedTime > latest.storedTime) latest = hallOfFame;
+                hallOfFameBoard.SetGlobalEntries(latest != null ? latest.leaderboard.players : new List<PlayerInfoTO>(),
+                    latest != null ? latest.leaderboard.lastTournamentTopPlayers : new List<PlayerInfoTO>());
+                AddAllPlayerElements(hallOfFameBoard.globalList, hallOfFameBoard.globalLastTournamentTopList);
             };
 
             gameRpcService.ExecuteCmd<GetHallOfFameCommand>(command, false);

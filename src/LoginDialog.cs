@@ -88,6 +88,9 @@ public class LoginDialog : LoginDialogBase
             btnGooglePlayLogin.interactable = true;
             btnGooglePlayLogin.onClick.RemoveListener(GooglePlayLogin);
             btnGooglePlayLogin.onClick.AddListener(GooglePlayLogin);
+            btnGameCenterLogin.interactable = true;
+            btnGameCenterLogin.onClick.RemoveListener(GameCenterLogin);
+            btnGameCenterLogin.onClick.AddListener(GameCenterLogin);
         }
         else
         {
@@ -126,8 +129,8 @@ public class LoginDialog : LoginDialogBase
 
         var netSequence = new NetLoginSequence();
         netSequence.InitDependencies(globalContext);
-        // Picks the login path from the stored ids. Game Center is always passed as false here.
-        netSequence.Login(false, GooglePlayAccountExists(), FacebookAccountExists());
+        // Picks the login path from the stored ids.
+        netSequence.Login(GameCenterAccountExists(), GooglePlayAccountExists(), FacebookAccountExists());
     }
 
     private void FacebookLogin()

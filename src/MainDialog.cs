@@ -1,8 +1,6 @@
 using DG.Tweening;
-using snake.game.readonlydata;
 using System.Collections;
 using System.Collections.Generic;
-using common.fsm;
 using common.unity;
 using snake.game.model;
 using snake.gameconfig;
@@ -311,7 +309,7 @@ public class MainDialog : GameUIDialog
 	/// </summary>
 	public bool ShowBundleOfferIfThereIsAny()
 	{
-		BundleInfoTOs bundlesMap = localPlayer.player.additionalInfo.bundles;
+		Dictionary<string, BundleInfoTO> bundlesMap = localPlayer.player.additionalInfo.bundles;
 		foreach (BundleInfoTO bundleInfoTO in bundlesMap.Values)
 		{
 			//easier to do this locally as well - since we store these flags under AdditionalInfo

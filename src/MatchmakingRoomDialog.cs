@@ -308,6 +308,7 @@ public class MatchmakingRoomDialog : GameUIDialog
 
     private void UpdateWaitingList(BattleWaitingNotificationTO waitingNotification)
     {
+        battleId = waitingNotification.battleId;
         UpdateWaitingList(waitingNotification.participants);
     }
 
@@ -496,8 +497,8 @@ public class MatchmakingRoomDialog : GameUIDialog
 
     private void OnReceivedBattleCancelledNotification(NotificationTO notificationTO)
     {
-        // Ignores cancellations for other battles; battleId is never set in this class, so only a
-        // matching cancellation id leads to Leave.
+        // Ignores cancellations for other battles; battleId comes from the room's lobby
+        // notifications.
         if (notificationTO.battleCancelledNotificationTO.battleId != battleId)
         {
             return;

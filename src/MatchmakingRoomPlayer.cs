@@ -3,7 +3,6 @@ using common.unity;
 using System;
 using snake.game.model;
 using snake.gameconfig;
-using snake.util;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 using snake.gameconfig;
-using snake.gameconfig.maplevel.waves;
 using TMPro;
 using DG.Tweening;
 using snake.model;
 using snake.model.items;
 using snake.model.tiles;
-using snake.model.stats;
 using snake.gameconfig.tiles;
 using common;
 

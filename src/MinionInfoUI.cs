@@ -3,14 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using TMPro;
 using snake.gameconfig;
-using snake.gameconfig.maplevel.therunes;
-using snake.gameconfig.heroes;
-using snake.model.stats;
-using snake.gameconfig.maplevel.instantaction;
 using snake.gameconfig.wins;
-using snake.gameconfig.maplevel.waves;
-using snake.gameconfig.playAreas;
-using snake.gameconfig.maplevel;
 using snake.model;
 
     /// <summary>

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using common;
-using snake.common;
-using snake.game.logic;
 using snake.game.model;
 using snake.gameconfig;
 using TMPro;

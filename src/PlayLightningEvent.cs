@@ -1,5 +1,4 @@
 using common;
-using common.model;
 using snake.gameconfig;
 using snake.model;
 using UnityEngine;

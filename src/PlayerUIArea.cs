@@ -4,7 +4,6 @@ using TMPro;
 using DG.Tweening;
 
 using snake.model;
-using snake.modes.battle;
 using System.Collections;
 
 /// <summary>

@@ -26,6 +26,11 @@ public class Purchaser : IStoreListener
     /// IsInitialized stays true after the first successful initialization.
     /// </summary>
     private static IExtensionProvider storeExtensionProvider;
+    /// <summary>
+    /// The store keeps the listener it was initialized with; its callbacks are handed on to the
+    /// Purchaser that asked last, so results reach the current screens.
+    /// </summary>
+    private static Purchaser activePurchaser;
 
     private Dictionary<string, IAPProduct> products = null;
     private Dictionary<string, BundleProduct> bundles = null;
@@ -52,6 +57,7 @@ public class Purchaser : IStoreListener
         this.globalContext = globalContext;
 
         this.successInitCallback = successInitCallback;
+        activePurchaser = this;
 
         // The dictionaries and callback are stored before this check, so a repeat call on an
         // initialized store swaps the catalogue without rebuilding the store, and the new success
@@ -175,11 +181,11 @@ public class Purchaser : IStoreListener
         // features.
         storeController = controller;
         storeExtensionProvider = extensions;
-        if (successInitCallback != null)
+        if (activePurchaser.successInitCallback != null)
         {
             // Runs only on success; OnInitializeFailed does not call it, so callers waiting on it
             // get nothing on failure.
-            successInitCallback();
+            activePurchaser.successInitCallback();
         }
     }
 
@@ -190,6 +196,7 @@ public class Purchaser : IStoreListener
 
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
     {
+        if (activePurchaser != this) return activePurchaser.ProcessPurchase(args);
         // Plain products are checked before bundles, so an id present in both maps is handled as a
         // plain product.
         if (products.ContainsKey(args.purchasedProduct.definition.id))
@@ -340,6 +347,7 @@ public class Purchaser : IStoreListener
 
     public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
+        if (activePurchaser != this) { activePurchaser.OnPurchaseFailed(product, failureReason); return; }
         string formatPattern = globalContext.localisationRepository.GetTranslation("BuyProduct_FailedMessageFormat");
         // Format arguments are {0} the store-specific id and {1} the failure reason.
         string rawMessage = string.Format(formatPattern, product.definition.storeSpecificId, failureReason);

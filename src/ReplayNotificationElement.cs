@@ -1,9 +1,6 @@
 using UnityEngine.UI;
-using snake.api.rpcservices;
-using snake.api;
 using snake.game.model;
 using UnityEngine;
-using snake.environmentconfig;
 using snake.gameconfig;
 
 /// <summary>

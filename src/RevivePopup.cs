@@ -1,7 +1,6 @@
 using System;
 using snake.gameconfig;
 using snake.model;
-using snake.utils;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -64,9 +64,16 @@ public class ShopBundleItem : MonoBehaviour
         rootUI = globalContext.GetRootUI();
         clockTime = globalContext.serverTime;
         mainDialog = rootUI.GetDialog("MainDialog").GetComponent<MainDialog>();
-        // This replaces whatever success listener the purchaser held, so the last bundle card set
-        // up receives purchase results.
-        mainDialog.purchaser.purchaseBundleSuccessListerner = OnBundleProductPurchased;
+        // Every bundle card listens; each one acts only on its own product.
+        mainDialog.purchaser.purchaseBundleSuccessListerner += OnBundleProductPurchased;
+    }
+
+    private void OnDestroy()
+    {
+        if (mainDialog != null)
+        {
+            mainDialog.purchaser.purchaseBundleSuccessListerner -= OnBundleProductPurchased;
+        }
     }
 
     public void Init(BundleInfoTO bundleInfoTO, Action<string> onPurchaseComplete = null, Action<string> onTimeExpired = null)
@@ -179,15 +186,15 @@ public class ShopBundleItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Only a Complete result grants the gacha and marks the bundle complete in the local player
+    /// Only a Complete result for this card's bundle grants the gacha and marks the bundle complete in the local player
     /// data.
     /// </summary>
     private void OnBundleProductPurchased(string productId, string gachaTemplateId, PurchaseProcessingResult result)
     {
-        if (result == PurchaseProcessingResult.Complete)
+        if (result == PurchaseProcessingResult.Complete && bundleProduct != null && productId == bundleProduct.iapId)
         {
             mainDialog.gachaPurchaser.BuyGacha(gachaTemplateId, productId);
-            globalContext.GetLocalPlayer().player.additionalInfo.bundles[bundleProduct.iapId].state = snake.game.model.BundleState.Complete;
+            globalContext.GetLocalPlayer().player.additionalInfo.bundles[productId].state = snake.game.model.BundleState.Complete;
             onPurchaseComplete?.Invoke(productId);
         }
     }

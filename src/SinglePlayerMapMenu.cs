@@ -1,4 +1,3 @@
-using snake.common;
 using snake.gameconfig;
 using System.Collections.Generic;
 using System;

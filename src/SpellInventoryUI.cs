@@ -3,7 +3,6 @@ using common.unity;
 using snake.model;
 using UnityEngine;
 using UnityEngine.UI;
-using snake.utils;
 
 public class SpellInventoryUI : MonoBehaviour
 {

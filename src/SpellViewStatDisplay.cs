@@ -1,3 +1,4 @@
+using snake.gameconfig.spells;
 using System.Collections;
 using TMPro;
 using UnityEngine;

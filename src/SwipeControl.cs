@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using isogame;
 using snake.model;
 using UnityEngine.EventSystems;
 using snake.gameconfig;

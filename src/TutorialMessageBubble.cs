@@ -108,7 +108,7 @@ public class TutorialMessageBubble : MonoBehaviour {
     float animTime = 0f;
     if(messageParent.activeSelf) {
       for(int i = 0; i < messageAnimations.Length; ++i) {
-        KeyAnimationClip clip = messageAnimations[i].GetClip(disappearAnimName);
+        KeyAnimationClipAsset clip = messageAnimations[i].GetClip(disappearAnimName);
         if(clip != null) {
           animTime = Mathf.Max(animTime, clip.speedAdjustedLength);
 

@@ -369,7 +369,7 @@ public class UITutorialDialog : GameUIDialog
         ToggleButtonGroup toggleButtonGroup = questsPopup.GetComponentInChildren<ToggleButtonGroup>();
         if (toggleButtonGroup != null)
         {
-            List<ToggleButton> activeToggles = toggleButtonGroup.ActiveToggles();
+            IEnumerable<ToggleButton> activeToggles = toggleButtonGroup.ActiveToggles();
             foreach (ToggleButton toogleButton in activeToggles)
             {
                 toogleButton.interactable = false;

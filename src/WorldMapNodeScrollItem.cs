@@ -1,11 +1,9 @@
 using common;
-using snake.common;
 using snake.gameconfig;
 using System;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using CombatMode = snake.common.CombatMode;
 
 /// <summary>
 /// Base for map node entries: holds shared services, the node config and its progress record, and

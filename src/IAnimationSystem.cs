@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the components that play named animation clips (transform clips, sprite clips).
+/// </summary>
+public interface IAnimationSystem
+{
+}

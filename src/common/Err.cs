@@ -1,0 +1,10 @@
+namespace common
+{
+	/// <summary>
+	/// Error codes handed to FPLogger.Error.
+	/// </summary>
+	public static class Err
+	{
+		public const int CannotFindGatchaDropTemplate = 10017;
+	}
+}
