@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// A page of MainDialog on its own canvas: it fades through its canvas group, and a disabled page
@@ -7,11 +8,13 @@ using UnityEngine;
 public abstract class UIDialogCanvasPanel : UIDialogPanel
 {
 	private Canvas canvas;
+	private GraphicRaycaster raycaster;
 	private CanvasGroup canvasGroup;
 
 	public void InitCanvas()
 	{
 		canvas = GetComponent<Canvas>();
+		raycaster = GetComponent<GraphicRaycaster>();
 		canvasGroup = GetComponent<CanvasGroup>();
 		if (canvasGroup == null)
 		{
@@ -35,8 +38,10 @@ public abstract class UIDialogCanvasPanel : UIDialogPanel
 		{
 			canvas.enabled = isEnabled;
 		}
-		canvasGroup.interactable = isEnabled;
-		canvasGroup.blocksRaycasts = isEnabled;
+		if (raycaster != null)
+		{
+			raycaster.enabled = isEnabled;
+		}
 	}
 
 	public virtual bool HasNotifications()
