@@ -1,11 +1,11 @@
 /// <summary>
-/// How the owner of a view stands to the spectated player: the player itself, a team mate or an
-/// enemy; None leaves a view's own colours.
+/// How a battle view's owner stands to the local player: it picks colours, health bars and
+/// minimap markers.
 /// </summary>
 public enum ViewPlayerRelation
 {
 	None,
-	Myself,
+	Enemy,
 	SameTeam,
-	Enemy
+	Myself
 }

@@ -1,60 +1,52 @@
 using System;
-using common;
+using System.Collections;
+using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
-/// Counts down to the battle's start time on the battle clock; when it comes, the callback given
-/// to Init runs once (it starts the battle and closes this dialog).
+/// Shown before a single-player battle starts: counts the wait down, then hands on to the battle.
 /// </summary>
 public class WaitingToStartDialog : BattleUIDialog
 {
-    [SerializeField]
-    private Text countDownText;
+	private LocalisationRepository localisationRepository;
 
-    private ClockTime battleClock;
-    private BattleModel battleModel;
-    private Action onWaitEnded;
+	[SerializeField]
+	private float waitTimeSecs = 3f;
+	[SerializeField]
+	private TextMeshProUGUI mapNameText;
+	[SerializeField]
+	private TextMeshProUGUI countdownText;
 
-    public override void InitDependencies(BattleContext battleContext)
-    {
-        battleClock = battleContext.serverTime;
-    }
+	public override void InitDependencies(BattleContext battleContext)
+	{
+		localisationRepository = battleContext.globalContext.localisationRepository;
+	}
 
-    public void Init(BattleModel battleModel, Action onWaitEnded)
-    {
-        this.battleModel = battleModel;
-        this.onWaitEnded = onWaitEnded;
-    }
+	public void Init(BattleModel battleModel, Action onWaitFinished)
+	{
+		mapNameText.text = localisationRepository.GetMapLevelName(battleModel.mapLevelTemplate.levelId);
+		StartCoroutine(Countdown(onWaitFinished));
+	}
 
-    protected override void Update()
-    {
-        base.Update();
-        if (onWaitEnded == null)
-        {
-            return;
-        }
+	private IEnumerator Countdown(Action onWaitFinished)
+	{
+		float timeLeft = waitTimeSecs;
+		while (timeLeft > 0)
+		{
+			countdownText.text = Mathf.CeilToInt(timeLeft).ToString();
+			yield return null;
+			timeLeft -= Time.deltaTime;
+		}
+		onWaitFinished();
+	}
 
-        long msLeft = battleModel.battle.initSettings.startTime - battleClock.GetCurrentTimeLongMs();
-        if (msLeft > 0)
-        {
-            // Shown in whole seconds, rounded up: 2,100 ms left shows 3.
-            countDownText.text = ((msLeft + 999) / 1000).ToString();
-            return;
-        }
+	public override bool IsCloseByDestroy()
+	{
+		return true;
+	}
 
-        Action callback = onWaitEnded;
-        onWaitEnded = null;
-        callback();
-    }
-
-    public override bool IsCloseByDestroy()
-    {
-        return true;
-    }
-
-    public override string GetDialogID()
-    {
-        return "WaitingToStartDialog";
-    }
+	public override string GetDialogID()
+	{
+		return "WaitingToStartDialog";
+	}
 }
