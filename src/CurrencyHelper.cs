@@ -8,6 +8,10 @@ public static class CurrencyHelper
 {
 	public static string CurrencyTemplateId(CurrencyType currencyType, string bindToTemplateId = null)
 	{
+		if (currencyType != CurrencyType.HeroPiece && currencyType != CurrencyType.SkinPiece)
+		{
+			return currencyType.ToString();
+		}
 		return currencyType.ToString() + bindToTemplateId;
 	}
 }

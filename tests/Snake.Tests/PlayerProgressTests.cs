@@ -1,3 +1,67 @@
+using System.Collections.Generic;
+using common;
+using snake.game.model;
+using snake.gameconfig;
+using Xunit;
+
+namespace Snake.Tests
+{
+    /// <summary>
+    /// The player's currencies and boosts (PlayerBasicService), as the screens and the progress rules read them.
+    /// </summary>
+    public class PlayerCurrencyTests
+    {
+        private class FixedClock : ClockTime
+        {
+            public long now;
+
+            public long GetCurrentTimeLongMs()
+            {
+                return now;
+            }
+        }
+
+        [Fact]
+        public void ATopupAddsToTheHeldCurrencyOrStartsItAndTellsTheListeners()
+        {
+            var notifier = new GameEventNotifier();
+            var toppedUp = new List<string>();
+            notifier.OnTopupCurrency += c => toppedUp.Add(c.currencyTemplateId);
+            var basics = new PlayerBasicService(notifier);
+            var coreInfo = new PlayerBasicTO();
+            coreInfo.currencies["Coins"] = new Currency { currencyTemplateId = "Coins", amount = 5 };
+
+            basics.TopupCurrency(coreInfo, new Currency { currencyTemplateId = "Coins", amount = 10 });
+            basics.TopupCurrency(coreInfo, new Currency { currencyTemplateId = "HeroPiecefox", amount = 3 });
+
+            Assert.Equal(15, basics.GetTotalAvailableCurrencyAmount(coreInfo, CurrencyType.Coins));
+            Assert.Equal(3, basics.GetTotalAvailableCurrencyAmount(coreInfo, CurrencyType.HeroPiece, "fox"));
+            Assert.Equal(0, basics.GetTotalAvailableCurrencyAmount(coreInfo, CurrencyType.HeroPiece, "archer"));
+            Assert.Equal(0, basics.GetCurrency(coreInfo, CurrencyType.Premium).amount);
+            Assert.False(coreInfo.currencies.ContainsKey("Premium"));
+            Assert.Equal(new[] { "Coins", "HeroPiecefox" }, toppedUp);
+        }
+
+        [Fact]
+        public void ABoostCountsUntilItsEndAndThenAnotherOfThatCurrencyCanBeBought()
+        {
+            var basics = new PlayerBasicService(new GameEventNotifier());
+            var info = new PlayerAdditionalInfoTO();
+            var clock = new FixedClock { now = 1000 };
+            var coinBoost = new CurrencyBoostTemplate { id = "coin-boost", boostedCurrency = CurrencyType.Coins };
+            info.currencyBoosts.Add(new BoostedCurrentyTO { currencyType = CurrencyType.Coins, boostedPercentage = 50, endTimeMS = 2000 });
+
+            Assert.True(basics.IsCurrencyBoosted(info, CurrencyType.Coins, clock));
+            Assert.False(basics.IsCurrencyBoosted(info, CurrencyType.Premium, clock));
+            Assert.False(basics.IsCurrencyBoostAvailable(info, coinBoost, clock));
+
+            clock.now = 2000;
+            Assert.False(basics.IsCurrencyBoosted(info, CurrencyType.Coins, clock));
+            Assert.True(basics.IsCurrencyBoostAvailable(info, coinBoost, clock));
+        }
+    }
+}
+
 #if PROGRESS_RULES_IN_BUILD
 using System.Collections.Generic;
 using net.rpc;
