@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using common;
+using net.rpc;
 using snake.game.model;
 using snake.gameconfig;
+using snake.gameconfig.spells;
+using UnityEngine;
 using Xunit;
 
 namespace Snake.Tests
@@ -63,14 +66,6 @@ namespace Snake.Tests
 }
 
 #if PROGRESS_RULES_IN_BUILD
-using System.Collections.Generic;
-using net.rpc;
-using snake.game.model;
-using snake.gameconfig;
-using snake.gameconfig.spells;
-using UnityEngine;
-using Xunit;
-
 namespace Snake.Tests
 {
     /// <summary>
