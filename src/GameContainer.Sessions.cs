@@ -3,12 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using snake.game.model;
 using snake.gameconfig;
+using snake.game.proto;
 using snake.model;
 using UnityEngine;
 
 /// <summary>
-/// The battle session lifecycle: one session at a time (single-player battle or replay), each on
-/// its own game object under the container, with its own BattleContext.
+/// The battle session lifecycle: one session at a time (single-player battle, multiplayer battle or
+/// replay), each on its own game object under the container, with its own BattleContext.
 /// </summary>
 public partial class GameContainer
 {
@@ -51,6 +52,92 @@ public partial class GameContainer
 		{
 			yield return task.Current;
 		}
+	}
+
+	/// <summary>
+	/// Builds a multiplayer battle on the device as every participant's device does (same id,
+	/// seed, participants and config), and joins it on the battle server.
+	/// </summary>
+	public IEnumerator CreateBattleSession(string battleId, uint seed, ConfigInfo battleConfigInfo, List<BattleParticipantTO> participants, BattleStartListener listener, bool isFriendlyBattle)
+	{
+		EndCurrentBattleSession(false);
+
+		UserProfile localPlayer = globalContext.GetLocalPlayer();
+		BattleManager manager = CreateBattleManager();
+		BattleContext battleContext = GameContext.Create<BattleContext>("BattleContext", globalContext, null);
+		BattleConfigHandler battleConfigHandler = battleContext.battleRepositoryFactory.battleConfigHandler;
+		battleConfigHandler.config = globalContext.gameConfigHandler.config;
+
+		BattleData battleData = new BattleData();
+		battleData.battleConfigHandler = battleConfigHandler;
+		battleData.initBattle = battleContext.battleRepositoryFactory.battleCreationService.CreateNewBattle(battleId,
+			localPlayer.player.battle.selectedWorldMapNodeId, seed, participants,
+			battleConfigHandler.config.GetMapLevelById(localPlayer.player.battle.selectedMapLevelTemplateId), battleConfigInfo, isFriendlyBattle);
+
+		IEnumerator task = manager.StartBattleManager(battleData, battleContext, listener);
+		while (task.MoveNext())
+		{
+			yield return task.Current;
+		}
+	}
+
+	/// <summary>
+	/// Asks the game server for the battle of the ticket; a battle still running is joined again
+	/// where it is. onResponded gets the server's answer either way.
+	/// </summary>
+	public void RejoinBattleSession(string battleTicket, Action<GetBattleRespStatus> onResponded)
+	{
+		GetBattleCommand cmd = new GetBattleCommand(battleTicket);
+		cmd.OnResponded = resp =>
+		{
+			if (resp.status == GetBattleRespStatus.BattleStarted)
+			{
+				StartCoroutine(RejoinBattleRoutine(resp));
+			}
+			onResponded(resp.status);
+		};
+		globalContext.GetGameRpcService().ExecuteCmd(cmd);
+	}
+
+	private IEnumerator RejoinBattleRoutine(RespGetBattle resp)
+	{
+		EndCurrentBattleSession(false);
+
+		PlayerBattleTO playerBattle = globalContext.GetLocalPlayer().player.battle;
+		if (playerBattle.battleHost != null)
+		{
+			globalContext.buildConfig.battleNetConfig.host = playerBattle.battleHost;
+		}
+		if (playerBattle.battlePort > 0)
+		{
+			globalContext.buildConfig.battleNetConfig.port = playerBattle.battlePort;
+		}
+
+		BattleManager manager = CreateBattleManager();
+		BattleContext battleContext = GameContext.Create<BattleContext>("BattleContext", globalContext, null);
+		BattleConfigHandler battleConfigHandler = battleContext.battleRepositoryFactory.battleConfigHandler;
+		battleConfigHandler.config = globalContext.gameConfigHandler.config;
+
+		BattleData battleData = new BattleData();
+		battleData.battleConfigHandler = battleConfigHandler;
+		battleData.initBattle = resp.initialBattle;
+		battleData.progress = resp.progress;
+
+		IEnumerator task = manager.StartBattleManager(battleData, battleContext, null);
+		while (task.MoveNext())
+		{
+			yield return task.Current;
+		}
+		manager.AddEventsBeforeRejoin(resp.receivedEvents);
+	}
+
+	private BattleManager CreateBattleManager()
+	{
+		BattleManager manager = new GameObject("BattleManager").AddComponent<BattleManager>();
+		manager.transform.SetParent(transform, false);
+		manager.InitDependencies(globalContext);
+		currentBattleSession = manager;
+		return manager;
 	}
 
 	public void StartPreparedBattleSession(long startTime)

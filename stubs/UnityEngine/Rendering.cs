@@ -173,8 +173,12 @@ namespace UnityEngine
     {
         public float volume { get; set; } = 1f;
         public bool mute { get; set; }
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        // nothing is heard; a source with a clip counts as playing once Play is called
+        public bool isPlaying { get; private set; }
 
-        public void Play() { }
+        public void Play() { isPlaying = clip != null; }
         public void PlayOneShot(AudioClip oneShot) { }
     }
 

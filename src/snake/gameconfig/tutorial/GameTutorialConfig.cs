@@ -4,7 +4,7 @@ using Google.Protobuf;
 namespace snake.gameconfig.tutorial{
     /// <summary>
     /// Tutorial setup message with hand-written serialisation. Field numbers are not consecutive
-    /// (1, 2, 3, 5, 11 to 16, 31 to 33, 60, 61, 63, 66, 70). Stored data depends on those numbers,
+    /// (1 to 8, 11 to 16, 31 to 33, 60, 61, 63, 66, 70). Stored data depends on those numbers,
     /// so they must not be renumbered.
     /// </summary>
     public class GameTutorialConfig:IMessage<GameTutorialConfig>,System.IEquatable<GameTutorialConfig>,IDeepCloneable<GameTutorialConfig> {
@@ -16,7 +16,14 @@ namespace snake.gameconfig.tutorial{
         public int startTutorialAfterTicks;
         public string defaultDialogIcon;
         public string stationaryNPCTemplateId;
+        public int stationaryNPCLevel;
         public string stionaryNPCBahaviourId;
+        /// <summary>
+        /// Where the Collide and AutoAttackKill stages put their stationary minions (fields 6 to 8).
+        /// </summary>
+        public LongPosition collideLocation;
+        public LongPosition autoKillNpcPosition;
+        public LongPosition autoKillNpc2Position;
         public string locationMarkerId;
         /// <summary>
         /// LongPosition fields may be null. Null means absent on the wire and is skipped when
@@ -52,7 +59,17 @@ namespace snake.gameconfig.tutorial{
             startTutorialAfterTicks = other.startTutorialAfterTicks;
             defaultDialogIcon = other.defaultDialogIcon;
             stationaryNPCTemplateId = other.stationaryNPCTemplateId;
+            stationaryNPCLevel = other.stationaryNPCLevel;
             stionaryNPCBahaviourId = other.stionaryNPCBahaviourId;
+            if (other.collideLocation != null) {
+                collideLocation = Cloner.Clone(other.collideLocation);
+            }
+            if (other.autoKillNpcPosition != null) {
+                autoKillNpcPosition = Cloner.Clone(other.autoKillNpcPosition);
+            }
+            if (other.autoKillNpc2Position != null) {
+                autoKillNpc2Position = Cloner.Clone(other.autoKillNpc2Position);
+            }
             locationMarkerId = other.locationMarkerId;
             if (other.locationMarker1 != null) {
                 locationMarker1 = Cloner.Clone(other.locationMarker1);
@@ -97,7 +114,7 @@ namespace snake.gameconfig.tutorial{
         }
         
         /// <summary>
-        /// Compares every field, including the four nested positions through Comparator. Any field
+        /// Compares every field, including the nested positions through Comparator. Any field
         /// added to the class must also be added here, in GetHashCode, WriteTo, CalculateSize,
         /// ReadFrom, MergeFrom and the copy constructor.
         /// </summary>
@@ -111,7 +128,11 @@ namespace snake.gameconfig.tutorial{
             if (startTutorialAfterTicks != other.startTutorialAfterTicks) return false;
             if (!Comparator.Equals(defaultDialogIcon, other.defaultDialogIcon)) return false;
             if (!Comparator.Equals(stationaryNPCTemplateId, other.stationaryNPCTemplateId)) return false;
+            if (stationaryNPCLevel != other.stationaryNPCLevel) return false;
             if (!Comparator.Equals(stionaryNPCBahaviourId, other.stionaryNPCBahaviourId)) return false;
+            if (!Comparator.Equals(collideLocation, other.collideLocation)) return false;
+            if (!Comparator.Equals(autoKillNpcPosition, other.autoKillNpcPosition)) return false;
+            if (!Comparator.Equals(autoKillNpc2Position, other.autoKillNpc2Position)) return false;
             if (!Comparator.Equals(locationMarkerId, other.locationMarkerId)) return false;
             if (!Comparator.Equals(locationMarker1, other.locationMarker1)) return false;
             if (!Comparator.Equals(locationMarker2, other.locationMarker2)) return false;
@@ -139,7 +160,11 @@ namespace snake.gameconfig.tutorial{
             if (startTutorialAfterTicks != 0) hash ^= startTutorialAfterTicks.GetHashCode();
             if (defaultDialogIcon != null && defaultDialogIcon.Length != 0) hash ^= defaultDialogIcon.GetHashCode();
             if (stationaryNPCTemplateId != null && stationaryNPCTemplateId.Length != 0) hash ^= stationaryNPCTemplateId.GetHashCode();
+            if (stationaryNPCLevel != 0) hash ^= stationaryNPCLevel.GetHashCode();
             if (stionaryNPCBahaviourId != null && stionaryNPCBahaviourId.Length != 0) hash ^= stionaryNPCBahaviourId.GetHashCode();
+            if (collideLocation != null) hash ^= collideLocation.GetHashCode();
+            if (autoKillNpcPosition != null) hash ^= autoKillNpcPosition.GetHashCode();
+            if (autoKillNpc2Position != null) hash ^= autoKillNpc2Position.GetHashCode();
             if (locationMarkerId != null && locationMarkerId.Length != 0) hash ^= locationMarkerId.GetHashCode();
             if (locationMarker1 != null) hash ^= locationMarker1.GetHashCode();
             if (locationMarker2 != null) hash ^= locationMarker2.GetHashCode();
@@ -175,9 +200,25 @@ namespace snake.gameconfig.tutorial{
                 output.WriteTag(3, WireFormat.WireType.LengthDelimited);
                 output.WriteString(stationaryNPCTemplateId);
             }
+            if (stationaryNPCLevel != 0) {
+                output.WriteTag(4, WireFormat.WireType.Varint);
+                output.WriteInt32(stationaryNPCLevel);
+            }
             if (stionaryNPCBahaviourId != null) {
                 output.WriteTag(5, WireFormat.WireType.LengthDelimited);
                 output.WriteString(stionaryNPCBahaviourId);
+            }
+            if (collideLocation != null) {
+                output.WriteTag(6, WireFormat.WireType.LengthDelimited);
+                output.WriteMessage(collideLocation);
+            }
+            if (autoKillNpcPosition != null) {
+                output.WriteTag(7, WireFormat.WireType.LengthDelimited);
+                output.WriteMessage(autoKillNpcPosition);
+            }
+            if (autoKillNpc2Position != null) {
+                output.WriteTag(8, WireFormat.WireType.LengthDelimited);
+                output.WriteMessage(autoKillNpc2Position);
             }
             if (locationMarkerId != null) {
                 output.WriteTag(11, WireFormat.WireType.LengthDelimited);
@@ -253,8 +294,20 @@ namespace snake.gameconfig.tutorial{
             if (stationaryNPCTemplateId != null) {
                 size += 1 + CodedOutputStream.ComputeStringSize(stationaryNPCTemplateId);
             }
+            if (stationaryNPCLevel != 0) {
+                size += 1 + CodedOutputStream.ComputeInt32Size(stationaryNPCLevel);
+            }
             if (stionaryNPCBahaviourId != null) {
                 size += 1 + CodedOutputStream.ComputeStringSize(stionaryNPCBahaviourId);
+            }
+            if (collideLocation != null) {
+                size += 1 + CodedOutputStream.ComputeMessageSize(collideLocation);
+            }
+            if (autoKillNpcPosition != null) {
+                size += 1 + CodedOutputStream.ComputeMessageSize(autoKillNpcPosition);
+            }
+            if (autoKillNpc2Position != null) {
+                size += 1 + CodedOutputStream.ComputeMessageSize(autoKillNpc2Position);
             }
             if (locationMarkerId != null) {
                 size += 1 + CodedOutputStream.ComputeStringSize(locationMarkerId);
@@ -317,8 +370,27 @@ namespace snake.gameconfig.tutorial{
             startTutorialAfterTicks = other.startTutorialAfterTicks;
             defaultDialogIcon = other.defaultDialogIcon;
             stationaryNPCTemplateId = other.stationaryNPCTemplateId;
+            stationaryNPCLevel = other.stationaryNPCLevel;
             stionaryNPCBahaviourId = other.stionaryNPCBahaviourId;
             locationMarkerId = other.locationMarkerId;
+            if (other.collideLocation != null) {
+                if (collideLocation == null) {
+                    collideLocation = new LongPosition();
+                }
+                collideLocation.MergeFrom(other.collideLocation);
+            }
+            if (other.autoKillNpcPosition != null) {
+                if (autoKillNpcPosition == null) {
+                    autoKillNpcPosition = new LongPosition();
+                }
+                autoKillNpcPosition.MergeFrom(other.autoKillNpcPosition);
+            }
+            if (other.autoKillNpc2Position != null) {
+                if (autoKillNpc2Position == null) {
+                    autoKillNpc2Position = new LongPosition();
+                }
+                autoKillNpc2Position.MergeFrom(other.autoKillNpc2Position);
+            }
             // Nested positions are merged into the existing instance rather than replaced. A null
             // source position leaves the current one untouched. A new instance is created only
             // when there is something to merge into it.
@@ -383,8 +455,33 @@ namespace snake.gameconfig.tutorial{
                         stationaryNPCTemplateId = input.ReadString();
                         break;
                     }
+                    case 4: {
+                        stationaryNPCLevel = input.ReadInt32();
+                        break;
+                    }
                     case 5: {
                         stionaryNPCBahaviourId = input.ReadString();
+                        break;
+                    }
+                    case 6: {
+                        if (collideLocation == null) {
+                            collideLocation = new LongPosition();
+                        }
+                        input.ReadMessage(collideLocation);
+                        break;
+                    }
+                    case 7: {
+                        if (autoKillNpcPosition == null) {
+                            autoKillNpcPosition = new LongPosition();
+                        }
+                        input.ReadMessage(autoKillNpcPosition);
+                        break;
+                    }
+                    case 8: {
+                        if (autoKillNpc2Position == null) {
+                            autoKillNpc2Position = new LongPosition();
+                        }
+                        input.ReadMessage(autoKillNpc2Position);
                         break;
                     }
                     case 11: {
