@@ -126,7 +126,7 @@ public class GizmosWorld : MonoBehaviour
 			for( int i=0; i<snake.turningPoints.Count-1; i++) 
 			{
 				//  eye on turning points
-				Gizmos.color = snake.turningPoints[i].turnType == SnakeTurningTypeEnum.left ? Color.blue : Color.red;
+				Gizmos.color = snake.turningPoints[i].turnType == TurningPointType.Normal ? Color.blue : Color.red;
 				Gizmos.DrawSphere(snake.turningPoints[i].position.GetVector(), 0.5f);
 
 				Gizmos.DrawLine(snake.turningPoints[i].position.GetVector(), snake.turningPoints[i+1].position.GetVector());
