@@ -49,7 +49,10 @@ public class BattleContext : GameContext
 		battleTimeMultiplier = new BattleTimeMultiplier();
 		coroutineRepository = gameObject.AddComponent<CoroutineRepository>();
 
-		VFXService vfxService = new VFXService(globalContext.prefabPool, new VFXRepository(), globalContext.flagsService, userProfile);
+		// Sound settings and tutorial progress are the device player's, also while a replay shows
+		// someone else's battle (userProfile).
+		UserProfile devicePlayer = globalContext.GetLocalPlayer();
+		VFXService vfxService = new VFXService(globalContext.prefabPool, new VFXRepository(), globalContext.flagsService, devicePlayer);
 		viewCreatingService = new ViewCreatingService(globalContext.prefabPool, globalContext.heroPrefabPool, battleRepositoryFactory, battleTimeMultiplier, globalContext.uiHelper, vfxService);
 		HeroViewService heroViewService = new HeroViewService(new HeroViewRepository(battleRepositoryFactory, globalContext.prefabPool, viewCreatingService));
 		WeaponViewService weaponViewService = new WeaponViewService(new ProjectileRepository(), vfxService, battleRepositoryFactory.battleModelHelper);
@@ -59,7 +62,7 @@ public class BattleContext : GameContext
 		snakeWorldService = new SnakeWorldService(battleRepositoryFactory.battleEventFactory, turnIndicationService);
 		battleUIService = new BattleUIService(this);
 		actionEventServiceRepository = new ActionEventServiceRepository(battleViewService, weaponViewService, battleUIService, battleTimeMultiplier,
-			userProfile, coroutineRepository, globalContext.analyticsHelper, globalContext.LogOnLoggly);
+			devicePlayer, coroutineRepository, globalContext.analyticsHelper, globalContext.LogOnLoggly);
 	}
 
 	public void BindUserProfile(UserProfile userProfile)

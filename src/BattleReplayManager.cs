@@ -244,6 +244,7 @@ public class BattleReplayManager : MonoBehaviour, BattleSession
     public void EndBattle(int tickAtEnd)
     {
         battleModel.battleStage = BattleStage.Paused;
+        battleContext.battleView.shouldUpdate = false;
 
         EndBattleCommandHandler handler = new EndBattleCommandHandler();
         handler.InitDependencies(battleContext);

@@ -144,7 +144,10 @@ namespace UnityEngine
         {
             foreach (var f in SerializedFields(c.GetType()))
             {
-                if (f.DeclaringType.Namespace != null && (f.DeclaringType.Namespace.StartsWith("UnityEngine") || f.DeclaringType.Namespace.StartsWith("TMPro"))) continue;
+                // the engine's own fields stay as they are; uGUI components get their parts (a slider's fill, ...) as a prefab wires them
+                if (f.DeclaringType.Namespace != null && ((f.DeclaringType.Namespace.StartsWith("UnityEngine") && f.DeclaringType.Namespace != "UnityEngine.UI") || f.DeclaringType.Namespace.StartsWith("TMPro"))) continue;
+                // a blank array, as Unity loads an array the asset leaves empty
+                if (f.FieldType.IsArray && f.GetValue(c) == null) { f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0)); continue; }
                 if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
                 if ((Object)f.GetValue(c) != null) continue;
                 var ph = Placeholder(f.FieldType, f.Name, c.transform, depth + 1);

@@ -1,6 +1,6 @@
-#if BATTLE_SESSION_IN_BUILD
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using snake.game.model;
 using snake.gameconfig;
 using snake.model;
@@ -14,8 +14,7 @@ namespace Snake.Tests
     // Battle sessions on the frame loop, joined as Game and the waiting dialog join them: the offline game (global context,
     // root UI, game container with the mock backend, a mock player), a single-player battle built by
     // GameContainer.CreateSinglePlayerBattleSession and started on its BattleStarted notification, its replay, and the
-    // battle tutorial. (Compiled once GlobalContext, the root UI and the battle core are in the build: define
-    // BATTLE_SESSION_IN_BUILD.)
+    // battle tutorial.
     [Collection("PlayerLoop")]
     public class BattleSessionTests
     {
@@ -25,11 +24,28 @@ namespace Snake.Tests
         {
             PlayerLoop.Reset();
             PlayerLoop.FrameStep = 0.25f;
+            Application.logMessageReceived += (c, st, t) => { if (t == LogType.Exception) System.Console.Error.WriteLine("DBG " + c + "\n" + st); };
             new SnakePolyRegistry();
+            var camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            // The battle's dialog prefabs hold their dialog scripts; the rest of them is blank placeholders.
+            Prefab<WaitingToStartDialog>("UI/WaitingToStart/WaitingToStartDialog");
+            var battleHud = Prefab<BattleHud>("UI/BattleHud/BattleHud");
+            // The HUD's steering: one control of the player's control type (its only one).
+            var swipeControl = Resources.Load<GameObject>("UI/BattleHud/SwipeControl").GetComponent<SwipeControl>();
+            swipeControl.transform.SetParent(battleHud.transform, false);
+            SetField(battleHud, "controlOptionList", new ControlSystem[] { swipeControl });
+            Prefab<TutorialBattleHud>("UI/Tutorial/TutorialBattleHud");
+            Prefab<RespawnDialog>("UI/RespawnDialog");
+            Prefab<RevivePopup>("UI/BattleHud/RevivePvE");
+            Prefab<MatchOverTransitionDialog>("UI/BattleResult/MatchOverTransitionDialog");
+            Prefab<BattleResultDialog>("UI/BattleResult/NewBattleResultDialog/BattleResultDialog");
             var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
             var localPlayer = new UserProfile();
             globalContext.BindLocalPlayer(localPlayer);
-            var rootUI = new GameObject("RootUI").AddComponent<RootUI>();
+            // The scene's root UI, its serialized parts blank placeholders.
+            var rootUI = Object.Instantiate(Resources.Load<GameObject>("RootUI")).GetComponent<RootUI>();
             globalContext.BindRootUI(rootUI);
             rootUI.InitDependencies(globalContext);
             var container = new GameObject("GameContainer").AddComponent<GameContainer>();
@@ -38,7 +54,21 @@ namespace Snake.Tests
             container.StartMockGameNet();
             MockPlayer.MockPlayerProfile(localPlayer, globalContext.gameConfigHandler.config, "mock");
             localPlayer.player.battleProgress.lastCompletedTutorialStage = lastCompletedTutorialStage;
+            // The player's deck: the heroes the player has.
+            var deck = localPlayer.player.battle.decks[localPlayer.player.battle.currentDeckIndex];
+            deck.heroes.Clear();
+            deck.heroes.AddRange(localPlayer.player.heroes.unlockedHeroes.Keys);
             return globalContext;
+        }
+
+        private static T Prefab<T>(string path) where T : Component
+        {
+            return Resources.Load<GameObject>(path).GetComponent<T>();
+        }
+
+        private static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
         }
 
         // The battle of the map level, started with its start time as the waiting dialog starts it.
@@ -103,13 +133,19 @@ namespace Snake.Tests
 
             var battleContext = StartSinglePlayerBattle(globalContext, mapLevel.levelId, worldMapNodeId);
             var model = battleContext.battleModel;
-            Assert.Contains(model.battle.progress.playerProgress.Values, p => p.isSimulated);
+            // The player steers: a turn once the battle is on, another a while later.
+            RunUntil(() => model.battleStage == BattleStage.BattleStarted);
+            battleContext.battleHud.activeControls.onDirectionInput(Direction.East, false);
+            PlayerLoop.RunFrames(40);
+            battleContext.battleHud.activeControls.onDirectionInput(Direction.North, false);
             // A revive offered on the way is declined, which ends the battle.
             RunUntil(() => model.IsEnded(), () =>
             {
                 var revivePopup = globalContext.GetRootUI().GetComponentInChildren<RevivePopup>();
                 if (revivePopup != null) Tap(revivePopup, "cancelBtn");
             });
+            // Bots took part: NPC snakes spawned beside the player's.
+            Assert.Contains(model.battle.progress.snakes, snake => snake.mappedPlayerId != model.localMappedPlayerId);
             var result = ResultOf(battleContext);
             var recording = battleContext.battleSession.GetBattleRecording();
             Assert.Equal("mock", recording.playerId);
@@ -158,4 +194,3 @@ namespace Snake.Tests
         }
     }
 }
-#endif
