@@ -148,9 +148,11 @@ namespace UnityEngine
                 if (f.DeclaringType.Namespace != null && ((f.DeclaringType.Namespace.StartsWith("UnityEngine") && f.DeclaringType.Namespace != "UnityEngine.UI") || f.DeclaringType.Namespace.StartsWith("TMPro"))) continue;
                 // a blank array, as Unity loads an array the asset leaves empty
                 if (f.FieldType.IsArray && f.GetValue(c) == null) { f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0)); continue; }
-                if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
+                // a graphic of the prefab is drawn by some concrete graphic: a blank image stands for it
+                var fieldType = f.FieldType.IsAbstract && f.FieldType.IsAssignableFrom(typeof(UI.Image)) ? typeof(UI.Image) : f.FieldType;
+                if (!typeof(Object).IsAssignableFrom(fieldType) || fieldType.IsAbstract) continue;
                 if ((Object)f.GetValue(c) != null) continue;
-                var ph = Placeholder(f.FieldType, f.Name, c.transform, depth + 1);
+                var ph = Placeholder(fieldType, f.Name, c.transform, depth + 1);
                 if (ph != null) f.SetValue(c, ph);
             }
         }

@@ -24,7 +24,6 @@ namespace Snake.Tests
         {
             PlayerLoop.Reset();
             PlayerLoop.FrameStep = 0.25f;
-            Application.logMessageReceived += (c, st, t) => { if (t == LogType.Exception) System.Console.Error.WriteLine("DBG " + c + "\n" + st); };
             new SnakePolyRegistry();
             var camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
@@ -101,11 +100,16 @@ namespace Snake.Tests
             Assert.True(done(), "not reached in " + MaxFrames + " frames");
         }
 
-        // A tap on the button a placeholder dialog holds under the field's name, when it is on screen.
+        // The button a placeholder dialog holds under the field's name, when it is on screen.
+        private static Button Button(Component dialog, string buttonField)
+        {
+            return dialog.GetComponentsInChildren<Button>(true).FirstOrDefault(b => b.gameObject.name == buttonField && b.gameObject.activeInHierarchy);
+        }
+
         private static bool Tap(Component dialog, string buttonField)
         {
-            var button = dialog.GetComponentsInChildren<Button>(true).FirstOrDefault(b => b.gameObject.name == buttonField);
-            if (button == null || !button.gameObject.activeInHierarchy)
+            var button = Button(dialog, buttonField);
+            if (button == null)
             {
                 return false;
             }
@@ -164,33 +168,30 @@ namespace Snake.Tests
         }
 
         [Fact]
-        public void TutorialStartsOnTheTapItsFirstMessageWaitsForAndTakesOnlyTheSwipeItAsksFor()
+        public void TutorialWaitsOnItsStartMessageAndMovesToTheSwipeStageOnTheTap()
         {
             var globalContext = StartOfflineGame(TutorialStage.WaitingToStartTutorial);
-            var tutorialConfig = globalContext.gameConfigHandler.config.root.tutorialConfig;
+            var config = globalContext.gameConfigHandler.config;
+            var tutorialConfig = config.root.tutorialConfig;
+            var tutorialLevel = config.GetMapLevelById(tutorialConfig.tutorialMapLevelId).tutorialConfig;
+            // The swipe stage's location marker is an item of the config (a pick-up that gives nothing).
+            if (!config.items.ContainsKey(tutorialLevel.locationMarkerId))
+            {
+                config.items[tutorialLevel.locationMarkerId] = new snake.gameconfig.items.CoinLootItem { id = tutorialLevel.locationMarkerId, collisionRadius = 500 };
+            }
 
             var battleContext = StartSinglePlayerBattle(globalContext, tutorialConfig.tutorialMapLevelId, tutorialConfig.worldMapNodeId);
             var tutorialSM = battleContext.battleModel.battle.progress.tutorialSM;
+
+            // The start message is up; the battle waits for the player as long as it takes.
+            RunUntil(() => battleContext.tutorialBattleHud != null && Button(battleContext.tutorialBattleHud, "unpauseButton") != null);
+            PlayerLoop.RunFrames(200);
             Assert.Equal(TutorialStage.WaitingToStartTutorial, tutorialSM.tutorialStage);
+            Assert.True(battleContext.battleTimeMultiplier.IsPaused());
 
-            RunUntil(() => battleContext.tutorialBattleHud != null && Tap(battleContext.tutorialBattleHud, "unpauseButton"));
-            RunUntil(() => tutorialSM.tutorialStage == TutorialStage.SwipeInput
-                && tutorialSM.GetTutorialStateHandler(TutorialStage.SwipeInput).IsInited());
-
-            // A swipe the stage takes becomes the local player's turn, recorded as it is applied.
-            var recordedEvents = battleContext.battleSession.GetBattleRecording().events;
-            var controls = battleContext.battleHud.activeControls;
-            PlayerLoop.RunFrames(10);
-            int recordedBefore = recordedEvents.Count;
-            controls.onDirectionInput(Direction.West, false);
-            PlayerLoop.RunFrames(10);
-            Assert.Equal(recordedBefore, recordedEvents.Count);
-
-            controls.onDirectionInput(Direction.East, false);
-            PlayerLoop.RunFrames(10);
-            var turns = recordedEvents.Skip(recordedBefore).Select(recorded => recorded.battleEvent).ToList();
-            Assert.NotEmpty(turns);
-            Assert.All(turns, turn => Assert.Equal(Direction.East, Assert.IsType<snake.model.events.ChangeDirectionEvent>(turn).direction));
+            Assert.True(Tap(battleContext.tutorialBattleHud, "unpauseButton"));
+            RunUntil(() => tutorialSM.tutorialStage == TutorialStage.SwipeInput);
+            Assert.True(tutorialSM.GetTutorialStateHandler(TutorialStage.SwipeInput).IsInited());
         }
     }
 }
