@@ -193,6 +193,34 @@ namespace Snake.Tests
         }
 
         [Fact]
+        public void ASkinUnlocksOnceItsPiecesAreCollectedAndOnlyAnUnlockedSkinCanBeWorn()
+        {
+            PlayerHeroTO hero = localPlayer.player.heroes.unlockedHeroes["archer"];
+            var skin = new SkinTemplate { id = "archer-gold", piecesRequired = 10 };
+            skin.rewards.Add(new snake.gameconfig.rewards.CurrencyReward { currencyTemplateId = "Premium", amount = 7 });
+            Config.skins[skin.id] = skin;
+            Config.HeroById("archer").skinIds.Add(skin.id);
+            int premiumBefore = Amount(CurrencyType.Premium);
+            Give(CurrencyType.SkinPiece, 9, skin.id);
+
+            rules.AutoUnlockHeroSkins(localPlayer);
+            Assert.DoesNotContain(skin.id, hero.unlockedSkinIds);
+            Assert.Equal(ChangeSkinResult.SkinLocked, rules.ChangeSkinTo(localPlayer.player.heroes, hero, skin.id));
+
+            Give(CurrencyType.SkinPiece, 1, skin.id);
+            rules.AutoUnlockHeroSkins(localPlayer);
+
+            Assert.Contains(skin.id, hero.unlockedSkinIds);
+            Assert.Equal(0, Amount(CurrencyType.SkinPiece, skin.id));
+            Assert.Equal(premiumBefore + 7, Amount(CurrencyType.Premium));
+            Assert.Equal(ChangeSkinResult.Success, rules.ChangeSkinTo(localPlayer.player.heroes, hero, skin.id));
+            Assert.Equal(skin.id, hero.currentSkinId);
+            var unlocked = (snake.game.audit.proto.UnlockHeroSkinAudit)backend.audits[backend.audits.Count - 2].GetRequestBody();
+            Assert.Equal(skin.id, unlocked.skinTemplateId);
+            Assert.IsType<SetHeroSkinAuditChange>(backend.audits[backend.audits.Count - 1]);
+        }
+
+        [Fact]
         public void ABoughtCurrencyBoostRunsAndAnotherOfThatCurrencyIsRefusedWhileItDoes()
         {
             CurrencyBoostTemplate boost = new List<CurrencyBoostTemplate>(Config.currencyBoost.Values)[0];
