@@ -296,6 +296,28 @@ namespace Snake.Tests
         }
 
         [Fact]
+        public void ABattlesCoinsCountTowardsItsModeUntilTheEndedNodesRewardsAreClaimedAndTheModeReset()
+        {
+            PlayerBattleProgressTO battleProgress = localPlayer.player.battleProgress;
+            string nodeId = battleProgress.battleSlots["pvp"].worldMapNodeId;
+            BattleModeType mode = Config.worldNodes[nodeId].battleMode;
+            int trophies = battleProgress.totalTrophyScore;
+            int coins = battleProgress.battleModeProgress[mode].coinsGained;
+            int premiumBefore = Amount(CurrencyType.Premium);
+            int resets = 0;
+
+            globalContext.playerBattleProgressService.UpdateBattleModeProgress(battleProgress, mode, -12, 30);
+            Assert.Equal(trophies - 12, battleProgress.totalTrophyScore);
+            Assert.Equal(coins + 30, battleProgress.battleModeProgress[mode].coinsGained);
+
+            rules.AssignRewardsAndResetBattleMode(localPlayer, nodeId, new List<Currency> { new Currency { currencyTemplateId = "Premium", amount = 5 } }, () => resets++);
+
+            Assert.Equal(1, resets);
+            Assert.Equal(premiumBefore + 5, Amount(CurrencyType.Premium));
+            Assert.Equal(0, battleProgress.battleModeProgress[mode].coinsGained);
+        }
+
+        [Fact]
         public void TheMapLevelAfterACompletedOneUnlocks()
         {
             PlayerBattleProgressService progress = globalContext.playerBattleProgressService;
