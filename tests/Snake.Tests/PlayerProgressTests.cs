@@ -318,6 +318,25 @@ namespace Snake.Tests
         }
 
         [Fact]
+        public void TheAllianceThePlayerBelongsToFollowsTheServersAnswers()
+        {
+            int premiumBefore = Amount(CurrencyType.Premium);
+            snake.game.proto.RespCreateAlliance created = null;
+
+            rules.CreateAlliance("Snakes", "desc", null, AllianceType.Open, "Fishman", 0, localPlayer, resp => created = resp);
+            Assert.Equal(snake.game.proto.CreateAllianceStatus.Success, created.status);
+            Assert.Equal(premiumBefore - Config.root.allianceConfig.premiumCostOfCreatingAlliance, Amount(CurrencyType.Premium));
+
+            rules.LeaveAlliance(CoreInfo.allianceId, localPlayer, resp => { });
+            Assert.Null(CoreInfo.allianceId);
+            Assert.Null(localPlayer.player.playerAlliance);
+
+            rules.JoinAlliance("other", localPlayer, resp => { });
+            Assert.Equal("other", CoreInfo.allianceId);
+            Assert.Equal(AllianceRole.Member, CoreInfo.allianceRole);
+        }
+
+        [Fact]
         public void TheMapLevelAfterACompletedOneUnlocks()
         {
             PlayerBattleProgressService progress = globalContext.playerBattleProgressService;
