@@ -193,6 +193,34 @@ namespace Snake.Tests
         }
 
         [Fact]
+        public void ASkinUnlocksOnceItsPiecesAreCollectedAndOnlyAnUnlockedSkinCanBeWorn()
+        {
+            PlayerHeroTO hero = localPlayer.player.heroes.unlockedHeroes["archer"];
+            var skin = new SkinTemplate { id = "archer-gold", piecesRequired = 10 };
+            skin.rewards.Add(new snake.gameconfig.rewards.CurrencyReward { currencyTemplateId = "Premium", amount = 7 });
+            Config.skins[skin.id] = skin;
+            Config.HeroById("archer").skinIds.Add(skin.id);
+            int premiumBefore = Amount(CurrencyType.Premium);
+            Give(CurrencyType.SkinPiece, 9, skin.id);
+
+            rules.AutoUnlockHeroSkins(localPlayer);
+            Assert.DoesNotContain(skin.id, hero.unlockedSkinIds);
+            Assert.Equal(ChangeSkinResult.SkinLocked, rules.ChangeSkinTo(localPlayer.player.heroes, hero, skin.id));
+
+            Give(CurrencyType.SkinPiece, 1, skin.id);
+            rules.AutoUnlockHeroSkins(localPlayer);
+
+            Assert.Contains(skin.id, hero.unlockedSkinIds);
+            Assert.Equal(0, Amount(CurrencyType.SkinPiece, skin.id));
+            Assert.Equal(premiumBefore + 7, Amount(CurrencyType.Premium));
+            Assert.Equal(ChangeSkinResult.Success, rules.ChangeSkinTo(localPlayer.player.heroes, hero, skin.id));
+            Assert.Equal(skin.id, hero.currentSkinId);
+            var unlocked = (snake.game.audit.proto.UnlockHeroSkinAudit)backend.audits[backend.audits.Count - 2].GetRequestBody();
+            Assert.Equal(skin.id, unlocked.skinTemplateId);
+            Assert.IsType<SetHeroSkinAuditChange>(backend.audits[backend.audits.Count - 1]);
+        }
+
+        [Fact]
         public void ABoughtCurrencyBoostRunsAndAnotherOfThatCurrencyIsRefusedWhileItDoes()
         {
             CurrencyBoostTemplate boost = new List<CurrencyBoostTemplate>(Config.currencyBoost.Values)[0];
@@ -265,6 +293,47 @@ namespace Snake.Tests
             rules.AddFreeAddGachaAvailable(new FreeGachaTO { gatchaId = "video-chest", endTimeMS = now - 1 }, localPlayer);
             Assert.True(rules.IsFreeAddGachaAvailable(gacha, localPlayer));
             Assert.Single(localPlayer.player.additionalInfo.freeGachas);
+        }
+
+        [Fact]
+        public void ABattlesCoinsCountTowardsItsModeUntilTheEndedNodesRewardsAreClaimedAndTheModeReset()
+        {
+            PlayerBattleProgressTO battleProgress = localPlayer.player.battleProgress;
+            string nodeId = battleProgress.battleSlots["pvp"].worldMapNodeId;
+            BattleModeType mode = Config.worldNodes[nodeId].battleMode;
+            int trophies = battleProgress.totalTrophyScore;
+            int coins = battleProgress.battleModeProgress[mode].coinsGained;
+            int premiumBefore = Amount(CurrencyType.Premium);
+            int resets = 0;
+
+            globalContext.playerBattleProgressService.UpdateBattleModeProgress(battleProgress, mode, -12, 30);
+            Assert.Equal(trophies - 12, battleProgress.totalTrophyScore);
+            Assert.Equal(coins + 30, battleProgress.battleModeProgress[mode].coinsGained);
+
+            rules.AssignRewardsAndResetBattleMode(localPlayer, nodeId, new List<Currency> { new Currency { currencyTemplateId = "Premium", amount = 5 } }, () => resets++);
+
+            Assert.Equal(1, resets);
+            Assert.Equal(premiumBefore + 5, Amount(CurrencyType.Premium));
+            Assert.Equal(0, battleProgress.battleModeProgress[mode].coinsGained);
+        }
+
+        [Fact]
+        public void TheAllianceThePlayerBelongsToFollowsTheServersAnswers()
+        {
+            int premiumBefore = Amount(CurrencyType.Premium);
+            snake.game.proto.RespCreateAlliance created = null;
+
+            rules.CreateAlliance("Snakes", "desc", null, AllianceType.Open, "Fishman", 0, localPlayer, resp => created = resp);
+            Assert.Equal(snake.game.proto.CreateAllianceStatus.Success, created.status);
+            Assert.Equal(premiumBefore - Config.root.allianceConfig.premiumCostOfCreatingAlliance, Amount(CurrencyType.Premium));
+
+            rules.LeaveAlliance(CoreInfo.allianceId, localPlayer, resp => { });
+            Assert.Null(CoreInfo.allianceId);
+            Assert.Null(localPlayer.player.playerAlliance);
+
+            rules.JoinAlliance("other", localPlayer, resp => { });
+            Assert.Equal("other", CoreInfo.allianceId);
+            Assert.Equal(AllianceRole.Member, CoreInfo.allianceRole);
         }
 
         [Fact]
