@@ -88,6 +88,8 @@ namespace UnityEngine
     public sealed class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
+        public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
     }
 
     public class Renderer : Component
@@ -173,8 +175,11 @@ namespace UnityEngine
     {
         public float volume { get; set; } = 1f;
         public bool mute { get; set; }
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public bool isPlaying { get; private set; }
 
-        public void Play() { }
+        public void Play() { isPlaying = clip != null; }
         public void PlayOneShot(AudioClip oneShot) { }
     }
 
