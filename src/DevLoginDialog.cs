@@ -7,7 +7,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Login dialog of dev builds: once the content is loaded the player types a user name. "mock"
 /// logs in offline (MockLoginSequence); any other name logs in over the network under that name.
-/// The name is kept in PlayerPrefs "username", which GameReloader reads when the game reloads.
+/// The name is kept in PlayerPrefs "username", which GameReloader reads when the game reloads;
+/// with a name already kept, the dialog logs in with it as soon as the content is loaded.
 /// </summary>
 public class DevLoginDialog : LoginDialogBase
 {
@@ -73,6 +74,12 @@ public class DevLoginDialog : LoginDialogBase
 		loadingBar.value = progressValue;
 		if (progressValue >= 1f)
 		{
+			// As LoginDialog logs a stored account straight in, a stored user name logs in at once.
+			if (!string.IsNullOrEmpty(PlayerPrefs.GetString(UsernameKey)))
+			{
+				OnLoginClicked();
+				return;
+			}
 			loginParent.SetActive(true);
 		}
 	}

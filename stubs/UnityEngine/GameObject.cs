@@ -183,8 +183,23 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             var c = GetComponentNoPlaceholder(type);
-            if (c == null && isPlaceholder && typeof(Component).IsAssignableFrom(type)) c = AddComponent(type);
+            if (c == null && isPlaceholder && typeof(Component).IsAssignableFrom(type)) c = AddComponent(type.IsAbstract ? ScriptNamedAfter(type, name) ?? type : type);
             return c;
+        }
+
+        // a placeholder asked for an abstract script gets the subclass its prefab is named after (UI/MainDialog: MainDialog),
+        // or else the one subclass whose name begins with that name (UI/Tutorial/UITutorial: UITutorialDialog)
+        static Type ScriptNamedAfter(Type baseType, string prefabName)
+        {
+            Type prefixed = null;
+            int prefixedCount = 0;
+            foreach (var t in baseType.Assembly.GetTypes())
+            {
+                if (t.IsAbstract || !baseType.IsAssignableFrom(t)) continue;
+                if (t.Name == prefabName) return t;
+                if (t.Name.StartsWith(prefabName)) { prefixed = t; prefixedCount++; }
+            }
+            return prefixedCount == 1 ? prefixed : null;
         }
 
         public bool TryGetComponent<T>(out T component)
