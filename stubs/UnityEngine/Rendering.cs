@@ -88,8 +88,6 @@ namespace UnityEngine
     public sealed class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
     }
 
     public class Renderer : Component
@@ -177,6 +175,7 @@ namespace UnityEngine
         public bool mute { get; set; }
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
+        // nothing is heard; a source with a clip counts as playing once Play is called
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = clip != null; }
