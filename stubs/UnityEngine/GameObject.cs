@@ -196,7 +196,7 @@ namespace UnityEngine
             foreach (var t in baseType.Assembly.GetTypes())
             {
                 if (t.IsAbstract || !baseType.IsAssignableFrom(t)) continue;
-                if (t.Name == prefabName) return t;
+                if (string.Equals(t.Name, prefabName, StringComparison.OrdinalIgnoreCase)) return t;
                 if (t.Name.StartsWith(prefabName)) { prefixed = t; prefixedCount++; }
             }
             return prefixedCount == 1 ? prefixed : null;
