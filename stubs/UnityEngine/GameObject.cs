@@ -145,9 +145,13 @@ namespace UnityEngine
             foreach (var f in SerializedFields(c.GetType()))
             {
                 if (f.DeclaringType.Namespace != null && (f.DeclaringType.Namespace.StartsWith("UnityEngine") || f.DeclaringType.Namespace.StartsWith("TMPro"))) continue;
-                if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
+                // a serialized array or list is never null in Unity: a blank one is empty
+                if (f.FieldType.IsArray && f.GetValue(c) == null) { f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0)); continue; }
+                if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null) { f.SetValue(c, Activator.CreateInstance(f.FieldType)); continue; }
+                var fieldType = f.FieldType.IsAbstract ? EngineStandIn(f.FieldType) : f.FieldType;
+                if (fieldType == null || !typeof(Object).IsAssignableFrom(fieldType)) continue;
                 if ((Object)f.GetValue(c) != null) continue;
-                var ph = Placeholder(f.FieldType, f.Name, c.transform, depth + 1);
+                var ph = Placeholder(fieldType, f.Name, c.transform, depth + 1);
                 if (ph != null) f.SetValue(c, ph);
             }
         }
@@ -183,8 +187,21 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             var c = GetComponentNoPlaceholder(type);
-            if (c == null && isPlaceholder && typeof(Component).IsAssignableFrom(type)) c = AddComponent(type.IsAbstract ? ScriptNamedAfter(type, name) ?? type : type);
+            if (c == null && isPlaceholder && typeof(Component).IsAssignableFrom(type)) c = AddComponent(type.IsAbstract ? ScriptNamedAfter(type, name) ?? EngineStandIn(type) ?? type : type);
             return c;
+        }
+
+        // an abstract engine component (Graphic) is held as the first concrete one of its namespace by name (Image)
+        static Type EngineStandIn(Type abstractType)
+        {
+            var ns = abstractType.Namespace ?? "";
+            if (!ns.StartsWith("UnityEngine") && !ns.StartsWith("TMPro")) return null;
+            Type found = null;
+            foreach (var t in abstractType.Assembly.GetTypes())
+                if (t.Namespace == abstractType.Namespace && !t.IsAbstract && !t.IsGenericTypeDefinition && abstractType.IsAssignableFrom(t)
+                    && (found == null || string.CompareOrdinal(t.Name, found.Name) < 0))
+                    found = t;
+            return found;
         }
 
         // a placeholder asked for an abstract script gets the subclass its prefab is named after (UI/MainDialog: MainDialog),

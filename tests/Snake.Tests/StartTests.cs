@@ -8,15 +8,14 @@ namespace Snake.Tests
 {
     // The start (job 1), as Host drives it: the scene that holds Game is loaded and the frame loop runs, in dev mode
     // (Resources/envBuildConfig) with PlayerPrefs "username" = "mock" and no saved player, so the dev login dialog logs
-    // in offline (MockLoginSequence, MockGameRpcService) and a new player is sent to the tutorial battle: its lobby
-    // (GlobalContext.StartSinglePlayerBattle) opens and the login dialog closes. The battle itself is not created yet
-    // (see the README: the mock player's deck names heroes the game config does not hold).
+    // in offline (MockLoginSequence, MockGameRpcService) and a new player is sent to the tutorial battle: through its
+    // lobby (GlobalContext.StartSinglePlayerBattle) the battle is made on the device and its tutorial HUD opens.
     [Collection("PlayerLoop")]
     public class StartTests
     {
 
         [Fact]
-        public void OfflineStartWithMockSendsANewPlayerToTheTutorialBattle()
+        public void OfflineStartWithMockTakesANewPlayerIntoTheTutorialBattle()
         {
             var persistentDataPath = Application.persistentDataPath;
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "snake-start-" + Guid.NewGuid().ToString("N"));
@@ -33,7 +32,7 @@ namespace Snake.Tests
                 var scene = GameScene.Load();
                 var seen = new List<string>();
                 var open = new List<string>();
-                for (int frame = 0; frame < 120 && !(open.Contains("WaitingForPlayersDialog") && !open.Contains("DevLoginDialog")); frame++)
+                for (int frame = 0; frame < 300 && !open.Contains("TutorialBattleHud"); frame++)
                 {
                     PlayerLoop.RunFrame();
                     open.Clear();
@@ -46,7 +45,9 @@ namespace Snake.Tests
 
                 var shown = "dialogs seen: " + string.Join(", ", seen) + "; errors: " + string.Join(" | ", new HashSet<string>(errors));
                 Assert.True(seen.Contains("DevLoginDialog"), shown);
-                Assert.True(open.Contains("WaitingForPlayersDialog") && !open.Contains("DevLoginDialog"), shown);
+                Assert.True(seen.Contains("WaitingForPlayersDialog"), shown);
+                Assert.True(open.Contains("TutorialBattleHud") && !open.Contains("DevLoginDialog"), shown);
+                Assert.True(errors.Count == 0, shown);
             }
             finally
             {
