@@ -138,13 +138,15 @@ namespace UnityEngine
             return c;
         }
 
-        const int PlaceholderDepth = 3;
+        const int PlaceholderDepth = 8;
 
         static void FillPlaceholderFields(Component c, int depth)
         {
             foreach (var f in SerializedFields(c.GetType()))
             {
-                if (f.DeclaringType.Namespace != null && (f.DeclaringType.Namespace.StartsWith("UnityEngine") || f.DeclaringType.Namespace.StartsWith("TMPro"))) continue;
+                // of the engine's own components, the serialized references are the m_ fields (a slider's m_FillRect)
+                if (f.DeclaringType.Namespace != null && (f.DeclaringType.Namespace.StartsWith("UnityEngine") || f.DeclaringType.Namespace.StartsWith("TMPro"))
+                    && !(f.Name.StartsWith("m_") && f.Name != "m_RectTransform" && typeof(Component).IsAssignableFrom(f.FieldType))) continue;
                 // a serialized array or list is never null in Unity: a blank one is empty
                 if (f.FieldType.IsArray && f.GetValue(c) == null) { f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0)); continue; }
                 if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null) { f.SetValue(c, Activator.CreateInstance(f.FieldType)); continue; }
