@@ -1,7 +1,8 @@
 // Stand-in for Unity's engine API (UnityEngine.GameObject): components, hierarchy activation, placeholders.
 // A placeholder (what Resources.Load gives for a prefab, which is an engine asset and is not here) is a blank object:
-// asked for a component it does not hold, it adds it; a component added to it gets blank placeholders in its null
-// serialized Unity-object fields.
+// asked for a component it does not hold, it adds it (for an abstract script, the one the prefab is named after); a
+// component added to it gets blank placeholders in its null serialized Unity-object fields, and empty serialized
+// arrays and lists.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
