@@ -67,7 +67,7 @@ public class SpellInventoryUI : MonoBehaviour
 
         //Flip arrow if needed
         Graphic arrow = cancelObjectParent.GetComponentInChildren<Graphic>();
-        if (arrow != null && arrow.transform.position.x < 0 && cancelObjectParent != null)
+        if (arrow.transform.position.x < 0 && cancelObjectParent != null)
         {
             var localScale = cancelObjectParent.localScale;
             localScale.x *= -1;

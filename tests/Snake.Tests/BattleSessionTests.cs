@@ -28,18 +28,12 @@ namespace Snake.Tests
             var camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
-            // The battle's dialog prefabs hold their dialog scripts; the rest of them is blank placeholders.
-            Prefab<WaitingToStartDialog>("UI/WaitingToStart/WaitingToStartDialog");
+            // The revive popup's prefab holds RevivePopup; the HUD's holds one control of the player's control type.
+            Prefab<RevivePopup>("UI/BattleHud/RevivePvE");
             var battleHud = Prefab<BattleHud>("UI/BattleHud/BattleHud");
-            // The HUD's steering: one control of the player's control type (its only one).
             var swipeControl = Resources.Load<GameObject>("UI/BattleHud/SwipeControl").GetComponent<SwipeControl>();
             swipeControl.transform.SetParent(battleHud.transform, false);
             SetField(battleHud, "controlOptionList", new ControlSystem[] { swipeControl });
-            Prefab<TutorialBattleHud>("UI/Tutorial/TutorialBattleHud");
-            Prefab<RespawnDialog>("UI/RespawnDialog");
-            Prefab<RevivePopup>("UI/BattleHud/RevivePvE");
-            Prefab<MatchOverTransitionDialog>("UI/BattleResult/MatchOverTransitionDialog");
-            Prefab<BattleResultDialog>("UI/BattleResult/NewBattleResultDialog/BattleResultDialog");
             var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
             var localPlayer = new UserProfile();
             globalContext.BindLocalPlayer(localPlayer);
@@ -53,10 +47,6 @@ namespace Snake.Tests
             container.StartMockGameNet();
             MockPlayer.MockPlayerProfile(localPlayer, globalContext.gameConfigHandler.config, "mock");
             localPlayer.player.battleProgress.lastCompletedTutorialStage = lastCompletedTutorialStage;
-            // The player's deck: the heroes the player has.
-            var deck = localPlayer.player.battle.decks[localPlayer.player.battle.currentDeckIndex];
-            deck.heroes.Clear();
-            deck.heroes.AddRange(localPlayer.player.heroes.unlockedHeroes.Keys);
             return globalContext;
         }
 
