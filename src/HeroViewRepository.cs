@@ -5,13 +5,11 @@ using snake.model;
 using UnityEngine;
 
 /// <summary>
-/// Makes and removes hero views: a hero view is the "World/Hero3DView" holder with the hero's 3D
+/// Makes and removes hero views: a hero view is the HERO3DView_PATH holder with the hero's 3D
 /// model (its skin's, if it has one) under heroAngle, placed among the battle's views.
 /// </summary>
 public class HeroViewRepository
 {
-	private const string HERO_VIEW_PATH = "World/Hero3DView";
-
 	public readonly BattleRepositoryFactory battleRepositoryFactory;
 	public readonly PrefabPool prefabPool;
 	public readonly ViewCreatingService viewCreatingService;
@@ -25,7 +23,7 @@ public class HeroViewRepository
 
 	public Hero3DView CreateHeroView(BattleModel battleModel, BattleView battleView, HeroTO heroTO, LongPosition position)
 	{
-		GameObject heroGo = UnityEngine.Object.Instantiate(prefabPool.LoadPrefab(HERO_VIEW_PATH));
+		GameObject heroGo = UnityEngine.Object.Instantiate(prefabPool.LoadPrefab(GameConfigConstants.HERO3DView_PATH));
 		heroGo.name = "hero" + heroTO.heroId;
 		heroGo.transform.SetParent(battleView.viewRoot);
 		heroGo.transform.position = position.GetVector();
