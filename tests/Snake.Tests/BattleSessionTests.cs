@@ -158,7 +158,7 @@ namespace Snake.Tests
         }
 
         [Fact]
-        public void TutorialWaitsOnItsStartMessageAndMovesToTheSwipeStageOnTheTap()
+        public void TutorialWaitsOnItsStartMessageMovesToTheSwipeStageOnTheTapAndTakesOnlyTheSwipeItAsksFor()
         {
             var globalContext = StartOfflineGame(TutorialStage.WaitingToStartTutorial);
             var config = globalContext.gameConfigHandler.config;
@@ -182,6 +182,22 @@ namespace Snake.Tests
             Assert.True(Tap(battleContext.tutorialBattleHud, "unpauseButton"));
             RunUntil(() => tutorialSM.tutorialStage == TutorialStage.SwipeInput);
             Assert.True(tutorialSM.GetTutorialStateHandler(TutorialStage.SwipeInput).IsInited());
+
+            // The swipe stage takes only the swipe it asks for: it becomes the player's turn, recorded as applied.
+            var expected = ((SwipeTutorialStateHandler)tutorialSM.GetTutorialStateHandler(TutorialStage.SwipeInput)).expectedSwipe;
+            var other = expected == Direction.West ? Direction.East : Direction.West;
+            var recordedEvents = battleContext.battleSession.GetBattleRecording().events;
+            var controls = battleContext.battleHud.activeControls;
+            PlayerLoop.RunFrames(10);
+            int recordedBefore = recordedEvents.Count;
+            controls.onDirectionInput(other, false);
+            PlayerLoop.RunFrames(10);
+            Assert.Equal(recordedBefore, recordedEvents.Count);
+            controls.onDirectionInput(expected, false);
+            PlayerLoop.RunFrames(10);
+            var turns = recordedEvents.Skip(recordedBefore).Select(recorded => recorded.battleEvent).ToList();
+            Assert.NotEmpty(turns);
+            Assert.All(turns, turn => Assert.Equal(expected, Assert.IsType<snake.model.events.ChangeDirectionEvent>(turn).direction));
         }
     }
 }
