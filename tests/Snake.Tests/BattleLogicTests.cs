@@ -158,11 +158,9 @@ public class BattleLogicTests
     }
 }
 
-#if BATTLE_CORE_IN_BUILD
 /// <summary>
 /// A battle on a small config built here: one player and one bot filled in by
-/// BattleCreationService, ticked by BattleLogicService. (Compiled once the battle core is in the
-/// build: define BATTLE_CORE_IN_BUILD.)
+/// BattleCreationService, ticked by BattleLogicService.
 /// </summary>
 public class BattleLogicBattleTests
 {
@@ -402,4 +400,3 @@ public class BattleLogicBattleTests
         }
     }
 }
-#endif
