@@ -37,6 +37,21 @@ namespace UnityEngine
             pixels = (Color[])colors.Clone();
         }
 
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            var block = new Color[blockWidth * blockHeight];
+            for (int row = 0; row < blockHeight; row++)
+                Array.Copy(pixels, (y + row) * width + x, block, row * blockWidth, blockWidth);
+            return block;
+        }
+
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+        {
+            if (colors.Length < blockWidth * blockHeight) throw new ArgumentException("Array size must be at least width*height");
+            for (int row = 0; row < blockHeight; row++)
+                Array.Copy(colors, row * blockWidth, pixels, (y + row) * width + x, blockWidth);
+        }
+
         public void Apply() { }
     }
 
