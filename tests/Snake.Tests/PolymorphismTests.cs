@@ -1,4 +1,3 @@
-#if BATTLE_CORE_IN_BUILD
 using System.IO;
 using Google.Protobuf;
 using protobuf;
@@ -9,8 +8,7 @@ using snake.model.events;
 using Xunit;
 
 /// <summary>
-/// Polymorphic fields through SnakePolyRegistry. (SnakePolyRegistry names every poly subclass, so it
-/// compiles once the battle model and core are in the build: define BATTLE_CORE_IN_BUILD.)
+/// Polymorphic fields through SnakePolyRegistry.
 /// </summary>
 public class PolymorphismTests
 {
@@ -71,4 +69,3 @@ public class PolymorphismTests
         Assert.Equal(new ChangeDirectionEvent { tickNum = 12, direction = Direction.West }, known);
     }
 }
-#endif
