@@ -1,7 +1,8 @@
 // Stand-in for Unity's engine API (UnityEngine.GameObject): components, hierarchy activation, placeholders.
 // A placeholder (what Resources.Load gives for a prefab, which is an engine asset and is not here) is a blank object:
-// asked for a component it does not hold, it adds it; a component added to it gets blank placeholders in its null
-// serialized Unity-object fields.
+// asked for a component it does not hold, it adds it (for an abstract script, the one the prefab is named after); a
+// component added to it gets blank placeholders in its null serialized Unity-object fields, and empty serialized
+// arrays and lists.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -138,16 +139,22 @@ namespace UnityEngine
             return c;
         }
 
-        const int PlaceholderDepth = 3;
+        const int PlaceholderDepth = 8;
 
         static void FillPlaceholderFields(Component c, int depth)
         {
             foreach (var f in SerializedFields(c.GetType()))
             {
-                if (f.DeclaringType.Namespace != null && (f.DeclaringType.Namespace.StartsWith("UnityEngine") || f.DeclaringType.Namespace.StartsWith("TMPro"))) continue;
-                if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract) continue;
+                // of the engine's own components, the serialized references are the m_ fields (a slider's m_FillRect)
+                if (f.DeclaringType.Namespace != null && (f.DeclaringType.Namespace.StartsWith("UnityEngine") || f.DeclaringType.Namespace.StartsWith("TMPro"))
+                    && !(f.Name.StartsWith("m_") && f.Name != "m_RectTransform" && typeof(Component).IsAssignableFrom(f.FieldType))) continue;
+                // a serialized array or list is never null in Unity: a blank one is empty
+                if (f.FieldType.IsArray && f.GetValue(c) == null) { f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0)); continue; }
+                if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null) { f.SetValue(c, Activator.CreateInstance(f.FieldType)); continue; }
+                var fieldType = f.FieldType.IsAbstract ? EngineStandIn(f.FieldType) : f.FieldType;
+                if (fieldType == null || !typeof(Object).IsAssignableFrom(fieldType)) continue;
                 if ((Object)f.GetValue(c) != null) continue;
-                var ph = Placeholder(f.FieldType, f.Name, c.transform, depth + 1);
+                var ph = Placeholder(fieldType, f.Name, c.transform, depth + 1);
                 if (ph != null) f.SetValue(c, ph);
             }
         }
@@ -183,8 +190,36 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             var c = GetComponentNoPlaceholder(type);
-            if (c == null && isPlaceholder && typeof(Component).IsAssignableFrom(type)) c = AddComponent(type);
+            if (c == null && isPlaceholder && typeof(Component).IsAssignableFrom(type)) c = AddComponent(type.IsAbstract ? ScriptNamedAfter(type, name) ?? EngineStandIn(type) ?? type : type);
             return c;
+        }
+
+        // an abstract engine component (Graphic) is held as the first concrete one of its namespace by name (Image)
+        static Type EngineStandIn(Type abstractType)
+        {
+            var ns = abstractType.Namespace ?? "";
+            if (!ns.StartsWith("UnityEngine") && !ns.StartsWith("TMPro")) return null;
+            Type found = null;
+            foreach (var t in abstractType.Assembly.GetTypes())
+                if (t.Namespace == abstractType.Namespace && !t.IsAbstract && !t.IsGenericTypeDefinition && abstractType.IsAssignableFrom(t)
+                    && (found == null || string.CompareOrdinal(t.Name, found.Name) < 0))
+                    found = t;
+            return found;
+        }
+
+        // a placeholder asked for an abstract script gets the subclass its prefab is named after (UI/MainDialog: MainDialog),
+        // or else the one subclass whose name begins with that name (UI/Tutorial/UITutorial: UITutorialDialog)
+        static Type ScriptNamedAfter(Type baseType, string prefabName)
+        {
+            Type prefixed = null;
+            int prefixedCount = 0;
+            foreach (var t in baseType.Assembly.GetTypes())
+            {
+                if (t.IsAbstract || !baseType.IsAssignableFrom(t)) continue;
+                if (string.Equals(t.Name, prefabName, StringComparison.OrdinalIgnoreCase)) return t;
+                if (t.Name.StartsWith(prefabName)) { prefixed = t; prefixedCount++; }
+            }
+            return prefixedCount == 1 ? prefixed : null;
         }
 
         public bool TryGetComponent<T>(out T component)

@@ -1,6 +1,6 @@
-#if BATTLE_SESSION_IN_BUILD
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using snake.game.model;
 using snake.gameconfig;
 using snake.model;
@@ -14,8 +14,7 @@ namespace Snake.Tests
     // Battle sessions on the frame loop, joined as Game and the waiting dialog join them: the offline game (global context,
     // root UI, game container with the mock backend, a mock player), a single-player battle built by
     // GameContainer.CreateSinglePlayerBattleSession and started on its BattleStarted notification, its replay, and the
-    // battle tutorial. (Compiled once GlobalContext, the root UI and the battle core are in the build: define
-    // BATTLE_SESSION_IN_BUILD.)
+    // battle tutorial.
     [Collection("PlayerLoop")]
     public class BattleSessionTests
     {
@@ -26,10 +25,20 @@ namespace Snake.Tests
             PlayerLoop.Reset();
             PlayerLoop.FrameStep = 0.25f;
             new SnakePolyRegistry();
+            var camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            // The revive popup's prefab holds RevivePopup; the HUD's holds one control of the player's control type.
+            Prefab<RevivePopup>("UI/BattleHud/RevivePvE");
+            var battleHud = Prefab<BattleHud>("UI/BattleHud/BattleHud");
+            var swipeControl = Resources.Load<GameObject>("UI/BattleHud/SwipeControl").GetComponent<SwipeControl>();
+            swipeControl.transform.SetParent(battleHud.transform, false);
+            SetField(battleHud, "controlOptionList", new ControlSystem[] { swipeControl });
             var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
             var localPlayer = new UserProfile();
             globalContext.BindLocalPlayer(localPlayer);
-            var rootUI = new GameObject("RootUI").AddComponent<RootUI>();
+            // The scene's root UI, its serialized parts blank placeholders.
+            var rootUI = Object.Instantiate(Resources.Load<GameObject>("RootUI")).GetComponent<RootUI>();
             globalContext.BindRootUI(rootUI);
             rootUI.InitDependencies(globalContext);
             var container = new GameObject("GameContainer").AddComponent<GameContainer>();
@@ -39,6 +48,16 @@ namespace Snake.Tests
             MockPlayer.MockPlayerProfile(localPlayer, globalContext.gameConfigHandler.config, "mock");
             localPlayer.player.battleProgress.lastCompletedTutorialStage = lastCompletedTutorialStage;
             return globalContext;
+        }
+
+        private static T Prefab<T>(string path) where T : Component
+        {
+            return Resources.Load<GameObject>(path).GetComponent<T>();
+        }
+
+        private static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
         }
 
         // The battle of the map level, started with its start time as the waiting dialog starts it.
@@ -71,11 +90,16 @@ namespace Snake.Tests
             Assert.True(done(), "not reached in " + MaxFrames + " frames");
         }
 
-        // A tap on the button a placeholder dialog holds under the field's name, when it is on screen.
+        // The button a placeholder dialog holds under the field's name, when it is on screen.
+        private static Button Button(Component dialog, string buttonField)
+        {
+            return dialog.GetComponentsInChildren<Button>(true).FirstOrDefault(b => b.gameObject.name == buttonField && b.gameObject.activeInHierarchy);
+        }
+
         private static bool Tap(Component dialog, string buttonField)
         {
-            var button = dialog.GetComponentsInChildren<Button>(true).FirstOrDefault(b => b.gameObject.name == buttonField);
-            if (button == null || !button.gameObject.activeInHierarchy)
+            var button = Button(dialog, buttonField);
+            if (button == null)
             {
                 return false;
             }
@@ -103,13 +127,19 @@ namespace Snake.Tests
 
             var battleContext = StartSinglePlayerBattle(globalContext, mapLevel.levelId, worldMapNodeId);
             var model = battleContext.battleModel;
-            Assert.Contains(model.battle.progress.playerProgress.Values, p => p.isSimulated);
+            // The player steers: a turn once the battle is on, another a while later.
+            RunUntil(() => model.battleStage == BattleStage.BattleStarted);
+            battleContext.battleHud.activeControls.onDirectionInput(Direction.East, false);
+            PlayerLoop.RunFrames(40);
+            battleContext.battleHud.activeControls.onDirectionInput(Direction.North, false);
             // A revive offered on the way is declined, which ends the battle.
             RunUntil(() => model.IsEnded(), () =>
             {
                 var revivePopup = globalContext.GetRootUI().GetComponentInChildren<RevivePopup>();
                 if (revivePopup != null) Tap(revivePopup, "cancelBtn");
             });
+            // Bots took part: NPC snakes spawned beside the player's.
+            Assert.Contains(model.battle.progress.snakes, snake => snake.mappedPlayerId != model.localMappedPlayerId);
             var result = ResultOf(battleContext);
             var recording = battleContext.battleSession.GetBattleRecording();
             Assert.Equal("mock", recording.playerId);
@@ -128,34 +158,46 @@ namespace Snake.Tests
         }
 
         [Fact]
-        public void TutorialStartsOnTheTapItsFirstMessageWaitsForAndTakesOnlyTheSwipeItAsksFor()
+        public void TutorialWaitsOnItsStartMessageMovesToTheSwipeStageOnTheTapAndTakesOnlyTheSwipeItAsksFor()
         {
             var globalContext = StartOfflineGame(TutorialStage.WaitingToStartTutorial);
-            var tutorialConfig = globalContext.gameConfigHandler.config.root.tutorialConfig;
+            var config = globalContext.gameConfigHandler.config;
+            var tutorialConfig = config.root.tutorialConfig;
+            var tutorialLevel = config.GetMapLevelById(tutorialConfig.tutorialMapLevelId).tutorialConfig;
+            // The swipe stage's location marker is an item of the config (a pick-up that gives nothing).
+            if (!config.items.ContainsKey(tutorialLevel.locationMarkerId))
+            {
+                config.items[tutorialLevel.locationMarkerId] = new snake.gameconfig.items.CoinLootItem { id = tutorialLevel.locationMarkerId, collisionRadius = 500 };
+            }
 
             var battleContext = StartSinglePlayerBattle(globalContext, tutorialConfig.tutorialMapLevelId, tutorialConfig.worldMapNodeId);
             var tutorialSM = battleContext.battleModel.battle.progress.tutorialSM;
+
+            // The start message is up; the battle waits for the player as long as it takes.
+            RunUntil(() => battleContext.tutorialBattleHud != null && Button(battleContext.tutorialBattleHud, "unpauseButton") != null);
+            PlayerLoop.RunFrames(200);
             Assert.Equal(TutorialStage.WaitingToStartTutorial, tutorialSM.tutorialStage);
+            Assert.True(battleContext.battleTimeMultiplier.IsPaused());
 
-            RunUntil(() => battleContext.tutorialBattleHud != null && Tap(battleContext.tutorialBattleHud, "unpauseButton"));
-            RunUntil(() => tutorialSM.tutorialStage == TutorialStage.SwipeInput
-                && tutorialSM.GetTutorialStateHandler(TutorialStage.SwipeInput).IsInited());
+            Assert.True(Tap(battleContext.tutorialBattleHud, "unpauseButton"));
+            RunUntil(() => tutorialSM.tutorialStage == TutorialStage.SwipeInput);
+            Assert.True(tutorialSM.GetTutorialStateHandler(TutorialStage.SwipeInput).IsInited());
 
-            // A swipe the stage takes becomes the local player's turn, recorded as it is applied.
+            // The swipe stage takes only the swipe it asks for: it becomes the player's turn, recorded as applied.
+            var expected = ((SwipeTutorialStateHandler)tutorialSM.GetTutorialStateHandler(TutorialStage.SwipeInput)).expectedSwipe;
+            var other = expected == Direction.West ? Direction.East : Direction.West;
             var recordedEvents = battleContext.battleSession.GetBattleRecording().events;
             var controls = battleContext.battleHud.activeControls;
             PlayerLoop.RunFrames(10);
             int recordedBefore = recordedEvents.Count;
-            controls.onDirectionInput(Direction.West, false);
+            controls.onDirectionInput(other, false);
             PlayerLoop.RunFrames(10);
             Assert.Equal(recordedBefore, recordedEvents.Count);
-
-            controls.onDirectionInput(Direction.East, false);
+            controls.onDirectionInput(expected, false);
             PlayerLoop.RunFrames(10);
             var turns = recordedEvents.Skip(recordedBefore).Select(recorded => recorded.battleEvent).ToList();
             Assert.NotEmpty(turns);
-            Assert.All(turns, turn => Assert.Equal(Direction.East, Assert.IsType<snake.model.events.ChangeDirectionEvent>(turn).direction));
+            Assert.All(turns, turn => Assert.Equal(expected, Assert.IsType<snake.model.events.ChangeDirectionEvent>(turn).direction));
         }
     }
 }
-#endif
