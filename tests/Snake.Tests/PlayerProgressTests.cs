@@ -65,13 +65,11 @@ namespace Snake.Tests
     }
 }
 
-#if PROGRESS_RULES_IN_BUILD
 namespace Snake.Tests
 {
     /// <summary>
     /// The player's progress rules (GameLogicHandler, PlayerBasicService, PlayerBattleProgressService) on the
     /// player MockPlayer makes from the shipped config, with the offline backend (MockGameRpcService) answering.
-    /// (Compiled once GlobalContext and the offline backend are in the build: define PROGRESS_RULES_IN_BUILD.)
     /// </summary>
     [Collection("PlayerLoop")]
     public class PlayerProgressTests
@@ -359,4 +357,3 @@ namespace Snake.Tests
         }
     }
 }
-#endif
