@@ -11,6 +11,12 @@ public class PlayerBattleProgressService
 {
 	public bool IsMapLevelUnlocked(PlayerBattleProgressTO battleProgress, MapLevelTemplate mapLevel)
 	{
+		// A map node without a map level (PVPMapNodeScrollItem reads its level only if the node names one, and after
+		// its first IsUnlocked) has nothing to require.
+		if (mapLevel == null)
+		{
+			return true;
+		}
 		if (battleProgress.totalTrophyScore < mapLevel.requiredTrophies)
 		{
 			return false;

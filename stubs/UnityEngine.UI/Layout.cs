@@ -1,7 +1,7 @@
-// Stands in for Unity's UnityEngine.UI layout components (LayoutElement, LayoutGroup, HorizontalOrVerticalLayoutGroup,
-// GridLayoutGroup, ContentSizeFitter), Mask, CanvasScaler, GraphicRaycaster and CanvasUpdate: they keep their
-// settings; nothing is laid out or drawn. A screen space overlay canvas's raycaster ranks by the root canvas's
-// render order.
+// Stands in for Unity's UnityEngine.UI layout components (LayoutElement, LayoutGroup,
+// HorizontalOrVerticalLayoutGroup, HorizontalLayoutGroup, GridLayoutGroup, ContentSizeFitter), Mask, CanvasScaler,
+// GraphicRaycaster and CanvasUpdate: they keep their settings; nothing is laid out or drawn. A screen space overlay
+// canvas's raycaster ranks by the root canvas's render order.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -69,6 +69,9 @@ namespace UnityEngine.UI
             set { m_Spacing = value; }
         }
     }
+
+    // what a blank placeholder holds for a HorizontalOrVerticalLayoutGroup
+    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 
     public class GridLayoutGroup : LayoutGroup
     {

@@ -1,8 +1,9 @@
 // Stand-in for Unity's engine API (UnityEngine.GameObject): components, hierarchy activation, placeholders.
 // A placeholder (what Resources.Load gives for a prefab, which is an engine asset and is not here) is a blank object:
 // asked for a component it does not hold, it adds it (for an abstract script, the one the prefab is named after); a
-// component added to it gets blank placeholders in its null serialized Unity-object fields, and empty serialized
-// arrays and lists.
+// component added to it gets blank placeholders in its null serialized Unity-object fields (a field named ...Prefab:
+// an asset outside the scene; of an abstract script: the one Resources/prefabScripts.txt names), empty serialized
+// arrays and lists, and blank serializable classes.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -151,7 +152,9 @@ namespace UnityEngine
                 // a serialized array or list is never null in Unity: a blank one is empty
                 if (f.FieldType.IsArray && f.GetValue(c) == null) { f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0)); continue; }
                 if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null) { f.SetValue(c, Activator.CreateInstance(f.FieldType)); continue; }
-                var fieldType = f.FieldType.IsAbstract ? EngineStandIn(f.FieldType) : f.FieldType;
+                // so is a serialized field of a serializable class (a UnityEvent)
+                if (f.FieldType.IsClass && !f.FieldType.IsAbstract && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && !(f.FieldType.Namespace ?? "").StartsWith("System") && f.GetValue(c) == null) { f.SetValue(c, CreateInstance(f.FieldType)); continue; }
+                var fieldType = f.FieldType.IsAbstract ? Resources.RootScript(c.GetType().Name + "." + f.Name) ?? EngineStandIn(f.FieldType) : f.FieldType;
                 if (fieldType == null || !typeof(Object).IsAssignableFrom(fieldType)) continue;
                 if ((Object)f.GetValue(c) != null) continue;
                 var ph = Placeholder(fieldType, f.Name, c.transform, depth + 1);
@@ -167,7 +170,9 @@ namespace UnityEngine
                 if (depth > PlaceholderDepth) return null;
                 var go = new GameObject(name, true);
                 go.isPlaceholder = true;
-                if (parent != null) go.transform.AttachTo(parent);
+                // a field that refers to a prefab (bundleElementPrefab) holds an asset, not an object under the script
+                if (parent != null && name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0) go.isAsset = true;
+                else if (parent != null) go.transform.AttachTo(parent);
                 if (type == typeof(GameObject)) return go;
                 if (type == typeof(Transform) || type == typeof(RectTransform)) return go.transform;
                 return go.AddComponent(type, depth);
@@ -208,9 +213,11 @@ namespace UnityEngine
         }
 
         // a placeholder asked for an abstract script gets the subclass its prefab is named after (UI/MainDialog: MainDialog),
-        // or else the one subclass whose name begins with that name (UI/Tutorial/UITutorial: UITutorialDialog)
+        // or else the one subclass whose name begins with that name (UI/Tutorial/UITutorial: UITutorialDialog); a copy
+        // (ShopPanel(Clone)) is named after its prefab
         static Type ScriptNamedAfter(Type baseType, string prefabName)
         {
+            if (prefabName.EndsWith("(Clone)")) prefabName = prefabName.Substring(0, prefabName.Length - "(Clone)".Length);
             Type prefixed = null;
             int prefixedCount = 0;
             foreach (var t in baseType.Assembly.GetTypes())

@@ -2,8 +2,8 @@
 // project's Resources/ folder (Resources.RootFolder, else the SNAKE_RESOURCES environment variable, else the first
 // "Resources" folder found from the current directory or the program's folder upward); a file's name without its
 // extension is its path. Anything else (prefabs, art: engine assets that are not here) comes back as a blank
-// placeholder: a GameObject asset (see GameObject) or a blank asset of the asked type. The same path gives the
-// same object until PlayerLoop.Reset.
+// placeholder: a GameObject asset (see GameObject; its root holds the script Resources/prefabScripts.txt names for its
+// path, if any) or a blank asset of the asked type. The same path gives the same object until PlayerLoop.Reset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -75,6 +75,8 @@ namespace UnityEngine
             {
                 var prefab = (GameObject)GameObject.Placeholder(typeof(GameObject), name, null, 0);
                 prefab.isAsset = true;
+                var script = RootScript(path);
+                if (script != null) prefab.AddComponent(script);
                 loaded[path] = prefab;
                 return typeof(Component).IsAssignableFrom(type) ? (Object)prefab.GetComponent(type) : prefab;
             }
@@ -82,6 +84,23 @@ namespace UnityEngine
             var blank = GameObject.Placeholder(type, name, null, 0);
             loaded[path] = blank;
             return blank;
+        }
+
+        // the script a prefab's root holds where it is not the one the prefab is named after: Resources/prefabScripts.txt,
+        // a line "<prefab> <script>" each; a prefab is named by its path, or by the serialized field that refers to it
+        // ("<script>.<field>", where the field's type is an abstract script)
+        internal static Type RootScript(string path)
+        {
+            var file = FindFile("prefabScripts");
+            if (file == null) return null;
+            foreach (var line in File.ReadAllLines(file))
+            {
+                var parts = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (parts.Length != 2 || parts[0] != path) continue;
+                foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+                    if (assembly.GetType(parts[1]) != null) return assembly.GetType(parts[1]);
+            }
+            return null;
         }
 
         public static T[] LoadAll<T>(string path) where T : Object

@@ -1,12 +1,14 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 namespace Snake.Tests
 {
-    // Screen widgets on the engine stand-in's frame loop (60 frames a second). The popups, RootUI and
-    // DevLoginDialog wait on GlobalContext, which waits on the battle context (issue 12) to compile.
+    // Screen widgets on the engine stand-in's frame loop (60 frames a second). A popup opens in the scene that holds Game
+    // (Host's GameScene), once Game has made the GlobalContext and shown the dev login dialog.
     [Collection("PlayerLoop")]
     public class ScreenTests
     {
@@ -91,6 +93,45 @@ namespace Snake.Tests
             Assert.True(finished);
             Assert.False(slider.isAnimating);
             Assert.Contains(values, v => v > 2f && v < 6f);
+        }
+        [Fact]
+        public void PopupOpenedThroughRootUIClosesOnItsOkButtonAndRunsItsCloseActions()
+        {
+            var persistentDataPath = Application.persistentDataPath;
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "snake-popup-" + Guid.NewGuid().ToString("N"));
+            PlayerLoop.Reset();
+            try
+            {
+                var scene = GameScene.Load();
+                for (int frame = 0; frame < 60 && scene.dialogs.GetComponentInChildren<DevLoginDialog>() == null; frame++)
+                    PlayerLoop.RunFrame();
+                var rootUI = scene.game.GetComponentInChildren<RootUI>();
+                ConfirmationPopup popup = null;
+                rootUI.ShowPopup<ConfirmationPopup>("UI/ConfirmationPopup", false, p => popup = p);
+                PlayerLoop.RunFrames(10);
+                Assert.Null(popup);  // a popup dialog opens its popup 0.3 s after it wakes
+
+                PlayerLoop.RunFrames(20);
+                var closed = new List<string>();
+                popup.Init("title", "message", () => closed.Add("ok"), () => closed.Add("cancel"));
+                popup.AddCloseAction(() => closed.Add("close action"));
+                var dialog = rootUI.GetDialog("PopupDialog").GetComponent<PopUpDialog>();
+                Assert.True(dialog.isPopupOpen && !dialog.isClosing);
+
+                ((UnityEngine.UI.Button)popup.GetType().GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(popup)).onClick.Invoke();
+                Assert.Equal(new[] { "close action", "ok" }, closed);
+                Assert.True(dialog.isClosing);
+
+                dialog.CloseImmediate();
+                PlayerLoop.RunFrame();
+                Assert.Null(rootUI.GetDialog("PopupDialog"));
+                Assert.True(popup == null);
+            }
+            finally
+            {
+                Application.persistentDataPath = persistentDataPath;
+                PlayerLoop.Reset();
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,24 +11,26 @@ namespace Snake.Tests
     // (Resources/envBuildConfig) with PlayerPrefs "username" = "mock" and no saved player, so the dev login dialog logs
     // in offline (MockLoginSequence, MockGameRpcService). A new player is sent to the tutorial battle: through its lobby
     // (GlobalContext.StartSinglePlayerBattle) the battle is made on the device and its tutorial HUD opens. With the
-    // debug switch SkipTutorial on, the player has finished the tutorial and the main dialog opens (its panels do not
-    // all open yet: the prefab UI/Panel/AdventureMapPanel holds PVEMapPanel, which a blank placeholder cannot tell from
-    // its name, so the login stops there and its dialog stays).
+    // debug switch SkipTutorial on, the player has finished the tutorial and the main dialog opens with its panels; the
+    // test puts in what those prefabs hold and a blank placeholder does not (MainDialogPrefabContent).
     [Collection("PlayerLoop")]
     public class StartTests
     {
-        // runs the start until the named dialog is open (or 300 frames); returns the dialogs seen, in order
-        private static List<string> RunStart(string until, bool skipTutorial, out List<string> open, out List<string> errors)
+        // runs the start until the named dialog is open (or 300 frames), then 30 frames more; returns the dialogs seen, in
+        // order, and hands the scene's dialogs to atEnd
+        private static List<string> RunStart(string until, bool skipTutorial, out List<string> open, out List<string> errors,
+            Action prefabs = null, Action<Transform> atEnd = null)
         {
             var persistentDataPath = Application.persistentDataPath;
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "snake-start-" + Guid.NewGuid().ToString("N"));
             PlayerLoop.Reset();
+            if (prefabs != null) prefabs();
             PlayerPrefs.SetString("username", "mock");
             new FlagsService().SetFlag(FlagsService.Flag.SkipTutorial, skipTutorial);
             var logged = new List<string>();
             Application.LogCallback onLog = (condition, stackTrace, type) =>
             {
-                if (type == LogType.Error || type == LogType.Exception) logged.Add(condition);
+                if (type == LogType.Error || type == LogType.Exception) logged.Add(condition + stackTrace);
             };
             Application.logMessageReceived += onLog;
             var seen = new List<string>();
@@ -45,6 +48,8 @@ namespace Snake.Tests
                     foreach (var name in open)
                         if (!seen.Contains(name)) seen.Add(name);
                 }
+                PlayerLoop.RunFrames(30);
+                if (atEnd != null) atEnd(scene.dialogs);
             }
             finally
             {
@@ -54,6 +59,48 @@ namespace Snake.Tests
             }
             errors = logged;
             return seen;
+        }
+
+        private static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        private static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+        }
+
+        private static readonly MainDialog.PanelType[] MainPanels =
+            { MainDialog.PanelType.Shop, MainDialog.PanelType.Deck, MainDialog.PanelType.PVPMap, MainDialog.PanelType.Map, MainDialog.PanelType.Clan };
+
+        // What the main dialog's prefabs hold (engine assets, not here) and the path reads: the menu bar's buttons with
+        // their panel types, the deck panel's three deck toggles, the gacha shop's card colours.
+        private static void MainDialogPrefabContent()
+        {
+            var menuButtonType = typeof(MainDialog).Assembly.GetType("MenuButton");
+            var menuBar = Resources.Load<GameObject>("UI/Panel/MenuBar").GetComponent<UIDialogPanel>();
+            var buttons = Array.CreateInstance(menuButtonType, MainPanels.Length);
+            for (int i = 0; i < MainPanels.Length; i++)
+            {
+                var button = (Component)Resources.Load("UI/Panel/MenuBar/" + MainPanels[i], menuButtonType);
+                SetField(button, "m_Type", MainPanels[i]);
+                button.transform.SetParent(menuBar.transform, false);
+                buttons.SetValue(button, i);
+            }
+            SetField(menuBar, "panelButtons", buttons);
+
+            var deckPanel = Resources.Load<BattleDeckPanel>("UI/Panel/BattleDeckPanel");
+            var decks = (ToggleButtonGroup)Field(deckPanel, "deckSelectionButtonGroup");
+            for (int i = 0; i < 3; i++)
+            {
+                var toggle = Resources.Load<ToggleButton>("UI/Panel/BattleDeckPanel/Deck" + i);
+                SetField(toggle, "m_Group", decks);
+                toggle.transform.SetParent(decks.transform, false);
+            }
+
+            var shopPanel = Resources.Load<GameObject>("UI/Panel/ShopPanel").GetComponent<UIDialogCanvasPanel>();
+            SetField(Field(shopPanel, "gachaShop"), "gachaShopElementColours", new List<Color> { Color.white });
         }
 
         private static string Shown(List<string> seen, List<string> errors)
@@ -76,10 +123,17 @@ namespace Snake.Tests
         public void OfflineStartWithTheTutorialSkippedOpensTheMainDialog()
         {
             List<string> open, errors;
-            var seen = RunStart("MainDialog", true, out open, out errors);
+            var panels = new List<string>();
+            var seen = RunStart("MainDialog", true, out open, out errors, MainDialogPrefabContent, dialogs =>
+            {
+                foreach (var panelType in MainPanels)
+                    panels.Add(dialogs.GetComponentInChildren<MainDialog>().GetPanel(panelType).GetType().Name);
+            });
 
-            Assert.True(open.Contains("MainDialog"), Shown(seen, errors));
+            Assert.True(open.Contains("MainDialog") && !open.Contains("DevLoginDialog"), Shown(seen, errors));
             Assert.DoesNotContain("WaitingForPlayersDialog", seen);
+            Assert.True(errors.Count == 0, Shown(seen, errors));
+            Assert.Equal(new[] { "ShopPanel", "BattleDeckPanel", "PvPMapPanel", "PVEMapPanel", "AlliancePanel" }, panels);
         }
     }
 }
