@@ -54,7 +54,8 @@ public class GameConfigTests
 
         MockPlayer.MockPlayerProfile(profile, config, "mock");
 
-        Assert.Equal(new[] { "archer", "fox", "panda" }, profile.player.heroes.unlockedHeroes.Keys);
+        Assert.Equal(config.root.newPlayerConfig.initHeroes, profile.player.heroes.unlockedHeroes.Keys);
+        Assert.Contains("archer", profile.player.heroes.unlockedHeroes.Keys);
         Assert.Equal("lightning", profile.player.heroes.unlockedHeroes["archer"].currentSpellTemplateId);
         Assert.Equal(config.battleSlots.Count, profile.player.battleProgress.battleSlots.Count);
         Assert.Equal(config.quests.Count, profile.player.questsProgress.questsProgress.Count);
