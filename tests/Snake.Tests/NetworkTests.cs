@@ -15,6 +15,7 @@ using Xunit;
 
 namespace Snake.Tests
 {
+    [Collection("PlayerLoop")]
     public class NetworkTests
     {
         /// <summary>
@@ -220,6 +221,53 @@ namespace Snake.Tests
                 Assert.NotEmpty(start.response.responseBody);
             }
             udp.Destroy();
+        }
+        [Fact]
+        public void MockBackend_AnswersTheCommandsItRegisters_AndSavesThePlayer()
+        {
+            var persistentDataPath = UnityEngine.Application.persistentDataPath;
+            UnityEngine.Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "snake-mock-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
+            try
+            {
+                UnityEngine.PlayerLoop.Reset();
+                var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
+                var localPlayer = new UserProfile();
+                globalContext.BindLocalPlayer(localPlayer);
+                var container = new UnityEngine.GameObject("GameContainer").AddComponent<GameContainer>();
+                container.InitDependencies(globalContext);
+                globalContext.BindGameContainer(container);
+                container.StartMockGameNet();
+                MockPlayer.MockPlayerProfile(localPlayer, globalContext.gameConfigHandler.config, "mock");
+                var backend = globalContext.GetGameRpcService();
+
+                RespCreateAlliance created = null;
+                var create = new CreateAllianceCommand("Pack", "d", "EU", snake.game.model.AllianceType.Open, "b1", 0,
+                    new List<snake.game.model.Currency>(), new List<snake.game.model.Currency>());
+                create.OnResponded = r => created = r;
+                backend.ExecuteCmd(create);
+                RespJoinAlliance joined = null;
+                var join = new JoinAllianceCommand("mockAlliance");
+                join.OnResponded = r => joined = r;
+                backend.ExecuteCmd(join);
+                long sentAt = 0;
+                var chat = new SendGlobalChatMessageCommand("hi");
+                chat.OnResponded = t => sentAt = t;
+                backend.ExecuteCmd(chat);
+
+                Assert.Equal(CreateAllianceStatus.Success, created.status);
+                Assert.Equal("mockAlliance", localPlayer.player.coreInfo.allianceId);
+                Assert.NotNull(joined);
+                Assert.True(sentAt > 0);
+                var saved = MessageReader.MergeFrom(new snake.game.model.PlayerTO(),
+                    System.IO.File.ReadAllBytes(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "mockplayer.bytes")));
+                Assert.Equal("mockAlliance", saved.coreInfo.allianceId);
+            }
+            finally
+            {
+                UnityEngine.PlayerLoop.Reset();
+                UnityEngine.Application.persistentDataPath = persistentDataPath;
+            }
         }
     }
 }
