@@ -269,5 +269,44 @@ namespace Snake.Tests
                 UnityEngine.Application.persistentDataPath = persistentDataPath;
             }
         }
+        [Fact]
+        public void BattleRpcService_StartsTheBattle_AndSendsEvents_OverUdp()
+        {
+            try
+            {
+                UnityEngine.PlayerLoop.Reset();
+                var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
+                globalContext.BindLocalPlayer(new UserProfile());
+                var battleContext = GameContext.Create<BattleContext>("BattleContext", globalContext, null);
+                using (var server = new LoopbackGameServer())
+                {
+                    var config = new BattleNetworkConfig { host = "127.0.0.1", port = server.UdpPort };
+                    var transport = new UnityEngine.GameObject("BattleNet").AddComponent<BattleRpcServiceUdpManager>();
+                    transport.Init(config, globalContext.ticketService, globalContext.serverTime);
+                    transport.RegisterRpcStateUpdateListener(new RpcStateUpdateListener());
+                    transport.StartService(new RpcServiceConfig());
+                    var battleRpc = new BattleRpcService(battleContext, transport, globalContext.buildConfig, globalContext.ticketService);
+                    int replies = 0, rejoins = 0, bad = 0;
+                    battleRpc.OnLagCalculated = lag => replies++;
+                    battleRpc.OnRejoinBattle = () => rejoins++;
+                    battleRpc.OnResponseStatusBad = () => bad++;
+                    long serverTimestamp = 0;
+                    List<snake.model.events.BattleEvent> missing = null;
+
+                    battleRpc.StartBattle(0, (time, responseTime, events) => { serverTimestamp = time; missing = events; });
+                    battleRpc.ApplyBattleEvents(1, new List<snake.model.events.BattleEvent>());
+
+                    Assert.True(WaitFor(() => replies == 2, UnityEngine.PlayerLoop.RunFrame));
+                    Assert.True(serverTimestamp > 0);
+                    Assert.Empty(missing);
+                    Assert.Equal(0, rejoins + bad);
+                    transport.Close();
+                }
+            }
+            finally
+            {
+                UnityEngine.PlayerLoop.Reset();
+            }
+        }
     }
 }
