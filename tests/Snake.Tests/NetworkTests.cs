@@ -308,5 +308,39 @@ namespace Snake.Tests
                 UnityEngine.PlayerLoop.Reset();
             }
         }
+        [Fact]
+        public void NetLoginSequence_LogsInWithAName_ThenSyncsThePlayer()
+        {
+            try
+            {
+                UnityEngine.PlayerLoop.Reset();
+                using (var server = new LoopbackGameServer())
+                {
+                    var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
+                    globalContext.buildConfig.gameNetConfig.port = server.TcpPort;
+                    var localPlayer = new UserProfile();
+                    globalContext.BindLocalPlayer(localPlayer);
+                    var rootUI = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<UnityEngine.GameObject>("RootUI")).GetComponent<RootUI>();
+                    globalContext.BindRootUI(rootUI);
+                    rootUI.InitDependencies(globalContext);
+                    var container = new UnityEngine.GameObject("GameContainer").AddComponent<GameContainer>();
+                    container.InitDependencies(globalContext);
+                    globalContext.BindGameContainer(container);
+                    var login = new NetLoginSequence();
+                    login.InitDependencies(globalContext);
+
+                    login.Login("alice");
+
+                    Assert.True(WaitFor(() => localPlayer.playerId == "alice", UnityEngine.PlayerLoop.RunFrame, 10000));
+                    Assert.False(string.IsNullOrEmpty(globalContext.ticketService.ticket));
+                    Assert.IsType<BackendRpcService>(globalContext.GetGameRpcService());
+                    globalContext.GetGameRpcService().Disconnect();
+                }
+            }
+            finally
+            {
+                UnityEngine.PlayerLoop.Reset();
+            }
+        }
     }
 }
