@@ -34,6 +34,7 @@ namespace org.garvavia.network
 		        return;
 		    }
 
+			try {
 			stream.BeginRead (buffer, bytesRead, frameLengthSize - bytesRead, (IAsyncResult result) => {
 				int lengthBytesRead = 0;
 
@@ -55,6 +56,10 @@ namespace org.garvavia.network
                     ReadMessageBodyRecursive (new byte[expectedPayloadSize], 0);
 				}
 			}, null);
+			} catch (Exception e) { // closed before the read began
+				isStopped = true;
+				listener.OnReceiveEndWithError (e);
+			}
 		}
 
         private void ReadMessageBodyRecursive (byte[] payload, int bytesRead)
@@ -66,6 +71,7 @@ namespace org.garvavia.network
 
 			int expectedSize = payload.Length;
 
+			try {
 			stream.BeginRead (payload, bytesRead, expectedSize - bytesRead, (IAsyncResult result) => {
 				int bodyBytesRead = 0;
 
@@ -87,6 +93,10 @@ namespace org.garvavia.network
 					ReadMessageHeader ();
 				}
 			}, null);
+			} catch (Exception e) { // closed before the read began
+				isStopped = true;
+				listener.OnReceiveEndWithError (e);
+			}
 		}
 	}
 }
