@@ -222,11 +222,14 @@ namespace Snake.Tests
             }
             udp.Destroy();
         }
+
         [Fact]
-        public void MockBackend_AnswersTheCommandsItRegisters_AndSavesThePlayer()
+        public void MockBackend_AnswersTheCommandsItRegisters_ReplaysWhatItRecorded_AndSavesThePlayer()
         {
             var persistentDataPath = UnityEngine.Application.persistentDataPath;
+            var dataPath = UnityEngine.Application.dataPath;
             UnityEngine.Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "snake-mock-" + Guid.NewGuid().ToString("N"));
+            UnityEngine.Application.dataPath = UnityEngine.Application.persistentDataPath + "-data";
             System.IO.Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
             try
             {
@@ -255,7 +258,14 @@ namespace Snake.Tests
                 chat.OnResponded = t => sentAt = t;
                 backend.ExecuteCmd(chat);
 
+                backend.ExecuteCmd(new RecordBattleCommand(new snake.model.BattleRecordingTO { playerId = "p1" }));
+                RespGetReplay replay = null;
+                var getReplay = new GetReplayCommand("r1", "p1");
+                getReplay.OnResponded = r => replay = r;
+                backend.ExecuteCmd(getReplay);
+
                 Assert.Equal(CreateAllianceStatus.Success, created.status);
+                Assert.Equal("p1", MessageReader.MergeFrom(new snake.model.BattleRecordingTO(), Compression.Decompress(replay.recording)).playerId);
                 Assert.Equal("mockAlliance", localPlayer.player.coreInfo.allianceId);
                 Assert.NotNull(joined);
                 Assert.True(sentAt > 0);
@@ -267,8 +277,10 @@ namespace Snake.Tests
             {
                 UnityEngine.PlayerLoop.Reset();
                 UnityEngine.Application.persistentDataPath = persistentDataPath;
+                UnityEngine.Application.dataPath = dataPath;
             }
         }
+
         [Fact]
         public void BattleRpcService_StartsTheBattle_AndSendsEvents_OverUdp()
         {
@@ -308,6 +320,7 @@ namespace Snake.Tests
                 UnityEngine.PlayerLoop.Reset();
             }
         }
+
         [Fact]
         public void NetLoginSequence_LogsInWithAName_ThenSyncsThePlayer()
         {
