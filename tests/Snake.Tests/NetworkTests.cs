@@ -15,6 +15,7 @@ using Xunit;
 
 namespace Snake.Tests
 {
+    [Collection("PlayerLoop")]
     public class NetworkTests
     {
         /// <summary>
@@ -220,6 +221,139 @@ namespace Snake.Tests
                 Assert.NotEmpty(start.response.responseBody);
             }
             udp.Destroy();
+        }
+
+        [Fact]
+        public void MockBackend_AnswersTheCommandsItRegisters_ReplaysWhatItRecorded_AndSavesThePlayer()
+        {
+            var persistentDataPath = UnityEngine.Application.persistentDataPath;
+            var dataPath = UnityEngine.Application.dataPath;
+            UnityEngine.Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "snake-mock-" + Guid.NewGuid().ToString("N"));
+            UnityEngine.Application.dataPath = UnityEngine.Application.persistentDataPath + "-data";
+            System.IO.Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
+            try
+            {
+                UnityEngine.PlayerLoop.Reset();
+                var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
+                var localPlayer = new UserProfile();
+                globalContext.BindLocalPlayer(localPlayer);
+                var container = new UnityEngine.GameObject("GameContainer").AddComponent<GameContainer>();
+                container.InitDependencies(globalContext);
+                globalContext.BindGameContainer(container);
+                container.StartMockGameNet();
+                MockPlayer.MockPlayerProfile(localPlayer, globalContext.gameConfigHandler.config, "mock");
+                var backend = globalContext.GetGameRpcService();
+
+                RespCreateAlliance created = null;
+                var create = new CreateAllianceCommand("Pack", "d", "EU", snake.game.model.AllianceType.Open, "b1", 0,
+                    new List<snake.game.model.Currency>(), new List<snake.game.model.Currency>());
+                create.OnResponded = r => created = r;
+                backend.ExecuteCmd(create);
+                RespJoinAlliance joined = null;
+                var join = new JoinAllianceCommand("mockAlliance");
+                join.OnResponded = r => joined = r;
+                backend.ExecuteCmd(join);
+                long sentAt = 0;
+                var chat = new SendGlobalChatMessageCommand("hi");
+                chat.OnResponded = t => sentAt = t;
+                backend.ExecuteCmd(chat);
+
+                backend.ExecuteCmd(new RecordBattleCommand(new snake.model.BattleRecordingTO { playerId = "p1" }));
+                RespGetReplay replay = null;
+                var getReplay = new GetReplayCommand("r1", "p1");
+                getReplay.OnResponded = r => replay = r;
+                backend.ExecuteCmd(getReplay);
+
+                Assert.Equal(CreateAllianceStatus.Success, created.status);
+                Assert.Equal("p1", MessageReader.MergeFrom(new snake.model.BattleRecordingTO(), Compression.Decompress(replay.recording)).playerId);
+                Assert.Equal("mockAlliance", localPlayer.player.coreInfo.allianceId);
+                Assert.NotNull(joined);
+                Assert.True(sentAt > 0);
+                var saved = MessageReader.MergeFrom(new snake.game.model.PlayerTO(),
+                    System.IO.File.ReadAllBytes(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "mockplayer.bytes")));
+                Assert.Equal("mockAlliance", saved.coreInfo.allianceId);
+            }
+            finally
+            {
+                UnityEngine.PlayerLoop.Reset();
+                UnityEngine.Application.persistentDataPath = persistentDataPath;
+                UnityEngine.Application.dataPath = dataPath;
+            }
+        }
+
+        [Fact]
+        public void BattleRpcService_StartsTheBattle_AndSendsEvents_OverUdp()
+        {
+            try
+            {
+                UnityEngine.PlayerLoop.Reset();
+                var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
+                globalContext.BindLocalPlayer(new UserProfile());
+                var battleContext = GameContext.Create<BattleContext>("BattleContext", globalContext, null);
+                using (var server = new LoopbackGameServer())
+                {
+                    var config = new BattleNetworkConfig { host = "127.0.0.1", port = server.UdpPort };
+                    var transport = new UnityEngine.GameObject("BattleNet").AddComponent<BattleRpcServiceUdpManager>();
+                    transport.Init(config, globalContext.ticketService, globalContext.serverTime);
+                    transport.RegisterRpcStateUpdateListener(new RpcStateUpdateListener());
+                    transport.StartService(new RpcServiceConfig());
+                    var battleRpc = new BattleRpcService(battleContext, transport, globalContext.buildConfig, globalContext.ticketService);
+                    int replies = 0, rejoins = 0, bad = 0;
+                    battleRpc.OnLagCalculated = lag => replies++;
+                    battleRpc.OnRejoinBattle = () => rejoins++;
+                    battleRpc.OnResponseStatusBad = () => bad++;
+                    long serverTimestamp = 0;
+                    List<snake.model.events.BattleEvent> missing = null;
+
+                    battleRpc.StartBattle(0, (time, responseTime, events) => { serverTimestamp = time; missing = events; });
+                    battleRpc.ApplyBattleEvents(1, new List<snake.model.events.BattleEvent>());
+
+                    Assert.True(WaitFor(() => replies == 2, UnityEngine.PlayerLoop.RunFrame));
+                    Assert.True(serverTimestamp > 0);
+                    Assert.Empty(missing);
+                    Assert.Equal(0, rejoins + bad);
+                    transport.Close();
+                }
+            }
+            finally
+            {
+                UnityEngine.PlayerLoop.Reset();
+            }
+        }
+
+        [Fact]
+        public void NetLoginSequence_LogsInWithAName_ThenSyncsThePlayer()
+        {
+            try
+            {
+                UnityEngine.PlayerLoop.Reset();
+                using (var server = new LoopbackGameServer())
+                {
+                    var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
+                    globalContext.buildConfig.gameNetConfig.port = server.TcpPort;
+                    var localPlayer = new UserProfile();
+                    globalContext.BindLocalPlayer(localPlayer);
+                    var rootUI = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<UnityEngine.GameObject>("RootUI")).GetComponent<RootUI>();
+                    globalContext.BindRootUI(rootUI);
+                    rootUI.InitDependencies(globalContext);
+                    var container = new UnityEngine.GameObject("GameContainer").AddComponent<GameContainer>();
+                    container.InitDependencies(globalContext);
+                    globalContext.BindGameContainer(container);
+                    var login = new NetLoginSequence();
+                    login.InitDependencies(globalContext);
+
+                    login.Login("alice");
+
+                    Assert.True(WaitFor(() => localPlayer.playerId == "alice", UnityEngine.PlayerLoop.RunFrame, 10000));
+                    Assert.False(string.IsNullOrEmpty(globalContext.ticketService.ticket));
+                    Assert.IsType<BackendRpcService>(globalContext.GetGameRpcService());
+                    globalContext.GetGameRpcService().Disconnect();
+                }
+            }
+            finally
+            {
+                UnityEngine.PlayerLoop.Reset();
+            }
         }
     }
 }
