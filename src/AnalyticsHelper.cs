@@ -310,9 +310,7 @@ public class AnalyticsHelper {
 		if(isProductionEnv){
 			Dictionary<string,string> eventValues = new Dictionary<string,string>();
 			eventValues.Add("af_currency", "USD");
-			// Uses the current culture's ToString, so on some devices the decimal separator may be
-			// a comma.
-			eventValues.Add("af_revenue", priceInUSD.ToString());
+			eventValues.Add("af_revenue", priceInUSD.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			eventValues.Add("af_quantity", "1");
 			AppsFlyer.trackRichEvent("af_purchase", eventValues);
 		}

@@ -15,6 +15,8 @@ public class LocalSimulatorReActor : ReActor
 
     private int tickNum;
 
+    private readonly Dictionary<int, List<BattleEvent>> pendingAtTick = new Dictionary<int, List<BattleEvent>>();
+
     public LocalSimulatorReActor(BattleModelHelper battleModelHelper)
     {
         this.battleModelHelper = battleModelHelper;
@@ -27,6 +29,10 @@ public class LocalSimulatorReActor : ReActor
     /// </summary>
     public void Start(BattleProcessContext context)
     {
+        // A rollback replays from an earlier tick: the events pending at that tick come back, and
+        // the replay makes the later ones again.
+        if (context.progress.tickNum <= tickNum)
+            battleEvents = pendingAtTick.ContainsKey(context.progress.tickNum) ? new List<BattleEvent>(pendingAtTick[context.progress.tickNum]) : new List<BattleEvent>();
         tickNum = context.progress.tickNum;
         for (var index = 0; index < battleEvents.Count; index++)
         {
@@ -37,6 +43,10 @@ public class LocalSimulatorReActor : ReActor
                 index--;
             }
         }
+        if (battleEvents.Count > 0)
+            pendingAtTick[tickNum] = new List<BattleEvent>(battleEvents);
+        else
+            pendingAtTick.Remove(tickNum);
     }
 
     /// <summary>

@@ -391,6 +391,51 @@ public class BattleLogicBattleTests
         Assert.Equal(onTime.battle.progress, late.battle.progress);
     }
 
+    [Fact]
+    public void RollbackKeepsASimulatedPlayersAimedSpellDueLater()
+    {
+        var fa = new BattleRepositoryFactory();
+        var onTime = AimingBotBattle(fa);
+        var fb = new BattleRepositoryFactory();
+        var late = AimingBotBattle(fb);
+        int me = onTime.localMappedPlayerId;
+
+        // The bot starts aiming at tick 1 and casts at tick 21; the late event rolls back past both.
+        onTime.AddBattleEvent(fa.battleEventFactory.ChangeDirection(me, 12, 0, Direction.South, 1));
+        TickTo(new BattleLogicService(fa), onTime, 60);
+        var lateLogic = new BattleLogicService(fb);
+        TickTo(lateLogic, late, 30);
+        Assert.True(late.AddBattleEvent(fb.battleEventFactory.ChangeDirection(me, 12, 0, Direction.South, 1)));
+        TickTo(lateLogic, late, 60);
+
+        Assert.Equal(21, Leader(onTime, "p2").lastSpellUsedTick);
+        Assert.Equal(onTime.battle.progress, late.battle.progress);
+    }
+
+    /// <summary>
+    /// p2 is a simulated player standing still that aims its spell at p1 for 20 ticks, slowed
+    /// meanwhile; p1 only heals.
+    /// </summary>
+    private static BattleModel AimingBotBattle(BattleRepositoryFactory f)
+    {
+        var model = FightBattle(f, AttackType.HEAL_SINGLE, ProjectileType.NORMAL);
+        GameConfig cfg = f.battleConfigHandler.config;
+        cfg.root.battleConfig.reducedSpeedWhenAim = 10;
+        cfg.root.botsConfig.minTicksForAiming = 20;
+        cfg.root.botsConfig.maxTicksForAiming = 21;
+        cfg.spells["heal"].canAim = true;
+        var aim = new PredefinedBehaviourTemplate { behaviourId = "aim",
+            behaviourTemplate = new snake.gameconfig.behaviours.UseSpellAgainstEnemyActionTemplate { minTicksBetweenUsingSpells = 1 } };
+        int bot = model.battle.initSettings.players.Find(p => p.id == "p2").mappedPlayerId;
+        model.battle.progress.GetPlayerProgress(bot).isSimulated = true;
+        foreach (HeroTO hero in model.battle.progress.GetUniquePlayerSnakeByPlayerId(bot).heroes)
+        {
+            f.npcService.PrepareBotHero(hero, aim, model.mapTemplate);
+            hero.nextSpellAvailableTick = 0;
+        }
+        return model;
+    }
+
     private static void TickTo(BattleLogicService logic, BattleModel model, int tick)
     {
         while (model.GetCurrentTickNum() < tick)
