@@ -713,6 +713,8 @@ public class MockGameRpcService : GameRpcService {
     private void MockJoinAlliance(BackEndServiceCommand cmd) {
         var joinCmd = cmd as JoinAllianceCommand;
         var response = new RespJoinAlliance();
+        var request = protobuf.MessageReader.MergeFrom(new ReqJoinAlliance(), cmd.GetRpcRequest().requestBody);
+        response.alliance = MockPlayer.CreateMockAlliance(request.id);
         joinCmd.ReceivedResponseBodyPayload(protobuf.MessageWriter.ToBytes(response));
     }
 
@@ -758,6 +760,7 @@ public class MockGameRpcService : GameRpcService {
         alliance.coreInfo.location = request.location;
         alliance.coreInfo.allianceType = request.allianceType;
         alliance.id = "mockAlliance";
+        alliance.coreInfo.id = alliance.id;
         localPlayer.player.coreInfo.allianceId = alliance.id;
 
         response.alliance = alliance;

@@ -1,0 +1,143 @@
+using System.Collections.Generic;
+using System.Linq;
+using snake.game.model;
+using snake.game.proto;
+using snake.model;
+using UnityEngine;
+using Xunit;
+
+namespace Snake.Tests
+{
+    // Job 3 offline: the commands the client sends, answered by MockGameRpcService as GameContainer.StartMockGameNet
+    // joins it to the mock player, and the client's own handling of the replies.
+    [Collection("PlayerLoop")]
+    public class MockBackendTests
+    {
+        private readonly GlobalContext globalContext;
+        private readonly UserProfile localPlayer;
+        private readonly GameLogicHandler rules;
+
+        public MockBackendTests()
+        {
+            PlayerLoop.Reset();
+            globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
+            localPlayer = new UserProfile();
+            globalContext.BindLocalPlayer(localPlayer);
+            var rootUI = Object.Instantiate(Resources.Load<GameObject>("RootUI")).GetComponent<RootUI>();
+            globalContext.BindRootUI(rootUI);
+            rootUI.InitDependencies(globalContext);
+            var container = new GameObject("GameContainer").AddComponent<GameContainer>();
+            container.InitDependencies(globalContext);
+            globalContext.BindGameContainer(container);
+            container.StartMockGameNet();
+            MockPlayer.MockPlayerProfile(localPlayer, globalContext.gameConfigHandler.config, "mock");
+            rules = globalContext.GetGameLogicHandler();
+        }
+
+        private int Amount(string currencyTemplateId)
+        {
+            Currency held;
+            return localPlayer.player.coreInfo.currencies.TryGetValue(currencyTemplateId, out held) ? held.amount : 0;
+        }
+
+        private RespGetAlliance GetAlliance(string allianceId, bool withMembers)
+        {
+            RespGetAlliance got = null;
+            rules.GetAlliance(allianceId, withMembers, resp => got = resp);
+            return got;
+        }
+
+        [Fact]
+        public void TheCreatedAllianceIsTheOneFetched_AndAJoinedOneIsThePlayersOnItsReply()
+        {
+            RespCreateAlliance created = null;
+            rules.CreateAlliance("Pack", "d", null, AllianceType.Open, "Fishman", 0, localPlayer, resp => created = resp);
+            // CreateAllianceContentPanel takes the player's alliance id from the reply's core info.
+            Assert.Equal("mockAlliance", created.alliance.coreInfo.id);
+            Assert.Equal(27, GetAlliance(created.alliance.coreInfo.id, true).alliance.membersInfo.members.Count);
+            Assert.Empty(GetAlliance(created.alliance.coreInfo.id, false).alliance.membersInfo.members);
+
+            rules.LeaveAlliance(created.alliance.coreInfo.id, localPlayer, resp => { });
+            AllianceTO heldOnReply = null;
+            // AllianceMembersPopup reads the player's alliance in its reply handler.
+            rules.JoinAlliance("mockAlliance", localPlayer, resp => heldOnReply = localPlayer.player.playerAlliance);
+
+            Assert.Equal("mockAlliance", heldOnReply.id);
+            Assert.Equal("mockAlliance", localPlayer.player.coreInfo.allianceId);
+            Assert.Equal("mockAlliance", GetAlliance("mockAlliance", true).alliance.id);
+        }
+
+        [Fact]
+        public void AGachaShortOfItsPriceIsRefused_ElseItIsPaidAndGivesWhatTheMockDrew()
+        {
+            var gacha = globalContext.gameConfigHandler.config.GatchaById("basic-chest");
+            string price = CurrencyHelper.CurrencyTemplateId(gacha.requiredCurrencyType);
+            localPlayer.player.coreInfo.currencies[price] = new Currency { currencyTemplateId = price, amount = gacha.price - 1 };
+            // The purchase popup (shown on a refusal) and its dialog, as their prefabs hold them.
+            Resources.Load<GameObject>("UI/OverlappingPopupDialog").GetComponent<PopUpDialog>();
+            Resources.Load<GameObject>("UI/ConfirmationPurchasePopup").GetComponent<ConfirmationPurchasePopup>();
+            var purchaser = new GachaPurchaser();
+            purchaser.InitDependencies(globalContext);
+            RespPlayGatcha played = null;
+            purchaser.AddResponseListener(resp => played = resp);
+
+            Assert.False(purchaser.BuyGachaWithCurrencyCheck(gacha.gatchaId));
+            Assert.Null(played);
+            Assert.Equal(gacha.price - 1, Amount(price));
+
+            localPlayer.player.coreInfo.currencies[price].amount = gacha.price;
+            var expected = localPlayer.player.coreInfo.currencies.ToDictionary(c => c.Key, c => c.Value.amount);
+            Assert.True(purchaser.BuyGachaWithCurrencyCheck(gacha.gatchaId));
+
+            Assert.Equal(gacha.pools[0].numOfItems, played.currencies.Count);
+            expected[price] -= gacha.price;
+            foreach (var drawn in played.currencies)
+            {
+                int held;
+                expected.TryGetValue(drawn.currencyTemplateId, out held);
+                expected[drawn.currencyTemplateId] = held + drawn.amount;
+            }
+            foreach (var currency in expected)
+            {
+                Assert.Equal(currency.Value, Amount(currency.Key));
+            }
+        }
+
+        [Fact]
+        public void AVerifiedSinglePlayerWinGivesTheWinnersHeroPieces_AndTheLevelsWinRewardsEitherWay()
+        {
+            var backend = globalContext.GetGameRpcService();
+            var init = new BattleInitTO();
+            init.players.Add(new BattlePlayerInitTO { mappedPlayerId = 1, initDeckHeros = { new BattlePlayerInitHeroTO { heroTemplateId = "bunny" } } });
+            init.players.Add(new BattlePlayerInitTO { mappedPlayerId = 2, isBot = true, initDeckHeros = { new BattlePlayerInitHeroTO { heroTemplateId = "fox" } } });
+            var rewards = new List<string>[2];
+            for (int winner = 1; winner <= 2; winner++)
+            {
+                var cmd = new VerifySinglePlayerBattleResultCommand(new BattleResultTO { winnerIds = { winner } }, "1", "easy-forest-1",
+                    new BattleTO { initSettings = init }, new List<BattleRecordedEvent>());
+                int index = winner - 1;
+                cmd.OnResponded = resp => rewards[index] = resp.rewardedCurrencies.Select(c => c.currencyTemplateId).ToList();
+                backend.ExecuteCmd(cmd);
+            }
+
+            Assert.Equal(new[] { "HeroPiecebunny", "Coins" }, rewards[0]);
+            Assert.Equal(new[] { "Coins" }, rewards[1]);
+        }
+
+        [Fact]
+        public void ADeletedNotificationIsNoLongerPolled()
+        {
+            var polled = new List<string>();
+            globalContext.notificationRepository.AddReceiveListener(NotificationType.Message, (NotificationTO n) => polled.Add(n.notificationId));
+            globalContext.GetGameRpcService().ExecuteCmd(new PollCommand());
+            Assert.Contains("3", polled);
+
+            rules.DeleteNotification("3");
+            polled.Clear();
+            globalContext.GetGameRpcService().ExecuteCmd(new PollCommand());
+
+            Assert.NotEmpty(polled);
+            Assert.DoesNotContain("3", polled);
+        }
+    }
+}
