@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using snake.game.model;
+using snake.game.proto;
 using snake.model;
 using TMPro;
 using UnityEngine;
@@ -6,7 +8,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The end of a battle: the local player's place and whether they won, then the rewards once the
-/// server sends them. Continue ends the battle session and goes back to the main menu.
+/// server has verified the result. Continue ends the battle session and goes back to the main menu.
 /// </summary>
 public class BattleResultDialog : BattleUIDialog
 {
@@ -49,6 +51,47 @@ public class BattleResultDialog : BattleUIDialog
 			{
 				rankText.text = finalResult.rankings[i].rank.ToString();
 			}
+		}
+		if (!isReplayMode)
+			SendResultForVerification(finalResult, lagHistogram);
+	}
+
+	/// <summary>
+	/// A single-player result goes with its recording and is rewarded in the reply; a multiplayer
+	/// one goes with its ticket and lag histogram, its rewards coming as a BattleRewards notification.
+	/// </summary>
+	private void SendResultForVerification(BattleResultTO finalResult, LagHistogram lagHistogram)
+	{
+		GlobalContext globalContext = battleContext.globalContext;
+		string mapLevelTemplateId = battleContext.battleModel.mapLevelTemplate.levelId;
+		if (battleContext.battleSession is BattleSinglePlayerManager)
+		{
+			BattleRecordingTO recording = battleContext.battleSession.GetBattleRecording();
+			VerifySinglePlayerBattleResultCommand cmd = new VerifySinglePlayerBattleResultCommand(finalResult,
+				globalContext.gameConfigHandler.GetVersion().version, mapLevelTemplateId, recording.battleTO, recording.events);
+			cmd.OnResponded = resp =>
+			{
+				BattleRewardsNotificationTO battleRewards = new BattleRewardsNotificationTO();
+				battleRewards.mapLevelTemplateId = mapLevelTemplateId;
+				battleRewards.rewardedCurrencies = resp.rewardedCurrencies;
+				ShowRewards(battleRewards);
+				UserProfile localPlayer = globalContext.GetLocalPlayer();
+				new BattleRewardsNotificationListener(globalContext).GiveBattleRewards(localPlayer.player.coreInfo, localPlayer.player.battleProgress, battleRewards);
+				globalContext.GetGameLogicHandler().UnlockHeroesThatAreLocked(localPlayer);
+			};
+			globalContext.GetGameRpcService().ExecuteCmd(cmd);
+		}
+		else if (battleContext.battleSession is BattleManager)
+		{
+			List<LagHistogramTO> histogram = new List<LagHistogramTO>();
+			foreach (KeyValuePair<int, int> count in lagHistogram.counts)
+			{
+				LagHistogramTO lagHistogramTO = new LagHistogramTO();
+				lagHistogramTO.key = count.Key;
+				lagHistogramTO.count = count.Value;
+				histogram.Add(lagHistogramTO);
+			}
+			globalContext.GetGameRpcService().ExecuteCmd(new VerifyBattleResultCommand(globalContext.ticketService.battleTicket, finalResult, histogram, mapLevelTemplateId));
 		}
 	}
 

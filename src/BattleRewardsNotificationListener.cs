@@ -36,7 +36,7 @@ public class BattleRewardsNotificationListener : NotificationListener
 		gameLogicHandler.UnlockHeroesThatAreLocked(localPlayer);
 	}
 
-	private void GiveBattleRewards(PlayerBasicTO playerBasic, PlayerBattleProgressTO playerBattleProgress, BattleRewardsNotificationTO battleRewardsNotificationTO)
+	public void GiveBattleRewards(PlayerBasicTO playerBasic, PlayerBattleProgressTO playerBattleProgress, BattleRewardsNotificationTO battleRewardsNotificationTO)
 	{
 		if (playerBasic == null) {
 			return;

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public class LagHistogram
 {
 	private readonly int ticksPerBatch;
-	private readonly SortedDictionary<int, int> counts = new SortedDictionary<int, int>();
+	public readonly SortedDictionary<int, int> counts = new SortedDictionary<int, int>();
 
 	public LagHistogram(int ticksPerBatch)
 	{

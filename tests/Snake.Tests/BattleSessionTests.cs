@@ -158,6 +158,35 @@ namespace Snake.Tests
         }
 
         [Fact]
+        public void AnEndedSinglePlayerBattleHasItsResultVerifiedAndGrantsAndShowsTheLevelsRewardsOfTheReply()
+        {
+            var globalContext = StartOfflineGame(TutorialStage.End);
+            var config = globalContext.gameConfigHandler.config;
+            var mapLevel = config.mapLevels.Values.First(level => level.tutorialConfig == null && config.MapById(level.mapId).isSinglePlayerMap);
+            Assert.NotEmpty(mapLevel.oneTimeOnlyRewardsForPvEWin);
+            var currencies = globalContext.GetLocalPlayer().player.coreInfo.currencies;
+            System.Func<string, int> amount = id => currencies.ContainsKey(id) ? currencies[id].amount : 0;
+            var before = mapLevel.oneTimeOnlyRewardsForPvEWin.ToDictionary(c => c.currencyTemplateId, c => amount(c.currencyTemplateId));
+
+            var battleContext = StartSinglePlayerBattle(globalContext, mapLevel.levelId, config.worldNodes.Keys.First());
+            TMPro.TextMeshProUGUI rewardsText = null;
+            // Revives are declined until the battle ends and its result dialog shows the rewards (RPC 37's reply).
+            RunUntil(() => (rewardsText = globalContext.GetRootUI().GetComponentsInChildren<TMPro.TextMeshProUGUI>(true)
+                .FirstOrDefault(text => text.gameObject.name == "rewardsText" && text.GetComponentInParent<BattleResultDialog>() != null)) != null
+                && rewardsText.text.Contains("\n"), () =>
+            {
+                var revivePopup = globalContext.GetRootUI().GetComponentInChildren<RevivePopup>();
+                if (revivePopup != null) Tap(revivePopup, "cancelBtn");
+            });
+
+            foreach (var reward in mapLevel.oneTimeOnlyRewardsForPvEWin)
+            {
+                Assert.Equal(before[reward.currencyTemplateId] + reward.amount, amount(reward.currencyTemplateId));
+                Assert.Contains(reward.amount + " " + globalContext.localisationRepository.GetCurrencyName(reward.currencyTemplateId), rewardsText.text);
+            }
+        }
+
+        [Fact]
         public void TutorialWaitsOnItsStartMessageMovesToTheSwipeStageOnTheTapAndTakesOnlyTheSwipeItAsksFor()
         {
             var globalContext = StartOfflineGame(TutorialStage.WaitingToStartTutorial);
