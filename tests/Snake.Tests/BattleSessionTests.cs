@@ -20,7 +20,7 @@ namespace Snake.Tests
     {
         private const int MaxFrames = 20000;
 
-        private static GlobalContext StartOfflineGame(TutorialStage lastCompletedTutorialStage)
+        internal static GlobalContext StartOfflineGame(TutorialStage lastCompletedTutorialStage)
         {
             PlayerLoop.Reset();
             PlayerLoop.FrameStep = 0.25f;
@@ -77,7 +77,7 @@ namespace Snake.Tests
             return battleContext;
         }
 
-        private static void RunUntil(System.Func<bool> done, System.Action eachFrame = null)
+        internal static void RunUntil(System.Func<bool> done, System.Action eachFrame = null)
         {
             for (int frame = 0; frame < MaxFrames && !done(); frame++)
             {

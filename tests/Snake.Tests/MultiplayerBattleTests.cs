@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.Linq;
+using GameServer;
+using snake.game.model;
+using snake.gameconfig;
+using snake.model;
+using snake.model.events;
+using snake.model.tutorial;
+using UnityEngine;
+using Xunit;
+
+namespace Snake.Tests
+{
+    // A multiplayer battle as the waiting dialog starts it (GameContainer.CreateBattleSession, then the game server's
+    // BattleStarted notification), its battle RPC over UDP against the loopback battle server stand-in.
+    [Collection("PlayerLoop")]
+    public class MultiplayerBattleTests
+    {
+        // The battle ticks on the server clock and its replies come over the loopback: frames wait on the wall clock.
+        private static void WallClockPause()
+        {
+            System.Threading.Thread.Sleep(1);
+        }
+
+        [Fact]
+        public void MultiplayerBattleStartsOverTheBattleRpc_SendsThePlayersTurn_AndTicks()
+        {
+            using (var server = new LoopbackGameServer())
+            {
+                var globalContext = BattleSessionTests.StartOfflineGame(TutorialStage.End);
+                globalContext.buildConfig.battleNetConfig.port = server.UdpPort;
+                var config = globalContext.gameConfigHandler.config;
+                var player = globalContext.GetLocalPlayer().player;
+                player.battle.selectedMapLevelTemplateId = config.mapLevels.Values.First(level => level.tutorialConfig == null && !config.MapById(level.mapId).isSinglePlayerMap).levelId;
+                player.battle.selectedWorldMapNodeId = config.worldNodes.Keys.First();
+                var container = globalContext.GetGameContainer();
+                globalContext.notificationRepository.AddReceiveListener(NotificationType.BattleStarted,
+                    notification => container.StartPreparedBattleSession(notification.battleStartNotificationTO.startTime));
+                var participants = new List<BattleParticipantTO> { player.AsParticipantInBattle(BattleModeType.Tower3v3) };
+                container.StartCoroutine(container.CreateBattleSession("battle-1", 7, globalContext.gameConfigHandler.GetVersion(), participants, null, false));
+
+                BattleContext battleContext = null;
+                BattleSessionTests.RunUntil(() => (battleContext = container.GetComponentInChildren<BattleContext>()) != null && battleContext.battleView != null);
+                var model = battleContext.battleModel;
+                Assert.Equal(BattleStage.Preparation, model.battleStage);
+                globalContext.notificationRepository.OnReceived(new NotificationTO { notificationType = NotificationType.BattleStarted,
+                    battleStartNotificationTO = new BattleStartNotificationTO { startTime = globalContext.serverTime.NowMs } });
+
+                // The battle server's StartBattle reply starts the ticking (on the arena's KillTower condition: both bases stand).
+                BattleSessionTests.RunUntil(() => model.battleStage == BattleStage.BattleStarted && model.GetCurrentTickNum() > 0, WallClockPause);
+                int replies = 0;
+                battleContext.battleRpcService.OnLagCalculated = lag => replies++;
+                // The player's turn goes out as ApplyBattleEvent, its reply comes back, and the turn is applied at its tick.
+                battleContext.battleHud.activeControls.onDirectionInput(Direction.East, false);
+                var turn = model.events.Values.SelectMany(events => events).OfType<ChangeDirectionEvent>().Single();
+                BattleSessionTests.RunUntil(() => replies > 0 && model.GetCurrentTickNum() > turn.tickNum, WallClockPause);
+                Assert.Equal(Direction.East, model.GetSnakeForPlayer(model.localMappedPlayerId).facing);
+                // Leaving destroys the session on the next frame, which closes its UDP link.
+                container.EndCurrentBattleSession(true);
+                PlayerLoop.RunFrame();
+            }
+        }
+    }
+}
