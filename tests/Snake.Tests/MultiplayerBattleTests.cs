@@ -12,7 +12,7 @@ using Xunit;
 namespace Snake.Tests
 {
     // A multiplayer battle as the waiting dialog starts it (GameContainer.CreateBattleSession, then the game server's
-    // BattleStarted notification), its battle RPC over UDP against the loopback battle server stand-in.
+    // BattleStarted notification), its battle RPC against the loopback battle server stand-in.
     [Collection("PlayerLoop")]
     public class MultiplayerBattleTests
     {
@@ -22,13 +22,18 @@ namespace Snake.Tests
             System.Threading.Thread.Sleep(1);
         }
 
-        [Fact]
-        public void MultiplayerBattleStartsOverTheBattleRpc_SendsThePlayersTurn_AndTicks()
+        // The battle link of the build's settings: UDP (BattleRpcServiceUdpManager) or TCP with the gateway envelope
+        // (BattleRpcServiceTcpManager).
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void MultiplayerBattleStartsOverTheBattleRpc_SendsThePlayersTurn_AndTicks(bool isTcp)
         {
             using (var server = new LoopbackGameServer())
             {
                 var globalContext = BattleSessionTests.StartOfflineGame(TutorialStage.End);
-                globalContext.buildConfig.battleNetConfig.port = server.UdpPort;
+                globalContext.buildConfig.battleNetConfig.isTcp = isTcp;
+                globalContext.buildConfig.battleNetConfig.port = isTcp ? server.TcpPort : server.UdpPort;
                 var config = globalContext.gameConfigHandler.config;
                 var player = globalContext.GetLocalPlayer().player;
                 player.battle.selectedMapLevelTemplateId = config.mapLevels.Values.First(level => level.tutorialConfig == null && !config.MapById(level.mapId).isSinglePlayerMap).levelId;
@@ -55,7 +60,7 @@ namespace Snake.Tests
                 var turn = model.events.Values.SelectMany(events => events).OfType<ChangeDirectionEvent>().Single();
                 BattleSessionTests.RunUntil(() => replies > 0 && model.GetCurrentTickNum() > turn.tickNum, WallClockPause);
                 Assert.Equal(Direction.East, model.GetSnakeForPlayer(model.localMappedPlayerId).facing);
-                // Leaving destroys the session on the next frame, which closes its UDP link.
+                // Leaving destroys the session on the next frame, which closes its link.
                 container.EndCurrentBattleSession(true);
                 PlayerLoop.RunFrame();
             }
