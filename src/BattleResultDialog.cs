@@ -57,13 +57,14 @@ public class BattleResultDialog : BattleUIDialog
 	}
 
 	/// <summary>
-	/// A single-player result goes with its recording and is rewarded in the reply; a multiplayer
+	/// The result is kept in the battle's recording. A single-player result goes with its recording and is rewarded in the reply; a multiplayer
 	/// one goes with its ticket and lag histogram, its rewards coming as a BattleRewards notification.
 	/// </summary>
 	private void SendResultForVerification(BattleResultTO finalResult, LagHistogram lagHistogram)
 	{
 		GlobalContext globalContext = battleContext.globalContext;
 		string mapLevelTemplateId = battleContext.battleModel.mapLevelTemplate.levelId;
+		battleContext.battleSession.GetBattleRecordingRepository().RecordBattleResult(finalResult);
 		if (battleContext.battleSession is BattleSinglePlayerManager)
 		{
 			BattleRecordingTO recording = battleContext.battleSession.GetBattleRecording();

@@ -184,6 +184,8 @@ namespace Snake.Tests
                 Assert.Equal(before[reward.currencyTemplateId] + reward.amount, amount(reward.currencyTemplateId));
                 Assert.Contains(reward.amount + " " + globalContext.localisationRepository.GetCurrencyName(reward.currencyTemplateId), rewardsText.text);
             }
+            // The recording a replay reads holds the result too.
+            Assert.NotNull(battleContext.battleSession.GetBattleRecording().battleResult);
         }
 
         [Fact]
