@@ -63,17 +63,7 @@ namespace UnityEngine
             PlayerLoop.ScheduleDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            if (IsNullOrDestroyed(obj)) return;
-            obj.DestroyNow();
-        }
-
         internal virtual void DestroyNow() { destroyed = true; }
-
-        public static void DontDestroyOnLoad(Object target) { }
 
         // ---- Instantiate ----
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }

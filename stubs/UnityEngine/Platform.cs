@@ -189,14 +189,12 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser : IUserProfile
     {
         void Authenticate(Action<bool> callback);
-        bool authenticated { get; }
     }
 
     // never signs in
     internal sealed class LocalUser : ILocalUser
     {
         public string id { get { return "0"; } }
-        public bool authenticated { get { return false; } }
         public void Authenticate(Action<bool> callback) { callback(false); }
     }
 }

@@ -185,7 +185,6 @@ namespace UnityEngine
     {
         public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     // a running coroutine: a stack of routines (a yielded IEnumerator runs nested and the outer one waits for it)
