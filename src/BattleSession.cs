@@ -12,13 +12,9 @@ public interface BattleSession
 
 	void LeaveBattle(bool clearBattleCache);
 
-	void HideBattleHub();
-
 	BattleRecordingRepository GetBattleRecordingRepository();
 
 	BattleRecordingTO GetBattleRecording();
-
-	BattleRpcService GetBattleRpcService();
 
 	void StartPreparedBattle(long startTime);
 }

@@ -1,14 +1,12 @@
 using snake.model;
 
 /// <summary>
-/// What an item template needs to create an item: the progress, the config and the action pool
+/// What an item template needs to create an item: the progress and the action pool
 /// for the item's scheduled actions.
 /// </summary>
 public interface CreateItemContext
 {
 	BattleOngoingTO GetProgress();
-
-	BattleConfigHandler GetBattleConfigHandler();
 
 	ActionPoolRepository GetActionPoolRepository();
 }
