@@ -34,12 +34,6 @@ namespace UnityEngine.UI
             set { m_FillRect = value; UpdateVisuals(); }
         }
 
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; Set(m_Value); }
-        }
-
         public float maxValue
         {
             get { return m_MaxValue; }
@@ -94,29 +88,12 @@ namespace UnityEngine.UI
         private List<string> m_Options = new List<string>();
 
         [SerializeField]
-        private int m_Value;
-
-        [SerializeField]
         private DropdownEvent m_OnValueChanged = new DropdownEvent();
 
         public DropdownEvent onValueChanged
         {
             get { return m_OnValueChanged; }
             set { m_OnValueChanged = value; }
-        }
-
-        // The chosen option's index; choosing another calls onValueChanged.
-        public int value
-        {
-            get { return m_Value; }
-            set
-            {
-                int newValue = Mathf.Clamp(value, 0, m_Options.Count - 1);
-                if (m_Value == newValue)
-                    return;
-                m_Value = newValue;
-                m_OnValueChanged.Invoke(m_Value);
-            }
         }
 
         public void AddOptions(List<string> options)
@@ -127,7 +104,6 @@ namespace UnityEngine.UI
         public void ClearOptions()
         {
             m_Options.Clear();
-            m_Value = 0;
         }
     }
 }

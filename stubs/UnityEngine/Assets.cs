@@ -29,8 +29,6 @@ namespace UnityEngine
 
         internal Texture2D() : this(0, 0) { }
 
-        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-
         public void SetPixels(Color[] colors)
         {
             if (colors.Length != pixels.Length) throw new ArgumentException("Array size must be at least width*height");

@@ -131,12 +131,6 @@ namespace UnityEngine
             routine.Stop();
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var co in coroutines.ToArray())
-                if (co.routine == routine) co.Stop();
-        }
-
         public void StopAllCoroutines()
         {
             foreach (var co in coroutines.ToArray()) co.Stop();

@@ -68,8 +68,6 @@ namespace UnityEngine
         // ---- Instantiate ----
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
-
         public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
         {
             return (T)Instantiate((Object)original, parent, instantiateInWorldSpace);
@@ -80,14 +78,7 @@ namespace UnityEngine
             return (T)Instantiate((Object)original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation, parent);
-        }
-
         public static Object Instantiate(Object original) { return Clone(original, null, false, null, null); }
-
-        public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
 
         public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
         {

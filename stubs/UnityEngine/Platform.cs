@@ -62,9 +62,6 @@ namespace UnityEngine
 
         // min inclusive, max exclusive (max returned when min >= max), as in Unity
         public static int Range(int min, int max) { return min >= max ? min : random.Next(min, max); }
-
-        // both ends inclusive, as in Unity
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 
     public static class PlayerPrefs
@@ -160,7 +157,6 @@ namespace UnityEngine
         }
 
         public string url { get; private set; }
-        public bool isDone { get { return true; } }
         public string error { get { return "not sent: no network in the engine stand-in"; } }
         public override bool keepWaiting { get { return false; } }
 
