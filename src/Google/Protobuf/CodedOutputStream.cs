@@ -223,13 +223,6 @@ namespace Google.Protobuf {
             WriteRawByte(b2);
         }
 
-        public void WriteRawTag(byte b1, byte b2, byte b3, byte b4) {
-            WriteRawByte(b1);
-            WriteRawByte(b2);
-            WriteRawByte(b3);
-            WriteRawByte(b4);
-        }
-
         public void WriteRawVarint32(uint value) {
             while (value > 0x7F) {
                 WriteRawByte((byte)((value & 0x7F) | 0x80));
