@@ -1,5 +1,5 @@
 // Stands in for Unity's UnityEngine.UI.Slider and Dropdown: a slider's value kept between its min and max (calling
-// onValueChanged when it changes), its fill rect stretched to the value; a dropdown's options and chosen index.
+// onValueChanged when it changes), its fill rect stretched to the value; a dropdown's options.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
