@@ -62,9 +62,6 @@ namespace UnityEngine
 
         // min inclusive, max exclusive (max returned when min >= max), as in Unity
         public static int Range(int min, int max) { return min >= max ? min : random.Next(min, max); }
-
-        // both ends inclusive, as in Unity
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 
     public static class PlayerPrefs
@@ -160,7 +157,6 @@ namespace UnityEngine
         }
 
         public string url { get; private set; }
-        public bool isDone { get { return true; } }
         public string error { get { return "not sent: no network in the engine stand-in"; } }
         public override bool keepWaiting { get { return false; } }
 
@@ -189,14 +185,12 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser : IUserProfile
     {
         void Authenticate(Action<bool> callback);
-        bool authenticated { get; }
     }
 
     // never signs in
     internal sealed class LocalUser : ILocalUser
     {
         public string id { get { return "0"; } }
-        public bool authenticated { get { return false; } }
         public void Authenticate(Action<bool> callback) { callback(false); }
     }
 }
