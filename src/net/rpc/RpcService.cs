@@ -360,6 +360,9 @@ namespace net.rpc
 			// The ticket is read at send time so a ticket renewed between resends is used.
 			rpcReq.authenticationTicket = ticketService.ticket;
 
+            // Set before the send: the reply may arrive on the network thread (which sets
+            // Responded) before SendAsync returns, so Sent means handed over, not delivered.
+            this.rpcRequestStatus = RpcRequestStatus.Sent;
             if (rpcServiceConfig.isGatewayRequest) {
                 netClient.SendAsync(
                     CreateGatewayRequest(currentRequest.ServiceName(), rpcReq)
@@ -368,9 +371,6 @@ namespace net.rpc
                 netClient.SendAsync(MessageWriter.ToBytes(rpcReq));
             }
             
-
-            // The send is asynchronous, so Sent means handed to the network client, not delivered.
-            this.rpcRequestStatus = RpcRequestStatus.Sent;
 
 		}
 

@@ -62,7 +62,12 @@ namespace org.garvavia.network
 
 		public void Close ()
 		{
+			// A second Close (the client closes a replaced connection again) reports nothing: a late
+			// OnDisconnected would start a reconnect after the service itself was closed.
 			lock (connectionLock) {
+				if (state == NetworkState.Closed) {
+					return;
+				}
 				state = NetworkState.Closed;
 			}
 
