@@ -45,6 +45,11 @@ namespace GameServer
         /// </summary>
         public void DropConnections()
         {
+            // A connection the client already sees may still wait in the listener's queue.
+            while (!stopped && tcpListener.Pending())
+            {
+                Thread.Sleep(1);
+            }
             lock (stateLock)
             {
                 foreach (TcpClient client in clients)
