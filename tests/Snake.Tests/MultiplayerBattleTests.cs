@@ -16,10 +16,11 @@ namespace Snake.Tests
     [Collection("PlayerLoop")]
     public class MultiplayerBattleTests
     {
-        // The battle ticks on the server clock and its replies come over the loopback: frames wait on the wall clock.
+        // The battle ticks on the server clock and its replies come over the loopback: frames wait on the wall clock, a
+        // frame's step each, so the RPC's reply timeout (on Time.time) does not run out before a reply late under load.
         private static void WallClockPause()
         {
-            System.Threading.Thread.Sleep(1);
+            System.Threading.Thread.Sleep((int)(PlayerLoop.FrameStep * 1000));
         }
 
         // The battle link of the build's settings: UDP (BattleRpcServiceUdpManager) or TCP with the gateway envelope
@@ -51,8 +52,10 @@ namespace Snake.Tests
                 globalContext.notificationRepository.OnReceived(new NotificationTO { notificationType = NotificationType.BattleStarted,
                     battleStartNotificationTO = new BattleStartNotificationTO { startTime = globalContext.serverTime.NowMs } });
 
-                // The battle server's StartBattle reply starts the ticking (on the arena's KillTower condition: both bases stand).
-                BattleSessionTests.RunUntil(() => model.battleStage == BattleStage.BattleStarted && model.GetCurrentTickNum() > 0, WallClockPause);
+                // The battle server's StartBattle reply starts the ticking (on the arena's KillTower condition: both bases stand);
+                // the world takes the HUD's input a frame after the HUD comes, which a late reply's catching up can outrun.
+                BattleSessionTests.RunUntil(() => model.battleStage == BattleStage.BattleStarted && model.GetCurrentTickNum() > 0
+                    && battleContext.battleHud.activeControls.onDirectionInput != null, WallClockPause);
                 int replies = 0;
                 battleContext.battleRpcService.OnLagCalculated = lag => replies++;
                 // The player's turn goes out as ApplyBattleEvent, its reply comes back, and the turn is applied at its tick.
