@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Snake.Tests
+{
+    // A player at the game. The start as Host runs it (GameScene.Load and the frame loop, PlayerPrefs "username", the
+    // debug switch SkipTutorial, a persistent folder of its own), then only what a player does: a click on a button on
+    // screen, text typed into a field. What the game logs as an error or exception is kept in errors.
+    public sealed class Player : IDisposable
+    {
+        public GameScene scene { get; private set; }
+        public readonly List<string> errors = new List<string>();
+        private readonly string persistentDataPath;
+        private readonly string oldPersistentDataPath;
+
+        private Player(string persistentDataPath)
+        {
+            oldPersistentDataPath = Application.persistentDataPath;
+            this.persistentDataPath = persistentDataPath;
+            Application.logMessageReceived += OnLog;
+        }
+
+        private void OnLog(string condition, string stackTrace, LogType type)
+        {
+            if (type == LogType.Error || type == LogType.Exception) errors.Add(condition + " " + stackTrace);
+        }
+
+        // A new player (nothing saved yet): the game started with the user name.
+        public static Player Start(string user = "mock", bool skipTutorial = true)
+        {
+            var player = new Player(Path.Combine(Path.GetTempPath(), "snake-player-" + Guid.NewGuid().ToString("N")));
+            player.Load(user, skipTutorial);
+            return player;
+        }
+
+        // The game quit and started again: what it saved is kept.
+        public void Restart()
+        {
+            Load(null, null);
+        }
+
+        private void Load(string user, bool? skipTutorial)
+        {
+            Application.persistentDataPath = persistentDataPath;
+            PlayerLoop.Reset();
+            if (user != null) PlayerPrefs.SetString("username", user);
+            if (skipTutorial.HasValue) new FlagsService().SetFlag(FlagsService.Flag.SkipTutorial, skipTutorial.Value);
+            scene = GameScene.Load();
+        }
+
+        public void Frames(int frames)
+        {
+            PlayerLoop.RunFrames(frames);
+        }
+
+        // Runs frames until done (at most maxFrames); fails the test if it is not reached.
+        public void Until(Func<bool> done, string what, int maxFrames = 3000)
+        {
+            for (int frame = 0; frame < maxFrames && !done(); frame++) PlayerLoop.RunFrame();
+            Assert.True(done(), what + " not reached in " + maxFrames + " frames; errors: " + string.Join(" | ", errors.Distinct()));
+        }
+
+        // The shown component of this type on screen, or null.
+        public T Shown<T>() where T : Component
+        {
+            return scene.game.GetComponentsInChildren<T>(true).FirstOrDefault(c => c.gameObject.activeInHierarchy);
+        }
+
+        // Runs frames until a T is on screen.
+        public T UntilShown<T>(int maxFrames = 3000) where T : Component
+        {
+            Until(() => Shown<T>() != null, typeof(T).Name, maxFrames);
+            return Shown<T>();
+        }
+
+        // The object of this name on screen (under within, else anywhere), or null.
+        public GameObject Find(string name, Component within = null)
+        {
+            var root = within != null ? within.transform : scene.game.transform;
+            return root.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject)
+                .FirstOrDefault(go => go.name == name && go.activeInHierarchy);
+        }
+
+        // A tap on the object of this name on screen: its click handlers (a button that is not interactable takes none).
+        public void Click(string name, Component within = null)
+        {
+            var target = Find(name, within);
+            Assert.True(target != null, name + " is not on screen; errors: " + string.Join(" | ", errors.Distinct()));
+            Assert.True(ExecuteEvents.Execute<IPointerClickHandler>(target, new PointerEventData(EventSystem.current),
+                (handler, data) => handler.OnPointerClick((PointerEventData)data)), name + " takes no click");
+        }
+
+        // Text typed into the field of this name, a character at a time as the keyboard gives it.
+        public void Type(string name, string text, Component within = null)
+        {
+            var target = Find(name, within);
+            Assert.True(target != null, name + " is not on screen");
+            var field = target.GetComponent<TMP_InputField>();
+            Assert.True(field != null && field.interactable, name + " takes no text");
+            foreach (var c in text)
+            {
+                var typed = field.onValidateInput != null ? field.onValidateInput(field.text, field.text.Length, c) : c;
+                if (typed != '\0') field.text += typed;
+            }
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            PlayerLoop.Reset();
+            Application.persistentDataPath = oldPersistentDataPath;
+            PlayerLoop.Reset();
+        }
+    }
+}
