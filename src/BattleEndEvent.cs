@@ -99,9 +99,6 @@ public class BattleEndEvent : ActionEvent
     // after the events already received.
     var reviveSnakeEvent = battleRepositoryFactory.battleEventFactory.ReviveSnake(battleModel.localMappedPlayerId, battleModel.GetCurrentTickNum(), battleConfig.battleConfig.battleTicksPerBatch, battleModel.NextEventSeqId());
     battleModel.AddLocalBattleEvent(reviveSnakeEvent);
-    // On single-player maps the event is also fed straight to the receive callback.
-    if (battleModel.tickConstants.mapTemplate.isSinglePlayerMap && battleModel.OnReceivedBattleEvent != null)
-      battleModel.OnReceivedBattleEvent(battleModel.GetCurrentTickNum(), reviveSnakeEvent);
   }
 
   private void EndBattle()

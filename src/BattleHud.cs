@@ -579,8 +579,7 @@ public class BattleHud : BattleUIDialog {
     }
 
     /// <summary>
-    /// The rotate event is batched for sending when a batcher exists and always added locally; on
-    /// single-player maps it is also fed straight to the model's receive handler.
+    /// The rotate event is batched for sending when a batcher exists and always added locally.
     /// </summary>
     public void RotateSnake() {
         RootConfig rootConfig = battleRepositoryFactory.battleConfigHandler.config.root;
@@ -591,11 +590,6 @@ public class BattleHud : BattleUIDialog {
             battleContext.battleEventBatcher.BatchEvent(battleEvent);
         }
         battleModel.AddLocalBattleEvent(battleEvent);
-
-        if (battleModel.tickConstants.mapTemplate.isSinglePlayerMap
-            && battleModel.OnReceivedBattleEvent != null) {
-            battleModel.OnReceivedBattleEvent(battleModel.GetCurrentTickNum(), battleEvent);
-        }
     }
 
     private void StopSnake() {

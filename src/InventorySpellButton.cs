@@ -518,10 +518,6 @@ public class InventorySpellButton : MonoBehaviour
             if (battleEventBatcher != null)
                 battleEventBatcher.BatchEvent(spellEvent);
             battleModel.AddLocalBattleEvent(spellEvent);
-
-            // On single-player maps the event is also passed straight to OnReceivedBattleEvent.
-            if (battleModel.tickConstants.mapTemplate.isSinglePlayerMap && battleModel.OnReceivedBattleEvent != null)
-                battleModel.OnReceivedBattleEvent(battleModel.GetCurrentTickNum(), spellEvent);
         }
     }
     public void SetSpellReadyToCast()

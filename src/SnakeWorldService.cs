@@ -54,8 +54,8 @@ public class SnakeWorldService
     }
 
     /// <summary>
-    /// Each command is batched for sending when a batcher exists, always stored locally, and on
-    /// single-player maps also fed straight back through OnReceivedBattleEvent.
+    /// Each command is batched for sending when a batcher exists and always stored locally (which
+    /// records it).
     /// </summary>
     public void ChangeSnakeDirection(BattleModel battleModel, BattleView battleView, Direction direction, BattleConfigHandler battleConfigHandler, BattleEventBatcher battleEventBatcher)
     {
@@ -68,10 +68,6 @@ public class SnakeWorldService
             battleEventBatcher.BatchEvent(battleEvent);
         }
         battleModel.AddLocalBattleEvent(battleEvent);
-        if (battleModel.tickConstants.mapTemplate.isSinglePlayerMap && battleModel.OnReceivedBattleEvent !=  null)
-        {
-            battleModel.OnReceivedBattleEvent(battleModel.GetCurrentTickNum(), battleEvent);
-        }
 
         // The preview marker is drawn after the event is queued, from the snake's current head
         // state.
@@ -88,10 +84,6 @@ public class SnakeWorldService
             battleEventBatcher.BatchEvent(battleEvent);
         }
         battleModel.AddLocalBattleEvent(battleEvent);
-        if (battleModel.tickConstants.mapTemplate.isSinglePlayerMap && battleModel.OnReceivedBattleEvent != null)
-        {
-            battleModel.OnReceivedBattleEvent(battleModel.GetCurrentTickNum(), battleEvent);
-        }
     }
 
     public void ChangeSnakeSpeed(BattleModel battleModel, int heroId, int speed, BattleConfigHandler battleConfigHandler, BattleEventBatcher battleEventBatcher)
@@ -104,10 +96,6 @@ public class SnakeWorldService
             battleEventBatcher.BatchEvent(battleEvent);
         }
         battleModel.AddLocalBattleEvent(battleEvent);
-        if (battleModel.tickConstants.mapTemplate.isSinglePlayerMap && battleModel.OnReceivedBattleEvent != null)
-        {
-            battleModel.OnReceivedBattleEvent(battleModel.GetCurrentTickNum(), battleEvent);
-        }
     }
 
     /// <summary>
@@ -121,9 +109,5 @@ public class SnakeWorldService
             battleEventBatcher.BatchEvent(battleEvent);
         }
         battleModel.AddLocalBattleEvent(battleEvent);
-        if (battleModel.tickConstants.mapTemplate.isSinglePlayerMap && battleModel.OnReceivedBattleEvent != null)
-        {
-            battleModel.OnReceivedBattleEvent(battleModel.GetCurrentTickNum(), battleEvent);
-        }
     }
 }
