@@ -35,9 +35,7 @@ public class CoopBossModePlayerUIArea : PlayerUIArea
 
   public override void InitDependencies(BattleContext battleContext)
   {
-    // Does not call base, so localisation stays unset here; messages read the repository straight
-    // from globalContext.
-    this.battleContext = battleContext;
+    base.InitDependencies(battleContext);
 
     List<BattlePlayerInitTO> players = battleContext.battleModel.battle.initSettings.players;
     for (int i = 0; i < players.Count; ++i)
