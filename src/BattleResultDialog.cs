@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using snake.game.model;
 using snake.game.proto;
 using snake.model;
+using snake.model.tutorial;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -108,17 +109,37 @@ public class BattleResultDialog : BattleUIDialog
 		rewardsText.text = rewards;
 	}
 
+	/// <summary>
+	/// After the battle tutorial its stage is kept as done and the tutorial goes on over the main dialog, as a login
+	/// takes it on; after a PvE battle the main dialog shows the Adventure map.
+	/// </summary>
 	private void OnContinueClicked()
 	{
 		continueButton.interactable = false;
 		GlobalContext globalContext = battleContext.globalContext;
+		UserProfile localPlayer = globalContext.GetLocalPlayer();
+		BattleModel battleModel = battleContext.battleModel;
+		bool endsBattleTutorial = !isReplayMode && battleModel.mapLevelTemplate.tutorialConfig != null;
 		globalContext.GetGameContainer().EndCurrentBattleSession(true);
 		if (!isReplayMode)
 		{
-			globalContext.GetLocalPlayer().player.battle.lastBattleTicket = null;
-			globalContext.GetLocalPlayer().player.battle.lastBattleId = null;
+			localPlayer.player.battle.lastBattleTicket = null;
+			localPlayer.player.battle.lastBattleId = null;
 		}
-		globalContext.GetRootUI().ShowMainDialog(true);
+		if (endsBattleTutorial)
+		{
+			localPlayer.player.battleProgress.lastCompletedTutorialStage = TutorialStage.EndBattleTutorial;
+			globalContext.GetGameRpcService().ExecuteCmd(new CompleteTutotrialStageCommand(TutorialStage.EndBattleTutorial));
+		}
+		MainDialog mainDialog = globalContext.GetRootUI().ShowMainDialog(true);
+		if (endsBattleTutorial)
+		{
+			globalContext.GetRootUI().ShowDialogByDefault<UITutorialDialog>("UI/Tutorial/UITutorial").StartUITutorial(TutorialStage.EndBattleTutorial);
+		}
+		else if (battleModel.tickConstants.mapTemplate.IsPvEMap())
+		{
+			mainDialog.ScrollToPanel(MainDialog.PanelType.Map, true);
+		}
 		Close();
 	}
 

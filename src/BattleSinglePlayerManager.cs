@@ -333,6 +333,9 @@ public class BattleSinglePlayerManager : MonoBehaviour, BattleSession
         if (battleHud != null && !battleHud.Equals(null))
 		    battleHud.Close();
 
+        if (battleContext.tutorialBattleHud != null && !battleContext.tutorialBattleHud.Equals(null))
+		    battleContext.tutorialBattleHud.Close();
+
         if (gameRpcService != null && !gameRpcService.Equals(null))
 		    gameRpcService.SwitchOffSilentMode();
 
