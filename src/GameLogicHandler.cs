@@ -363,14 +363,18 @@ public class GameLogicHandler
 
 	/// <summary>
 	/// Buys a revive with the battle's premium cost; onRevived is called once the server has sold
-	/// it. Nothing is asked without the premium.
+	/// it. Without the premium nothing is asked and onRefused is called.
 	/// </summary>
-	public void BuyRevive(UserProfile localPlayer, Action onRevived)
+	public void BuyRevive(UserProfile localPlayer, Action onRevived, Action onRefused = null)
 	{
 		PlayerBasicTO coreInfo = localPlayer.player.coreInfo;
 		int premiumCost = config.root.battleConfig.revivePremiumCost;
 		if (playerBasicService.GetTotalAvailableCurrencyAmount(coreInfo, CurrencyType.Premium) < premiumCost)
 		{
+			if (onRefused != null)
+			{
+				onRefused();
+			}
 			return;
 		}
 

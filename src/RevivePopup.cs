@@ -101,8 +101,16 @@ public class RevivePopup : BattleUIDialog
                     {
                         Close();
                         // The revive callback goes to the purchase call rather than being run
-                        // here, so the revive follows the purchase result.
-                        gameLogicHandler.BuyRevive(localPlayer, OnRevivePressed);
+                        // here, so the revive follows the purchase result. Without the premium the
+                        // player is told so and the battle goes on as on cancel.
+                        gameLogicHandler.BuyRevive(localPlayer, OnRevivePressed, () =>
+                        {
+                            rootUI.messageDisplayer.ShowMessage(localisationRepository.GetTranslation(UILabelConstants.NotEnoughCurrency_PurchaseConfirmationPopup));
+                            if (OnCancelPressed != null)
+                            {
+                                OnCancelPressed.Invoke();
+                            }
+                        });
                         globalContext.analyticsHelper.LogBattleRevive(false, globalContext.gameConfigHandler.config.root.battleConfig.revivePremiumCost);
                     }, null, premiumCost);
                 });
