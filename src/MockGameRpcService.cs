@@ -151,8 +151,10 @@ public class MockGameRpcService : GameRpcService {
         response.rewardedCurrencies = new List<Currency>();
         // Give coins to host player only
 
+        bool won = false;
         foreach (var team in request.initBattleTO.initSettings.players) {
             if (!team.isBot && response.result.winnerIds != null && response.result.winnerIds.Count > 0 && response.result.winnerIds[0] == team.mappedPlayerId) {
+                won = true;
                 foreach(var hero in team.initDeckHeros) {
                     Currency currency = new Currency();
                     currency.amount = UnityEngine.Random.Range(1,3);
@@ -165,6 +167,10 @@ public class MockGameRpcService : GameRpcService {
         MapLevelTemplate mapLevel = gameConfigHandler.config.mapLevels[request.mapLevelTemplateId];
         foreach(var winRwd in mapLevel.oneTimeOnlyRewardsForPvEWin) {
             response.rewardedCurrencies.Add(winRwd);
+        }
+        // A won level is completed: its id is kept among the player's map tokens.
+        if (won && !localPlayer.player.battleProgress.mapTokens.Contains(mapLevel.levelId)) {
+            localPlayer.player.battleProgress.mapTokens.Add(mapLevel.levelId);
         }
 
         var rpcResponse = new sharedlibs.rpc.RpcResponse();
