@@ -149,17 +149,29 @@ namespace UnityEngine
                 // of the engine's own components, the serialized references are the m_ fields (a slider's m_FillRect)
                 if (f.DeclaringType.Namespace != null && (f.DeclaringType.Namespace.StartsWith("UnityEngine") || f.DeclaringType.Namespace.StartsWith("TMPro"))
                     && !(f.Name.StartsWith("m_") && f.Name != "m_RectTransform" && typeof(Component).IsAssignableFrom(f.FieldType))) continue;
-                // a serialized array or list is never null in Unity: a blank one is empty
-                if (f.FieldType.IsArray && f.GetValue(c) == null) { f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0)); continue; }
-                if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null) { f.SetValue(c, Activator.CreateInstance(f.FieldType)); continue; }
-                // so is a serialized field of a serializable class (a UnityEvent)
-                if (f.FieldType.IsClass && !f.FieldType.IsAbstract && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && !(f.FieldType.Namespace ?? "").StartsWith("System") && f.GetValue(c) == null) { f.SetValue(c, CreateInstance(f.FieldType)); continue; }
-                var fieldType = f.FieldType.IsAbstract ? Resources.RootScript(c.GetType().Name + "." + f.Name) ?? EngineStandIn(f.FieldType) : f.FieldType;
+                if (FillBlank(c, f)) continue;
+                var prefab = c.GetType().Name + "." + f.Name;
+                var fieldType = f.FieldType.IsAbstract ? Resources.RootScript(prefab) ?? EngineStandIn(f.FieldType) : f.FieldType;
                 if (fieldType == null || !typeof(Object).IsAssignableFrom(fieldType)) continue;
                 if ((Object)f.GetValue(c) != null) continue;
                 var ph = Placeholder(fieldType, f.Name, c.transform, depth + 1);
-                if (ph != null) f.SetValue(c, ph);
+                if (ph == null) continue;
+                f.SetValue(c, ph);
+                // a prefab's placeholder holds what its view (Resources/<Script>.<field>.prefab) names
+                var phObject = ph as GameObject ?? (ph is Component ? ((Component)ph).gameObject : null);
+                if (phObject != null && phObject.isAsset) PrefabView.Apply(phObject, prefab);
             }
+        }
+
+        // a serialized array or list is never null in Unity: a blank one is empty; so is a serialized field of a
+        // serializable class (a UnityEvent): blank
+        internal static bool FillBlank(object target, FieldInfo f)
+        {
+            if (f.GetValue(target) != null) return f.FieldType.IsArray || (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>));
+            if (f.FieldType.IsArray) { f.SetValue(target, Array.CreateInstance(f.FieldType.GetElementType(), 0)); return true; }
+            if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(target, Activator.CreateInstance(f.FieldType)); return true; }
+            if (f.FieldType.IsClass && !f.FieldType.IsAbstract && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && !(f.FieldType.Namespace ?? "").StartsWith("System")) { f.SetValue(target, CreateInstance(f.FieldType)); return true; }
+            return false;
         }
 
         // a blank placeholder of the given type: a GameObject, a component on a new blank child object, or a blank asset

@@ -3,7 +3,8 @@
 // "Resources" folder found from the current directory or the program's folder upward); a file's name without its
 // extension is its path. Anything else (prefabs, art: engine assets that are not here) comes back as a blank
 // placeholder: a GameObject asset (see GameObject; its root holds the script Resources/prefabScripts.txt names for its
-// path, if any) or a blank asset of the asked type. The same path gives the same object until PlayerLoop.Reset.
+// path, if any, and what its view Resources/<path>.prefab names: see PrefabView) or a blank asset of the asked type. A
+// .prefab file is a view, never a text asset. The same path gives the same object until PlayerLoop.Reset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,8 +43,17 @@ namespace UnityEngine
             if (!Directory.Exists(dir)) return null;
             var stem = Path.GetFileName(full);
             foreach (var f in Directory.GetFiles(dir))
-                if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")) return f;
+                if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta") && !f.EndsWith(".prefab")) return f;
             return null;
+        }
+
+        // the view of a prefab (by its path, or <Script>.<field>): Resources/<prefab>.prefab, or null
+        internal static string FindView(string prefab)
+        {
+            var root = Root;
+            if (root == null) return null;
+            var file = Path.Combine(root, prefab.Replace('/', Path.DirectorySeparatorChar) + ".prefab");
+            return File.Exists(file) ? file : null;
         }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
@@ -78,6 +88,7 @@ namespace UnityEngine
                 var script = RootScript(path);
                 if (script != null) prefab.AddComponent(script);
                 loaded[path] = prefab;
+                PrefabView.Apply(prefab, path);
                 return typeof(Component).IsAssignableFrom(type) ? (Object)prefab.GetComponent(type) : prefab;
             }
             if (type.IsAbstract) return null;
@@ -112,7 +123,7 @@ namespace UnityEngine
             if (!Directory.Exists(dir)) return list.ToArray();
             foreach (var f in Directory.GetFiles(dir))
             {
-                if (f.EndsWith(".meta")) continue;
+                if (f.EndsWith(".meta") || f.EndsWith(".prefab")) continue;
                 var rel = (path.Length > 0 ? path.TrimEnd('/') + "/" : "") + Path.GetFileNameWithoutExtension(f);
                 list.Add((T)Load(rel, typeof(T)));
             }
