@@ -32,7 +32,9 @@ public class LocalSimulatorReActor : ReActor
         // A rollback replays from an earlier tick: the events pending at that tick come back, and
         // the replay makes the later ones again.
         if (context.progress.tickNum <= tickNum)
+        {
             battleEvents = pendingAtTick.ContainsKey(context.progress.tickNum) ? new List<BattleEvent>(pendingAtTick[context.progress.tickNum]) : new List<BattleEvent>();
+        }
         tickNum = context.progress.tickNum;
         for (var index = 0; index < battleEvents.Count; index++)
         {
@@ -44,9 +46,18 @@ public class LocalSimulatorReActor : ReActor
             }
         }
         if (battleEvents.Count > 0)
+        {
             pendingAtTick[tickNum] = new List<BattleEvent>(battleEvents);
+        }
         else
+        {
             pendingAtTick.Remove(tickNum);
+        }
+        // A rollback goes back no further than the oldest snapshot BattleModel keeps (at most
+        // snapshotCacheCapacity of them, one every snapshotBatchSize ticks; 150 and 30 when unset).
+        MapTemplate map = context.tickConstants.mapTemplate;
+        int window = (map.snapshotCacheCapacity > 0 ? map.snapshotCacheCapacity : 150) * (map.snapshotBatchSize > 0 ? map.snapshotBatchSize : 30);
+        pendingAtTick.Remove(tickNum - window - 1);
     }
 
     /// <summary>

@@ -196,7 +196,10 @@ public class Purchaser : IStoreListener
 
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
     {
-        if (activePurchaser != this) return activePurchaser.ProcessPurchase(args);
+        if (activePurchaser != this)
+        {
+            return activePurchaser.ProcessPurchase(args);
+        }
         // Plain products are checked before bundles, so an id present in both maps is handled as a
         // plain product.
         if (products.ContainsKey(args.purchasedProduct.definition.id))
@@ -347,7 +350,11 @@ public class Purchaser : IStoreListener
 
     public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
-        if (activePurchaser != this) { activePurchaser.OnPurchaseFailed(product, failureReason); return; }
+        if (activePurchaser != this)
+        {
+            activePurchaser.OnPurchaseFailed(product, failureReason);
+            return;
+        }
         string formatPattern = globalContext.localisationRepository.GetTranslation("BuyProduct_FailedMessageFormat");
         // Format arguments are {0} the store-specific id and {1} the failure reason.
         string rawMessage = string.Format(formatPattern, product.definition.storeSpecificId, failureReason);

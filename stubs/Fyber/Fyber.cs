@@ -18,26 +18,18 @@ namespace FyberPlugin
 
     public class Fyber
     {
-        private string appId;
-        private string userId;
-        private string securityToken;
-
         public static Fyber With(string appId)
         {
-            var settings = new Fyber();
-            settings.appId = appId;
-            return settings;
+            return new Fyber();
         }
 
         public Fyber WithUserId(string userId)
         {
-            this.userId = userId;
             return this;
         }
 
         public Fyber WithSecurityToken(string securityToken)
         {
-            this.securityToken = securityToken;
             return this;
         }
 
@@ -62,50 +54,20 @@ namespace FyberPlugin
                 AdNotAvailable(format);
             }
         }
-
-        internal static void OnAdStarted(Ad ad)
-        {
-            if (AdStarted != null)
-            {
-                AdStarted(ad);
-            }
-        }
-
-        internal static void OnAdFinished(AdResult result)
-        {
-            if (AdFinished != null)
-            {
-                AdFinished(result);
-            }
-        }
     }
 
+    // No ad is ever available, so no Ad is made and none is started.
     public class Ad
     {
-        internal Ad(AdFormat format)
-        {
-            AdFormat = format;
-        }
-
         public AdFormat AdFormat { get; private set; }
 
-        // Nothing can be played here: the ad starts and closes at once with an error.
         public void Start()
         {
-            FyberCallback.OnAdStarted(this);
-            FyberCallback.OnAdFinished(new AdResult(AdFormat, AdStatus.Error, "ERROR"));
         }
     }
 
     public class AdResult
     {
-        internal AdResult(AdFormat format, AdStatus status, string message)
-        {
-            AdFormat = format;
-            Status = status;
-            Message = message;
-        }
-
         public AdFormat AdFormat { get; private set; }
         public AdStatus Status { get; private set; }
         public string Message { get; private set; }

@@ -13,6 +13,12 @@ namespace UnityEngine.Purchasing
         private static readonly Dictionary<string, KeyValuePair<string, string>> approvedPurchases =
             new Dictionary<string, KeyValuePair<string, string>>();
 
+        // An approval is the test's own: the next test's world starts without it.
+        static UnityPurchasing()
+        {
+            PlayerLoop.OnResetWorld += approvedPurchases.Clear;
+        }
+
         /// <summary>
         /// Test hook: the store initialises from now on, and the next purchase of productId
         /// succeeds, handing over the given transaction id and receipt.
@@ -47,7 +53,6 @@ namespace UnityEngine.Purchasing
     {
         private readonly IStoreListener listener;
         private readonly ProductCollection productCollection;
-        private readonly List<Product> pending = new List<Product>();
 
         public StoreController(IStoreListener listener, List<ProductDefinition> definitions)
         {
@@ -75,15 +80,12 @@ namespace UnityEngine.Purchasing
             }
             product.transactionID = purchase.Key;
             product.receipt = purchase.Value;
-            if (listener.ProcessPurchase(new PurchaseEventArgs(product)) == PurchaseProcessingResult.Pending)
-            {
-                pending.Add(product);
-            }
+            listener.ProcessPurchase(new PurchaseEventArgs(product));
         }
 
+        // No store keeps a pending purchase to deliver again: there is nothing to confirm.
         public void ConfirmPendingPurchase(Product product)
         {
-            pending.Remove(product);
         }
     }
 

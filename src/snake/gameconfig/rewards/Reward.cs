@@ -9,8 +9,7 @@ namespace snake.gameconfig.rewards{
   public class _UnknownReward : global::snake.gameconfig.rewards.Reward, global::Google.Protobuf.IMessage<_UnknownReward>
   {
       /// <summary>
-      /// Zero means no type number was recorded; WriteSubMessageTo and CalculateSubMessageSize both
-      /// skip the field in that case.
+      /// Zero means no type number was recorded.
       /// </summary>
       public int _inheritanceType = 0;
       public byte[] _inheritanceBytes = null;
@@ -413,8 +412,8 @@ this.amount = other.amount;
   public virtual int CalculateTotalPolySize() {
       int size = 0;
       var polyType = GetInheritanceType();
-      // The 999999 and 999998 tags match the ones _UnknownReward writes, so an unknown subtype
-      // reserializes with the same framing it was read with.
+      // An unknown subtype's kept bytes go back under the 999999 and 999998 tags it was read
+      // with, so it reserializes with the same framing.
       size += global::Google.Protobuf.CodedOutputStream.ComputeTagSize(999999) + global::Google.Protobuf.CodedOutputStream.ComputeInt32Size(polyType);
       size += global::Google.Protobuf.CodedOutputStream.ComputeTagSize(999998);
       var subSize = CalculateSubMessageSize();

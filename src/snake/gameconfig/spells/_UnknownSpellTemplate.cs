@@ -1,8 +1,8 @@
 namespace snake.gameconfig.spells {
 
   /// <summary>
-  /// Besides the shared spell fields, keeps _inheritanceType and _inheritanceBytes under field
-  /// numbers 999999 and 999998 so they are read and written back.
+  /// Besides the shared spell fields, keeps the type number and the subclass's bytes it was read
+  /// with, so they are written back unchanged.
   /// </summary>
   public class _UnknownSpellTemplate : SpellTemplate, Google.Protobuf.IMessage<_UnknownSpellTemplate>, Google.Protobuf.IMessage, System.IEquatable<_UnknownSpellTemplate>, Google.Protobuf.IDeepCloneable<_UnknownSpellTemplate> {
     public int _inheritanceType;
@@ -136,8 +136,7 @@ namespace snake.gameconfig.spells {
     }
 
     /// <summary>
-    /// Writes only the two fields declared on this type. A zero _inheritanceType is left out, as is
-    /// a null _inheritanceBytes, but an empty array is still written as a tag with length 0.
+    /// Writes the kept subclass bytes as they were read; the envelope writes the type number.
     /// </summary>
     public override void WriteSubMessageTo(Google.Protobuf.CodedOutputStream output) {
       if (_inheritanceBytes != null) {
@@ -147,8 +146,7 @@ namespace snake.gameconfig.spells {
 
     /// <summary>
     /// Must test the same conditions as WriteSubMessageTo, or the reported size no longer matches
-    /// the bytes written. Field numbers this large take a 4-byte tag, so _inheritanceType 5 costs 4
-    /// + 1 = 5 bytes, a negative value 4 + 10 = 14, and a 3-byte array 4 + 1 + 3 = 8.
+    /// the bytes written: the kept bytes' length.
     /// </summary>
     public override int CalculateSubMessageSize() {
       int size = 0;
@@ -277,8 +275,6 @@ namespace snake.gameconfig.spells {
             manualAimExtraRange = input.ReadInt32();
             break;
           }
-          // These field numbers must match the tags used in WriteSubMessageTo and
-          // CalculateSubMessageSize.
           case 999999: {
             _inheritanceType = input.ReadInt32();
             break;

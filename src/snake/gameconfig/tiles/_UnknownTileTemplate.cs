@@ -5,8 +5,8 @@ using pb = global::Google.Protobuf;
 namespace snake.gameconfig.tiles {
 
   /// <summary>
-  /// Holds the shared tile fields plus an inheritance type number and raw bytes. These two sit
-  /// under field numbers 999999 and 999998, far above the tile fields 1 to 8.
+  /// Holds the shared tile fields plus the inheritance type number and raw bytes it was read
+  /// with.
   /// </summary>
   public class _UnknownTileTemplate : global::snake.gameconfig.tiles.TileTemplate, pb::IMessage<_UnknownTileTemplate> {
 
@@ -75,8 +75,7 @@ namespace snake.gameconfig.tiles {
     }
 
     /// <summary>
-    /// Only the two inheritance fields are written here. A zero type is left out, but a non-null
-    /// array is written even when empty.
+    /// Only the kept bytes are written here, as they were read.
     /// </summary>
     public override void WriteSubMessageTo(pb::CodedOutputStream output) {
       if (_inheritanceBytes != null) {
@@ -85,8 +84,7 @@ namespace snake.gameconfig.tiles {
     }
 
     /// <summary>
-    /// Field numbers this large need a four-byte tag. A type of 3 adds 4 + 1 = 5 bytes, and an
-    /// empty array adds 4 + 1 = 5 for its zero length.
+    /// The kept bytes' length, as WriteSubMessageTo writes them.
     /// </summary>
     public override int CalculateSubMessageSize() {
       int size = 0;

@@ -8,8 +8,7 @@ using protobuf;
 namespace snake.model.action {
 	/// <summary>
 	/// Placeholder for a scheduled action whose subtype this build does not know. It keeps the type
-	/// number and raw bytes in the same envelope fields (999999/999998) so they can be sent on
-	/// unchanged.
+	/// number and the subtype's raw bytes so they can be sent on unchanged.
 	/// </summary>
 	public class _UnknownScheduledActionTO : ScheduledActionTO, IMessage<_UnknownScheduledActionTO>, IMessage, IEquatable<_UnknownScheduledActionTO>, IDeepCloneable<_UnknownScheduledActionTO>{
 		public int _inheritanceType;

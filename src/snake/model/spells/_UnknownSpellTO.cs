@@ -120,9 +120,7 @@ namespace snake.model.spells
         }
 
         /// <summary>
-        /// Writes only the fields of this subtype; the common spell fields are presumably written
-        /// elsewhere. Field numbers 999999 and 999998 are read back by ReadFrom and must stay out
-        /// of the range used by real spell fields.
+        /// Writes the kept subtype bytes as they were read; the envelope writes the type number.
         /// </summary>
         public override void WriteSubMessageTo(CodedOutputStream output)
         {
