@@ -40,7 +40,8 @@ public class BattleResultDialog : BattleUIDialog
 	{
 		int localMappedPlayerId = battleContext.battleModel.localMappedPlayerId;
 		string resultLabel = UILabelConstants.GameOver_BattleResultDialog;
-		if (finalResult.winnerIds.Count == 0)
+		// On a map with no draw result (PvE) a battle that nobody won is lost.
+		if (finalResult.winnerIds.Count == 0 && !battleContext.battleModel.tickConstants.mapTemplate.HasNoDrawResult())
 			resultLabel = UILabelConstants.Draw_BattleResultDialog;
 		else if (finalResult.winnerIds.Contains(localMappedPlayerId))
 			resultLabel = UILabelConstants.Victory_BattleResultDialog;
