@@ -120,7 +120,10 @@ public class MyAllianceContentPanel : UITab
 
 	private void OnEnable ()
 	{
-		allianceMessages.StartRefreshUI ();
+		// As in AllianceMessagesUI.OnEnable: the chat polls only once its dependencies exist (not when the tab is made).
+		if (localPlayer != null) {
+			allianceMessages.StartRefreshUI ();
+		}
 	}
 
 	private void OnDisable ()

@@ -1,6 +1,5 @@
 // Stands in for TextMesh Pro's TMP_Text, TextMeshProUGUI, TextMeshPro and TMP_FontAsset (TMPro): text components that
 // keep their text, font and size (nothing is drawn), and a font asset that knows which characters it holds.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -51,12 +50,20 @@ namespace TMPro
 
     public class TMP_FontAsset : ScriptableObject
     {
-        // The characters the font has glyphs for; a blank asset has none.
-        private readonly HashSet<int> m_characterDictionary = new HashSet<int>();
+        // The characters the font has glyphs for, as ranges of hex code points ("0020-007E 00A0-00FF", given by a
+        // prefab's view); a blank asset has none.
+        [SerializeField]
+        private string m_CharacterRanges = string.Empty;
 
         public bool HasCharacter(char character)
         {
-            return m_characterDictionary.Contains(character);
+            foreach (var range in m_CharacterRanges.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                var ends = range.Split('-');
+                int first = System.Convert.ToInt32(ends[0], 16), last = System.Convert.ToInt32(ends[ends.Length - 1], 16);
+                if (character >= first && character <= last) return true;
+            }
+            return false;
         }
     }
 }

@@ -8,7 +8,8 @@
 // One line each, applied in order to the placeholder; '#' starts a comment line. <object> is a child's path under the
 // prefab's root (a/b), or '.' for the root; a missing object is made (blank, active). <Script> is a component's class
 // name (MenuButton, Button, TMP_InputField, Animator); the object holds it (added if missing; its null references
-// become blank placeholders, a blank child named after the field, so a later line can name that child by its path).
+// become blank placeholders, a blank child named after the field, so a later line can name that child by its path;
+// pointed at another object, the field's blank child goes).
 //   <object> <Script>                           the object holds the script
 //   <object> inactive                           the object starts inactive
 //   <object> <Script>.<field>[.<field>] = <value>
@@ -80,12 +81,26 @@ namespace UnityEngine
                 var field = Field(target.GetType(), names[n]);
                 if (n == names.Length - 1)
                 {
-                    field.SetValue(target, Value(value, field.FieldType, root));
+                    var old = field.GetValue(target) as Object;
+                    var set = Value(value, field.FieldType, root);
+                    field.SetValue(target, set);
+                    DropPlaceholder(target as Component, field.Name, old, set as Object);
                     break;
                 }
                 target = field.GetValue(target);
                 if (target == null || (target is Object && (Object)target == null)) throw new FormatException(names[n] + " holds nothing");
             }
+        }
+
+        // a reference's blank placeholder (the child named after the field) goes when the field is pointed elsewhere
+        static void DropPlaceholder(Component script, string field, Object old, Object set)
+        {
+            var oldObject = old as GameObject ?? (old is Component ? ((Component)old).gameObject : null);
+            if (script == null || oldObject == null || !oldObject.isPlaceholder || oldObject.name != field || oldObject.transform.parent != script.transform) return;
+            var setObject = set as GameObject ?? (set is Component ? ((Component)set).gameObject : null);
+            for (var t = setObject != null ? setObject.transform : null; t != null; t = t.parent)
+                if (t == oldObject.transform) return;
+            oldObject.DestroyNow();
         }
 
         // the object at the path under the root, made blank where missing

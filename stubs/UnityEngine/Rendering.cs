@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine API: cameras, canvases and renderers (Camera, Canvas, CanvasGroup,
-// Renderer kinds, MeshFilter, LineRenderer, Animator, ParticleSystem, AudioSource, Gizmos, RectTransformUtility).
+// Renderer kinds, MeshFilter, LineRenderer, ParticleSystem, AudioSource, Gizmos, RectTransformUtility).
 // Nothing is drawn or played: the components keep their state; Camera's point conversions are an orthographic
 // camera's real maths over Screen's size.
 using System;
@@ -11,8 +11,6 @@ namespace UnityEngine
 
     [Flags]
     public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
-
-    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
 
     public sealed class Camera : Behaviour
     {
@@ -155,18 +153,6 @@ namespace UnityEngine
     {
         Mesh meshField;
         public Mesh mesh { get { if (meshField == null) meshField = new Mesh(); return meshField; } set { meshField = value; } }
-    }
-
-    public sealed class Animator : Behaviour
-    {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        readonly HashSet<string> triggers = new HashSet<string>();
-
-        public float speed { get; set; } = 1f;
-        public AnimatorCullingMode cullingMode { get; set; }
-
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public void SetTrigger(string name) { triggers.Add(name); }
     }
 
     public sealed class AudioSource : Behaviour

@@ -47,5 +47,32 @@ namespace Snake.Tests
                 Assert.Empty(player.errors);
             }
         }
+
+        // The top bar's popups: the leaderboard on its players' board, closed on its close button (the popup dialog's
+        // close clip ends in the dialog's removal); the player's profile, where a typed name renames the player.
+        [Fact]
+        public void TheTopBarOpensTheLeaderboardAndTheProfileWhereATypedNameRenamesThePlayer()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                player.UntilShown<MainDialog>();
+                player.Click("leaderboardButton");
+                player.UntilShown<LeaderBoardElement>();
+                player.Click("closeButton");
+                player.Until(() => player.Shown<PopUpDialog>() == null, "the leaderboard closed");
+
+                player.Click("chooseProfileImageButton");
+                player.UntilShown<PlayerProfilePopup>();
+                player.Click("changePlayerNameButton");
+                var rename = player.UntilShown<ChangePlayerNamePopup>();
+                player.Type("playerNameInput", "Snakey");
+                player.Click("okButton", rename);
+                player.Until(() => player.Shown<ChangePlayerNamePopup>() == null, "the rename popup closed");
+                player.Frames(30);
+
+                Assert.Contains(player.scene.game.GetComponentsInChildren<TMPro.TMP_Text>(), text => text.text == "mockSnakey" && text.gameObject.activeInHierarchy);
+                Assert.Empty(player.errors);
+            }
+        }
     }
 }
