@@ -18,7 +18,8 @@
 //       a reference to an object of the prefab by its path ('.' the root: the object, its transform, or its component
 //       of the field's type); another asset (a clip, a font) by a name: a blank asset of the field's type so named;
 //       an array or list: its items, separated by commas (nothing after '=': empty).
-// A ToggleButton's or Toggle's group is its m_Group field; an Animator's clips are its m_States lines (see Animator).
+// A ToggleButton's group is its m_Group field; an Animator's clips are its m_States lines (see Animator); a TMP font
+// asset's characters are its m_CharacterRanges (see TMP_FontAsset).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -147,12 +148,7 @@ namespace UnityEngine
         {
             foreach (var f in Object.SerializedFields(type))
                 if (f.Name == name) return f;
-            for (var t = type; t != null; t = t.BaseType)
-            {
-                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null && !f.IsInitOnly) return f;
-            }
-            throw new FormatException(type.Name + " has no field " + name);
+            throw new FormatException(type.Name + " has no serialized field " + name);
         }
 
         static object Value(string text, Type type, GameObject root)
