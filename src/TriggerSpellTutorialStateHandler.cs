@@ -99,8 +99,8 @@ public class TriggerSpellTutorialStateHandler : TutorialStateHandler
             }));
         }
         // The cooldown is reset every tick, so the player can cast again any time no spell is
-        // active; a dead snake (waiting for its revive) has no leader to reset.
-        if (battleContext.progress.activeSpells.Count == 0 && playerSnake.heroes.Count > 0)
+        // active.
+        if (battleContext.progress.activeSpells.Count == 0)
         {
             playerSnake.GetSnakeLeader().nextSpellAvailableTick = 0;
         }

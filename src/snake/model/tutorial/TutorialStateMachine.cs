@@ -67,6 +67,10 @@ namespace snake.model.tutorial {
             if (playerSnake == null) {
                 playerSnake = battleProcessContext.progress.GetUniquePlayerSnakeByPlayerId(battleProcessContext.tickConstants.localMappedPlayerId);
             }
+            // While the player's snake is dead (waiting for its revive) the stages, which read its leader, wait too.
+            if (playerSnake.heroes.Count == 0) {
+                return;
+            }
             MapLevelTemplate mapLevelTemplate = battleProcessContext.tickConstants.mapLevelTemplate;
             GameTutorialConfig tutorialConfig = mapLevelTemplate.tutorialConfig;
             // The starting stage's InitState runs once, on the first tick. Later stages are
