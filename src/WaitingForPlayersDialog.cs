@@ -586,7 +586,7 @@ public class WaitingForPlayersDialog : GameUIDialog
 
         var listener = new BattleStartListener(StartIncrementLoadingBarCoroutine, localisationRepository);
 
-        if (mapTemplate != null && mapTemplate.isSinglePlayerMap)
+        if ((mapTemplate != null && mapTemplate.isSinglePlayerMap) || !localPlayer.isOnline)
         {
             globalContext.StartCoroutine(gameContainer.CreateSinglePlayerBattleSession(battleId, seed, participants, listener));
         }
