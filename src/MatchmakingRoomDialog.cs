@@ -459,6 +459,10 @@ public class MatchmakingRoomDialog : GameUIDialog
 
         MarkAllParticipantsReady();
 
+        // The battle is built from the map the player has selected, as for a map menu's battle.
+        localPlayer.player.battle.selectedMapLevelTemplateId = mapLevelTemplate.levelId;
+        localPlayer.player.battle.selectedWorldMapNodeId = worldMapNodeId;
+
         WaitingForPlayersDialog dialog = rootUI.ShowDialogByDefault<WaitingForPlayersDialog>("UI/BattleWaitingLobby/WaitingforPlayersDialog");
         dialog.Init(MatchMakingType.ExactNumOfPlayers, battleSlotId, worldMapNode, mapLevelTemplate, isFriendlyBattle, true, localPlayer.player.battle.lastBattleId);
         dialog.UpdateWaiting(ready,

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using snake.game.model;
 using snake.game.proto;
 
@@ -129,7 +130,20 @@ public class RoomCreationService
 		else if (notification.joinedBattleLobby)
 		{
 			onLobbyJoined();
+			// Offline, as for the public lobby, a locally built ready notice is pushed to the lobby after a short delay.
+			if (!localPlayer.isOnline)
+			{
+				coroutineRepository.StartCoroutine(SendBattleWaitingNotificationWithReadyFlag());
+			}
 		}
+	}
+
+	private IEnumerator SendBattleWaitingNotificationWithReadyFlag()
+	{
+		yield return new UnityEngine.WaitForSeconds(0.5f);
+
+		BattleWaitingNotificationTO notification = new FindBattleDialogViewService().CreateBattleWaitingNotificationOffline(localPlayer.player, true);
+		rootUI.ShowDialogByDefault<WaitingForPlayersDialog>("UI/BattleWaitingLobby/WaitingforPlayersDialog").UpdateWaiting(notification);
 	}
 
 	/// <summary>
