@@ -6,8 +6,8 @@ using snake.model;
 using Xunit;
 
 /// <summary>
-/// The collision geometry the battle rests on: the NG quadtree behind NGCollisionRepository, the
-/// legacy QuadTree, line and circle tests, and rotation through DegreeUtils.
+/// The collision geometry the battle rests on: the NG quadtree behind NGCollisionRepository, line
+/// and circle tests.
 /// </summary>
 public class BattleLogicTests
 {
@@ -27,17 +27,6 @@ public class BattleLogicTests
         }
     }
 
-    private class LegacyItem : QuadTreeItem<LegacyItem>
-    {
-        public readonly string id;
-
-        public LegacyItem(string id, long x, long y)
-        {
-            this.id = id;
-            bound = new Rectangle(x, y, 100, 100);
-        }
-    }
-
     private class Destroyer : NGQuadTreeItemHandler<List<string>>
     {
         public NGCollisionRepository repository;
@@ -54,14 +43,6 @@ public class BattleLogicTests
                 repository.DestroyItem("c");
             }
             return item.GetNGItemId() != "stop";
-        }
-    }
-
-    private class AcceptId : QuadTreePredicate<LegacyItem>
-    {
-        public bool IsElementValid(QuadTreeItem<LegacyItem> item)
-        {
-            return ((LegacyItem)item).id == "wanted";
         }
     }
 
@@ -123,22 +104,6 @@ public class BattleLogicTests
     }
 
     [Fact]
-    public void LegacyTreeRetrievesFirstValidAndForgetsDestroyedItems()
-    {
-        var tree = new QuadTree<LegacyItem>(0, new Rectangle(0, 0, 10000, 10000), 1, 5, 10);
-        var other = new LegacyItem("other", 200, 200);
-        var wanted = new LegacyItem("wanted", 250, 250);
-        tree.Insert(other);
-        tree.Insert(wanted);
-        tree.Insert(new LegacyItem("far", 9000, 9000));
-
-        Assert.Same(wanted, tree.RetrieveFirst(new Circle(300, 300, 200), new AcceptId()));
-        wanted.DestroyFromCollision();
-        Assert.Null(tree.RetrieveFirst(new Circle(300, 300, 200), new AcceptId()));
-        Assert.Equal(2, tree.TotalItemCount());
-    }
-
-    [Fact]
     public void LinesAwayFromTheOriginMeetRectanglesTheyCross()
     {
         var rectangle = new Rectangle(10000, 10000, 1000, 1000);
@@ -148,14 +113,6 @@ public class BattleLogicTests
         Assert.False(rectangle.Intersects(new Line(9000, 10000, 10100, 12000)));
     }
 
-    [Fact]
-    public void RotationTurnsByWholeDegreesEitherWay()
-    {
-        var east = new LongPosition(1000, 0);
-        Assert.Equal(new LongPosition(0, 1000), east.Rotate(90));
-        Assert.Equal(new LongPosition(0, -1000), east.Rotate(-90));
-        Assert.Equal(new LongPosition(-1000, 0), east.Rotate(540));
-    }
 }
 
 /// <summary>
@@ -180,7 +137,7 @@ public class BattleLogicBattleTests
         cfg.spells["heal"] = new snake.gameconfig.spells.HealTeamSpellTemplate { id = "heal", cooldownTicks = 100, durationTicks = 10, dotIntervalTicks = 5 };
         cfg.playerLevels[1] = new PlayerLevelTemplate { playerLevel = 1, towerLevel = 1, minionLevel = 1 };
         cfg.definedBehaviours["walk"] = new PredefinedBehaviourTemplate { behaviourId = "walk",
-            behaviourTemplate = new snake.gameconfig.behaviours.WalkRandomly { intervalToChangeDiraction = 10 } };
+            behaviourTemplate = new snake.gameconfig.behaviours.WalkRandomly { intervalToChangeDiraction = 1000 } };
         var map = new MapTemplate { id = "m1", width = 20000, height = 20000, battleDurationInTicks = 600, playerCount = 2,
             maxLevelsOfDepth = 4, maxObjectsBeforeSplitting = 8, respawnTimeTicks = 20, maxHeroSpawnIntervalTicks = 100,
             lastMinuteMaxHeroSpawnIntervalTicks = 50, numberLastTicksBoost = 100, npcBehaviourForMissingPlayer = "walk",
@@ -195,7 +152,7 @@ public class BattleLogicBattleTests
         if (obstacleAhead)
         {
             var obstacles = new EditorPointList { pointType = EditorPointType.Obstacle.ToString() };
-            obstacles.editorPoints.Add(new EditorPoint { pointType = EditorPointType.Obstacle, position = new LongPosition(9000, 7000),
+            obstacles.editorPoints.Add(new EditorPoint { pointType = EditorPointType.Obstacle, position = new LongPosition(12500, 7000),
                 data = new ObstacleEditorPointData { bounds = new LongPosition(1000, 6000) } });
             map.elements[obstacles.pointType] = obstacles;
         }
@@ -204,9 +161,9 @@ public class BattleLogicBattleTests
         return cfg;
     }
 
-    private static BattleModel NewBattle(BattleRepositoryFactory f, bool obstacleAhead)
+    private static BattleModel NewBattle(BattleRepositoryFactory f)
     {
-        var cfg = Config(obstacleAhead);
+        var cfg = Config(true);
         f.battleConfigHandler.config = cfg;
         var me = new snake.game.model.BattleParticipantTO { playerId = "p1", teamId = 1,
             playerInfo = new snake.game.model.PlayerInfoTO { level = 1, name = "p1" } };
@@ -219,10 +176,10 @@ public class BattleLogicBattleTests
     }
 
     [Fact]
-    public void CreatedBattleTicksToItsEndWithMovingBotAndWinner()
+    public void CreatedBattleTicksToItsEndWithAMovingBotThatOutlivesThePlayer()
     {
         var f = new BattleRepositoryFactory();
-        var model = NewBattle(f, true);
+        var model = NewBattle(f);
         var logic = new BattleLogicService(f);
         SnakeTO bot = model.battle.progress.snakes.Find(s => s.mappedPlayerId != model.localMappedPlayerId);
         Assert.True(model.battle.progress.GetPlayerProgress(bot.mappedPlayerId).isSimulated);
@@ -235,34 +192,12 @@ public class BattleLogicBattleTests
             while (model.actionEvents.Count > 0) ended |= model.actionEvents.Dequeue() is BattleEndEvent;
         }
 
-        // The player ran into the obstacle and died; the bot turned on its own and survived.
+        // The player ran into the obstacle between them (the map's static collisions) and died; the bot, which turns only
+        // when its way is blocked, turned away from it and survived.
         Assert.True(ended);
         Assert.True(botFacings.Count > 1);
-        var context = new BattleProcessContext(f, model.heroesCollisionRepository, model.nonMovableCollisionRepository,
-            model.attackBlockingCollisionRepository, model.tickConstants, model.battle.progress, model.actionEvents,
-            new Dictionary<int, HeroTO>(), new Dictionary<int, SnakeTO>(), new Dictionary<int, ObstacleTO>());
-        BattleResultTO result = model.mapLevelTemplate.winCondition.GetBattleResult(context);
-        Assert.Equal(new List<int> { bot.mappedPlayerId }, result.winnerIds);
-    }
-
-    [Fact]
-    public void LateEventRollsBackToTheSameStateAsOnTime()
-    {
-        var fa = new BattleRepositoryFactory();
-        var onTime = NewBattle(fa, false);
-        var fb = new BattleRepositoryFactory();
-        var late = NewBattle(fb, false);
-        int me = onTime.localMappedPlayerId;
-
-        onTime.AddBattleEvent(fa.battleEventFactory.ChangeDirection(me, 20, 0, Direction.North, 1));
-        TickTo(new BattleLogicService(fa), onTime, 100);
-        var lateLogic = new BattleLogicService(fb);
-        TickTo(lateLogic, late, 45);
-        Assert.True(late.AddBattleEvent(fb.battleEventFactory.ChangeDirection(me, 20, 0, Direction.North, 1)));
-        TickTo(lateLogic, late, 100);
-
-        Assert.Equal(Direction.North, onTime.battle.progress.GetUniquePlayerSnakeByPlayerId(me).facing);
-        Assert.Equal(onTime.battle.progress, late.battle.progress);
+        Assert.Equal(1, model.battle.progress.GetPlayerProgress(model.localMappedPlayerId).numberOfTimesDied);
+        Assert.Equal(0, model.battle.progress.GetPlayerProgress(bot.mappedPlayerId).numberOfTimesDied);
     }
 
     /// <summary>

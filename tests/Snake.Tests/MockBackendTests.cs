@@ -3,35 +3,31 @@ using System.Linq;
 using snake.game.model;
 using snake.game.proto;
 using snake.model;
-using UnityEngine;
 using Xunit;
 
 namespace Snake.Tests
 {
-    // Job 3 offline: the commands the client sends, answered by MockGameRpcService as GameContainer.StartMockGameNet
-    // joins it to the mock player, and the client's own handling of the replies.
+    // Job 3 offline: the commands the client sends, answered by MockGameRpcService as the start joins it (the user "mock"),
+    // and the client's own handling of the replies.
     [Collection("PlayerLoop")]
-    public class MockBackendTests
+    public class MockBackendTests : System.IDisposable
     {
+        private readonly Player player = Player.Start();
         private readonly GlobalContext globalContext;
         private readonly UserProfile localPlayer;
         private readonly GameLogicHandler rules;
 
         public MockBackendTests()
         {
-            PlayerLoop.Reset();
-            globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
-            localPlayer = new UserProfile();
-            globalContext.BindLocalPlayer(localPlayer);
-            var rootUI = Object.Instantiate(Resources.Load<GameObject>("RootUI")).GetComponent<RootUI>();
-            globalContext.BindRootUI(rootUI);
-            rootUI.InitDependencies(globalContext);
-            var container = new GameObject("GameContainer").AddComponent<GameContainer>();
-            container.InitDependencies(globalContext);
-            globalContext.BindGameContainer(container);
-            container.StartMockGameNet();
-            MockPlayer.MockPlayerProfile(localPlayer, globalContext.gameConfigHandler.config, "mock");
+            player.UntilShown<MainDialog>();
+            globalContext = player.globalContext;
+            localPlayer = globalContext.GetLocalPlayer();
             rules = globalContext.GetGameLogicHandler();
+        }
+
+        public void Dispose()
+        {
+            player.Dispose();
         }
 
         private int Amount(string currencyTemplateId)
@@ -51,13 +47,16 @@ namespace Snake.Tests
         public void TheCreatedAllianceIsTheOneFetched_AndAJoinedOneIsThePlayersOnItsReply()
         {
             RespCreateAlliance created = null;
+            int premium = Amount("Premium");
             rules.CreateAlliance("Pack", "d", null, AllianceType.Open, "Fishman", 0, localPlayer, resp => created = resp);
+            Assert.Equal(premium - globalContext.gameConfigHandler.config.root.allianceConfig.premiumCostOfCreatingAlliance, Amount("Premium"));
             // CreateAllianceContentPanel takes the player's alliance id from the reply's core info.
             Assert.Equal("mockAlliance", created.alliance.coreInfo.id);
             Assert.Equal(27, GetAlliance(created.alliance.coreInfo.id, true).alliance.membersInfo.members.Count);
             Assert.Empty(GetAlliance(created.alliance.coreInfo.id, false).alliance.membersInfo.members);
 
             rules.LeaveAlliance(created.alliance.coreInfo.id, localPlayer, resp => { });
+            Assert.Null(localPlayer.player.playerAlliance);
             AllianceTO heldOnReply = null;
             // AllianceMembersPopup reads the player's alliance in its reply handler.
             rules.JoinAlliance("mockAlliance", localPlayer, resp => heldOnReply = localPlayer.player.playerAlliance);
@@ -73,11 +72,7 @@ namespace Snake.Tests
             var gacha = globalContext.gameConfigHandler.config.GatchaById("basic-chest");
             string price = CurrencyHelper.CurrencyTemplateId(gacha.requiredCurrencyType);
             localPlayer.player.coreInfo.currencies[price] = new Currency { currencyTemplateId = price, amount = gacha.price - 1 };
-            // The purchase popup (shown on a refusal) and its dialog, as their prefabs hold them.
-            Resources.Load<GameObject>("UI/OverlappingPopupDialog").GetComponent<PopUpDialog>();
-            Resources.Load<GameObject>("UI/ConfirmationPurchasePopup").GetComponent<ConfirmationPurchasePopup>();
-            var purchaser = new GachaPurchaser();
-            purchaser.InitDependencies(globalContext);
+            var purchaser = player.Shown<MainDialog>().gachaPurchaser;
             RespPlayGatcha played = null;
             purchaser.AddResponseListener(resp => played = resp);
 

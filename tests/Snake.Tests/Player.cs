@@ -118,5 +118,11 @@ namespace Snake.Tests
             Application.persistentDataPath = oldPersistentDataPath;
             PlayerLoop.Reset();
         }
+
+        // The GlobalContext Game made at the start: what the screens call the game's rules and backend through.
+        public GlobalContext globalContext
+        {
+            get { return (GlobalContext)typeof(Game).GetField("globalContext", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(scene.game.GetComponent<Game>()); }
+        }
     }
 }

@@ -1,111 +1,47 @@
 using System.Collections.Generic;
-using common;
-using net.rpc;
 using snake.game.model;
 using snake.gameconfig;
 using snake.gameconfig.spells;
-using UnityEngine;
 using Xunit;
 
 namespace Snake.Tests
 {
     /// <summary>
-    /// The player's currencies and boosts (PlayerBasicService), as the screens and the progress rules read them.
-    /// </summary>
-    public class PlayerCurrencyTests
-    {
-        private class FixedClock : ClockTime
-        {
-            public long now;
-
-            public long GetCurrentTimeLongMs()
-            {
-                return now;
-            }
-        }
-
-        [Fact]
-        public void ATopupAddsToTheHeldCurrencyOrStartsItAndTellsTheListeners()
-        {
-            var notifier = new GameEventNotifier();
-            var toppedUp = new List<string>();
-            notifier.OnTopupCurrency += c => toppedUp.Add(c.currencyTemplateId);
-            var basics = new PlayerBasicService(notifier);
-            var coreInfo = new PlayerBasicTO();
-            coreInfo.currencies["Coins"] = new Currency { currencyTemplateId = "Coins", amount = 5 };
-
-            basics.TopupCurrency(coreInfo, new Currency { currencyTemplateId = "Coins", amount = 10 });
-            basics.TopupCurrency(coreInfo, new Currency { currencyTemplateId = "HeroPiecefox", amount = 3 });
-
-            Assert.Equal(15, basics.GetTotalAvailableCurrencyAmount(coreInfo, CurrencyType.Coins));
-            Assert.Equal(3, basics.GetTotalAvailableCurrencyAmount(coreInfo, CurrencyType.HeroPiece, "fox"));
-            Assert.Equal(0, basics.GetTotalAvailableCurrencyAmount(coreInfo, CurrencyType.HeroPiece, "archer"));
-            Assert.Equal(0, basics.GetCurrency(coreInfo, CurrencyType.Premium).amount);
-            Assert.False(coreInfo.currencies.ContainsKey("Premium"));
-            Assert.Equal(new[] { "Coins", "HeroPiecefox" }, toppedUp);
-        }
-
-        [Fact]
-        public void ABoostCountsUntilItsEndAndThenAnotherOfThatCurrencyCanBeBought()
-        {
-            var basics = new PlayerBasicService(new GameEventNotifier());
-            var info = new PlayerAdditionalInfoTO();
-            var clock = new FixedClock { now = 1000 };
-            var coinBoost = new CurrencyBoostTemplate { id = "coin-boost", boostedCurrency = CurrencyType.Coins };
-            info.currencyBoosts.Add(new BoostedCurrentyTO { currencyType = CurrencyType.Coins, boostedPercentage = 50, endTimeMS = 2000 });
-
-            Assert.True(basics.IsCurrencyBoosted(info, CurrencyType.Coins, clock));
-            Assert.False(basics.IsCurrencyBoosted(info, CurrencyType.Premium, clock));
-            Assert.False(basics.IsCurrencyBoostAvailable(info, coinBoost, clock));
-
-            clock.now = 2000;
-            Assert.False(basics.IsCurrencyBoosted(info, CurrencyType.Coins, clock));
-            Assert.True(basics.IsCurrencyBoostAvailable(info, coinBoost, clock));
-        }
-    }
-}
-
-namespace Snake.Tests
-{
-    /// <summary>
-    /// The player's progress rules (GameLogicHandler, PlayerBasicService, PlayerBattleProgressService) on the
-    /// player MockPlayer makes from the shipped config, with the offline backend (MockGameRpcService) answering.
+    /// The player's progress rules (GameLogicHandler, PlayerBasicService, PlayerBattleProgressService) on the new
+    /// player of the offline start (user "mock", MockPlayer from the shipped config, MockGameRpcService answering).
     /// </summary>
     [Collection("PlayerLoop")]
-    public class PlayerProgressTests
+    public class PlayerProgressTests : System.IDisposable
     {
-        private class RecordingBackend : MockGameRpcService
-        {
-            public readonly List<IAuditChange> audits = new List<IAuditChange>();
-
-            public override void QueueAuditChange(IAuditChange auditChange)
-            {
-                audits.Add(auditChange);
-                base.QueueAuditChange(auditChange);
-            }
-        }
-
+        private readonly Player player = Player.Start();
         private readonly GlobalContext globalContext;
         private readonly UserProfile localPlayer;
-        private readonly RecordingBackend backend;
         private readonly GameLogicHandler rules;
         private readonly PlayerBasicService basics;
 
         public PlayerProgressTests()
         {
-            PlayerLoop.Reset();
-            globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
-            localPlayer = new UserProfile();
-            MockPlayer.MockPlayerProfile(localPlayer, Config, "mock");
-            globalContext.BindLocalPlayer(localPlayer);
-            backend = new GameObject("GameNet").AddComponent<RecordingBackend>();
-            backend.InitDependencies(globalContext);
-            globalContext.BindGameRpcService(backend);
+            player.UntilShown<MainDialog>();
+            globalContext = player.globalContext;
+            localPlayer = globalContext.GetLocalPlayer();
             rules = globalContext.GetGameLogicHandler();
             basics = globalContext.playerBasicService;
         }
 
+        public void Dispose()
+        {
+            player.Dispose();
+        }
+
         private GameConfig Config => globalContext.gameConfigHandler.config;
+
+        // The player as the offline backend saved it, after the game quit and started again.
+        private PlayerTO Restarted()
+        {
+            player.Restart();
+            player.UntilShown<MainDialog>();
+            return player.globalContext.GetLocalPlayer().player;
+        }
         private PlayerBasicTO CoreInfo => localPlayer.player.coreInfo;
 
         private int Amount(CurrencyType type, string bindTo = null) => basics.GetTotalAvailableCurrencyAmount(CoreInfo, type, bindTo);
@@ -135,14 +71,13 @@ namespace Snake.Tests
             Assert.Equal(0, Amount(CurrencyType.HeroPiece, "archer"));
             Assert.Equal(0, Amount(CurrencyType.Stardusts));
             Assert.Equal(xpBefore + next.xpReward, Amount(CurrencyType.PlayerXP));
-            Assert.IsType<LevelUpHeroAuditChange>(Assert.Single(backend.audits));
 
             // Without the pieces the hero stays where it is, whatever the stardusts.
             SetAmount(CurrencyType.Stardusts, 100000);
             Assert.False(rules.EnoughPiecesToIncreaseHeroLevel(localPlayer, "fox"));
             Assert.Equal(UpgradeHeroResult.NotEnoughPieces, rules.LevelUpHero(localPlayer, "fox"));
             Assert.Equal(1, localPlayer.player.heroes.unlockedHeroes["fox"].level);
-            Assert.Single(backend.audits);
+            Assert.Equal(2, Restarted().heroes.unlockedHeroes["archer"].level);
         }
 
         [Fact]
@@ -171,7 +106,7 @@ namespace Snake.Tests
             Assert.Equal(2, spell.spellLevel);
             Assert.Equal(0, Amount(CurrencyType.Stardusts));
             Assert.Equal(xpBefore + next.xpReward, Amount(CurrencyType.PlayerXP));
-            Assert.IsType<LevelUpHeroSpellAuditChange>(Assert.Single(backend.audits));
+            Assert.Equal(2, Restarted().heroes.unlockedHeroes["archer"].unlockedSpells[spell.spellTemplateId].spellLevel);
         }
 
         [Fact]
@@ -187,7 +122,7 @@ namespace Snake.Tests
             Assert.Equal(LevelUpPlayerResult.LEVEL_UP_SUCCESS, rules.LevelUpPlayer(CoreInfo));
             Assert.Equal(2, CoreInfo.level);
             Assert.Equal(5, Amount(CurrencyType.PlayerXP));
-            Assert.IsType<LevelUpPlayerAuditChange>(Assert.Single(backend.audits));
+            Assert.Equal(2, Restarted().coreInfo.level);
         }
 
         [Fact]
@@ -213,9 +148,7 @@ namespace Snake.Tests
             Assert.Equal(premiumBefore + 7, Amount(CurrencyType.Premium));
             Assert.Equal(ChangeSkinResult.Success, rules.ChangeSkinTo(localPlayer.player.heroes, hero, skin.id));
             Assert.Equal(skin.id, hero.currentSkinId);
-            var unlocked = (snake.game.audit.proto.UnlockHeroSkinAudit)backend.audits[backend.audits.Count - 2].GetRequestBody();
-            Assert.Equal(skin.id, unlocked.skinTemplateId);
-            Assert.IsType<SetHeroSkinAuditChange>(backend.audits[backend.audits.Count - 1]);
+            Assert.Equal(skin.id, Restarted().heroes.unlockedHeroes["archer"].currentSkinId);
         }
 
         [Fact]
@@ -313,25 +246,6 @@ namespace Snake.Tests
             Assert.Equal(1, resets);
             Assert.Equal(premiumBefore + 5, Amount(CurrencyType.Premium));
             Assert.Equal(0, battleProgress.battleModeProgress[mode].coinsGained);
-        }
-
-        [Fact]
-        public void TheAllianceThePlayerBelongsToFollowsTheServersAnswers()
-        {
-            int premiumBefore = Amount(CurrencyType.Premium);
-            snake.game.proto.RespCreateAlliance created = null;
-
-            rules.CreateAlliance("Snakes", "desc", null, AllianceType.Open, "Fishman", 0, localPlayer, resp => created = resp);
-            Assert.Equal(snake.game.proto.CreateAllianceStatus.Success, created.status);
-            Assert.Equal(premiumBefore - Config.root.allianceConfig.premiumCostOfCreatingAlliance, Amount(CurrencyType.Premium));
-
-            rules.LeaveAlliance(CoreInfo.allianceId, localPlayer, resp => { });
-            Assert.Null(CoreInfo.allianceId);
-            Assert.Null(localPlayer.player.playerAlliance);
-
-            rules.JoinAlliance("other", localPlayer, resp => { });
-            Assert.Equal("other", CoreInfo.allianceId);
-            Assert.Equal(AllianceRole.Member, CoreInfo.allianceRole);
         }
 
         [Fact]

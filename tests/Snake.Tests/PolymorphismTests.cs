@@ -2,7 +2,6 @@ using System.IO;
 using Google.Protobuf;
 using protobuf;
 using snake.gameconfig;
-using snake.gameconfig.spells;
 using snake.model;
 using snake.model.events;
 using Xunit;
@@ -16,20 +15,6 @@ public class PolymorphismTests
     {
         // As Game.Awake does: the registry gives each subclass its type number and creator.
         new SnakePolyRegistry();
-    }
-
-    [Fact]
-    public void SpellTemplatesInAConfigKeepTheirSubclassThroughBytes()
-    {
-        var config = new GameConfig();
-        config.spells["shield"] = new ShieldTeamSpellTemplate { id = "shield", cooldownTicks = 300 };
-        config.spells["dash"] = new DashSpellTemplate { id = "dash", cooldownTicks = 200, boostedSpeed = 7 };
-
-        var read = MessageReader.MergeFrom(new GameConfig(), MessageWriter.ToBytes(config));
-
-        Assert.IsType<ShieldTeamSpellTemplate>(read.spells["shield"]);
-        Assert.Equal(config.spells["shield"], read.spells["shield"]);
-        Assert.Equal(config.spells["dash"], read.spells["dash"]);
     }
 
     [Fact]

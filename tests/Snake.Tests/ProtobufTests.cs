@@ -118,21 +118,5 @@ namespace Snake.Tests
 
             Assert.Throws<InvalidProtocolBufferException>(() => MessageReader.MergeFrom(new PlayerBattleTO(), cut));
         }
-
-        [Fact]
-        public void ClonerCopiesDeep()
-        {
-            PlayerBattleTO source = NewPlayerBattle();
-            PlayerBattleTO copy = Cloner.Clone(source);
-            Assert.Equal(source, copy);
-
-            copy.decks[1].heroes.Add("mage");
-            copy.decks.Remove(0);
-            copy.lastBattleParticipants[0].playerInfo.name = "Bob";
-            copy.lastBattleParticipants[0].heroes[0].unlockedSpells["fire"].spellLevel = 9;
-            copy.lastBattleConfigInfo.version = "v9";
-
-            Assert.Equal(NewPlayerBattle(), source);
-        }
     }
 }

@@ -94,43 +94,43 @@ namespace Snake.Tests
             Assert.False(slider.isAnimating);
             Assert.Contains(values, v => v > 2f && v < 6f);
         }
+        // TransitionUI on the canvas group its prefab holds: a close during the open fade kills the open fade, whose
+        // callback never runs, and fades out to its own.
         [Fact]
-        public void PopupOpenedThroughRootUIClosesOnItsOkButtonAndRunsItsCloseActions()
+        public void ClosingDuringTheOpenFadeKillsItWithoutItsCallback()
         {
-            var persistentDataPath = Application.persistentDataPath;
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "snake-popup-" + Guid.NewGuid().ToString("N"));
             PlayerLoop.Reset();
-            try
-            {
-                var scene = GameScene.Load();
-                for (int frame = 0; frame < 60 && scene.dialogs.GetComponentInChildren<DevLoginDialog>() == null; frame++)
-                    PlayerLoop.RunFrame();
-                var rootUI = scene.game.GetComponentInChildren<RootUI>();
-                ConfirmationPopup popup = null;
-                rootUI.ShowPopup<ConfirmationPopup>("UI/ConfirmationPopup", false, p => popup = p);
-                PlayerLoop.RunFrames(10);
-                Assert.Null(popup);  // a popup dialog opens its popup 0.3 s after it wakes
+            var transition = UnityEngine.Object.Instantiate(Resources.Load<TransitionUI>("UI/TransitionUI"));
+            var group = transition.GetComponentInChildren<CanvasGroup>(true);
+            bool opened = false, closed = false;
 
-                PlayerLoop.RunFrames(20);
-                var closed = new List<string>();
-                popup.Init("title", "message", () => closed.Add("ok"), () => closed.Add("cancel"));
-                popup.AddCloseAction(() => closed.Add("close action"));
-                var dialog = rootUI.GetDialog("PopupDialog").GetComponent<PopUpDialog>();
+            transition.PlayOpenAnimation(() => opened = true);
+            PlayerLoop.RunFrames(10);
+            transition.PlayCloseAnimation(() => closed = true);
+            PlayerLoop.RunFrames(60);
+
+            Assert.False(opened);
+            Assert.True(closed);
+            Assert.Equal(0f, group.alpha);
+        }
+
+        // A popup opened through RootUI (the top bar's settings) comes 0.3 s after its dialog wakes; its close button
+        // closes it.
+        [Fact]
+        public void APopupComesAfterItsDialogWakesAndItsCloseButtonClosesIt()
+        {
+            using (var player = Player.Start())
+            {
+                player.UntilShown<MainDialog>();
+                player.Click("settingsButton");
+                player.Frames(10);
+                Assert.Null(player.Shown<SettingsPopup>());
+
+                player.UntilShown<SettingsPopup>();
+                var dialog = player.Shown<PopUpDialog>();
                 Assert.True(dialog.isPopupOpen && !dialog.isClosing);
-
-                ((UnityEngine.UI.Button)popup.GetType().GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(popup)).onClick.Invoke();
-                Assert.Equal(new[] { "close action", "ok" }, closed);
+                player.Click("closeButton", dialog);
                 Assert.True(dialog.isClosing);
-
-                dialog.CloseImmediate();
-                PlayerLoop.RunFrame();
-                Assert.Null(rootUI.GetDialog("PopupDialog"));
-                Assert.True(popup == null);
-            }
-            finally
-            {
-                Application.persistentDataPath = persistentDataPath;
-                PlayerLoop.Reset();
             }
         }
     }

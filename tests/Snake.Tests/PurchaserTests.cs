@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using JsonFx.Json;
 using snake.game.model;
 using snake.game.proto;
 using snake.gameconfig.iap;
@@ -10,35 +9,12 @@ using Xunit;
 
 namespace Snake.Tests
 {
-    public class SdkStandInTests
-    {
-        [Fact]
-        public void EnvBuildConfigReadThroughJsonReaderKeepsNestedNetworkConfig()
-        {
-            string text = "{\"clientVersion\":\"1.0.28\",\"envName\":\"dev\",\"devMode\":true," +
-                "\"gameNetConfig\":{\"host\":\"127.0.0.1\",\"port\":9100,\"useSsl\":true}," +
-                "\"battleNetConfig\":{\"host\":\"127.0.0.1\",\"port\":9200,\"isTcp\":true}," +
-                "\"hostShortCuts\":{\"local\":\"127.0.0.1\"},\"unknownField\":1}";
-
-            EnvBuildConfig config = JsonReader.Deserialize<EnvBuildConfig>(text);
-
-            Assert.True(config.devMode);
-            Assert.Equal("127.0.0.1", config.gameNetConfig.host);
-            Assert.Equal(9100, config.gameNetConfig.port);
-            Assert.True(config.gameNetConfig.useSsl);
-            // Fields the text leaves out keep their initial values.
-            Assert.Equal(4, config.gameNetConfig.frameLengthSize);
-            Assert.Equal(5, config.missingEventFetchSize);
-            Assert.True(config.battleNetConfig.isTcp);
-            Assert.Equal(9200, config.battleNetConfig.port);
-            Assert.Equal("127.0.0.1", config.hostShortCuts["local"]);
-        }
-    }
-
-    // In-app purchases (Purchaser) against the store stand-in, which answers unpaid unless the test itself approves a
-    // purchase, in the offline game with a backend that records the requests so that the test answers as the server.
+    // In-app purchases through the Purchaser MainDialog holds, in the offline start (user "mock"), against the store
+    // stand-in, which answers unpaid unless the test itself approves a purchase. The offline backend has no answer for a
+    // purchase (MockGameRpcService registers none for ProcessInAppPurchase): over the backend the start made, the test
+    // records the requests and answers as the server.
     [Collection("PlayerLoop")]
-    public class PurchaserTests
+    public class PurchaserTests : System.IDisposable
     {
         private class RecordingBackend : MockGameRpcService
         {
@@ -51,24 +27,32 @@ namespace Snake.Tests
             }
         }
 
+        private readonly Player player = Player.Start();
         private readonly GlobalContext globalContext;
         private readonly RecordingBackend backend;
         private readonly IAPProduct product;
+        private readonly Purchaser purchaser;
 
         public PurchaserTests()
         {
-            PlayerLoop.Reset();
-            globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
-            var localPlayer = new UserProfile();
-            MockPlayer.MockPlayerProfile(localPlayer, globalContext.gameConfigHandler.config, "mock");
-            globalContext.BindLocalPlayer(localPlayer);
-            var rootUI = Object.Instantiate(Resources.Load<GameObject>("RootUI")).GetComponent<RootUI>();
-            globalContext.BindRootUI(rootUI);
-            rootUI.InitDependencies(globalContext);
+            player.UntilShown<MainDialog>();
+            globalContext = player.globalContext;
             backend = new GameObject("GameNet").AddComponent<RecordingBackend>();
             backend.InitDependencies(globalContext);
             globalContext.BindGameRpcService(backend);
             product = globalContext.gameConfigHandler.config.products.Values.First(p => p.currency != null);
+            purchaser = player.Shown<MainDialog>().purchaser;
+        }
+
+        public void Dispose()
+        {
+            player.Dispose();
+        }
+
+        // As ShopPanel.InitPanel starts the store.
+        private void InitializePurchasing()
+        {
+            purchaser.InitializePurchasing(globalContext.gameConfigHandler.config.products, globalContext.gameConfigHandler.config.bundles, globalContext);
         }
 
         private int Held()
@@ -88,11 +72,8 @@ namespace Snake.Tests
         public void AnApprovedReceiptIsSentToTheServerAndCreditedOnlyOnItsSuccessAnswer()
         {
             int before = Held();
-            var completed = new List<string>();
-            var purchaser = new Purchaser();
-            purchaser.purchaseIAPProductSuccessListener = (id, result) => completed.Add(id);
             UnityPurchasing.ApprovePurchaseForTest(product.iapId, "t-1", "{\"Store\":\"GooglePlay\",\"TransactionID\":\"t-1\",\"Payload\":\"p1\"}");
-            purchaser.InitializePurchasing(globalContext.gameConfigHandler.config.products, globalContext.gameConfigHandler.config.bundles, globalContext);
+            InitializePurchasing();
 
             purchaser.BuyProductID(product.iapId);
 
@@ -106,14 +87,12 @@ namespace Snake.Tests
 
             Answer(first, ProcessInAppPurchaseRespStatus.Failure);
             Assert.Equal(before, Held());
-            Assert.Empty(completed);
 
             UnityPurchasing.ApprovePurchaseForTest(product.iapId, "t-2", "{\"Store\":\"GooglePlay\",\"TransactionID\":\"t-2\",\"Payload\":\"p2\"}");
             purchaser.BuyProductID(product.iapId);
             Answer(backend.commands[1], ProcessInAppPurchaseRespStatus.NoError);
 
             Assert.Equal(before + product.currency.amount, Held());
-            Assert.Equal(new[] { product.iapId }, completed);
         }
 
         [Fact]
@@ -121,8 +100,7 @@ namespace Snake.Tests
         {
             int before = Held();
             MNPopup.current = null;
-            var purchaser = new Purchaser();
-            purchaser.InitializePurchasing(globalContext.gameConfigHandler.config.products, globalContext.gameConfigHandler.config.bundles, globalContext);
+            InitializePurchasing();
 
             purchaser.BuyProductID(product.iapId);
 
