@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Snake.Tests
 {
-    // In-app purchases through the Purchaser MainDialog holds, in the offline start (user "mock"), against the store
+    // In-app purchases from the shop panel's premium product, in the offline start (user "mock"), against the store
     // stand-in, which answers unpaid unless the test itself approves a purchase. The offline backend has no answer for a
     // purchase (MockGameRpcService registers none for ProcessInAppPurchase): over the backend the start made, the test
     // records the requests and answers as the server.
@@ -28,31 +28,30 @@ namespace Snake.Tests
         }
 
         private readonly Player player = Player.Start();
-        private readonly GlobalContext globalContext;
-        private readonly RecordingBackend backend;
-        private readonly IAPProduct product;
-        private readonly Purchaser purchaser;
-
-        public PurchaserTests()
-        {
-            player.UntilShown<MainDialog>();
-            globalContext = player.globalContext;
-            backend = new GameObject("GameNet").AddComponent<RecordingBackend>();
-            backend.InitDependencies(globalContext);
-            globalContext.BindGameRpcService(backend);
-            product = globalContext.gameConfigHandler.config.products.Values.First(p => p.currency != null);
-            purchaser = player.Shown<MainDialog>().purchaser;
-        }
+        private GlobalContext globalContext;
+        private RecordingBackend backend;
+        private IAPProduct product;
 
         public void Dispose()
         {
             player.Dispose();
         }
 
-        // As ShopPanel.InitPanel starts the store.
-        private void InitializePurchasing()
+        // The shop opened from the menu bar; its panel started the store as the main dialog came.
+        private void OpenTheShop()
         {
-            purchaser.InitializePurchasing(globalContext.gameConfigHandler.config.products, globalContext.gameConfigHandler.config.bundles, globalContext);
+            player.UntilShown<MainDialog>();
+            globalContext = player.globalContext;
+            backend = new GameObject("GameNet").AddComponent<RecordingBackend>();
+            backend.InitDependencies(globalContext);
+            globalContext.BindGameRpcService(backend);
+            product = globalContext.gameConfigHandler.config.products["gems-small"];
+            player.Click("ShopButton");
+        }
+
+        private void BuyThePremiumProduct()
+        {
+            player.Click("button", player.Shown<PremiumShopScrollItem>());
         }
 
         private int Held()
@@ -71,11 +70,11 @@ namespace Snake.Tests
         [Fact]
         public void AnApprovedReceiptIsSentToTheServerAndCreditedOnlyOnItsSuccessAnswer()
         {
+            // Approved before the main dialog comes: its shop panel starts the store then.
+            UnityPurchasing.ApprovePurchaseForTest("gems-small", "t-1", "{\"Store\":\"GooglePlay\",\"TransactionID\":\"t-1\",\"Payload\":\"p1\"}");
+            OpenTheShop();
             int before = Held();
-            UnityPurchasing.ApprovePurchaseForTest(product.iapId, "t-1", "{\"Store\":\"GooglePlay\",\"TransactionID\":\"t-1\",\"Payload\":\"p1\"}");
-            InitializePurchasing();
-
-            purchaser.BuyProductID(product.iapId);
+            BuyThePremiumProduct();
 
             var first = Assert.IsType<ProcessInAppPurchaseCommand>(Assert.Single(backend.commands));
             Assert.Equal(39, first.RpcType());
@@ -89,7 +88,7 @@ namespace Snake.Tests
             Assert.Equal(before, Held());
 
             UnityPurchasing.ApprovePurchaseForTest(product.iapId, "t-2", "{\"Store\":\"GooglePlay\",\"TransactionID\":\"t-2\",\"Payload\":\"p2\"}");
-            purchaser.BuyProductID(product.iapId);
+            BuyThePremiumProduct();
             Answer(backend.commands[1], ProcessInAppPurchaseRespStatus.NoError);
 
             Assert.Equal(before + product.currency.amount, Held());
@@ -98,11 +97,10 @@ namespace Snake.Tests
         [Fact]
         public void AStorePurchaseNoTestApprovedFailsAndCreditsNothing()
         {
-            int before = Held();
+            OpenTheShop();
             MNPopup.current = null;
-            InitializePurchasing();
-
-            purchaser.BuyProductID(product.iapId);
+            int before = Held();
+            BuyThePremiumProduct();
 
             Assert.Empty(backend.commands);
             Assert.Equal(before, Held());
