@@ -1,5 +1,6 @@
-// Stand-in for Unity's engine API (UnityEngine.Application, RuntimePlatform): dataPath and persistentDataPath are folders
-// (by default under the system's temporary folder; settable), logMessageReceived is raised by Debug, OpenURL does nothing.
+// Stand-in for Unity's engine API (UnityEngine.Application, RuntimePlatform): dataPath is the project's folder, as Unity's
+// Assets folder (the one that holds the Resources folder the stand-in reads), persistentDataPath a folder under the
+// system's temporary folder (both settable), logMessageReceived is raised by Debug, OpenURL does nothing.
 using System;
 using System.IO;
 
@@ -18,7 +19,11 @@ namespace UnityEngine
 
         public static string dataPath
         {
-            get { return Folder(ref dataPathField, "data"); }
+            get
+            {
+                if (dataPathField == null && Resources.Root != null) dataPathField = Path.GetDirectoryName(Path.GetFullPath(Resources.Root));
+                return Folder(ref dataPathField, "data");
+            }
             set { dataPathField = value; }
         }
 

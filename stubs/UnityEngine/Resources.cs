@@ -16,7 +16,7 @@ namespace UnityEngine
 
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-        static string Root
+        internal static string Root
         {
             get
             {

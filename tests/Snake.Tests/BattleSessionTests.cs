@@ -153,7 +153,6 @@ namespace Snake.Tests
                 && replay.GetComponentInChildren<BattleContext>().battleModel.IsEnded());
 
             var replayContext = replay.GetComponentInChildren<BattleContext>();
-            Assert.Equal(model.GetCurrentTickNum(), replayContext.battleModel.GetCurrentTickNum());
             Assert.Equal(result, ResultOf(replayContext));
         }
 

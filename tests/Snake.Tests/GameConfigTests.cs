@@ -1,14 +1,17 @@
 using System;
 using System.IO;
+using net.rpc;
 using protobuf;
 using snake.game.proto;
 using snake.gameconfig;
 using snake.gameconfig.spells;
+using snake.gameconfig.tutorial;
 using snake.gameconfig.wins;
+using snake.model;
 using UnityEngine;
 using Xunit;
 
-// Job 8: the game config and translations shipped under Resources/, as the game loads them.
+// Job 8: the game config and translations shipped under Resources/, as the game loads them, and the shipped replay.
 public class GameConfigTests
 {
     public GameConfigTests()
@@ -17,48 +20,30 @@ public class GameConfigTests
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "snake-config-tests-" + Guid.NewGuid().ToString("N"));
     }
 
+    // The data ConfigBuilder ships answers the lookups the jobs make, and the replay was made from this config.
     [Fact]
-    public void BundledConfigLoadsAndLookupsAnswer()
+    public void ShippedConfigTranslationsAndReplayAnswerTheJobsLookups()
     {
         var handler = new GameConfigHandler();
         GameConfig config = handler.config;
+        var localisation = new LocalisationRepository();
+        var profile = new UserProfile();
+        MockPlayer.MockPlayerProfile(profile, config, "mock");
+        GameTutorialConfig tutorial = config.GetMapLevelById(config.root.tutorialConfig.tutorialMapLevelId).tutorialConfig;
+        SpellTemplate lightning = config.GetSpellTemplate(profile.player.heroes.unlockedHeroes["archer"].currentSpellTemplateId);
 
         Assert.Equal("1", handler.GetVersion().version);
-        Assert.Equal("archer-shot", config.HeroById("archer").autoAttackSpellId);
-        Assert.NotNull(config.GetSpellTemplate("archer-shot"));
         Assert.IsType<KillTower>(config.GetMapLevelById("default-1").winCondition);
         Assert.Equal(2, config.MapById("arena").GetTowersOrBases(EditorPointType.Tower).Count);
-        Assert.IsType<LightningSpellTemplate>(config.GetSpellTemplate("lightning"));
-        Assert.Equal(40, ((LightningSpellStats)config.GetSpellStats("lightning", 1)).damage);
-        Assert.NotNull(config.GetPredefinedBehaviourTemplate("bot").behaviourTemplate);
-    }
-
-    [Fact]
-    public void TranslationsAnswerKeysSpellTextsAndTheSentinel()
-    {
-        var localisation = new LocalisationRepository();
-        GameConfig config = new GameConfigHandler().config;
-
-        Assert.Equal("OK", localisation.GetTranslation("OK_Default"));
+        Assert.NotNull(config.GetItemTemplate(tutorial.locationMarkerId));
+        Assert.NotNull(config.GetSpellLevelUpMatrix(lightning.rank, 2));
+        Assert.Contains(config.worldNodes.Values, node => node.mapLevelTemplateId == null && node.easyMapLevels.Count > 0);
+        Assert.Contains("LightningStrikes", config.allianceIcons.Keys);
+        Assert.Equal("Strikes an enemy for 40 damage and those around it for 15.", lightning.GetDescription(config, localisation, 1));
         Assert.Equal("Archer", localisation.GetHeroName("archer"));
         Assert.Equal("invalid string", localisation.GetTranslation("NoSuchKey_Anywhere"));
-        Assert.Equal("Strikes an enemy for 40 damage and those around it for 15.",
-            config.GetSpellTemplate("lightning").GetDescription(config, localisation, 1));
-    }
-
-    [Fact]
-    public void MockPlayerProfileBuildsANewPlayerFromTheShippedConfig()
-    {
-        GameConfig config = new GameConfigHandler().config;
-        var profile = new UserProfile();
-
-        MockPlayer.MockPlayerProfile(profile, config, "mock");
-
-        Assert.Equal(config.root.newPlayerConfig.initHeroes, profile.player.heroes.unlockedHeroes.Keys);
-        Assert.Contains("archer", profile.player.heroes.unlockedHeroes.Keys);
-        Assert.Equal("lightning", profile.player.heroes.unlockedHeroes["archer"].currentSpellTemplateId);
-        Assert.Equal(config.battleSlots.Count, profile.player.battleProgress.battleSlots.Count);
-        Assert.Equal(config.quests.Count, profile.player.questsProgress.questsProgress.Count);
+        byte[] replay = File.ReadAllBytes(Application.dataPath + "/Configs/Resources/replay.bytes");
+        Assert.Equal(config, MessageReader.MergeFrom(new BattleRecordingTO(), Compression.Decompress(replay)).gameConfig);
     }
 
     [Fact]

@@ -2,6 +2,9 @@
 //   Resources-src/gameconfig.json   -> Resources/v-config.bytes (snake.gameconfig.GameConfig)
 //                                      and Resources/<mapId>.bytes per map (blank MapViewData, gzip)
 //   Resources-src/localisation.json -> Resources/localisation.bytes (snake.i18n.TranslationConfiguration)
+//   and the replay that the offline backend and the debug console read from Application.dataPath +
+//   "/Configs/Resources/replay.bytes" (dataPath: the folder that holds resourcesDir): a battle on map level
+//   ReplayMapLevelId that the game's battle code plays between simulated players, recorded as the game records one
 // Run from the repository root: dotnet run --project tools/ConfigBuilder [sourceDir] [resourcesDir]
 //
 // The JSON holds the config classes' public fields by name; enums by name. A field of an abstract
@@ -16,15 +19,23 @@ using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using protobuf;
+using snake.game.model;
+using snake.game.proto;
 using snake.gameconfig;
 using snake.i18n;
+using snake.model;
+using UnityEngine;
 
 public static class Program
 {
+    const string ReplayMapLevelId = "default-1";
+    const uint ReplaySeed = 1;
+
     public static int Main(string[] args)
     {
         string sourceDir = args.Length > 0 ? args[0] : "Resources-src";
         string resourcesDir = args.Length > 1 ? args[1] : "Resources";
+        Resources.RootFolder = Path.GetFullPath(resourcesDir);
 
         new SnakePolyRegistry();
         var options = new JsonSerializerOptions
@@ -48,8 +59,14 @@ public static class Program
         File.WriteAllBytes(Path.Combine(resourcesDir, GameConfigConstants.ConfigBaseFileName), configBytes);
         foreach (MapTemplate map in config.maps.Values)
         {
-            File.WriteAllBytes(Path.Combine(resourcesDir, map.id + ".bytes"), net.rpc.Compression.Compress(MessageWriter.ToBytes(new MapViewData())));
+            File.WriteAllBytes(Path.Combine(resourcesDir, map.id + ".bytes"), Gzip(MessageWriter.ToBytes(new MapViewData())));
         }
+
+        int replayTicks;
+        BattleRecordingTO recording = RecordBattle(config, out replayTicks);
+        string replayPath = Application.dataPath + "/Configs/Resources/replay.bytes";
+        Directory.CreateDirectory(Path.GetDirectoryName(replayPath));
+        File.WriteAllBytes(replayPath, Gzip(MessageWriter.ToBytes(recording)));
 
         LocalisationSource localisation = JsonSerializer.Deserialize<LocalisationSource>(File.ReadAllText(Path.Combine(sourceDir, "localisation.json")), options);
         var translations = new TranslationConfiguration { version = localisation.version, language = localisation.language };
@@ -59,8 +76,63 @@ public static class Program
         }
         File.WriteAllBytes(Path.Combine(resourcesDir, "localisation.bytes"), MessageWriter.ToBytes(translations));
 
-        Console.WriteLine("game config " + config.root.version + ": " + configBytes.Length + " bytes; " + translations.label.Count + " translations");
+        Console.WriteLine("game config " + config.root.version + ": " + configBytes.Length + " bytes; " + translations.label.Count + " translations; replay of "
+            + replayTicks + " ticks");
         return 0;
+    }
+
+    /// <summary>
+    /// The offline player (MockPlayer) with its deck joins the level's battle as a simulated player; the battle creation
+    /// fills the other spawn points with bots. The battle is ticked to its end as the game ticks it and its result is
+    /// taken as the result dialog takes it.
+    /// </summary>
+    static BattleRecordingTO RecordBattle(GameConfig config, out int ticks)
+    {
+        var profile = new UserProfile();
+        MockPlayer.MockPlayerProfile(profile, config, "mock");
+        MapLevelTemplate mapLevel = config.GetMapLevelById(ReplayMapLevelId);
+        WorldMapNode node = config.worldNodes.Values.First(n => n.mapLevelTemplateId == ReplayMapLevelId);
+        BattleParticipantTO participant = profile.player.AsParticipantInBattle(node.battleMode);
+        participant.isBot = true;
+
+        var factory = new BattleRepositoryFactory();
+        factory.battleConfigHandler.config = config;
+        BattleTO battle = factory.battleCreationService.CreateNewBattle("replay", node.id, ReplaySeed, new List<BattleParticipantTO> { participant },
+            mapLevel, new ConfigInfo { version = config.root.version }, false);
+        var recording = new BattleRecordingRepository();
+        recording.RecordLocalPlayer(participant.playerId);
+        recording.RecordInitBattle(battle);
+        recording.RecordGameConfig(config);
+
+        var model = new BattleModel(battle, factory.battleConfigHandler, participant.playerId, factory.battleInitializerHelper, 100);
+        model.OnReceivedBattleEvent = recording.RecordEvent;
+        factory.randomNumberGenerator.Seed((uint)model.battle.progress.randomSeed);
+        var simulator = new BattleSimulator(new common.SimulatedTime(), factory, null);
+        bool ended = false;
+        while (!ended && model.GetCurrentTickNum() <= model.battle.initSettings.durationInTicks)
+        {
+            simulator.TickNumOfTimes(1, model);
+            while (model.actionEvents.Count > 0)
+            {
+                ended |= model.actionEvents.Dequeue() is BattleEndEvent;
+            }
+        }
+        var context = new BattleProcessContext(factory, model.heroesCollisionRepository, model.nonMovableCollisionRepository,
+            model.attackBlockingCollisionRepository, model.tickConstants, model.battle.progress, model.actionEvents,
+            new Dictionary<int, HeroTO>(), new Dictionary<int, SnakeTO>(), new Dictionary<int, ObstacleTO>());
+        recording.RecordBattleResult(model.mapLevelTemplate.winCondition.GetBattleResult(context));
+        ticks = model.GetCurrentTickNum();
+        return recording.battleRecording;
+    }
+
+    /// <summary>
+    /// The game's gzip (net.rpc.Compression) with the header's time stamp left out, so the same data makes the same file.
+    /// </summary>
+    static byte[] Gzip(byte[] data)
+    {
+        byte[] gzip = net.rpc.Compression.Compress(data);
+        Array.Clear(gzip, 4, 4);
+        return gzip;
     }
 
     public class LocalisationSource
