@@ -125,9 +125,10 @@ public class SpellStatsPopup : MonoBehaviour
 		// hide the button.
 		bool canUpgrade = true;
 		int nextSpellLevel = playerHeroSpell.spellLevel + 1;
-		// Looked up for level + 1 because the requirements belong to the level being bought.
+		// Looked up for level + 1 because the requirements belong to the level being bought; a spell at
+		// its top level has none.
 		RankLevelUpMatrix levelUpMatrix = gameConfigHandler.config.GetSpellLevelUpMatrix(spellTemplate.rank, nextSpellLevel);
-		HeroLevelGateRequirement heroLevelGateReq = (HeroLevelGateRequirement)levelUpMatrix.requirements.Find(r => r is HeroLevelGateRequirement);
+		HeroLevelGateRequirement heroLevelGateReq = levelUpMatrix == null ? null : (HeroLevelGateRequirement)levelUpMatrix.requirements.Find(r => r is HeroLevelGateRequirement);
 		if (heroLevelGateReq != null)
 		{
 			canUpgrade = heroLevelGateReq.IsValid(globalContext, heroTemplateId);
