@@ -1,26 +1,15 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 namespace Snake.Tests
 {
-    // Screen widgets on the engine stand-in's frame loop (60 frames a second). A popup opens in the scene that holds Game
-    // (Host's GameScene), once Game has made the GlobalContext and shown the dev login dialog.
+    // Screens' parts on the engine stand-in's frame loop (60 frames a second). ScrollItemManager and SliderAnimator are
+    // still tried on their own: their callers' paths that shrink and regrow a list (the quest board's achievement toggle,
+    // the adventure popup's difficulties) or wait on a slider (a PvP node's expiry reward) are not reached yet.
     [Collection("PlayerLoop")]
     public class ScreenTests
     {
-        private static void SetField(object target, string name, object value)
-        {
-            var type = target.GetType();
-            FieldInfo field = null;
-            for (; field == null && type != null; type = type.BaseType)
-                field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            field.SetValue(target, value);
-        }
-
         [Fact]
         public void ScrollItemManagerHidesSurplusItemsAndHandsThemOutAgainBeforeMakingNewOnes()
         {
@@ -46,37 +35,6 @@ namespace Snake.Tests
         }
 
         [Fact]
-        public void TransformAnimationMovesThroughItsKeysOverFramesAndStopsOnTheLastKey()
-        {
-            PlayerLoop.Reset();
-            var clip = new KeyAnimationClipAsset { name = "move" };
-            var position = new Vector3AnimationTrack();
-            position.keys.Add(new Vector3AnimationKey { time = 0f, value = Vector3.zero });
-            position.keys.Add(new Vector3AnimationKey { time = 1f, value = new Vector3(100f, 0f, 0f) });
-            SetField(clip, "positionAnimation", position);
-            SetField(clip, "scaleAnimation", new Vector3AnimationTrack());
-            SetField(clip, "rotationAnimation", new Vector3AnimationTrack());
-
-            var go = new GameObject("animated");
-            go.SetActive(false);
-            var target = go.AddComponent<RectTransform>();
-            var animation = go.AddComponent<SimpleTransformAnimation>();
-            SetField(animation, "targetTransform", target);
-            SetField(animation, "animationClips", new[] { clip });
-            go.SetActive(true);
-
-            animation.Play("move");
-            PlayerLoop.RunFrames(30);
-            Assert.True(animation.isPlaying);
-            Assert.InRange(target.anchoredPosition.x, 1f, 99f);
-
-            PlayerLoop.RunFrames(40);
-            Assert.False(animation.isPlaying);
-            Assert.Equal(100f, target.anchoredPosition.x);
-            Assert.Equal(1f, animation.GetClip("move").speedAdjustedLength);
-        }
-
-        [Fact]
         public void SliderAnimatorWaitsOutTheDelayThenRunsTheValueToItsEnd()
         {
             PlayerLoop.Reset();
@@ -94,6 +52,7 @@ namespace Snake.Tests
             Assert.False(slider.isAnimating);
             Assert.Contains(values, v => v > 2f && v < 6f);
         }
+
         // TransitionUI on the canvas group its prefab holds: a close during the open fade kills the open fade, whose
         // callback never runs, and fades out to its own.
         [Fact]
@@ -115,7 +74,7 @@ namespace Snake.Tests
         }
 
         // A popup opened through RootUI (the top bar's settings) comes 0.3 s after its dialog wakes; its close button
-        // closes it.
+        // closes it, and the dialog goes at its close clip's end.
         [Fact]
         public void APopupComesAfterItsDialogWakesAndItsCloseButtonClosesIt()
         {
@@ -131,6 +90,7 @@ namespace Snake.Tests
                 Assert.True(dialog.isPopupOpen && !dialog.isClosing);
                 player.Click("closeButton", dialog);
                 Assert.True(dialog.isClosing);
+                player.Until(() => player.Shown<PopUpDialog>() == null, "the popup dialog gone");
             }
         }
     }
