@@ -1,23 +1,19 @@
 using System.Linq;
 using System.Reflection;
 using TMPro;
-using UnityEngine;
 using Xunit;
 
 namespace Snake.Tests
 {
     // Offline PvP, from the start (user "mock", tutorial skipped) with a player's clicks only: the PvP map's node, its
-    // menu's Battle and replay list, and a private room made from the PvP map. The offline backend answers the lobby; the
+    // menu's Battle and replays, and a private room made from the PvP map. The offline backend answers the lobby; the
     // battle is built on the device, its free places taken by simulated players, and starts on its BattleStarted notice.
     [Collection("PlayerLoop")]
     public class OfflinePvpTests
     {
-        // the battle session of the moment (GameContainer, through the game's context)
         private static BattleSession Session(Player player)
         {
-            var globalContext = (GlobalContext)typeof(Game).GetField("globalContext", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(player.scene.game.GetComponent<Game>());
-            return globalContext.GetGameContainer().GetCurrentBattleSession();
+            return player.globalContext.GetGameContainer().GetCurrentBattleSession();
         }
 
         private static MultiplayerMapMenu OpenNodeMenu(Player player, string worldMapNodeId)
@@ -77,13 +73,21 @@ namespace Snake.Tests
             }
         }
 
+        // a listed replay's Watch plays the recording the offline backend serves to its end, then the main dialog is back
         [Fact]
-        public void TheMapMenusReplayButtonListsTheOfflineBackendsReplays()
+        public void TheMapMenusReplayButtonListsTheOfflineBackendsReplaysAndWatchPlaysOne()
         {
             using (var player = Player.Start("mock", true))
             {
                 player.Click("showReplayButton", OpenNodeMenu(player, "default-1"));
-                Assert.NotEmpty(player.UntilShown<ReplayPopup>().GetComponentsInChildren<ReplayScrollItem>());
+                var replays = player.UntilShown<ReplayPopup>().GetComponentsInChildren<ReplayScrollItem>();
+                Assert.NotEmpty(replays);
+
+                player.Click("watchButton", replays[0]);
+                player.UntilShown<BattleHud>();
+                Assert.IsType<BattleReplayManager>(Session(player));
+                player.Until(() => player.Shown<BattleHud>() == null, "the replay's end", 15000);
+                player.UntilShown<MainDialog>();
                 Assert.Empty(player.errors);
             }
         }
