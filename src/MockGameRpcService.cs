@@ -654,6 +654,11 @@ public class MockGameRpcService : GameRpcService {
         var getCmd = cmd as GetAllianceCommand;
 
         var alliance = localPlayer.player.playerAlliance;
+        // Another alliance than the player's (one found in a search or on the leaderboard) is
+        // answered as the join reply makes it.
+        if (alliance == null || alliance.id != getCmd.GetAllianceId()) {
+            alliance = MockPlayer.CreateMockAlliance(getCmd.GetAllianceId());
+        }
         alliance.membersInfo = new AllianceMembersTO();
         alliance.membersInfo.members = new List<AlliancePlayerInfo>();
         if (getCmd.IsGetWithMemebers()) {

@@ -125,6 +125,8 @@ public static class MockPlayer
 
 		localPlayer.player.additionalInfo = new PlayerAdditionalInfoTO();
 		localPlayer.player.additionalInfo.unlockedIconIds = unlockedAvatars;
+		// The badge its alliance wears is one the player has.
+		localPlayer.player.additionalInfo.unlockedAllianceBadgeIconIds.Add(localPlayer.player.playerAlliance.coreInfo.badgeId);
 		localPlayer.player.additionalInfo.bundles = new Dictionary<string, BundleInfoTO>();
 		localPlayer.player.additionalInfo.settings = initPlayerConfig.initPlayerSettings.Clone();
 
@@ -249,7 +251,8 @@ public static class MockPlayer
 		coreInfo.description = "a mock alliance full of no real players and player info that will change with every remote request.";
 		coreInfo.leader = leader;
 		coreInfo.allianceType = AllianceType.Open;
-		return new AllianceTO{id = coreInfo.id, coreInfo = coreInfo};
+		// The members come with the get reply; until then the list is empty (the members popup reads it).
+		return new AllianceTO{id = coreInfo.id, coreInfo = coreInfo, membersInfo = new AllianceMembersTO()};
 	}
 
 	/// <summary>

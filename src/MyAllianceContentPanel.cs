@@ -118,9 +118,15 @@ public class MyAllianceContentPanel : UITab
 		lastUpdate = serverTime.NowMs;
 	}
 
+	/// <summary>
+	/// As in AllianceMessagesUI.OnEnable: the panel is enabled when it is made, before
+	/// InitDependencies, and then the messages have nothing to refresh from.
+	/// </summary>
 	private void OnEnable ()
 	{
-		allianceMessages.StartRefreshUI ();
+		if (localPlayer != null) {
+			allianceMessages.StartRefreshUI ();
+		}
 	}
 
 	private void OnDisable ()

@@ -305,6 +305,9 @@ public class PlayerProfilePopup : UIPopup
 	/// </summary>
 	void OnPromoteClicked() {
 		var role = player.coreInfo.allianceRole;
+		// Locked before the request goes out: a reply can come at once (the offline backend answers
+		// within ExecuteCmd) and unlocks them again.
+		DisableAllButtons();
 		if (role == AllianceRole.Member) {
 			var cmd = new PromoteAllianceMemberCommand(player.playerId);
 			cmd.OnResponded = OnPromoteMemberResponded;
@@ -322,8 +325,6 @@ public class PlayerProfilePopup : UIPopup
 				null
 			);
 		}
-
-		DisableAllButtons();
 	}
 
 	void SendTransferAllianceCommand() {
@@ -373,10 +374,10 @@ public class PlayerProfilePopup : UIPopup
 	}
 
 	void OnDemoteClicked() {
+		DisableAllButtons();
 		var cmd = new DemoteAllianceMemberCommand(player.playerId);
 		cmd.OnResponded = OnDemoteMemberResponded;
 		gameRpcService.ExecuteCmd<DemoteAllianceMemberCommand>(cmd);
-		DisableAllButtons();
 	}
 
 	void OnDemoteMemberResponded(RespDemoteAllianceMember resp) {
@@ -395,10 +396,10 @@ public class PlayerProfilePopup : UIPopup
 	}
 
 	void OnRemoveMemberClicked() {
+		DisableAllButtons();
 		var cmd = new RemoveAllianceMemberCommand(player.playerId);
 		cmd.OnResponded = OnRemoveMemberResponded;
 		gameRpcService.ExecuteCmd<RemoveAllianceMemberCommand>(cmd);
-		DisableAllButtons();
 	}
 
 	/// <summary>
