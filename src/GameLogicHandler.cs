@@ -4,6 +4,7 @@ using protobuf;
 using snake.game.model;
 using snake.game.proto;
 using snake.gameconfig;
+using snake.gameconfig.quests;
 using snake.gameconfig.requirements;
 using snake.gameconfig.rewards;
 using snake.gameconfig.spells;
@@ -512,6 +513,31 @@ public class GameLogicHandler
 			}
 		};
 		globalContext.GetGameRpcService().ExecuteCmd(cmd);
+	}
+
+	/// <summary>
+	/// Claims a finished quest: its rewards are given and it is completed. False, and nothing
+	/// given, for a quest not finished or already claimed.
+	/// </summary>
+	public bool CompleteQuest(UserProfile localPlayer, QuestTemplate questTemplate)
+	{
+		PlayerTO player = localPlayer.player;
+		QuestsProgressTO progress;
+		if (!player.questsProgress.questsProgress.TryGetValue(questTemplate.id, out progress) ||
+			progress.completed || !progress.IsReadyToComplete())
+		{
+			return false;
+		}
+
+		List<Currency> currenciesBefore = CopyCurrencies(player.coreInfo);
+		foreach (Currency reward in questTemplate.rewards)
+		{
+			playerBasicService.TopupCurrency(player.coreInfo, reward);
+		}
+		progress.completed = true;
+
+		QueueAuditChange(new CompleteQuestAuditChange(questTemplate.id, currenciesBefore, CopyCurrencies(player.coreInfo)));
+		return true;
 	}
 
 	public void CompletePassiveTutorialStage(UserProfile localPlayer, PassiveTutorialStage passiveTutorialStage)

@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The local player's quests, one QuestElement each: the quests that reset, or with the
-/// achievement toggle on, the one-time quests.
+/// achievement toggle on, the one-time quests. A claimed quest gives its rewards and is shown
+/// completed.
 /// </summary>
 public class QuestBoardPopup : UIPopup
 {
@@ -61,8 +62,14 @@ public class QuestBoardPopup : UIPopup
 		});
 		for (int i = 0; i < questElements.Count; i++)
 		{
-			questElements[i].Init(shownTemplates[i], shownProgress[i], globalContext.localisationRepository);
+			questElements[i].Init(shownTemplates[i], shownProgress[i], globalContext.localisationRepository, OnQuestClaimed);
 		}
+	}
+
+	private void OnQuestClaimed(QuestTemplate questTemplate)
+	{
+		globalContext.GetGameLogicHandler().CompleteQuest(globalContext.GetLocalPlayer(), questTemplate);
+		ShowQuests(achievementButton.isOn);
 	}
 
 	public void HighlightQuest(string questId, bool highlighted)

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One quest on the quest board: its text, its progress and the claim button, which can be
-/// pressed once the quest is ready to complete and not yet completed.
+/// pressed once the quest is ready to complete and not yet completed, and claims it.
 /// </summary>
 public class QuestElement : MonoBehaviour
 {
@@ -23,7 +23,8 @@ public class QuestElement : MonoBehaviour
 
 	public string questId { get; private set; }
 
-	public void Init(QuestTemplate questTemplate, QuestsProgressTO progress, LocalisationRepository localisationRepository)
+	public void Init(QuestTemplate questTemplate, QuestsProgressTO progress, LocalisationRepository localisationRepository,
+		System.Action<QuestTemplate> onClaimed)
 	{
 		questId = questTemplate.id;
 		questText.text = localisationRepository.GetTranslation(questTemplate.textId);
@@ -36,6 +37,8 @@ public class QuestElement : MonoBehaviour
 			claimLabel = UILabelConstants.ClaimQuest_Quests;
 		claimButtonLabel.text = localisationRepository.GetTranslation(claimLabel);
 		claimButton.interactable = !progress.completed && progress.IsReadyToComplete();
+		claimButton.onClick.RemoveAllListeners();
+		claimButton.onClick.AddListener(() => onClaimed(questTemplate));
 		Highlight(false);
 	}
 
