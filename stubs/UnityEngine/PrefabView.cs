@@ -15,7 +15,8 @@
 //       a serialized field (through fields that hold an object or a serializable class) gets the value, by its type:
 //       an enum value's name; a number; true/false; a string (the rest of the line); a colour #RRGGBB or #RRGGBBAA;
 //       a reference to an object of the prefab by its path ('.' the root: the object, its transform, or its component
-//       of the field's type); another asset (a clip, a font) by a name: a blank asset of the field's type so named;
+//       of the field's type), or none (a reference the prefab leaves empty); another asset (a clip, a font) by a name:
+//       a blank asset of the field's type so named;
 //       an array or list: its items, separated by commas (nothing after '=': empty).
 // A ToggleButton's or Toggle's group is its m_Group field; an Animator's clips are its m_States lines (see Animator).
 using System;
@@ -160,6 +161,7 @@ namespace UnityEngine
                 for (int i = 0; i < items.Count; i++) array.SetValue(items[i], i);
                 return array;
             }
+            if (text == "none" && typeof(Object).IsAssignableFrom(type)) return null;
             if (type == typeof(GameObject)) return ObjectAt(root, text);
             if (typeof(Component).IsAssignableFrom(type)) return ObjectAt(root, text).GetComponent(type);
             if (typeof(Object).IsAssignableFrom(type)) return BlankAsset(type, text);
