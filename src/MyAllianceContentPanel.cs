@@ -118,12 +118,9 @@ public class MyAllianceContentPanel : UITab
 		lastUpdate = serverTime.NowMs;
 	}
 
-	/// <summary>
-	/// As in AllianceMessagesUI.OnEnable: the panel is enabled when it is made, before
-	/// InitDependencies, and then the messages have nothing to refresh from.
-	/// </summary>
 	private void OnEnable ()
 	{
+		// As in AllianceMessagesUI.OnEnable: the chat polls only once its dependencies exist (not when the tab is made).
 		if (localPlayer != null) {
 			allianceMessages.StartRefreshUI ();
 		}
