@@ -118,5 +118,15 @@ namespace Snake.Tests
             Application.persistentDataPath = oldPersistentDataPath;
             PlayerLoop.Reset();
         }
+
+        // The text of the field of this name erased, as the keyboard's delete key does.
+        public void Erase(string name, Component within = null)
+        {
+            var target = Find(name, within);
+            Assert.True(target != null, name + " is not on screen");
+            var field = target.GetComponent<TMP_InputField>();
+            Assert.True(field != null && field.interactable, name + " takes no text");
+            field.text = string.Empty;
+        }
     }
 }
