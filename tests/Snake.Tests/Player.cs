@@ -119,6 +119,12 @@ namespace Snake.Tests
             PlayerLoop.Reset();
         }
 
+        // The GlobalContext Game made at the start: what the screens call the game's rules and backend through.
+        public GlobalContext globalContext
+        {
+            get { return (GlobalContext)typeof(Game).GetField("globalContext", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(scene.game.GetComponent<Game>()); }
+        }
+
         // The text of the field of this name erased, as the keyboard's delete key does.
         public void Erase(string name, Component within = null)
         {
