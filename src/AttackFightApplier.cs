@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using snake.gameconfig;
 using snake.gameconfig.spells;
 using snake.model;
+using snake.model.spells;
 
 /// <summary>
 /// Lets one hero auto attack: once its cooldown is over, it attacks in its attack area the way
@@ -67,7 +68,9 @@ public class AttackFightApplier
 		{
 			return false;
 		}
-		processContext.repositoryFactory.spellRepository.CastSpell(spellTemplate, context.attacker, processContext, enemies[0].position.Clone());
+		// The spell is aimed at the nearest enemy up front (a ranged shot otherwise picks its own in its template's area).
+		SpellTO spell = processContext.repositoryFactory.spellRepository.CastSpell(spellTemplate, context.attacker, processContext, enemies[0].position.Clone());
+		spell.InitTargetHero(enemies[0]);
 		processContext.actionEvents.Enqueue(new HeroAttackEvent(context.attacker.heroId, context.attackerTemplate, 0, null));
 		return true;
 	}
