@@ -1,23 +1,307 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using snake.game.model;
 using snake.gameconfig;
 using snake.model;
 using snake.model.tutorial;
+using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Snake.Tests
 {
-    // Battle sessions on the frame loop, joined as Game and the waiting dialog join them: the offline game (global context,
-    // root UI, game container with the mock backend, a mock player), a single-player battle built by
-    // GameContainer.CreateSinglePlayerBattleSession and started on its BattleStarted notification, its replay, and the
-    // battle tutorial.
+    // Single-player battles played from the start (Player: GameScene and the frame loop, user "mock") with a player's input
+    // only: the battle tutorial of a new player through all its stages to its end, and a PvE level chosen on the Adventure
+    // map, won and then lost. The player taps the tutorial's messages and the revive popup, swipes on the HUD's swipe
+    // control and taps the spell button; what to steer for it reads off the battle as a player reads the screen.
     [Collection("PlayerLoop")]
     public class BattleSessionTests
     {
+        // Steers towards what a stage marks (an item), else the nearest enemy: a still one (a dummy, a tower, a base) gone round
+        // close by, a moving one run at; at the spell stage the snake lines up with its target and heads at it (the spell flies
+        // ahead). A turn asked for is taken a batch of ticks later, so the turns are asked for where the head will be then.
+        // One that means to lose runs into the map's south wall. Revives are paid for, up to paidRevives, then declined.
+        private sealed class Fighter
+        {
+            private readonly Player player;
+            private readonly int paidRevives;
+            private readonly bool lose;
+            public readonly BattleContext battle;
+            public int revives;
+            private int frame, askedAt, detourUntil;
+            private Direction? asked, detour;
+
+            public Fighter(Player player, int paidRevives = int.MaxValue, bool lose = false)
+            {
+                this.player = player;
+                this.paidRevives = paidRevives;
+                this.lose = lose;
+                battle = player.globalContext.GetGameContainer().GetComponentInChildren<BattleContext>();
+            }
+
+            private void Swipe(Direction to)
+            {
+                var from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+                var by = to == Direction.East ? Vector2.right : to == Direction.West ? Vector2.left : to == Direction.North ? Vector2.up : Vector2.down;
+                player.Swipe("SwipeControl", from, from + by * 100);
+                asked = to;
+                askedAt = frame;
+            }
+
+            private static Direction Toward(long dx, long dy)
+            {
+                return Math.Abs(dx) > Math.Abs(dy) ? (dx > 0 ? Direction.East : Direction.West) : (dy > 0 ? Direction.North : Direction.South);
+            }
+
+            // One frame's play; the game then runs the frame.
+            public void Play()
+            {
+                frame++;
+                var progress = battle.battleModel.battle.progress;
+                var stage = progress.tutorialSM != null ? progress.tutorialSM.tutorialStage : TutorialStage.End;
+                var me = progress.GetUniquePlayerSnakeByPlayerId(battle.battleModel.localMappedPlayerId);
+                if (frame % 30 == 0)
+                {
+                    var purchase = player.Shown<ConfirmationPurchasePopup>();
+                    if (purchase != null) { player.Click("okButton", purchase); return; }
+                    if (player.Find("premiumReviveBtn") != null) { player.Click(revives++ < paidRevives ? "premiumReviveBtn" : "cancelBtn"); return; }
+                    if (player.Find("unpauseButton") != null) { player.Click("unpauseButton"); return; }
+                }
+                var spell = battle.battleHud.GetComponentsInChildren<InventorySpellButton>().FirstOrDefault();
+                if (frame % 30 == 15 && spell != null && player.Find("button", spell) != null
+                    && player.Find("button", spell).GetComponent<UnityEngine.UI.Button>().interactable)
+                {
+                    player.Click("button", spell);
+                }
+                if (me == null || me.heroes.Count == 0 || player.Find("SwipeControl") == null) return;
+                if (lose)
+                {
+                    if (frame % 30 == 0) Swipe(Direction.South);
+                    return;
+                }
+                if (asked.HasValue && me.facing != asked.Value && !me.isStopped && frame < askedAt + 45) return;
+                asked = null;
+                if (stage == TutorialStage.SwipeInput || (stage == TutorialStage.Dash && player.Find("handSwipeUpAdditionalInfo") != null))
+                {
+                    // the swipe the hint shows; at the dash, twice ahead
+                    if (frame % 30 != 0) return;
+                    if (stage == TutorialStage.Dash) { Swipe(me.facing); player.Frames(5); Swipe(me.facing); return; }
+                    var hinted = player.Find("handSwipeUpAdditionalInfo") != null ? Direction.North : Direction.East;
+                    if (hinted != me.facing || me.isStopped) Swipe(hinted);
+                    return;
+                }
+                Func<LongPosition, long> distance = p => Math.Abs(p.x - me.snakePosition.x) + Math.Abs(p.y - me.snakePosition.y);
+                bool marked = stage == TutorialStage.MoveToMarker || stage == TutorialStage.Dash || stage == TutorialStage.PickHero;
+                var target = marked ? progress.items.Values.Select(i => i.position).OrderBy(distance).FirstOrDefault() : null;
+                bool item = target != null, moving = false, building = false;
+                if (target == null)
+                {
+                    // at the defence, the one nearest the player's base
+                    var home = progress.bases.FirstOrDefault(b => b.mappedPlayerId == me.mappedPlayerId);
+                    Func<SnakeTO, long> threat = s => stage == TutorialStage.DefendTower && home != null
+                        ? Math.Abs(s.snakePosition.x - home.position.x) + Math.Abs(s.snakePosition.y - home.position.y) : distance(s.snakePosition);
+                    var snake = progress.snakes.Where(s => s.mappedPlayerId != me.mappedPlayerId && s.heroes.Count > 0).OrderBy(threat).FirstOrDefault();
+                    var tower = progress.towers.Concat(progress.bases).Where(t => t.mappedPlayerId != me.mappedPlayerId).Select(t => t.position).OrderBy(distance).FirstOrDefault();
+                    building = tower != null && (snake == null || distance(tower) < distance(snake.snakePosition));
+                    target = building ? tower : snake != null ? snake.snakePosition : null;
+                    moving = !building && snake != null && battle.battleRepositoryFactory.battleConfigHandler.config.HeroById(snake.heroes[0].templateId).heroSpeed > 0;
+                }
+                if (target == null) return;
+                long lead = battle.battleRepositoryFactory.battleConfigHandler.config.root.battleConfig.battleTicksPerBatch
+                    * battle.battleRepositoryFactory.snakeService.GetSnakeSpeed(me, progress.tickNum);
+                long dx = target.x - me.snakePosition.x - (me.facing == Direction.East ? lead : me.facing == Direction.West ? -lead : 0);
+                long dy = target.y - me.snakePosition.y - (me.facing == Direction.North ? lead : me.facing == Direction.South ? -lead : 0);
+                long ax = target.x - me.snakePosition.x, ay = target.y - me.snakePosition.y, r = building ? 1700 : 1100;
+                Direction dir;
+                if ((item && Math.Max(Math.Abs(ax), Math.Abs(ay)) > 3000) || moving)
+                {
+                    dir = Toward(dx, dy);
+                    // to an item no turning back: across to it instead
+                    if (item && dir == PointHelper.OppositeDirection(me.facing))
+                    {
+                        dir = dir == Direction.East || dir == Direction.West ? (ay > 0 ? Direction.North : Direction.South) : (ax > 0 ? Direction.East : Direction.West);
+                    }
+                }
+                else if (item || stage == TutorialStage.TriggerSpell)
+                {
+                    Direction vertical = ay > 0 ? Direction.North : Direction.South, horizontal = ax > 0 ? Direction.East : Direction.West;
+                    if (me.facing == Direction.North || me.facing == Direction.South)
+                    {
+                        if ((Math.Abs(ax) <= 300 && me.facing == vertical) || Math.Abs(ay) < 1500) return;
+                        dir = Math.Abs(ax) > 2500 ? horizontal : (ax > 0 ? Direction.West : Direction.East);
+                    }
+                    else if (me.facing == horizontal && Math.Abs(dx) <= 175 && Math.Abs(ay) >= 1500) dir = vertical;
+                    else if ((me.facing == horizontal && Math.Sign(dx) == Math.Sign(ax)) || Math.Abs(ax) <= 2500) return;
+                    else dir = horizontal;
+                }
+                else if (Math.Max(Math.Abs(ax), Math.Abs(ay)) > r + 1900)
+                {
+                    dir = Toward(dx - Math.Sign(dx) * r, dy - Math.Sign(dy) * r);
+                }
+                else if (Math.Abs(dx) < r && Math.Abs(dy) < r)
+                {
+                    dir = dx > 0 ? Direction.West : Direction.East;
+                }
+                else
+                {
+                    // round it anticlockwise
+                    dir = dy >= r && dx > -r ? Direction.East : dx <= -r && dy > -r ? Direction.North : dy <= -r && dx < r ? Direction.West : Direction.South;
+                }
+                if (me.isStopped && !detour.HasValue && frame > detourUntil)
+                {
+                    // blocked: round the obstacle for a while
+                    detour = dir == Direction.North || dir == Direction.South ? (me.snakePosition.x > 0 ? Direction.West : Direction.East) : (me.snakePosition.y > 0 ? Direction.South : Direction.North);
+                    detourUntil = frame + 60;
+                }
+                if (detour.HasValue && frame < detourUntil) dir = detour.Value; else detour = null;
+                if (dir != me.facing || me.isStopped) Swipe(dir);
+            }
+
+            // Plays to the result dialog; it shows the battle's result and, once the backend has verified it, the rewards.
+            public string PlayToTheResult(int maxFrames)
+            {
+                player.Until(() => { Play(); return player.Shown<BattleResultDialog>() != null; }, "the battle's end", maxFrames);
+                player.Until(() => player.Find("rewardsText").GetComponent<TMP_Text>().text.Contains("\n"), "the verified rewards");
+                return player.Find("resultText").GetComponent<TMP_Text>().text;
+            }
+
+            // Each input the battle's recording holds is held once.
+            public void AssertTheRecordingHoldsEachInputOnce()
+            {
+                var local = battle.battleSession.GetBattleRecording().events.Select(e => e.battleEvent.eventKey)
+                    .Where(key => key.mappedPlayerId == battle.battleModel.localMappedPlayerId).ToList();
+                Assert.NotEmpty(local);
+                Assert.Equal(local.Count, local.Select(key => key.seqId).Distinct().Count());
+            }
+        }
+
+        private static string Label(Fighter fighter, string id)
+        {
+            return fighter.battle.globalContext.localisationRepository.GetTranslation(id);
+        }
+
+        [Fact]
+        public void ANewPlayerPlaysTheTutorialThroughItsStagesToItsEndAndStaysOnTheMainDialogAfter()
+        {
+            using (var player = Player.Start("mock", false))
+            {
+                player.UntilShown<TutorialBattleHud>();
+                var fighter = new Fighter(player);
+                var tutorial = fighter.battle.battleModel.battle.progress.tutorialSM;
+                var stages = new List<TutorialStage>();
+                player.Until(() =>
+                {
+                    if (stages.LastOrDefault() != tutorial.tutorialStage) stages.Add(tutorial.tutorialStage);
+                    fighter.Play();
+                    return player.Shown<BattleResultDialog>() != null;
+                }, "the tutorial's end", 150000);
+
+                Assert.Equal(new[] { TutorialStage.WaitingToStartTutorial, TutorialStage.SwipeInput, TutorialStage.AttackWave, TutorialStage.TriggerSpell,
+                    TutorialStage.MoveToMarker, TutorialStage.DefendTower, TutorialStage.Dash, TutorialStage.DestroyEnemyTower, TutorialStage.PickHero,
+                    TutorialStage.EndBattleTutorial }, stages);
+                player.Until(() => player.Find("resultText") != null, "the result");
+                Assert.Equal(Label(fighter, UILabelConstants.Victory_BattleResultDialog), player.Find("resultText").GetComponent<TMP_Text>().text);
+                fighter.AssertTheRecordingHoldsEachInputOnce();
+
+                // Continue: the main dialog, the tutorial HUD gone, the battle tutorial kept as done; a second start goes there too
+                player.Click("continueButton");
+                player.UntilShown<MainDialog>();
+                player.Frames(30);
+                Assert.Null(player.Shown<TutorialBattleHud>());
+                Assert.Equal(TutorialStage.EndBattleTutorial, fighter.battle.globalContext.GetLocalPlayer().player.battleProgress.lastCompletedTutorialStage);
+                player.Restart();
+                player.UntilShown<MainDialog>();
+                player.Frames(30);
+                Assert.Null(player.Shown<TutorialBattleHud>());
+                Assert.Empty(player.errors);
+            }
+        }
+
+        [Fact]
+        public void APvELevelFromTheAdventureMapIsWonCompletingIt_ThenLostWithOneRevivePaidForAndTheNextDeclined()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                player.UntilShown<MainDialog>();
+                Action openTheLevel = () =>
+                {
+                    player.Click("MapButton");
+                    player.Frames(60);
+                    player.Click("button", player.Shown<PVEMapNodeScrollItem>());
+                    player.UntilShown<SinglePlayerMapMenu>();
+                };
+                openTheLevel();
+                Assert.True(player.Find("Hard").GetComponent<LockableToggleButton>().locked);
+                player.Click("button", player.Shown<MapLevelScrollItem>());
+                player.UntilShown<BattleHud>();
+                var fighter = new Fighter(player);
+                var localPlayer = fighter.battle.globalContext.GetLocalPlayer().player;
+                var level = fighter.battle.battleModel.mapLevelTemplate;
+                Func<string, int> amount = id => localPlayer.coreInfo.currencies.ContainsKey(id) ? localPlayer.coreInfo.currencies[id].amount : 0;
+                int premium = amount("Premium"), coins = amount("Coins");
+
+                Assert.Equal(Label(fighter, UILabelConstants.Victory_BattleResultDialog), fighter.PlayToTheResult(40000));
+                // each revive paid for; the level's rewards given; each input recorded once
+                Assert.Equal(premium - fighter.revives * fighter.battle.battleRepositoryFactory.battleConfigHandler.config.root.battleConfig.revivePremiumCost, amount("Premium"));
+                Assert.Equal(coins + level.oneTimeOnlyRewardsForPvEWin.Single().amount, amount("Coins"));
+                fighter.AssertTheRecordingHoldsEachInputOnce();
+
+                // Continue: the Adventure map, the level completed, the next difficulty and the alliance unlocked
+                player.Click("continueButton");
+                var mainDialog = player.UntilShown<MainDialog>();
+                Assert.Equal(MainDialog.PanelType.Map, mainDialog.GetCurrentlySelectedPanel());
+                Assert.Contains(level.levelId, localPlayer.battleProgress.mapTokens);
+                player.Click("ClanButton");
+                player.Frames(60);
+                Assert.Null(player.Find("lockPadPanel"));
+                openTheLevel();
+                Assert.False(player.Find("Hard").GetComponent<LockableToggleButton>().locked);
+
+                // again, run into a wall: revived once, paid for, the second revive declined: lost
+                player.Click("button", player.Shown<MapLevelScrollItem>());
+                player.UntilShown<BattleHud>();
+                var loser = new Fighter(player, 1, true);
+                premium = amount("Premium");
+                Assert.Equal(Label(loser, UILabelConstants.GameOver_BattleResultDialog), loser.PlayToTheResult(40000));
+                Assert.Equal(2, loser.revives);
+                Assert.Equal(premium - loser.battle.battleRepositoryFactory.battleConfigHandler.config.root.battleConfig.revivePremiumCost, amount("Premium"));
+                Assert.Single(loser.battle.battleSession.GetBattleRecording().events, e => e.battleEvent is snake.model.events.ReviveSnakeEvent);
+                player.Click("continueButton");
+                Assert.Equal(MainDialog.PanelType.Map, player.UntilShown<MainDialog>().GetCurrentlySelectedPanel());
+                Assert.Empty(player.errors);
+            }
+        }
+
+        // A revive asked for without the premium it costs (the offline player holds plenty: the test takes it down to less): the
+        // player is told so, and the battle ends as on a declined revive.
+        [Fact]
+        public void ARevivePaidForWithoutEnoughPremiumIsRefusedWithAMessageAndTheBattleIsLost()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                player.UntilShown<MainDialog>();
+                var premium = player.globalContext.GetLocalPlayer().player.coreInfo.currencies["Premium"];
+                premium.amount = player.globalContext.gameConfigHandler.config.root.battleConfig.revivePremiumCost - 1;
+                player.Click("MapButton");
+                player.Frames(60);
+                player.Click("button", player.Shown<PVEMapNodeScrollItem>());
+                player.UntilShown<SinglePlayerMapMenu>();
+                player.Click("button", player.Shown<MapLevelScrollItem>());
+                player.UntilShown<BattleHud>();
+                var loser = new Fighter(player, lose: true);
+
+                Assert.Equal(Label(loser, UILabelConstants.GameOver_BattleResultDialog), loser.PlayToTheResult(40000));
+                Assert.Equal(1, loser.revives);
+                Assert.Equal(player.globalContext.gameConfigHandler.config.root.battleConfig.revivePremiumCost - 1, premium.amount);
+                Assert.Equal(Label(loser, UILabelConstants.NotEnoughCurrency_PurchaseConfirmationPopup),
+                    player.Find("messageText", player.globalContext.GetRootUI().messageDisplayer).GetComponent<TMP_Text>().text);
+                Assert.Empty(player.errors);
+            }
+        }
+
+        // MultiplayerBattleTests still starts its game by hand with these; they go with that (its rewrite on the online
+        // branch no longer does).
         private const int MaxFrames = 20000;
 
         internal static GlobalContext StartOfflineGame(TutorialStage lastCompletedTutorialStage)
@@ -38,7 +322,7 @@ namespace Snake.Tests
             var localPlayer = new UserProfile();
             globalContext.BindLocalPlayer(localPlayer);
             // The scene's root UI, its serialized parts blank placeholders.
-            var rootUI = Object.Instantiate(Resources.Load<GameObject>("RootUI")).GetComponent<RootUI>();
+            var rootUI = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("RootUI")).GetComponent<RootUI>();
             globalContext.BindRootUI(rootUI);
             rootUI.InitDependencies(globalContext);
             var container = new GameObject("GameContainer").AddComponent<GameContainer>();
@@ -60,23 +344,6 @@ namespace Snake.Tests
             target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
         }
 
-        // The battle of the map level, started with its start time as the waiting dialog starts it.
-        private static BattleContext StartSinglePlayerBattle(GlobalContext globalContext, string mapLevelId, string worldMapNodeId)
-        {
-            var player = globalContext.GetLocalPlayer().player;
-            player.battle.selectedMapLevelTemplateId = mapLevelId;
-            player.battle.selectedWorldMapNodeId = worldMapNodeId;
-            var container = globalContext.GetGameContainer();
-            globalContext.notificationRepository.AddReceiveListener(NotificationType.BattleStarted,
-                notification => container.StartPreparedBattleSession(notification.battleStartNotificationTO.startTime));
-            var participants = new List<BattleParticipantTO> { player.AsParticipantInBattle(BattleModeType.PvELevel) };
-            container.StartCoroutine(container.CreateSinglePlayerBattleSession("battle-1", 7, participants, null));
-
-            BattleContext battleContext = null;
-            RunUntil(() => (battleContext = container.GetComponentInChildren<BattleContext>()) != null && battleContext.battleHud != null);
-            return battleContext;
-        }
-
         internal static void RunUntil(System.Func<bool> done, System.Action eachFrame = null)
         {
             for (int frame = 0; frame < MaxFrames && !done(); frame++)
@@ -88,146 +355,6 @@ namespace Snake.Tests
                 PlayerLoop.RunFrame();
             }
             Assert.True(done(), "not reached in " + MaxFrames + " frames");
-        }
-
-        // The button a placeholder dialog holds under the field's name, when it is on screen.
-        private static Button Button(Component dialog, string buttonField)
-        {
-            return dialog.GetComponentsInChildren<Button>(true).FirstOrDefault(b => b.gameObject.name == buttonField && b.gameObject.activeInHierarchy);
-        }
-
-        private static bool Tap(Component dialog, string buttonField)
-        {
-            var button = Button(dialog, buttonField);
-            if (button == null)
-            {
-                return false;
-            }
-            button.onClick.Invoke();
-            return true;
-        }
-
-        // What BattleUIService.ShowResultDialog shows.
-        private static BattleResultTO ResultOf(BattleContext battleContext)
-        {
-            var model = battleContext.battleModel;
-            var processContext = new BattleProcessContext(battleContext.battleRepositoryFactory, model.heroesCollisionRepository,
-                model.nonMovableCollisionRepository, model.attackBlockingCollisionRepository, model.tickConstants, model.battle.progress,
-                model.actionEvents, new Dictionary<int, HeroTO>(), new Dictionary<int, SnakeTO>(), new Dictionary<int, ObstacleTO>());
-            return model.mapLevelTemplate.winCondition.GetBattleResult(processContext);
-        }
-
-        [Fact]
-        public void SinglePlayerBattleRunsToItsEndAndItsRecordingReplaysToTheSameResult()
-        {
-            var globalContext = StartOfflineGame(TutorialStage.End);
-            var config = globalContext.gameConfigHandler.config;
-            var mapLevel = config.mapLevels.Values.First(level => level.tutorialConfig == null && config.MapById(level.mapId).isSinglePlayerMap);
-            var worldMapNodeId = config.worldNodes.Keys.First();
-
-            var battleContext = StartSinglePlayerBattle(globalContext, mapLevel.levelId, worldMapNodeId);
-            var model = battleContext.battleModel;
-            // The player steers: a turn once the battle is on, another a while later.
-            RunUntil(() => model.battleStage == BattleStage.BattleStarted);
-            battleContext.battleHud.activeControls.onDirectionInput(Direction.East, false);
-            PlayerLoop.RunFrames(40);
-            battleContext.battleHud.activeControls.onDirectionInput(Direction.North, false);
-            // A revive offered on the way is declined, which ends the battle.
-            RunUntil(() => model.IsEnded(), () =>
-            {
-                var revivePopup = globalContext.GetRootUI().GetComponentInChildren<RevivePopup>();
-                if (revivePopup != null) Tap(revivePopup, "cancelBtn");
-            });
-            // Bots took part: NPC snakes spawned beside the player's.
-            Assert.Contains(model.battle.progress.snakes, snake => snake.mappedPlayerId != model.localMappedPlayerId);
-            var result = ResultOf(battleContext);
-            var recording = battleContext.battleSession.GetBattleRecording();
-            Assert.Equal("mock", recording.playerId);
-            Assert.Equal(0, recording.battleTO.progress.tickNum);
-            Assert.NotEmpty(recording.events);
-
-            BattleReplayManager replay = null;
-            globalContext.GetGameContainer().StartBattleReplay(recording, false, true, 0);
-            RunUntil(() => (replay = globalContext.GetGameContainer().GetComponentInChildren<BattleReplayManager>()) != null
-                && replay.GetComponentInChildren<BattleContext>().battleModel != null
-                && replay.GetComponentInChildren<BattleContext>().battleModel.IsEnded());
-
-            var replayContext = replay.GetComponentInChildren<BattleContext>();
-            Assert.Equal(result, ResultOf(replayContext));
-        }
-
-        [Fact]
-        public void AnEndedSinglePlayerBattleHasItsResultVerifiedAndGrantsAndShowsTheLevelsRewardsOfTheReply()
-        {
-            var globalContext = StartOfflineGame(TutorialStage.End);
-            var config = globalContext.gameConfigHandler.config;
-            var mapLevel = config.mapLevels.Values.First(level => level.tutorialConfig == null && config.MapById(level.mapId).isSinglePlayerMap);
-            Assert.NotEmpty(mapLevel.oneTimeOnlyRewardsForPvEWin);
-            var currencies = globalContext.GetLocalPlayer().player.coreInfo.currencies;
-            System.Func<string, int> amount = id => currencies.ContainsKey(id) ? currencies[id].amount : 0;
-            var before = mapLevel.oneTimeOnlyRewardsForPvEWin.ToDictionary(c => c.currencyTemplateId, c => amount(c.currencyTemplateId));
-
-            var battleContext = StartSinglePlayerBattle(globalContext, mapLevel.levelId, config.worldNodes.Keys.First());
-            TMPro.TextMeshProUGUI rewardsText = null;
-            // Revives are declined until the battle ends and its result dialog shows the rewards (RPC 37's reply).
-            RunUntil(() => (rewardsText = globalContext.GetRootUI().GetComponentsInChildren<TMPro.TextMeshProUGUI>(true)
-                .FirstOrDefault(text => text.gameObject.name == "rewardsText" && text.GetComponentInParent<BattleResultDialog>() != null)) != null
-                && rewardsText.text.Contains("\n"), () =>
-            {
-                var revivePopup = globalContext.GetRootUI().GetComponentInChildren<RevivePopup>();
-                if (revivePopup != null) Tap(revivePopup, "cancelBtn");
-            });
-
-            foreach (var reward in mapLevel.oneTimeOnlyRewardsForPvEWin)
-            {
-                Assert.Equal(before[reward.currencyTemplateId] + reward.amount, amount(reward.currencyTemplateId));
-                Assert.Contains(reward.amount + " " + globalContext.localisationRepository.GetCurrencyName(reward.currencyTemplateId), rewardsText.text);
-            }
-            // The recording a replay reads holds the result too.
-            Assert.NotNull(battleContext.battleSession.GetBattleRecording().battleResult);
-        }
-
-        [Fact]
-        public void TutorialWaitsOnItsStartMessageMovesToTheSwipeStageOnTheTapAndTakesOnlyTheSwipeItAsksFor()
-        {
-            var globalContext = StartOfflineGame(TutorialStage.WaitingToStartTutorial);
-            var config = globalContext.gameConfigHandler.config;
-            var tutorialConfig = config.root.tutorialConfig;
-            var tutorialLevel = config.GetMapLevelById(tutorialConfig.tutorialMapLevelId).tutorialConfig;
-            // The swipe stage's location marker is an item of the config (a pick-up that gives nothing).
-            if (!config.items.ContainsKey(tutorialLevel.locationMarkerId))
-            {
-                config.items[tutorialLevel.locationMarkerId] = new snake.gameconfig.items.CoinLootItem { id = tutorialLevel.locationMarkerId, collisionRadius = 500 };
-            }
-
-            var battleContext = StartSinglePlayerBattle(globalContext, tutorialConfig.tutorialMapLevelId, tutorialConfig.worldMapNodeId);
-            var tutorialSM = battleContext.battleModel.battle.progress.tutorialSM;
-
-            // The start message is up; the battle waits for the player as long as it takes.
-            RunUntil(() => battleContext.tutorialBattleHud != null && Button(battleContext.tutorialBattleHud, "unpauseButton") != null);
-            PlayerLoop.RunFrames(200);
-            Assert.Equal(TutorialStage.WaitingToStartTutorial, tutorialSM.tutorialStage);
-            Assert.True(battleContext.battleTimeMultiplier.IsPaused());
-
-            Assert.True(Tap(battleContext.tutorialBattleHud, "unpauseButton"));
-            RunUntil(() => tutorialSM.tutorialStage == TutorialStage.SwipeInput);
-            Assert.True(tutorialSM.GetTutorialStateHandler(TutorialStage.SwipeInput).IsInited());
-
-            // The swipe stage takes only the swipe it asks for: it becomes the player's turn, recorded as applied.
-            var expected = ((SwipeTutorialStateHandler)tutorialSM.GetTutorialStateHandler(TutorialStage.SwipeInput)).expectedSwipe;
-            var other = expected == Direction.West ? Direction.East : Direction.West;
-            var recordedEvents = battleContext.battleSession.GetBattleRecording().events;
-            var controls = battleContext.battleHud.activeControls;
-            PlayerLoop.RunFrames(10);
-            int recordedBefore = recordedEvents.Count;
-            controls.onDirectionInput(other, false);
-            PlayerLoop.RunFrames(10);
-            Assert.Equal(recordedBefore, recordedEvents.Count);
-            controls.onDirectionInput(expected, false);
-            PlayerLoop.RunFrames(10);
-            var turns = recordedEvents.Skip(recordedBefore).Select(recorded => recorded.battleEvent).ToList();
-            Assert.NotEmpty(turns);
-            Assert.All(turns, turn => Assert.Equal(expected, Assert.IsType<snake.model.events.ChangeDirectionEvent>(turn).direction));
         }
     }
 }
