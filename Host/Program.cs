@@ -2,9 +2,12 @@
 // the engine stand-in's frame loop (UnityEngine.PlayerLoop) until the frame limit, or without one until stopped
 // (Ctrl+C), at the frame rate the game asks for (Application.targetFrameRate), as a player does.
 //   dotnet run --project Host -- [--user NAME] [--frames N]
+//   dotnet run --project Host -- --server
 //   --user NAME   writes PlayerPrefs "username" before the first frame (the name the dev login dialog offers and
 //                 GameReloader logs in again with; "mock" logs in offline)
-//   --frames N    stops after N frames
+//   --frames N    stops after N frames; the game quits as Unity quits it, network threads and all
+//   --server      runs the game's servers' stand-in (stubs/GameServer) instead of the game, on the ports of the
+//                 build's envBuildConfig (game server: TCP, battle server: UDP), until stopped (Ctrl+C)
 // The engine stand-in prints the game's log (Debug.Log and the rest) as it comes; Host adds the stack of an
 // exception, and the dialogs as they open and close in the scene's dialog container, as the hierarchy shows them.
 using System;
@@ -23,9 +26,10 @@ public static class Program
 		{
 			if (args[i] == "--user" && i + 1 < args.Length) user = args[++i];
 			else if (args[i] == "--frames" && i + 1 < args.Length && int.TryParse(args[++i], out frames) && frames > 0) { }
+			else if (args[i] == "--server" && args.Length == 1) return RunServer();
 			else
 			{
-				Console.Error.WriteLine("usage: Host [--user NAME] [--frames N]");
+				Console.Error.WriteLine("usage: Host [--user NAME] [--frames N] | Host --server");
 				return 2;
 			}
 		}
@@ -54,6 +58,18 @@ public static class Program
 			}
 		}
 		PlayerPrefs.Save();
+		Environment.Exit(0);
+		return 0;
+	}
+
+	static int RunServer()
+	{
+		var config = JsonFx.Json.JsonReader.Deserialize<EnvBuildConfig>(Resources.Load<TextAsset>("envBuildConfig").text);
+		using (var server = new GameServer.LoopbackGameServer(config.gameNetConfig.port, config.battleNetConfig.port))
+		{
+			Console.WriteLine("[Host] game server on 127.0.0.1:" + server.TcpPort + " (TCP), battle server on 127.0.0.1:" + server.UdpPort + " (UDP)");
+			Thread.Sleep(Timeout.Infinite);
+		}
 		return 0;
 	}
 

@@ -8,8 +8,8 @@ using UnityEngine;
 /// <summary>
 /// The online backend: commands and audits go to the game server through RpcService. A command
 /// sent while another is on its way waits its turn (or is dropped when discardIfBusy); the
-/// gateway's events reach the GameReloader on the main thread; while not silent, a poll goes out
-/// every PollIntervalSeconds.
+/// gateway's events and a lost link reach the GameReloader on the main thread, its network signals
+/// the net panel; while not silent, a poll goes out every PollIntervalSeconds.
 /// </summary>
 public class BackendRpcService : GameRpcService
 {
@@ -51,6 +51,10 @@ public class BackendRpcService : GameRpcService
         rpcService.OnMaintenanceEvent = () => RunOnMainThread(() => globalContext.GetGameReloader().UnderMaintenance());
         rpcService.OnNewerVersionEvent = (forced, version) => RunOnMainThread(() => OnNewerVersion(forced, version));
         rpcService.OnRedirectHostEvent = (host, port) => RunOnMainThread(() => OnRedirectHost(host, port));
+        rpcService.OnReceivingFailureEvent = () => RunOnMainThread(OnConnectionLost);
+        rpcService.OnRequestSendingFailureEvent = (cmd) => RunOnMainThread(OnConnectionLost);
+        rpcService.OnLoseConnectionEvent = () => RunOnMainThread(OnConnectionLost);
+        rpcService.OnSignalNetworkIssueEvent = (signal) => RunOnMainThread(() => globalContext.GetRootUI().netPanel.ShowSignal(signal));
 
         if (rpcService.IsConnected())
         {
@@ -186,6 +190,15 @@ public class BackendRpcService : GameRpcService
         cmd.OnConfigInfoReceived = onConfigReceived;
         cmd.OnLocalisationInfoReceived = onLocalisationReceived;
         cmd.ReceivedResponseBody(push);
+    }
+
+    /// <summary>
+    /// The link broke, a request could not be sent, or the link did not come back in time: the game is
+    /// reloaded once the player has read why; RpcService reconnects meanwhile.
+    /// </summary>
+    private void OnConnectionLost()
+    {
+        globalContext.GetGameReloader().ReloadGame(globalContext.localisationRepository.GetTranslation("Disconnected_Message"), true);
     }
 
     private void OnNewerVersion(bool forcedUpgrade, VersionInfoTO newVersion)

@@ -1,36 +1,50 @@
 // Stands in for the game server and the battle server, which are not rebuilt here: a plain
-// loopback server that lets the network code run. TCP: frames of a 4-byte big-endian length and
-// a gateway envelope (RespGatewayMessage around an RpcResponse); Login (200) gets a fresh ticket,
-// Sync (3) the logged-in player with an empty battle, any other request an empty reply of the
-// same id and type. UDP: each datagram (an RpcRequest around a BattleRpcRequest) gets a
-// BattleRpcResponse of status OK for its request type. It binds 127.0.0.1 only, on the ports
-// given (0 picks a free one, read back from TcpPort/UdpPort).
+// loopback server that lets the network code run, with the game's own messages. TCP: frames of a
+// 4-byte big-endian length and a gateway envelope (ReqGatewayMessage/RespGatewayMessage around an
+// RpcRequest/RpcResponse), answered by the game service (GameService) or, for the battle service,
+// as a battle request. UDP: each datagram (an RpcRequest around a BattleRpcRequest) gets a
+// BattleRpcResponse of status OK for its request. It binds 127.0.0.1 only, on the ports given
+// (0 picks a free one, read back from TcpPort/UdpPort); it knows the game's bundled config
+// (Resources' v-config). Its players live as long as its game service: a server started with the
+// game service of one that stopped knows the players and tickets of that one.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using gateway.proto;
+using protobuf;
+using sharedlibs.rpc;
+using snake.gameconfig;
+using snake.proto;
+using UnityEngine;
 
 namespace GameServer
 {
     public class LoopbackGameServer : IDisposable
     {
-        public const int LoginRequestType = 200;
-        public const int SyncRequestType = 3;
+        private const string BattleServiceName = "battleservice";
 
         private TcpListener tcpListener;
         private UdpClient udpClient;
+        public readonly GameService gameService;
         private readonly List<TcpClient> clients = new List<TcpClient>();
-        private readonly Dictionary<string, string> playerIdsByTicket = new Dictionary<string, string>();
         private readonly object stateLock = new object();
         private volatile bool stopped;
 
         public int TcpPort { get; private set; }
         public int UdpPort { get; private set; }
 
-        public LoopbackGameServer(int tcpPort = 0, int udpPort = 0)
+        public LoopbackGameServer(int tcpPort = 0, int udpPort = 0, GameService gameService = null)
         {
+            if (gameService == null)
+            {
+                new SnakePolyRegistry();
+                TextAsset configAsset = Resources.Load<TextAsset>(Path.GetFileNameWithoutExtension(GameConfigConstants.ConfigBaseFileName));
+                gameService = new GameService(MessageReader.MergeFrom(new GameConfig(), configAsset.bytes));
+            }
+            this.gameService = gameService;
             tcpListener = new TcpListener(IPAddress.Loopback, tcpPort);
             tcpListener.Start();
             TcpPort = ((IPEndPoint)tcpListener.LocalEndpoint).Port;
@@ -142,93 +156,46 @@ namespace GameServer
         }
 
         /// <summary>
-        /// ReqGatewayMessage: 4 rpcPayload = RpcRequest {1 id, 7 ticket, 8 requestType, 9 body}.
+        /// ReqGatewayMessage {header (service), rpcPayload = RpcRequest} -> RespGatewayMessage {header (status OK),
+        /// rpcPayload = RpcResponse}: the battle service's requests (TCP battles) as over UDP, the others to the game
+        /// service.
         /// </summary>
         private byte[] AnswerGatewayMessage(byte[] frame)
         {
-            Wire.Message gatewayMessage = Wire.Parse(frame);
-            Wire.Message request = Wire.Parse(gatewayMessage.Bytes(4));
-            long id = request.Varint(1);
-            int requestType = (int)request.Varint(8);
-            byte[] body;
-            if (requestType == LoginRequestType)
-            {
-                body = Login(Wire.Parse(request.Bytes(9)));
-            }
-            else if (requestType == SyncRequestType)
-            {
-                body = Sync(request.String(7));
-            }
-            else
-            {
-                body = new byte[0];
-            }
-
-            Wire.Writer response = new Wire.Writer();
-            response.Varint(1, (ulong)id);
-            response.Varint(3, (ulong)NowMs());
-            response.Varint(8, (ulong)requestType);
-            response.Bytes(9, body);
-
-            Wire.Writer gatewayResponse = new Wire.Writer();
-            gatewayResponse.Varint(1, 11);
-            gatewayResponse.Bytes(2, new byte[0]);
-            gatewayResponse.Bytes(4, response.ToArray());
-            return gatewayResponse.ToArray();
+            ReqGatewayMessage gatewayRequest = MessageReader.MergeFrom(new ReqGatewayMessage(), frame);
+            RpcRequest request = MessageReader.MergeFrom(new RpcRequest(), gatewayRequest.rpcPayload);
+            RespGatewayMessage gatewayResponse = new RespGatewayMessage();
+            gatewayResponse.header = new GatewayResponseHeader();
+            gatewayResponse.rpcPayload = MessageWriter.ToBytes(gatewayRequest.header.service == BattleServiceName
+                ? AnswerBattleRequest(request) : gameService.Answer(request));
+            return MessageWriter.ToBytes(gatewayResponse);
         }
 
         /// <summary>
-        /// ReqLogin {2 guestUUID, 6 username} -> RespLogin {1 ticket, 2 guestUUID}. A login without
-        /// a name or guest id is a new guest.
+        /// RpcRequest {id, requestType, BattleRpcRequest {reqType, timestamp}} -> RpcResponse {id, requestType,
+        /// BattleRpcResponse {requestTime, reqType, status OK, serverTime}}. A battle has one player here (its device
+        /// adds the bots), so there is nobody's move to relay, and the player's end of the battle ends it.
         /// </summary>
-        private byte[] Login(Wire.Message login)
+        private static RpcResponse AnswerBattleRequest(RpcRequest request)
         {
-            string guestUUID = login.String(2);
-            string username = login.String(6);
-            string ticket = Guid.NewGuid().ToString();
-            lock (stateLock)
+            BattleRpcRequest battleRequest = MessageReader.MergeFrom(new BattleRpcRequest(), request.requestBody);
+            BattleRpcResponse battleResponse = new BattleRpcResponse();
+            battleResponse.requestTime = battleRequest.timestamp;
+            battleResponse.reqType = battleRequest.reqType;
+            battleResponse.serverTime = NowMs();
+            if (battleRequest.reqType == BattleRequestType.EndBattle)
             {
-                if (username == null && guestUUID == null)
-                {
-                    guestUUID = Guid.NewGuid().ToString();
-                }
-                playerIdsByTicket[ticket] = username ?? guestUUID;
+                RespEndBattle end = new RespEndBattle();
+                end.ended = true;
+                battleResponse.respPayload = MessageWriter.ToBytes(end);
             }
-            Wire.Writer resp = new Wire.Writer();
-            resp.String(1, ticket);
-            resp.String(2, guestUUID);
-            return resp.ToArray();
+            RpcResponse response = new RpcResponse();
+            response.id = request.id;
+            response.requestType = request.requestType;
+            response.responseBody = MessageWriter.ToBytes(battleResponse);
+            return response;
         }
 
-        /// <summary>
-        /// RespSync {1 player = PlayerTO {3 battle (empty), 4 playerId}}; without a known ticket the
-        /// player is left out.
-        /// </summary>
-        private byte[] Sync(string ticket)
-        {
-            string playerId = null;
-            lock (stateLock)
-            {
-                if (ticket != null)
-                {
-                    playerIdsByTicket.TryGetValue(ticket, out playerId);
-                }
-            }
-            Wire.Writer resp = new Wire.Writer();
-            if (playerId != null)
-            {
-                Wire.Writer player = new Wire.Writer();
-                player.Bytes(3, new byte[0]);
-                player.String(4, playerId);
-                resp.Bytes(1, player.ToArray());
-            }
-            return resp.ToArray();
-        }
-
-        /// <summary>
-        /// RpcRequest {1 id, 8 requestType, 9 BattleRpcRequest {3 reqType}} -> RpcResponse {1 id,
-        /// 8 requestType, 9 BattleRpcResponse {3 reqType, 6 status OK (0, left out), 9 serverTime}}.
-        /// </summary>
         private void UdpLoop()
         {
             while (!stopped)
@@ -237,18 +204,7 @@ namespace GameServer
                 {
                     IPEndPoint sender = new IPEndPoint(IPAddress.Any, 0);
                     byte[] datagram = udpClient.Receive(ref sender);
-                    Wire.Message request = Wire.Parse(datagram);
-                    Wire.Message battleRequest = Wire.Parse(request.Bytes(9));
-
-                    Wire.Writer battleResponse = new Wire.Writer();
-                    battleResponse.Varint(3, (ulong)battleRequest.Varint(3));
-                    battleResponse.Varint(9, (ulong)NowMs());
-
-                    Wire.Writer response = new Wire.Writer();
-                    response.Varint(1, (ulong)request.Varint(1));
-                    response.Varint(8, (ulong)request.Varint(8));
-                    response.Bytes(9, battleResponse.ToArray());
-                    byte[] reply = response.ToArray();
+                    byte[] reply = MessageWriter.ToBytes(AnswerBattleRequest(MessageReader.MergeFrom(new RpcRequest(), datagram)));
                     udpClient.Send(reply, reply.Length, sender);
                 }
                 catch (SocketException)

@@ -405,6 +405,11 @@ namespace net.rpc
 		{
 			// -1 restarts the reconnect window for the next disconnection.
 			lastDisconnectionTime = -1L;
+			// A request sent while the link was down, or left unanswered by the link that went down, goes
+			// out again on the new link.
+			if (this.rpcRequestStatus == RpcRequestStatus.Sent) {
+				ForceFlush ();
+			}
 			if (OnServerConnectedEvent != null) {
 				OnServerConnectedEvent ();
 			}

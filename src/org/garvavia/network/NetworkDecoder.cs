@@ -19,22 +19,16 @@ namespace org.garvavia.network
 
 		public void ReadMessageContinuously ()
 		{
-			ReadMessageHeader ();
+			ReadMessageHeader (new byte[frameLengthSize], 0);
 		}
 
-		private void ReadMessageHeader ()
-		{
-			ReadMessageHeaderRecursive (new byte[frameLengthSize], 0);
-		}
-
-		private void ReadMessageHeaderRecursive (byte[] buffer, int bytesRead)
+		private void ReadMessageHeader (byte[] buffer, int bytesRead)
 		{
 		    if (isStopped)
 		    {
 		        return;
 		    }
 
-			try {
 			stream.BeginRead (buffer, bytesRead, frameLengthSize - bytesRead, (IAsyncResult result) => {
 				int lengthBytesRead = 0;
 
@@ -47,19 +41,15 @@ namespace org.garvavia.network
 				}
 
 				if (lengthBytesRead == 0) { //connection closed
-				    isStopped = true;
+					isStopped = true;
 					this.listener.OnReceiveEndWithError (new EndOfStreamException ("connection closed by the server"));
 				} else if (bytesRead + lengthBytesRead < frameLengthSize) {
-					ReadMessageHeaderRecursive (buffer, bytesRead + lengthBytesRead);
+					ReadMessageHeader (buffer, bytesRead + lengthBytesRead);
 				} else {
 					int expectedPayloadSize = NetworkUtils.byteArrayToInt(buffer);
                     ReadMessageBodyRecursive (new byte[expectedPayloadSize], 0);
 				}
 			}, null);
-			} catch (Exception e) { // closed before the read began
-				isStopped = true;
-				listener.OnReceiveEndWithError (e);
-			}
 		}
 
         private void ReadMessageBodyRecursive (byte[] payload, int bytesRead)
@@ -71,7 +61,6 @@ namespace org.garvavia.network
 
 			int expectedSize = payload.Length;
 
-			try {
 			stream.BeginRead (payload, bytesRead, expectedSize - bytesRead, (IAsyncResult result) => {
 				int bodyBytesRead = 0;
 
@@ -83,20 +72,13 @@ namespace org.garvavia.network
 					return;
 				}
 
-				if (bodyBytesRead == 0 && expectedSize > 0) { //connection closed
-				    isStopped = true;
-					this.listener.OnReceiveEndWithError (new EndOfStreamException ("connection closed by the server"));
-				} else if (bytesRead < expectedSize) {
+				if (bytesRead < expectedSize) {
                     ReadMessageBodyRecursive (payload, bytesRead);
 				} else {
                     this.listener.OnPayLoadReceived(payload);
-					ReadMessageHeader ();
+					ReadMessageHeader (new byte[frameLengthSize], 0);
 				}
 			}, null);
-			} catch (Exception e) { // closed before the read began
-				isStopped = true;
-				listener.OnReceiveEndWithError (e);
-			}
 		}
 	}
 }

@@ -62,20 +62,15 @@ namespace org.garvavia.network
 
 		public void Close ()
 		{
-			// A second Close (the client closes a replaced connection again) reports nothing: a late
-			// OnDisconnected would start a reconnect after the service itself was closed.
-			lock (connectionLock) {
-				if (state == NetworkState.Closed) {
-					return;
-				}
-				state = NetworkState.Closed;
-			}
-
 			try {
 				if (this.tcpClient != null) {
 					tcpClient.Close();
 				}
 			} catch (Exception) {
+			}
+
+			lock (connectionLock) {
+				state = NetworkState.Closed;
 			}
 
 			if (listener != null) {
@@ -105,9 +100,16 @@ namespace org.garvavia.network
 				return;
 			}
 
+			DateTime connectStart = DateTime.UtcNow;
 			Boolean connectRespondReceived = result.AsyncWaitHandle.WaitOne (TimeSpan.FromSeconds(config.tcpConnectingTimeoutSeconds), false); 
 
 			if (connectRespondReceived == false || tcpClient.Connected == false) {
+				// A refused connect fails at once; the attempt still takes its time-out, so a server that is
+				// away is tried again every tcpConnectingTimeoutSeconds, not as fast as connects fail.
+				TimeSpan timeLeft = TimeSpan.FromSeconds(config.tcpConnectingTimeoutSeconds) - (DateTime.UtcNow - connectStart);
+				if (timeLeft > TimeSpan.Zero) {
+					Thread.Sleep (timeLeft);
+				}
 				try {
 					if (this.tcpClient != null) {
 						tcpClient.Close();
@@ -277,11 +279,6 @@ namespace org.garvavia.network
 
 		public void OnReceiveEndWithError(Exception e)
 		{
-			// Once closed here, the pending read fails; that is no news to report.
-			if (state == NetworkState.Closed) {
-				return;
-			}
-
 			if (listener != null) {
 				listener.OnReceiveError (e);
 			}
