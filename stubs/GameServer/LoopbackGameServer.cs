@@ -207,12 +207,13 @@ namespace GameServer
                     byte[] reply = MessageWriter.ToBytes(AnswerBattleRequest(MessageReader.MergeFrom(new RpcRequest(), datagram)));
                     udpClient.Send(reply, reply.Length, sender);
                 }
-                catch (SocketException)
-                {
-                }
                 catch (ObjectDisposedException)
                 {
                     return;
+                }
+                catch (Exception)
+                {
+                    // a datagram it cannot read, or a reply the socket refuses, is dropped
                 }
             }
         }

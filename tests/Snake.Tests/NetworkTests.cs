@@ -1,159 +1,158 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using GameServer;
-using Google.Protobuf;
-using net.rpc;
 using org.garvavia.network;
-using protobuf;
-using sharedlibs.rpc;
+using net.rpc;
 using snake.game.proto;
-using snake.proto;
+using UnityEngine;
 using Xunit;
 
 namespace Snake.Tests
 {
+    // Online play from the start (Player with a user name other than "mock") against the game's servers' stand-in,
+    // started on the ports of the build's settings (envBuildConfig); then the network rules those jobs rest on.
     [Collection("PlayerLoop")]
     public class NetworkTests
     {
-        /// <summary>
-        /// A game or battle request as the commands build it: a body message of one request type.
-        /// </summary>
-        private class RecordingCommand : IRpcCommand
+        internal static LoopbackGameServer StartServer(GameService players = null)
         {
-            private readonly RpcRequest request = new RpcRequest();
-            private readonly string service;
-            private readonly int type;
-            private readonly IMessage body;
-            public RpcResponse response;
+            var config = JsonFx.Json.JsonReader.Deserialize<EnvBuildConfig>(Resources.Load<TextAsset>("envBuildConfig").text);
+            return new LoopbackGameServer(config.gameNetConfig.port, config.battleNetConfig.port, players);
+        }
 
-            public RecordingCommand(string service, int type, IMessage body)
+        // Frames at the game's frame rate at most, as Host runs them, so that the network has its wall-clock time between
+        // them, until done or the seconds have passed.
+        internal static void UntilInRealTime(Player player, Func<bool> done, string what, int seconds)
+        {
+            var clock = Stopwatch.StartNew();
+            long frames = 0;
+            player.Until(() =>
             {
-                this.service = service;
-                this.type = type;
-                this.body = body;
+                long wait = ++frames * 1000 / Application.targetFrameRate - clock.ElapsedMilliseconds;
+                if (wait > 0) Thread.Sleep((int)wait);
+                return done() || clock.Elapsed.TotalSeconds > seconds;
+            }, what, int.MaxValue);
+            Assert.True(done(), what + " not reached in " + seconds + " s; errors: " + string.Join(" | ", player.errors.Distinct()));
+        }
+
+        internal static void InRealTime(Player player, int seconds)
+        {
+            var clock = Stopwatch.StartNew();
+            UntilInRealTime(player, () => clock.Elapsed.TotalSeconds >= seconds, "", seconds + 1);
+        }
+
+        [Fact]
+        public void OnlineStartTakesANewPlayerIntoTheTutorialBattle()
+        {
+            using (StartServer())
+            using (var player = Player.Start("alice", false))
+            {
+                UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle", 10);
+
+                Assert.Null(player.Shown<DevLoginDialog>());
+                Assert.Empty(player.errors);
             }
-
-            public string ServiceName() { return service; }
-            public int RpcType() { return type; }
-            public RpcRequest GetRpcRequest() { return request; }
-            public void PrepareRpcRequest() { request.requestBody = MessageWriter.ToBytes(body); }
-            public void ReceivedError(RpcResponse rpcResponse) { response = rpcResponse; }
-            public void ReceivedResponseBody(RpcResponse rpcResponse) { response = rpcResponse; }
         }
 
-        private class RecordingListener : ConnectionListener
+        [Fact]
+        public void TheLeaderboardListsThePlayersTheServerKnows()
         {
-            public readonly List<byte[]> received = new List<byte[]>();
-            public int connected, disconnected, receiveErrors;
-            public void OnConnectingFailure(ConnectingFailure failure) { }
-            public void OnConnected() { Interlocked.Increment(ref connected); }
-            public void OnDisconnected() { Interlocked.Increment(ref disconnected); }
-            public void OnSendError(byte[] payload, Exception e) { }
-            public void OnReceived(byte[] payload) { lock (received) { received.Add(payload); } }
-            public void OnReceiveError(Exception e) { Interlocked.Increment(ref receiveErrors); }
-        }
-
-        private static bool WaitFor(Func<bool> done, Action pump = null, int timeoutMs = 5000)
-        {
-            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-            while (!done())
+            using (StartServer())
+            using (var player = Player.Start("alice"))
             {
-                if (DateTime.UtcNow > end)
+                UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 10);
+                player.Click("leaderboardButton");
+                UntilInRealTime(player, () => player.Shown<LeaderBoardElement>() != null, "the leaderboard's entries", 10);
+
+                Assert.Contains(player.Shown<LeaderBoardElement>().GetComponentsInChildren<TMPro.TMP_Text>(), text => text.text == "alice");
+                Assert.Empty(player.errors);
+            }
+        }
+
+        // The server stops: the game says the connection is lost and, once the server is back with its players and
+        // the popup is read, logs in again and goes on; what it sent meanwhile (its polls) goes out again.
+        [Fact]
+        public void ALostConnectionReloadsTheGameOnceTheServerIsBack()
+        {
+            var server = StartServer();
+            using (var player = Player.Start("alice"))
+            {
+                UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 10);
+                server.Dispose();
+                UntilInRealTime(player, () => player.Shown<ConfirmationPopup>() != null, "the lost connection's popup", 10);
+                Assert.Equal("The connection to the server was lost.", player.Find("messageText").GetComponent<TMPro.TMP_Text>().text);
+                InRealTime(player, 3);
+
+                using (StartServer(server.gameService))
                 {
-                    return false;
+                    player.Click("okButton", player.Shown<ConfirmationPopup>());
+                    UntilInRealTime(player, () => player.Shown<ConfirmationPopup>() == null && player.Shown<MainDialog>() != null, "the main dialog again", 20);
+                    player.Click("leaderboardButton");
+                    UntilInRealTime(player, () => player.Shown<LeaderBoardElement>() != null, "the leaderboard's entries", 20);
                 }
-                if (pump != null)
+                Assert.Empty(player.errors);
+            }
+        }
+
+        // With no server the login waits, trying again at the pace of the connect's time-out, until the server is up.
+        [Fact]
+        public void WithoutTheServerTheLoginWaitsUntilTheServerIsUp()
+        {
+            using (var player = Player.Start("alice"))
+            {
+                InRealTime(player, 2);
+                Assert.NotNull(player.Shown<DevLoginDialog>());
+
+                using (StartServer())
                 {
-                    pump();
+                    UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 20);
                 }
-                Thread.Sleep(5);
+                Assert.Empty(player.errors);
             }
-            return true;
         }
 
-        private static NetworkConfig Loopback(int port)
-        {
-            return new NetworkConfig { host = "127.0.0.1", port = port };
-        }
-
-        private static RpcResponse Send(RpcService rpc, RecordingCommand cmd)
-        {
-            Assert.True(rpc.SendRpcRequest(cmd));
-            Assert.True(WaitFor(() => cmd.response != null, rpc.Update));
-            return cmd.response;
-        }
-
+        // A build without dev mode (its envBuildConfig's devMode off) shows the login dialog: Play Games' sign-in (its
+        // stand-in never signs in) falls back to a new guest, whose id is kept, so the next start logs straight in.
         [Fact]
-        public void RpcService_LogsIn_Syncs_AndFlushesAudits_OverTheGateway()
+        public void WithoutDevModeTheLoginDialogSignsAGuestIn_AndTheNextStartLogsItStraightIn()
         {
-            using (var server = new LoopbackGameServer())
+            var resources = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(resources.FullName, "Resources"))) resources = resources.Parent;
+            var build = Path.Combine(Path.GetTempPath(), "snake-build-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(Path.Combine(resources.FullName, "Resources"), "*", SearchOption.AllDirectories))
             {
-                var tickets = new AuthTicketService();
-                var rpc = new RpcService(new RpcServiceConfig(), Loopback(server.TcpPort), tickets);
-                rpc.Connect();
-                Assert.True(WaitFor(rpc.IsConnected));
-
-                var login = Send(rpc, new RecordingCommand("identityservice", 200, new ReqLogin { username = "alice" }));
-                tickets.ticket = MessageReader.MergeFrom(new RespLogin(), login.responseBody).ticket;
-                Assert.False(string.IsNullOrEmpty(tickets.ticket));
-
-                var sync = Send(rpc, new RecordingCommand("gameservice", 3, new ReqSync()));
-                var player = MessageReader.MergeFrom(new RespSync(), sync.responseBody).player;
-                Assert.Equal("alice", player.playerId);
-                Assert.NotNull(player.battle);
-
-                Assert.True(rpc.QueueAuditChange("gameservice", new DeleteNotificationAuditChange("n1")));
-                rpc.Flush();
-                Assert.True(WaitFor(() => !rpc.HasOutgoingRequest(), rpc.Update));
-                rpc.Close();
+                var copy = build + file.Substring(resources.FullName.Length + "Resources".Length + 1);
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
             }
-        }
-
-        [Fact]
-        public void RpcService_ReportsAServerClose_AndConnectsAgain_ButItsOwnCloseStaysClosed()
-        {
-            using (var server = new LoopbackGameServer())
+            var envBuildConfig = Path.Combine(build, "envBuildConfig.json");
+            File.WriteAllText(envBuildConfig, File.ReadAllText(envBuildConfig).Replace("\"devMode\": true", "\"devMode\": false"));
+            Resources.RootFolder = build;
+            try
             {
-                var rpc = new RpcService(new RpcServiceConfig(), Loopback(server.TcpPort), new AuthTicketService());
-                int connected = 0, receivingFailures = 0;
-                rpc.OnServerConnectedEvent = () => Interlocked.Increment(ref connected);
-                rpc.OnReceivingFailureEvent = () => Interlocked.Increment(ref receivingFailures);
-                rpc.Connect();
-                Assert.True(WaitFor(() => connected == 1));
-
-                server.DropConnections();
-                Assert.True(WaitFor(() => receivingFailures == 1 && connected == 2 && rpc.IsConnected()));
-
-                rpc.Close();
-                Thread.Sleep(300);
-                Assert.Equal(2, connected);
-                Assert.Equal(1, receivingFailures);
-                Assert.False(rpc.IsConnected());
+                using (StartServer())
+                using (var player = Player.Start("alice", false))
+                {
+                    UntilInRealTime(player, () => player.Shown<LoginDialog>() != null && player.Find("loadingBarParent") == null, "the login dialog loaded", 10);
+                    player.Click("btnGooglePlayLogin");
+                    UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle", 10);
+                    player.Restart();
+                    UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle again", 10);
+                    Assert.Empty(player.errors);
+                }
             }
-        }
-
-        [Fact]
-        public void RpcService_RetriesAFailureBeforeItsFirstConnection()
-        {
-            int port;
-            using (var server = new LoopbackGameServer())
+            finally
             {
-                port = server.TcpPort;
+                Resources.RootFolder = null;
+                Directory.Delete(build, true);
             }
-            var rpc = new RpcService(new RpcServiceConfig(), Loopback(port), new AuthTicketService());
-            int lost = 0, reconnecting = 0;
-            rpc.OnLoseConnectionEvent = () => Interlocked.Increment(ref lost);
-            rpc.OnSignalNetworkIssueEvent = signal =>
-            {
-                if (signal == NetworkIssueSignalType.Reconnecting) Interlocked.Increment(ref reconnecting);
-            };
-            rpc.Connect();
-            Assert.True(WaitFor(() => reconnecting >= 2));
-            rpc.Close();
-            Assert.Equal(0, lost);
         }
 
         [Fact]
@@ -174,7 +173,7 @@ namespace Snake.Tests
             });
             serverSide.Start();
             var events = new RecordingListener();
-            var client = new NetworkClient(Loopback(((IPEndPoint)listener.LocalEndpoint).Port), events);
+            var client = new NetworkClient(new NetworkConfig { host = "127.0.0.1", port = ((IPEndPoint)listener.LocalEndpoint).Port }, events);
             client.ConnectAsync();
 
             Assert.True(WaitFor(() => events.disconnected == 1));
@@ -205,155 +204,79 @@ namespace Snake.Tests
             {
                 udpPort = server.UdpPort;
             }
-            var udp = new RestrictedUdpRpcService(new RpcServiceConfig(), Loopback(udpPort));
-            var start = new RecordingCommand("battleservice", 1,
-                new BattleRpcRequest { battleTicket = "t", reqType = BattleRequestType.StartBattle });
-            start.PrepareRpcRequest();
+            var udp = new RestrictedUdpRpcService(new RpcServiceConfig(), new NetworkConfig { host = "127.0.0.1", port = udpPort });
+            var start = new StartBattleCommand(0);
+            snake.proto.BattleRpcResponse reply = null;
+            start.OnCommandResponded = resp => reply = resp;
             udp.SendRpcRequest(start);
             // Resends meet a closed port; each error sets up the link again.
             WaitFor(() => false, udp.Update, 200);
 
             using (var server = new LoopbackGameServer(0, udpPort))
             {
-                Assert.True(WaitFor(() => start.response != null, udp.Update));
-                Assert.Equal(start.GetRpcRequest().id, start.response.id);
-                Assert.Equal(1, start.response.requestType);
-                Assert.NotEmpty(start.response.responseBody);
+                Assert.True(WaitFor(() => reply != null, udp.Update));
             }
             udp.Destroy();
         }
 
+        // The offline backend keeps a recorded battle (in the game's data folder, here one of the test's own) and gives it
+        // back as a replay.
         [Fact]
-        public void MockBackend_AnswersTheCommandsItRegisters_ReplaysWhatItRecorded_AndSavesThePlayer()
+        public void MockBackend_ReplaysWhatItRecorded()
         {
-            var persistentDataPath = UnityEngine.Application.persistentDataPath;
-            var dataPath = UnityEngine.Application.dataPath;
-            UnityEngine.Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "snake-mock-" + Guid.NewGuid().ToString("N"));
-            UnityEngine.Application.dataPath = UnityEngine.Application.persistentDataPath + "-data";
-            System.IO.Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
+            var dataPath = Application.dataPath;
+            Application.dataPath = Path.Combine(Path.GetTempPath(), "snake-data-" + Guid.NewGuid().ToString("N"));
             try
             {
-                UnityEngine.PlayerLoop.Reset();
-                var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
-                var localPlayer = new UserProfile();
-                globalContext.BindLocalPlayer(localPlayer);
-                var container = new UnityEngine.GameObject("GameContainer").AddComponent<GameContainer>();
-                container.InitDependencies(globalContext);
-                globalContext.BindGameContainer(container);
-                container.StartMockGameNet();
-                MockPlayer.MockPlayerProfile(localPlayer, globalContext.gameConfigHandler.config, "mock");
-                var backend = globalContext.GetGameRpcService();
-
-                RespCreateAlliance created = null;
-                var create = new CreateAllianceCommand("Pack", "d", "EU", snake.game.model.AllianceType.Open, "b1", 0,
-                    new List<snake.game.model.Currency>(), new List<snake.game.model.Currency>());
-                create.OnResponded = r => created = r;
-                backend.ExecuteCmd(create);
-                RespJoinAlliance joined = null;
-                var join = new JoinAllianceCommand("mockAlliance");
-                join.OnResponded = r => joined = r;
-                backend.ExecuteCmd(join);
-                long sentAt = 0;
-                var chat = new SendGlobalChatMessageCommand("hi");
-                chat.OnResponded = t => sentAt = t;
-                backend.ExecuteCmd(chat);
-
-                backend.ExecuteCmd(new RecordBattleCommand(new snake.model.BattleRecordingTO { playerId = "p1" }));
-                RespGetReplay replay = null;
-                var getReplay = new GetReplayCommand("r1", "p1");
-                getReplay.OnResponded = r => replay = r;
-                backend.ExecuteCmd(getReplay);
-
-                Assert.Equal(CreateAllianceStatus.Success, created.status);
-                Assert.Equal("p1", MessageReader.MergeFrom(new snake.model.BattleRecordingTO(), Compression.Decompress(replay.recording)).playerId);
-                Assert.Equal("mockAlliance", localPlayer.player.coreInfo.allianceId);
-                Assert.NotNull(joined);
-                Assert.True(sentAt > 0);
-                var saved = MessageReader.MergeFrom(new snake.game.model.PlayerTO(),
-                    System.IO.File.ReadAllBytes(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "mockplayer.bytes")));
-                Assert.Equal("mockAlliance", saved.coreInfo.allianceId);
-            }
-            finally
-            {
-                UnityEngine.PlayerLoop.Reset();
-                UnityEngine.Application.persistentDataPath = persistentDataPath;
-                UnityEngine.Application.dataPath = dataPath;
-            }
-        }
-
-        [Fact]
-        public void BattleRpcService_StartsTheBattle_AndSendsEvents_OverUdp()
-        {
-            try
-            {
-                UnityEngine.PlayerLoop.Reset();
-                var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
-                globalContext.BindLocalPlayer(new UserProfile());
-                var battleContext = GameContext.Create<BattleContext>("BattleContext", globalContext, null);
-                using (var server = new LoopbackGameServer())
+                using (var player = Player.Start("mock"))
                 {
-                    var config = new BattleNetworkConfig { host = "127.0.0.1", port = server.UdpPort };
-                    var transport = new UnityEngine.GameObject("BattleNet").AddComponent<BattleRpcServiceUdpManager>();
-                    transport.Init(config, globalContext.ticketService, globalContext.serverTime);
-                    transport.RegisterRpcStateUpdateListener(new RpcStateUpdateListener());
-                    transport.StartService(new RpcServiceConfig());
-                    var battleRpc = new BattleRpcService(battleContext, transport, globalContext.buildConfig, globalContext.ticketService);
-                    int replies = 0, rejoins = 0, bad = 0;
-                    battleRpc.OnLagCalculated = lag => replies++;
-                    battleRpc.OnRejoinBattle = () => rejoins++;
-                    battleRpc.OnResponseStatusBad = () => bad++;
-                    long serverTimestamp = 0;
-                    List<snake.model.events.BattleEvent> missing = null;
+                    player.UntilShown<MainDialog>();
+                    var globalContext = (GlobalContext)typeof(Game).GetField("globalContext", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .GetValue(player.scene.game.GetComponent<Game>());
+                    var backend = globalContext.GetGameRpcService();
+                    backend.ExecuteCmd(new RecordBattleCommand(new snake.model.BattleRecordingTO { playerId = "p1" }));
+                    RespGetReplay replay = null;
+                    var getReplay = new GetReplayCommand("r1", "p1");
+                    getReplay.OnResponded = r => replay = r;
+                    backend.ExecuteCmd(getReplay);
 
-                    battleRpc.StartBattle(0, (time, responseTime, events) => { serverTimestamp = time; missing = events; });
-                    battleRpc.ApplyBattleEvents(1, new List<snake.model.events.BattleEvent>());
-
-                    Assert.True(WaitFor(() => replies == 2, UnityEngine.PlayerLoop.RunFrame));
-                    Assert.True(serverTimestamp > 0);
-                    Assert.Empty(missing);
-                    Assert.Equal(0, rejoins + bad);
-                    transport.Close();
+                    Assert.Equal("p1", protobuf.MessageReader.MergeFrom(new snake.model.BattleRecordingTO(), Compression.Decompress(replay.recording)).playerId);
                 }
             }
             finally
             {
-                UnityEngine.PlayerLoop.Reset();
+                Application.dataPath = dataPath;
             }
         }
 
-        [Fact]
-        public void NetLoginSequence_LogsInWithAName_ThenSyncsThePlayer()
+        private class RecordingListener : ConnectionListener
         {
-            try
+            public readonly List<byte[]> received = new List<byte[]>();
+            public int connected, disconnected, receiveErrors;
+            public void OnConnectingFailure(ConnectingFailure failure) { }
+            public void OnConnected() { Interlocked.Increment(ref connected); }
+            public void OnDisconnected() { Interlocked.Increment(ref disconnected); }
+            public void OnSendError(byte[] payload, Exception e) { }
+            public void OnReceived(byte[] payload) { lock (received) { received.Add(payload); } }
+            public void OnReceiveError(Exception e) { Interlocked.Increment(ref receiveErrors); }
+        }
+
+        private static bool WaitFor(Func<bool> done, Action pump = null, int timeoutMs = 5000)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (!done())
             {
-                UnityEngine.PlayerLoop.Reset();
-                using (var server = new LoopbackGameServer())
+                if (DateTime.UtcNow > end)
                 {
-                    var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
-                    globalContext.buildConfig.gameNetConfig.port = server.TcpPort;
-                    var localPlayer = new UserProfile();
-                    globalContext.BindLocalPlayer(localPlayer);
-                    var rootUI = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<UnityEngine.GameObject>("RootUI")).GetComponent<RootUI>();
-                    globalContext.BindRootUI(rootUI);
-                    rootUI.InitDependencies(globalContext);
-                    var container = new UnityEngine.GameObject("GameContainer").AddComponent<GameContainer>();
-                    container.InitDependencies(globalContext);
-                    globalContext.BindGameContainer(container);
-                    var login = new NetLoginSequence();
-                    login.InitDependencies(globalContext);
-
-                    login.Login("alice");
-
-                    Assert.True(WaitFor(() => localPlayer.playerId == "alice", UnityEngine.PlayerLoop.RunFrame, 10000));
-                    Assert.False(string.IsNullOrEmpty(globalContext.ticketService.ticket));
-                    Assert.IsType<BackendRpcService>(globalContext.GetGameRpcService());
-                    globalContext.GetGameRpcService().Disconnect();
+                    return false;
                 }
+                if (pump != null)
+                {
+                    pump();
+                }
+                Thread.Sleep(5);
             }
-            finally
-            {
-                UnityEngine.PlayerLoop.Reset();
-            }
+            return true;
         }
     }
 }

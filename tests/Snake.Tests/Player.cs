@@ -111,6 +111,18 @@ namespace Snake.Tests
             }
         }
 
+        // A swipe on the object of this name on screen, from one screen point to another: pointer down, a drag, pointer up.
+        public void Swipe(string name, Vector2 from, Vector2 to, Component within = null)
+        {
+            var target = Find(name, within);
+            Assert.True(target != null, name + " is not on screen");
+            var data = new PointerEventData(EventSystem.current) { position = from };
+            ExecuteEvents.Execute<IPointerDownHandler>(target, data, (handler, d) => handler.OnPointerDown((PointerEventData)d));
+            data.position = to;
+            ExecuteEvents.Execute<IDragHandler>(target, data, (handler, d) => handler.OnDrag((PointerEventData)d));
+            ExecuteEvents.Execute<IPointerUpHandler>(target, data, (handler, d) => handler.OnPointerUp((PointerEventData)d));
+        }
+
         public void Dispose()
         {
             Application.logMessageReceived -= OnLog;
