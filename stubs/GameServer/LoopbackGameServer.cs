@@ -54,16 +54,11 @@ namespace GameServer
             StartThread(UdpLoop);
         }
 
-        /// <summary>
-        /// Closes every client connection from the server's side; the listener keeps accepting.
-        /// </summary>
-        public void DropConnections()
+        public void Dispose()
         {
-            // A connection the client already sees may still wait in the listener's queue.
-            while (!stopped && tcpListener.Pending())
-            {
-                Thread.Sleep(1);
-            }
+            stopped = true;
+            tcpListener.Stop();
+            udpClient.Close();
             lock (stateLock)
             {
                 foreach (TcpClient client in clients)
@@ -72,14 +67,6 @@ namespace GameServer
                 }
                 clients.Clear();
             }
-        }
-
-        public void Dispose()
-        {
-            stopped = true;
-            tcpListener.Stop();
-            udpClient.Close();
-            DropConnections();
         }
 
         private static void StartThread(ThreadStart loop)
@@ -104,6 +91,12 @@ namespace GameServer
                 }
                 lock (stateLock)
                 {
+                    // a connection taken as the server stops is closed with the others
+                    if (stopped)
+                    {
+                        client.Close();
+                        return;
+                    }
                     clients.Add(client);
                 }
                 StartThread(() => ServeClient(client));
