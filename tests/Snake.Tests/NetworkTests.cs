@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using GameServer;
 using org.garvavia.network;
@@ -231,9 +230,7 @@ namespace Snake.Tests
                 using (var player = Player.Start("mock"))
                 {
                     player.UntilShown<MainDialog>();
-                    var globalContext = (GlobalContext)typeof(Game).GetField("globalContext", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .GetValue(player.scene.game.GetComponent<Game>());
-                    var backend = globalContext.GetGameRpcService();
+                    var backend = player.globalContext.GetGameRpcService();
                     backend.ExecuteCmd(new RecordBattleCommand(new snake.model.BattleRecordingTO { playerId = "p1" }));
                     RespGetReplay replay = null;
                     var getReplay = new GetReplayCommand("r1", "p1");
