@@ -80,7 +80,7 @@ namespace Snake.Tests
         [Fact]
         public void ALostConnectionReloadsTheGameOnceTheServerIsBack()
         {
-            var server = StartServer();
+            using (var server = StartServer())
             using (var player = Player.Start("alice"))
             {
                 UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 10);
