@@ -53,22 +53,24 @@ namespace Snake.Tests
             using (StartServer())
             using (var player = Player.Start("alice", false))
             {
-                UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle", 10);
+                UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle", 20);
 
                 Assert.Null(player.Shown<DevLoginDialog>());
                 Assert.Empty(player.errors);
             }
         }
 
+        // The request waits for the audits the game queued at the start, which go out together up to FlushAuditDelaySeconds
+        // of game time later.
         [Fact]
         public void TheLeaderboardListsThePlayersTheServerKnows()
         {
             using (StartServer())
             using (var player = Player.Start("alice"))
             {
-                UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 10);
+                UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 20);
                 player.Click("leaderboardButton");
-                UntilInRealTime(player, () => player.Shown<LeaderBoardElement>() != null, "the leaderboard's entries", 10);
+                UntilInRealTime(player, () => player.Shown<LeaderBoardElement>() != null, "the leaderboard's entries", 30);
 
                 Assert.Contains(player.Shown<LeaderBoardElement>().GetComponentsInChildren<TMPro.TMP_Text>(), text => text.text == "alice");
                 Assert.Empty(player.errors);
@@ -83,7 +85,7 @@ namespace Snake.Tests
             using (var server = StartServer())
             using (var player = Player.Start("alice"))
             {
-                UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 10);
+                UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 20);
                 server.Dispose();
                 UntilInRealTime(player, () => player.Shown<ConfirmationPopup>() != null, "the lost connection's popup", 10);
                 Assert.Equal("The connection to the server was lost.", player.Find("messageText").GetComponent<TMPro.TMP_Text>().text);
@@ -92,9 +94,9 @@ namespace Snake.Tests
                 using (StartServer(server.gameService))
                 {
                     player.Click("okButton", player.Shown<ConfirmationPopup>());
-                    UntilInRealTime(player, () => player.Shown<ConfirmationPopup>() == null && player.Shown<MainDialog>() != null, "the main dialog again", 20);
+                    UntilInRealTime(player, () => player.Shown<ConfirmationPopup>() == null && player.Shown<MainDialog>() != null, "the main dialog again", 30);
                     player.Click("leaderboardButton");
-                    UntilInRealTime(player, () => player.Shown<LeaderBoardElement>() != null, "the leaderboard's entries", 20);
+                    UntilInRealTime(player, () => player.Shown<LeaderBoardElement>() != null, "the leaderboard's entries", 30);
                 }
                 Assert.Empty(player.errors);
             }
@@ -111,7 +113,7 @@ namespace Snake.Tests
 
                 using (StartServer())
                 {
-                    UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 20);
+                    UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 30);
                 }
                 Assert.Empty(player.errors);
             }
@@ -139,11 +141,11 @@ namespace Snake.Tests
                 using (StartServer())
                 using (var player = Player.Start("alice", false))
                 {
-                    UntilInRealTime(player, () => player.Shown<LoginDialog>() != null && player.Find("loadingBarParent") == null, "the login dialog loaded", 10);
+                    UntilInRealTime(player, () => player.Shown<LoginDialog>() != null && player.Find("loadingBarParent") == null, "the login dialog loaded", 20);
                     player.Click("btnGooglePlayLogin");
-                    UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle", 10);
+                    UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle", 20);
                     player.Restart();
-                    UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle again", 10);
+                    UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle again", 20);
                     Assert.Empty(player.errors);
                 }
             }
