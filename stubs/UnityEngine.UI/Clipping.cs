@@ -80,10 +80,12 @@ namespace UnityEngine.UI
             Vector3[] corners = new Vector3[4];
             rectTransform.GetWorldCorners(corners);
             Transform canvasTransform = canvas != null ? canvas.transform : null;
+            if (canvasTransform != null)
+                canvasTransform.InverseTransformPoints(corners);
             float xMin = float.MaxValue, yMin = float.MaxValue, xMax = float.MinValue, yMax = float.MinValue;
             for (int i = 0; i < 4; i++)
             {
-                Vector3 corner = canvasTransform != null ? canvasTransform.InverseTransformPoint(corners[i]) : corners[i];
+                Vector3 corner = corners[i];
                 xMin = Mathf.Min(xMin, corner.x);
                 yMin = Mathf.Min(yMin, corner.y);
                 xMax = Mathf.Max(xMax, corner.x);
@@ -148,11 +150,8 @@ namespace UnityEngine.UI
             MaskUtilities.GetRectMasksForClip(this, clippers);
             bool validRect;
             Rect clipRect = Clipping.FindCullAndClipWorldRect(clippers, out validRect);
-            foreach (Component component in GetComponentsInChildren<Component>())
+            foreach (IClippable clippable in GetComponentsInChildren<IClippable>())
             {
-                IClippable clippable = component as IClippable;
-                if (clippable == null)
-                    continue;
                 clippable.SetClipRect(clipRect, validRect);
                 clippable.Cull(clipRect, validRect);
             }

@@ -150,13 +150,58 @@ namespace UnityEngine
         public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
         public Vector3 TransformPoint(Vector3 p)
         {
-            return position + rotation * Vector3.Scale(lossyScale, p);
+            Vector3 pos, scale;
+            Quaternion rot;
+            World(out pos, out rot, out scale);
+            return pos + rot * Vector3.Scale(scale, p);
+        }
+
+        // position, rotation and lossyScale together, in one walk up the hierarchy
+        internal void World(out Vector3 pos, out Quaternion rot, out Vector3 scale)
+        {
+            Rect? rect;
+            World(out pos, out rot, out scale, out rect);
+        }
+
+        // and a rect transform's rect (null for a plain transform), each level's from its parent's
+        internal void World(out Vector3 pos, out Quaternion rot, out Vector3 scale, out Rect? rect)
+        {
+            var rt = this as RectTransform;
+            if (parentField == null)
+            {
+                pos = localPosition; rot = localRotationField; scale = localScaleField;
+                rect = rt != null ? rt.rect : (Rect?)null;
+                return;
+            }
+            Rect? parentRect;
+            parentField.World(out pos, out rot, out scale, out parentRect);
+            if (rt != null && rt.ParentRect == null) parentRect = null;
+            pos = pos + rot * Vector3.Scale(scale, rt != null ? rt.LocalPositionIn(parentRect) : localPosition);
+            rot = rot * localRotationField;
+            scale = Vector3.Scale(scale, localScaleField);
+            rect = rt != null ? rt.RectIn(parentRect) : (Rect?)null;
         }
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            var s = lossyScale;
-            var local = Quaternion.Inverse(rotation) * (p - position);
+            Vector3 pos, s;
+            Quaternion rot;
+            World(out pos, out rot, out s);
+            return InverseTransformPoint(pos, rot, s, p);
+        }
+
+        // InverseTransformPoint of each point, the hierarchy walked once
+        internal void InverseTransformPoints(Vector3[] points)
+        {
+            Vector3 pos, s;
+            Quaternion rot;
+            World(out pos, out rot, out s);
+            for (int i = 0; i < points.Length; i++) points[i] = InverseTransformPoint(pos, rot, s, points[i]);
+        }
+
+        static Vector3 InverseTransformPoint(Vector3 pos, Quaternion rot, Vector3 s, Vector3 p)
+        {
+            var local = Quaternion.Inverse(rot) * (p - pos);
             return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
         }
 
@@ -200,53 +245,52 @@ namespace UnityEngine
             }
         }
 
-        RectTransform ParentRect { get { return parent as RectTransform; } }
+        internal RectTransform ParentRect { get { return parent as RectTransform; } }
 
-        // the anchor reference point of this rect's pivot, in the parent's local space
-        Vector2 AnchorReference
+        Rect? ParentRectRect { get { var p = ParentRect; return p != null ? p.rect : (Rect?)null; } }
+
+        // the anchor reference point of this rect's pivot, in the parent's local space (the parent's rect, null for none)
+        Vector2 AnchorReferenceIn(Rect? parentRect)
         {
-            get
-            {
-                var p = ParentRect;
-                if (p == null) return Vector2.zero;
-                var pr = p.rect;
-                return new Vector2(pr.xMin + pr.width * Mathf.Lerp(anchorMinField.x, anchorMaxField.x, pivotField.x),
-                                   pr.yMin + pr.height * Mathf.Lerp(anchorMinField.y, anchorMaxField.y, pivotField.y));
-            }
+            if (!parentRect.HasValue) return Vector2.zero;
+            var pr = parentRect.Value;
+            return new Vector2(pr.xMin + pr.width * Mathf.Lerp(anchorMinField.x, anchorMaxField.x, pivotField.x),
+                               pr.yMin + pr.height * Mathf.Lerp(anchorMinField.y, anchorMaxField.y, pivotField.y));
+        }
+
+        internal Vector3 LocalPositionIn(Rect? parentRect)
+        {
+            var a = AnchorReferenceIn(parentRect) + anchoredPositionField;
+            return new Vector3(a.x, a.y, localPositionField.z);
         }
 
         public override Vector3 localPosition
         {
-            get
-            {
-                var a = AnchorReference + anchoredPositionField;
-                return new Vector3(a.x, a.y, localPositionField.z);
-            }
+            get { return LocalPositionIn(ParentRectRect); }
             set
             {
-                anchoredPositionField = (Vector2)value - AnchorReference;
+                anchoredPositionField = (Vector2)value - AnchorReferenceIn(ParentRectRect);
                 localPositionField = value;
             }
         }
 
-        public Rect rect
+        public Rect rect { get { return RectIn(ParentRectRect); } }
+
+        internal Rect RectIn(Rect? parentRect)
         {
-            get
+            var size = sizeDeltaField;
+            if (parentRect.HasValue)
             {
-                var size = sizeDeltaField;
-                var p = ParentRect;
-                if (p != null)
-                {
-                    var ps = p.rect.size;
-                    size += new Vector2(ps.x * (anchorMaxField.x - anchorMinField.x), ps.y * (anchorMaxField.y - anchorMinField.y));
-                }
-                return new Rect(-pivotField.x * size.x, -pivotField.y * size.y, size.x, size.y);
+                var ps = parentRect.Value.size;
+                size += new Vector2(ps.x * (anchorMaxField.x - anchorMinField.x), ps.y * (anchorMaxField.y - anchorMinField.y));
             }
+            return new Rect(-pivotField.x * size.x, -pivotField.y * size.y, size.x, size.y);
         }
 
-        public void GetLocalCorners(Vector3[] corners)
+        public void GetLocalCorners(Vector3[] corners) { GetCorners(rect, corners); }
+
+        static void GetCorners(Rect r, Vector3[] corners)
         {
-            var r = rect;
             corners[0] = new Vector3(r.xMin, r.yMin, 0f);
             corners[1] = new Vector3(r.xMin, r.yMax, 0f);
             corners[2] = new Vector3(r.xMax, r.yMax, 0f);
@@ -255,8 +299,12 @@ namespace UnityEngine
 
         public void GetWorldCorners(Vector3[] corners)
         {
-            GetLocalCorners(corners);
-            for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
+            Vector3 pos, scale;
+            Quaternion rot;
+            Rect? r;
+            World(out pos, out rot, out scale, out r);
+            GetCorners(r.Value, corners);
+            for (int i = 0; i < 4; i++) corners[i] = pos + rot * Vector3.Scale(scale, corners[i]);
         }
     }
 }
