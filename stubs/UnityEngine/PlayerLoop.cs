@@ -83,11 +83,12 @@ namespace UnityEngine
             mb.StopAllCoroutines();
         }
 
-        static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methodCache = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+        // keyed by a value tuple: a KeyValuePair hashes by its type alone and compares by reflection
+        static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
 
         internal static MethodInfo FindMethod(Type type, string name)
         {
-            var key = new KeyValuePair<Type, string>(type, name);
+            var key = (type, name);
             MethodInfo m;
             if (methodCache.TryGetValue(key, out m)) return m;
             for (var t = type; t != null && m == null; t = t.BaseType)
