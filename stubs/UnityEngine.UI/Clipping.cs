@@ -103,7 +103,8 @@ namespace UnityEngine.UI
             masks.Clear();
             for (Transform t = clipper.transform; t != null; t = t.parent)
             {
-                RectMask2D mask = t.GetComponent<RectMask2D>();
+                // only the masks the objects hold: a placeholder's GetComponent would add one to each ancestor
+                RectMask2D mask = (RectMask2D)t.gameObject.GetComponentNoPlaceholder(typeof(RectMask2D));
                 if (mask != null && mask.IsActive())
                     masks.Add(mask);
             }
