@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using snake.gameconfig;
 using snake.model;
 using snake.model.tutorial;
@@ -298,63 +297,6 @@ namespace Snake.Tests
                     player.Find("messageText", player.globalContext.GetRootUI().messageDisplayer).GetComponent<TMP_Text>().text);
                 Assert.Empty(player.errors);
             }
-        }
-
-        // MultiplayerBattleTests still starts its game by hand with these; they go with that (its rewrite on the online
-        // branch no longer does).
-        private const int MaxFrames = 20000;
-
-        internal static GlobalContext StartOfflineGame(TutorialStage lastCompletedTutorialStage)
-        {
-            PlayerLoop.Reset();
-            PlayerLoop.FrameStep = 0.25f;
-            new SnakePolyRegistry();
-            var camera = new GameObject("Main Camera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            // The revive popup's prefab holds RevivePopup; the HUD's holds one control of the player's control type.
-            Prefab<RevivePopup>("UI/BattleHud/RevivePvE");
-            var battleHud = Prefab<BattleHud>("UI/BattleHud/BattleHud");
-            var swipeControl = Resources.Load<GameObject>("UI/BattleHud/SwipeControl").GetComponent<SwipeControl>();
-            swipeControl.transform.SetParent(battleHud.transform, false);
-            SetField(battleHud, "controlOptionList", new ControlSystem[] { swipeControl });
-            var globalContext = GameContext.Create<GlobalContext>("GlobalContext", null, null);
-            var localPlayer = new UserProfile();
-            globalContext.BindLocalPlayer(localPlayer);
-            // The scene's root UI, its serialized parts blank placeholders.
-            var rootUI = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("RootUI")).GetComponent<RootUI>();
-            globalContext.BindRootUI(rootUI);
-            rootUI.InitDependencies(globalContext);
-            var container = new GameObject("GameContainer").AddComponent<GameContainer>();
-            container.InitDependencies(globalContext);
-            globalContext.BindGameContainer(container);
-            container.StartMockGameNet();
-            MockPlayer.MockPlayerProfile(localPlayer, globalContext.gameConfigHandler.config, "mock");
-            localPlayer.player.battleProgress.lastCompletedTutorialStage = lastCompletedTutorialStage;
-            return globalContext;
-        }
-
-        private static T Prefab<T>(string path) where T : Component
-        {
-            return Resources.Load<GameObject>(path).GetComponent<T>();
-        }
-
-        private static void SetField(object target, string name, object value)
-        {
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-        }
-
-        internal static void RunUntil(System.Func<bool> done, System.Action eachFrame = null)
-        {
-            for (int frame = 0; frame < MaxFrames && !done(); frame++)
-            {
-                if (eachFrame != null)
-                {
-                    eachFrame();
-                }
-                PlayerLoop.RunFrame();
-            }
-            Assert.True(done(), "not reached in " + MaxFrames + " frames");
         }
     }
 }
