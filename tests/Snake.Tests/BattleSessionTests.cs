@@ -13,7 +13,7 @@ namespace Snake.Tests
     // Single-player battles played from the start (Player: GameScene and the frame loop, user "mock") with a player's input
     // only: the battle tutorial of a new player through all its stages to its end, and a PvE level chosen on the Adventure
     // map, won and then lost. The player taps the tutorial's messages and the revive popup, swipes on the HUD's swipe
-    // control and taps the spell button; what to steer for it reads off the battle as a player reads the screen.
+    // control (its EventTrigger) and taps the spell button; what to steer for it reads off the battle as a player reads the screen.
     [Collection("PlayerLoop")]
     public class BattleSessionTests
     {
@@ -43,7 +43,7 @@ namespace Snake.Tests
             {
                 var from = new Vector2(Screen.width / 2f, Screen.height / 2f);
                 var by = to == Direction.East ? Vector2.right : to == Direction.West ? Vector2.left : to == Direction.North ? Vector2.up : Vector2.down;
-                player.Swipe("SwipeControl", from, from + by * 100);
+                player.Swipe("eventTrigger", from, from + by * 100, player.Shown<SwipeControl>());
                 asked = to;
                 askedAt = frame;
             }
@@ -73,7 +73,7 @@ namespace Snake.Tests
                 {
                     player.Click("button", spell);
                 }
-                if (me == null || me.heroes.Count == 0 || player.Find("SwipeControl") == null) return;
+                if (me == null || me.heroes.Count == 0 || player.Shown<SwipeControl>() == null) return;
                 if (lose)
                 {
                     if (frame % 30 == 0) Swipe(Direction.South);
