@@ -13,7 +13,7 @@ public class AllianceIconSelectionPopup : IconSelectionPopup {
             return null;
         }
     }
-    protected virtual string GetTitle () {
+    protected override string GetTitle () {
         return localisationRepository.GetTranslation("Title_AllianceSelectionPopup");
     }
 }
