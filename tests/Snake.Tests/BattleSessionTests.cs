@@ -21,7 +21,7 @@ namespace Snake.Tests
         // close by, a moving one run at; at the spell stage the snake lines up with its target and heads at it (the spell flies
         // ahead). A turn asked for is taken a batch of ticks later, so the turns are asked for where the head will be then.
         // One that means to lose runs into the map's south wall. Revives are paid for, up to paidRevives, then declined.
-        private sealed class Fighter
+        internal sealed class Fighter
         {
             private readonly Player player;
             private readonly int paidRevives;

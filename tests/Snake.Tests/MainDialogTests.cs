@@ -1,5 +1,7 @@
 using System.IO;
+using System.Linq;
 using snake.game.model;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,6 +24,21 @@ namespace Snake.Tests
             return player.coreInfo.currencies["Coins"].amount;
         }
 
+        // The UI tutorial a new player meets first: its message, then each target it points at to a finished quest's claim.
+        private static void FollowTheQuestTutorial(Player player)
+        {
+            var tutorial = player.UntilShown<UITutorialDialog>();
+            player.Frames(30);
+            player.Click("msgPopupButton", tutorial);
+            foreach (var target in new[] { "questsButton", "achievementButton", "claimButton" })
+            {
+                player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null &&
+                    player.Find("targetSelectorPrefab(Clone)").transform.parent.name == target, "the pointer on " + target);
+                player.Click("targetSelectorPrefab(Clone)");
+            }
+            player.Until(() => player.Shown<UITutorialDialog>() == null && player.Shown<QuestBoardPopup>() == null, "the tutorial's end");
+        }
+
         // A new player is led by the UI tutorial to a finished one-time quest: the claim gives the quest's reward, and the
         // quest is completed; its claim button is then off and a second tap gives nothing.
         [Fact]
@@ -29,20 +46,12 @@ namespace Snake.Tests
         {
             using (var player = Player.Start("mock", true))
             {
-                var tutorial = player.UntilShown<UITutorialDialog>();
-                player.Frames(30);
+                player.UntilShown<UITutorialDialog>();
                 int coins = Coins(Saved());
-                player.Click("msgPopupButton", tutorial);
-                foreach (var target in new[] { "questsButton", "achievementButton", "claimButton" })
-                {
-                    player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null &&
-                        player.Find("targetSelectorPrefab(Clone)").transform.parent.name == target, "the pointer on " + target);
-                    player.Click("targetSelectorPrefab(Clone)");
-                }
+                FollowTheQuestTutorial(player);
                 Assert.Equal(coins + 100, Coins(Saved()));
                 Assert.True(Saved().questsProgress.questsProgress["first-gacha"].completed);
 
-                player.Until(() => player.Shown<QuestBoardPopup>() == null, "the quest board closed");
                 player.Click("questsButton");
                 var board = player.UntilShown<QuestBoardPopup>();
                 player.Click("deselectedButton", player.Find("achievementButton", board).transform);
@@ -77,6 +86,95 @@ namespace Snake.Tests
                 player.Click("okButton", error);
                 player.Until(() => player.Shown<PopUpDialog>() == null, "the error closed");
                 Assert.Equal("mock", Saved().coreInfo.playerName);
+                Assert.Empty(player.errors);
+            }
+        }
+
+        // The experience of a new player's first hero level-up takes it to the next player level: the level-up dialog shows the
+        // new level with the minion and tower levels it brings, the header follows, and the level is kept.
+        [Fact]
+        public void AHeroLevelUpsExperienceRaisesTheNewPlayerALevel()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                FollowTheQuestTutorial(player);
+                player.Click("DeckButton");
+                player.Frames(30);
+                // the offline player holds the archer's pieces
+                player.Click("showProfileButton", player.Shown<BattleDeckPanel>().GetComponentsInChildren<BattleDeckSelectableHeroElement>().First(h => h.heroTemplateId == "archer"));
+                var hero = player.UntilShown<HeroProfilePopup>();
+                player.Click("upgradeHeroButton", hero);
+                player.Click("okButton", player.UntilShown<ConfirmationPurchasePopup>());
+                player.Click("closeButton", hero.GetComponentInParent<PopUpDialog>());
+
+                var dialog = player.UntilShown<PlayerLevelUpDialog>();
+                player.Until(() => player.Find("playerLevelText", dialog).GetComponent<TMP_Text>().text == "2", "the new level shown");
+                Assert.Equal("Lv. 1", player.Find("minionLevelText", dialog).GetComponent<TMP_Text>().text);
+                Assert.Equal("Lv. 1", player.Find("towerLevelText", dialog).GetComponent<TMP_Text>().text);
+                player.Until(() => player.Shown<PlayerLevelUpDialog>() == null, "the dialog closed");
+                Assert.Equal("Lv. 2", player.Find("playerLevelText", player.Shown<PlayerProfileArea>()).GetComponent<TMP_Text>().text);
+                Assert.Equal(2, Saved().coreInfo.level);
+                Assert.Empty(player.errors);
+            }
+        }
+
+        // The offline player owns a full alliance: it is offered no leave until it has handed the alliance on (a member promoted,
+        // then promoted again, confirmed as the handover). Out of it, a blank name creates no alliance; a named one is the player's.
+        [Fact]
+        public void AnOwnerLeavesOnlyOnceTheAllianceIsHandedOn_ThenABlankNameCreatesNoneAndANamedOneIsCreated()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                // the alliance opens once the Adventure map's level is won; the UI tutorial then points at it
+                FollowTheQuestTutorial(player);
+                player.Click("MapButton");
+                player.Frames(60);
+                player.Click("button", player.Shown<PVEMapNodeScrollItem>());
+                player.UntilShown<SinglePlayerMapMenu>();
+                player.Click("button", player.Shown<MapLevelScrollItem>());
+                player.UntilShown<BattleHud>();
+                new BattleSessionTests.Fighter(player).PlayToTheResult(40000);
+                player.Click("continueButton");
+                var tutorial = player.UntilShown<UITutorialDialog>();
+                player.Frames(30);
+                player.Click("msgPopupButton", tutorial);
+                player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null, "the pointer on the alliance");
+                player.Click("targetSelectorPrefab(Clone)");
+
+                player.Click("btnAllianceInfo");
+                var members = player.UntilShown<AllianceMembersPopup>();
+                // the members come with the alliance's refresh, every five seconds
+                player.Until(() => members.GetComponentsInChildren<AllianceMemberElement>().Length > 1, "the members", 100000);
+                Assert.Null(player.Find("leaveButton", members));
+                player.Click("button", members.GetComponentsInChildren<AllianceMemberElement>()[1]);
+                var profile = player.UntilShown<PlayerProfilePopup>();
+                for (int confirmations = 1; confirmations <= 2; confirmations++)
+                {
+                    player.Click("btnPromoteInAlliance", profile);
+                    for (int i = 0; i < confirmations; i++)
+                    {
+                        player.Click("okButton", player.UntilShown<ConfirmationPopup>());
+                        player.Frames(30);
+                    }
+                }
+                Assert.Equal(AllianceRole.Lord, Saved().coreInfo.allianceRole);
+                player.Click("closeButton", profile.GetComponentInParent<PopUpDialog>());
+                player.Until(() => player.Find("leaveButton", members) != null, "the leave offered", 100000);
+                player.Click("leaveButton", members);
+                Assert.True(string.IsNullOrEmpty(Saved().coreInfo.allianceId));
+
+                player.Click("deselectedButton", player.Find("btnCreateAlliance").transform);
+                var create = player.UntilShown<CreateAllianceContentPanel>();
+                player.Type("nameInputField", "   ", create);
+                player.Frames(1);
+                Assert.False(player.Find("btnCreate", create).GetComponent<Button>().interactable);
+                player.Erase("nameInputField", create);
+                player.Type("nameInputField", "Slither Pack", create);
+                player.Frames(1);
+                player.Click("btnCreate", create);
+                player.Click("okButton", player.UntilShown<ConfirmationPurchasePopup>());
+                Assert.Equal(AllianceRole.Owner, Saved().coreInfo.allianceRole);
+                Assert.Equal("Slither Pack", player.Find("allianceName", player.UntilShown<MyAllianceContentPanel>()).GetComponent<TMP_Text>().text);
                 Assert.Empty(player.errors);
             }
         }
