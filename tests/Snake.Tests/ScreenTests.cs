@@ -1,56 +1,75 @@
 using System.Collections.Generic;
+using System.Linq;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
 namespace Snake.Tests
 {
-    // Screens' parts on the engine stand-in's frame loop (60 frames a second). ScrollItemManager and SliderAnimator are
-    // still tried on their own: their callers' paths that shrink and regrow a list (the quest board's achievement toggle,
-    // the adventure popup's difficulties) or wait on a slider (a PvP node's expiry reward) are not reached yet.
+    // Screens' parts on the engine stand-in's frame loop (60 frames a second).
     [Collection("PlayerLoop")]
     public class ScreenTests
     {
-        [Fact]
-        public void ScrollItemManagerHidesSurplusItemsAndHandsThemOutAgainBeforeMakingNewOnes()
+        // A new player's UI tutorial to its last tap: the quest board opened, the achievements switch on, the finished
+        // one-time quest claimed (100 coins).
+        private static void ClaimTheTutorialsQuest(Player player)
         {
-            PlayerLoop.Reset();
-            var manager = new ScrollItemManager<SpriteOverrider>();
-            var items = new List<SpriteOverrider>();
-            int created = 0;
-            System.Func<SpriteOverrider> create = () => { created++; return new GameObject("item").AddComponent<SpriteOverrider>(); };
-
-            manager.GetScrollItems(items, 3, create);
-            Assert.Equal(3, items.Count);
-            var hidden = items[2];
-
-            manager.GetScrollItems(items, 1, create);
-            Assert.Single(items);
-            Assert.False(hidden.gameObject.activeSelf);
-
-            manager.GetScrollItems(items, 4, create);
-            Assert.Equal(4, items.Count);
-            Assert.Equal(4, created);
-            Assert.Contains(hidden, items);
-            Assert.True(hidden.gameObject.activeSelf);
+            var tutorial = player.UntilShown<UITutorialDialog>();
+            player.Frames(30);
+            player.Click("msgPopupButton", tutorial);
+            foreach (var target in new[] { "questsButton", "achievementButton", "claimButton" })
+            {
+                player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null &&
+                    player.Find("targetSelectorPrefab(Clone)").transform.parent.name == target, "the pointer on " + target);
+                player.Click("targetSelectorPrefab(Clone)");
+            }
         }
 
+        // The quest board lists the daily quests, or with the achievements switch on the one-time one: the element the switch
+        // no longer lists is hidden, and on the way back it is shown again, no new one made.
         [Fact]
-        public void SliderAnimatorWaitsOutTheDelayThenRunsTheValueToItsEnd()
+        public void TheQuestBoardHidesTheElementsASwitchNoLongerListsAndShowsThemAgainOnTheWayBack()
         {
-            PlayerLoop.Reset();
-            var slider = new GameObject("bar").AddComponent<SliderAnimator>();
-            var values = new List<float>();
-            bool finished = false;
+            using (var player = Player.Start())
+            {
+                ClaimTheTutorialsQuest(player);
+                player.Until(() => player.Shown<QuestBoardPopup>() == null, "the board closed");
+                player.Click("questsButton");
+                var board = player.UntilShown<QuestBoardPopup>();
+                var daily = board.GetComponentsInChildren<QuestElement>();
+                Assert.Equal(2, daily.Length);
 
-            slider.AnimateValueFrom(2f, 6f, 0.5f, false, v => values.Add(v), () => finished = true);
-            PlayerLoop.RunFrames(20);
-            Assert.True(slider.isAnimating);
-            Assert.All(values, v => Assert.Equal(2f, v));
+                player.Click("deselectedButton", player.Find("achievementButton", board).transform);
+                Assert.Equal("first-gacha", Assert.Single(board.GetComponentsInChildren<QuestElement>()).questId);
+                player.Click("selectedButton", player.Find("achievementButton", board).transform);
+                Assert.Equal(daily, board.GetComponentsInChildren<QuestElement>());
+                Assert.Empty(player.errors);
+            }
+        }
 
-            PlayerLoop.RunFrames(60);
-            Assert.True(finished);
-            Assert.False(slider.isAnimating);
-            Assert.Contains(values, v => v > 2f && v < 6f);
+        // Coins gained (the tutorial's claim) run the PvP map's coin bar up: the old amount for the bar's second of delay,
+        // then amounts between over half a second, to the new amount.
+        [Fact]
+        public void TheCoinBarHoldsTheOldAmountForItsDelayThenRunsToTheNewOne()
+        {
+            using (var player = Player.Start())
+            {
+                player.UntilShown<MainDialog>();
+                var text = player.Find("valueText", player.Find("stardustGachaBar").transform).GetComponent<TMP_Text>();
+                int coins = int.Parse(text.text.Split(' ')[0]);
+                ClaimTheTutorialsQuest(player);
+                var shown = new List<int>();
+                for (int frame = 0; frame < 100; frame++)
+                {
+                    player.Frames(1);
+                    shown.Add(int.Parse(text.text.Split(' ')[0]));
+                }
+
+                Assert.All(shown.Take(55), amount => Assert.Equal(coins, amount));
+                Assert.Contains(shown, amount => amount > coins && amount < coins + 100);
+                Assert.Equal(coins + 100, shown.Last());
+                Assert.Empty(player.errors);
+            }
         }
 
         // TransitionUI on the canvas group its prefab holds: a close during the open fade kills the open fade, whose
