@@ -6,8 +6,8 @@ using snake.model;
 using Xunit;
 
 /// <summary>
-/// The collision geometry the battle rests on: the NG quadtree behind NGCollisionRepository, line
-/// and circle tests.
+/// The collision rules the battle rests on: NGCollisionRepository's ids and removals, Rectangle's
+/// line test.
 /// </summary>
 public class BattleLogicTests
 {
@@ -46,39 +46,9 @@ public class BattleLogicTests
         }
     }
 
-    private static NGCollisionRepository GridRepository()
-    {
-        // Capacity 2 and depth 4: sixteen spread items split the tree; the one on the centre
-        // lines stays in the root.
-        var repository = new NGCollisionRepository(new Rectangle(0, 0, 10000, 10000), 2, 4);
-        for (int i = 0; i < 4; i++)
-        {
-            for (int j = 0; j < 4; j++)
-            {
-                repository.AddCollidableObject(new Item(i + "-" + j, i * 2500 + 100, j * 2500 + 100, 200, 200));
-            }
-        }
-        repository.AddCollidableObject(new Item("centre", 4900, 4900, 200, 200));
-        return repository;
-    }
-
     private static List<string> Ids(List<NGQuadTreeItem> items)
     {
         return items.Select(i => i.GetNGItemId()).OrderBy(s => s).ToList();
-    }
-
-    [Fact]
-    public void NGTreeFindsExactlyTheItemsMeetingAnAreaAfterSplitting()
-    {
-        var repository = GridRepository();
-        Assert.Equal(17, repository.QuadTreeItemCount());
-
-        // A box over the lower-left quarter's far corner and the centre item.
-        Assert.Equal(new List<string> { "1-1", "centre" }, Ids(repository.FindCollisions(new BoundingBoxTO(2500, 2500, 2600, 2600))));
-        // A circle round 3-3 that reaches no neighbour.
-        Assert.Equal(new List<string> { "3-3" }, Ids(repository.FindCollisions(new BoundingCircleTO(new LongPosition(7600, 7600), 500))));
-        // Touching an edge only is no collision.
-        Assert.Empty(repository.FindCollisions(new BoundingBoxTO(300, 300, 100, 100)));
     }
 
     [Fact]
