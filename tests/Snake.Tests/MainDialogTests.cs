@@ -39,6 +39,22 @@ namespace Snake.Tests
             player.Until(() => player.Shown<UITutorialDialog>() == null && player.Shown<QuestBoardPopup>() == null, "the tutorial's end");
         }
 
+        // Any UI tutorial followed as a player must: its message, then each pointer it shows, to its end.
+        private static void FollowTheTutorial(Player player)
+        {
+            var tutorial = player.UntilShown<UITutorialDialog>();
+            player.Frames(30);
+            player.Click("msgPopupButton", tutorial);
+            GameObject pointer = null;
+            while (true)
+            {
+                player.Until(() => player.Shown<UITutorialDialog>() == null || (player.Find("targetSelectorPrefab(Clone)") ?? pointer) != pointer, "the next pointer");
+                if (player.Shown<UITutorialDialog>() == null) return;
+                pointer = player.Find("targetSelectorPrefab(Clone)");
+                player.Click("targetSelectorPrefab(Clone)");
+            }
+        }
+
         // A new player is led by the UI tutorial to a finished one-time quest: the claim gives the quest's reward, and the
         // quest is completed; its claim button is then off and a second tap gives nothing.
         [Fact]
@@ -175,6 +191,35 @@ namespace Snake.Tests
                 player.Click("okButton", player.UntilShown<ConfirmationPurchasePopup>());
                 Assert.Equal(AllianceRole.Owner, Saved().coreInfo.allianceRole);
                 Assert.Equal("Slither Pack", player.Find("allianceName", player.UntilShown<MyAllianceContentPanel>()).GetComponent<TMP_Text>().text);
+                Assert.Empty(player.errors);
+            }
+        }
+
+        // A bundle offer waits while a UI tutorial is due (the quest's, then at each start the spell level-up's and the chest's):
+        // it comes at the first start with none due. The store's refusal is told, and the offer stays unbought, its Purchase off.
+        [Fact]
+        public void ABundleIsOfferedOnlyOnceNoUITutorialIsDue_AndAStoreRefusalLeavesItUnbought()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                FollowTheQuestTutorial(player);
+                for (int tutorials = 0; tutorials < 2; tutorials++)
+                {
+                    player.Restart();
+                    player.UntilShown<UITutorialDialog>();
+                    Assert.Null(player.Shown<BundlePurchaseDialog>());
+                    FollowTheTutorial(player);
+                }
+                player.Restart();
+                var offer = player.UntilShown<BundlePurchaseDialog>();
+                Assert.Null(player.Shown<UITutorialDialog>());
+                MNPopup.current = null;
+                player.Click("purchaseButton", offer);
+                player.Frames(30);
+                Assert.Equal("Purchase failed", MNPopup.current.title);
+                Assert.Null(player.Shown<UITransitionDialog>());
+                Assert.False(player.Find("purchaseButton", offer).GetComponent<Button>().interactable);
+                Assert.Equal(BundleState.Available, Saved().additionalInfo.bundles["starter-bundle"].state);
                 Assert.Empty(player.errors);
             }
         }
