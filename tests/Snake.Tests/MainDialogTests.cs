@@ -24,8 +24,9 @@ namespace Snake.Tests
             return player.coreInfo.currencies["Coins"].amount;
         }
 
-        // The UI tutorial a new player meets first: its message, then each target it points at to a finished quest's claim.
-        private static void FollowTheQuestTutorial(Player player)
+        // The UI tutorial a new player meets first: its message, then each target it points at to a finished quest's claim,
+        // and, unless only to the claim, to the tutorial's end.
+        internal static void FollowTheQuestTutorial(Player player, bool toItsEnd = true)
         {
             var tutorial = player.UntilShown<UITutorialDialog>();
             player.Frames(30);
@@ -36,7 +37,7 @@ namespace Snake.Tests
                     player.Find("targetSelectorPrefab(Clone)").transform.parent.name == target, "the pointer on " + target);
                 player.Click("targetSelectorPrefab(Clone)");
             }
-            player.Until(() => player.Shown<UITutorialDialog>() == null && player.Shown<QuestBoardPopup>() == null, "the tutorial's end");
+            if (toItsEnd) player.Until(() => player.Shown<UITutorialDialog>() == null && player.Shown<QuestBoardPopup>() == null, "the tutorial's end");
         }
 
         // Any UI tutorial followed as a player must: its message, then each pointer it shows, to its end.
@@ -56,7 +57,9 @@ namespace Snake.Tests
         }
 
         // A new player is led by the UI tutorial to a finished one-time quest: the claim gives the quest's reward, and the
-        // quest is completed; its claim button is then off and a second tap gives nothing.
+        // quest is completed; its claim button is then off and a second tap gives nothing. The board lists the daily quests,
+        // or with the achievements switch on the one-time one: the element the switch no longer lists is hidden, and on the
+        // way back it is shown again, no new one made.
         [Fact]
         public void AFinishedQuestIsClaimedOnceForItsReward()
         {
@@ -70,11 +73,16 @@ namespace Snake.Tests
 
                 player.Click("questsButton");
                 var board = player.UntilShown<QuestBoardPopup>();
+                var daily = board.GetComponentsInChildren<QuestElement>();
+                Assert.Equal(2, daily.Length);
                 player.Click("deselectedButton", player.Find("achievementButton", board).transform);
+                Assert.Equal("first-gacha", Assert.Single(board.GetComponentsInChildren<QuestElement>()).questId);
                 var claim = player.Find("claimButton", board);
                 Assert.False(claim.GetComponent<Button>().interactable);
                 player.Click("claimButton", board);
                 Assert.Equal(coins + 100, Coins(Saved()));
+                player.Click("selectedButton", player.Find("achievementButton", board).transform);
+                Assert.Equal(daily, board.GetComponentsInChildren<QuestElement>());
                 Assert.Empty(player.errors);
             }
         }

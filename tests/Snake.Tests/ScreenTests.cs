@@ -10,43 +10,6 @@ namespace Snake.Tests
     [Collection("PlayerLoop")]
     public class ScreenTests
     {
-        // A new player's UI tutorial to its last tap: the quest board opened, the achievements switch on, the finished
-        // one-time quest claimed (100 coins).
-        private static void ClaimTheTutorialsQuest(Player player)
-        {
-            var tutorial = player.UntilShown<UITutorialDialog>();
-            player.Frames(30);
-            player.Click("msgPopupButton", tutorial);
-            foreach (var target in new[] { "questsButton", "achievementButton", "claimButton" })
-            {
-                player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null &&
-                    player.Find("targetSelectorPrefab(Clone)").transform.parent.name == target, "the pointer on " + target);
-                player.Click("targetSelectorPrefab(Clone)");
-            }
-        }
-
-        // The quest board lists the daily quests, or with the achievements switch on the one-time one: the element the switch
-        // no longer lists is hidden, and on the way back it is shown again, no new one made.
-        [Fact]
-        public void TheQuestBoardHidesTheElementsASwitchNoLongerListsAndShowsThemAgainOnTheWayBack()
-        {
-            using (var player = Player.Start())
-            {
-                ClaimTheTutorialsQuest(player);
-                player.Until(() => player.Shown<QuestBoardPopup>() == null, "the board closed");
-                player.Click("questsButton");
-                var board = player.UntilShown<QuestBoardPopup>();
-                var daily = board.GetComponentsInChildren<QuestElement>();
-                Assert.Equal(2, daily.Length);
-
-                player.Click("deselectedButton", player.Find("achievementButton", board).transform);
-                Assert.Equal("first-gacha", Assert.Single(board.GetComponentsInChildren<QuestElement>()).questId);
-                player.Click("selectedButton", player.Find("achievementButton", board).transform);
-                Assert.Equal(daily, board.GetComponentsInChildren<QuestElement>());
-                Assert.Empty(player.errors);
-            }
-        }
-
         // Coins gained (the tutorial's claim) run the PvP map's coin bar up: the old amount for the bar's second of delay,
         // then amounts between over half a second, to the new amount.
         [Fact]
@@ -57,7 +20,7 @@ namespace Snake.Tests
                 player.UntilShown<MainDialog>();
                 var text = player.Find("valueText", player.Find("stardustGachaBar").transform).GetComponent<TMP_Text>();
                 int coins = int.Parse(text.text.Split(' ')[0]);
-                ClaimTheTutorialsQuest(player);
+                MainDialogTests.FollowTheQuestTutorial(player, false);
                 var shown = new List<int>();
                 for (int frame = 0; frame < 100; frame++)
                 {
