@@ -234,6 +234,8 @@ namespace Snake.Tests
                 Assert.True(player.Find("Hard").GetComponent<LockableToggleButton>().locked);
                 player.Click("button", player.Shown<MapLevelScrollItem>());
                 player.UntilShown<BattleHud>();
+                // a live battle shows neither the replay's controls nor the dev tick controls
+                Assert.Null(player.Find("btnPauseReplay") ?? player.Find("btnOneTick"));
                 var fighter = new Fighter(player);
                 var localPlayer = fighter.battle.globalContext.GetLocalPlayer().player;
                 var level = fighter.battle.battleModel.mapLevelTemplate;
