@@ -59,15 +59,15 @@ public class BattleResultDialog : BattleUIDialog
 	}
 
 	/// <summary>
-	/// The result is kept in the battle's recording. A single-player result goes with its recording and is rewarded in the reply; a multiplayer
-	/// one goes with its ticket and lag histogram, its rewards coming as a BattleRewards notification.
+	/// The result is kept in the battle's recording. A single-player map's result goes with its recording and is rewarded in the reply; a
+	/// multiplayer one (an offline PvP battle too) goes with its ticket and lag histogram, its rewards coming as a BattleRewards notification.
 	/// </summary>
 	private void SendResultForVerification(BattleResultTO finalResult, LagHistogram lagHistogram)
 	{
 		GlobalContext globalContext = battleContext.globalContext;
 		string mapLevelTemplateId = battleContext.battleModel.mapLevelTemplate.levelId;
 		battleContext.battleSession.GetBattleRecordingRepository().RecordBattleResult(finalResult);
-		if (battleContext.battleSession is BattleSinglePlayerManager)
+		if (battleContext.battleSession is BattleSinglePlayerManager && battleContext.battleModel.tickConstants.mapTemplate.isSinglePlayerMap)
 		{
 			BattleRecordingTO recording = battleContext.battleSession.GetBattleRecording();
 			VerifySinglePlayerBattleResultCommand cmd = new VerifySinglePlayerBattleResultCommand(finalResult,
@@ -84,7 +84,7 @@ public class BattleResultDialog : BattleUIDialog
 			};
 			globalContext.GetGameRpcService().ExecuteCmd(cmd);
 		}
-		else if (battleContext.battleSession is BattleManager)
+		else
 		{
 			List<LagHistogramTO> histogram = new List<LagHistogramTO>();
 			foreach (KeyValuePair<int, int> count in lagHistogram.counts)

@@ -890,7 +890,7 @@ public class MockGameRpcService : GameRpcService {
     private NotificationTO CreateBattleRewardsNotification(string id, string mapLevelTemplateId, List<string> heroDeck) {
         var notification = new NotificationTO();
         notification.battleRewardsNotificationTO = new BattleRewardsNotificationTO();
-        notification.battleRewardsNotificationTO.battleModeType = BattleModeType.EssenceMine2V2;
+        notification.battleRewardsNotificationTO.battleModeType = gameConfigHandler.config.worldNodes[localPlayer.player.battle.selectedWorldMapNodeId].battleMode;
         notification.battleRewardsNotificationTO.mapLevelTemplateId = mapLevelTemplateId;
 
         var  mapLevelTemplate = gameConfigHandler.config.mapLevels[mapLevelTemplateId];

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using snake.gameconfig;
 using TMPro;
 using Xunit;
 
@@ -16,22 +17,42 @@ namespace Snake.Tests
             return player.globalContext.GetGameContainer().GetCurrentBattleSession();
         }
 
-        private static MultiplayerMapMenu OpenNodeMenu(Player player, string worldMapNodeId)
+        // The PvP map, once the UI tutorial a new player meets on the main dialog is followed to its end (its message, each target).
+        private static PvPMapPanel OpenThePvPMap(Player player)
         {
-            player.UntilShown<MainDialog>();
+            var tutorial = player.UntilShown<UITutorialDialog>();
+            player.Frames(30);
+            player.Click("msgPopupButton", tutorial);
+            foreach (var target in new[] { "questsButton", "achievementButton", "claimButton" })
+            {
+                player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null &&
+                    player.Find("targetSelectorPrefab(Clone)").transform.parent.name == target, "the pointer on " + target);
+                player.Click("targetSelectorPrefab(Clone)");
+            }
+            player.Until(() => player.Shown<UITutorialDialog>() == null && player.Shown<QuestBoardPopup>() == null, "the tutorial's end");
             player.Click("PVPMapButton");
             player.Frames(30);
-            var node = player.Shown<PvPMapPanel>().GetComponentsInChildren<PVPMapNodeScrollItem>().First(item => item.worldMapNodeId == worldMapNodeId);
+            return player.Shown<PvPMapPanel>();
+        }
+
+        private static MultiplayerMapMenu OpenNodeMenu(Player player, string worldMapNodeId)
+        {
+            var node = OpenThePvPMap(player).GetComponentsInChildren<PVPMapNodeScrollItem>().First(item => item.worldMapNodeId == worldMapNodeId);
             player.Click("button", node);
             return player.UntilShown<MultiplayerMapMenu>();
         }
 
+        // Nobody can fell a base of the arena in its time (towers and bases of 600 hp, a lone snake shot down by both): a draw. The offline
+        // backend answers a PvP result with the level's PvP win rewards, hero pieces and 8 trophies, shown and then credited to the player.
         [Fact]
-        public void APvPNodesBattleRunsAgainstSimulatedPlayersToItsVerifiedResult()
+        public void APvPNodesBattleRunsAgainstSimulatedPlayersToItsVerifiedResultAndRewards()
         {
             using (var player = Player.Start("mock", true))
             {
-                player.Click("startBattleButton", OpenNodeMenu(player, "default-1"));
+                var menu = OpenNodeMenu(player, "default-1");
+                var progress = player.globalContext.GetLocalPlayer().player;
+                int coins = progress.coreInfo.currencies["Coins"].amount, trophies = progress.battleProgress.totalTrophyScore;
+                player.Click("startBattleButton", menu);
                 player.UntilShown<WaitingForPlayersDialog>();
                 player.UntilShown<BattleHud>();
                 var battle = Session(player).GetBattleRecording().battleTO;
@@ -40,12 +61,18 @@ namespace Snake.Tests
                 Assert.Contains(battle.progress.playerProgress.Values, p => p.isSimulated);
 
                 var resultDialog = player.UntilShown<BattleResultDialog>(15000);
-                // the verification's reply has come: its trophy change and rewards are shown, the result recorded
-                Assert.Equal("0", player.Find("trophiesText", resultDialog).GetComponent<TextMeshProUGUI>().text);
+                Assert.Equal(player.globalContext.localisationRepository.GetTranslation(UILabelConstants.Draw_BattleResultDialog), player.Find("resultText", resultDialog).GetComponent<TextMeshProUGUI>().text);
                 Assert.Equal(battle.initSettings.players.Count, Session(player).GetBattleRecording().battleResult.results.Count);
+                Assert.Equal("+8", player.Find("trophiesText", resultDialog).GetComponent<TextMeshProUGUI>().text);
+                var rewards = player.Find("rewardsText", resultDialog).GetComponent<TextMeshProUGUI>().text;
+                Assert.StartsWith("30 Coins\n20 XP\n", rewards);
+                Assert.Contains("Archer pieces", rewards);
 
                 player.Click("continueButton", resultDialog);
                 player.UntilShown<MainDialog>();
+                Assert.Equal(coins + 30, progress.coreInfo.currencies["Coins"].amount);
+                Assert.Equal(trophies + 8, progress.battleProgress.totalTrophyScore);
+                Assert.Equal(30, progress.battleProgress.battleModeProgress[BattleModeType.Tower2v2].coinsGained);
                 Assert.Empty(player.errors);
             }
         }
@@ -55,10 +82,7 @@ namespace Snake.Tests
         {
             using (var player = Player.Start("mock", true))
             {
-                player.UntilShown<MainDialog>();
-                player.Click("PVPMapButton");
-                player.Frames(30);
-                player.Click("createRoomButton", player.Shown<PvPMapPanel>());
+                player.Click("createRoomButton", OpenThePvPMap(player));
                 var lives = player.UntilShown<CreateRoomPopup>().GetComponentsInChildren<FriendlyRoomScrollItem>()
                     .First(item => (string)typeof(FriendlyRoomScrollItem).GetField("worldMapNodeId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(item) == "lives-1");
                 player.Click("m_Button", lives);
