@@ -20,16 +20,7 @@ namespace Snake.Tests
         // The PvP map, once the UI tutorial a new player meets on the main dialog is followed to its end (its message, each target).
         private static PvPMapPanel OpenThePvPMap(Player player)
         {
-            var tutorial = player.UntilShown<UITutorialDialog>();
-            player.Frames(30);
-            player.Click("msgPopupButton", tutorial);
-            foreach (var target in new[] { "questsButton", "achievementButton", "claimButton" })
-            {
-                player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null &&
-                    player.Find("targetSelectorPrefab(Clone)").transform.parent.name == target, "the pointer on " + target);
-                player.Click("targetSelectorPrefab(Clone)");
-            }
-            player.Until(() => player.Shown<UITutorialDialog>() == null && player.Shown<QuestBoardPopup>() == null, "the tutorial's end");
+            MainDialogTests.FollowTheQuestTutorial(player);
             player.Click("PVPMapButton");
             player.Frames(30);
             return player.Shown<PvPMapPanel>();
