@@ -67,6 +67,7 @@ namespace Snake.Tests
                     if (player.Find("premiumReviveBtn") != null) { player.Click(revives++ < paidRevives ? "premiumReviveBtn" : "cancelBtn"); return; }
                     if (player.Find("unpauseButton") != null) { player.Click("unpauseButton"); return; }
                 }
+                if (player.Find("unpauseButton") != null || player.Shown<RespawnDialog>() != null) return;
                 var spell = battle.battleHud.GetComponentsInChildren<InventorySpellButton>().FirstOrDefault();
                 if (frame % 30 == 15 && spell != null && player.Find("button", spell) != null
                     && player.Find("button", spell).GetComponent<UnityEngine.UI.Button>().interactable)
@@ -222,7 +223,7 @@ namespace Snake.Tests
         {
             using (var player = Player.Start("mock", true))
             {
-                player.UntilShown<MainDialog>();
+                MainDialogTests.FollowTheQuestTutorial(player);
                 Action openTheLevel = () =>
                 {
                     player.Click("MapButton");
@@ -251,7 +252,12 @@ namespace Snake.Tests
                 var mainDialog = player.UntilShown<MainDialog>();
                 Assert.Equal(MainDialog.PanelType.Map, mainDialog.GetCurrentlySelectedPanel());
                 Assert.Contains(level.levelId, localPlayer.battleProgress.mapTokens);
-                player.Click("ClanButton");
+                // the UI tutorial points at the alliance's menu button: its message read, its pointer tapped
+                var tutorial = player.UntilShown<UITutorialDialog>();
+                player.Frames(30);
+                player.Click("msgPopupButton", tutorial);
+                player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null, "the pointer on the alliance");
+                player.Click("targetSelectorPrefab(Clone)");
                 player.Frames(60);
                 Assert.Null(player.Find("lockPadPanel"));
                 openTheLevel();
@@ -279,7 +285,7 @@ namespace Snake.Tests
         {
             using (var player = Player.Start("mock", true))
             {
-                player.UntilShown<MainDialog>();
+                MainDialogTests.FollowTheQuestTutorial(player);
                 var premium = player.globalContext.GetLocalPlayer().player.coreInfo.currencies["Premium"];
                 premium.amount = player.globalContext.gameConfigHandler.config.root.battleConfig.revivePremiumCost - 1;
                 player.Click("MapButton");

@@ -25,7 +25,7 @@ namespace Snake.Tests
         }
 
         // The UI tutorial a new player meets first: its message, then each target it points at to a finished quest's claim.
-        private static void FollowTheQuestTutorial(Player player)
+        internal static void FollowTheQuestTutorial(Player player)
         {
             var tutorial = player.UntilShown<UITutorialDialog>();
             player.Frames(30);
@@ -70,7 +70,7 @@ namespace Snake.Tests
         {
             using (var player = Player.Start("mock", true))
             {
-                player.UntilShown<MainDialog>();
+                FollowTheQuestTutorial(player);
                 player.Click("chooseProfileImageButton");
                 player.UntilShown<PlayerProfilePopup>();
                 player.Click("changePlayerNameButton");
@@ -105,6 +105,7 @@ namespace Snake.Tests
                 var hero = player.UntilShown<HeroProfilePopup>();
                 player.Click("upgradeHeroButton", hero);
                 player.Click("okButton", player.UntilShown<ConfirmationPurchasePopup>());
+                player.Until(() => player.Shown<ConfirmationPurchasePopup>() == null, "the confirmation closed");
                 player.Click("closeButton", hero.GetComponentInParent<PopUpDialog>());
 
                 var dialog = player.UntilShown<PlayerLevelUpDialog>();
@@ -140,6 +141,7 @@ namespace Snake.Tests
                 player.Click("msgPopupButton", tutorial);
                 player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null, "the pointer on the alliance");
                 player.Click("targetSelectorPrefab(Clone)");
+                player.Until(() => player.Shown<UITutorialDialog>() == null, "the tutorial's end");
 
                 player.Click("btnAllianceInfo");
                 var members = player.UntilShown<AllianceMembersPopup>();
@@ -162,6 +164,7 @@ namespace Snake.Tests
                 player.Until(() => player.Find("leaveButton", members) != null, "the leave offered", 100000);
                 player.Click("leaveButton", members);
                 Assert.True(string.IsNullOrEmpty(Saved().coreInfo.allianceId));
+                player.Until(() => player.Shown<PopUpDialog>() == null, "the members closed");
 
                 player.Click("deselectedButton", player.Find("btnCreateAlliance").transform);
                 var create = player.UntilShown<CreateAllianceContentPanel>();

@@ -18,7 +18,7 @@ namespace Snake.Tests
 
         private static MultiplayerMapMenu OpenNodeMenu(Player player, string worldMapNodeId)
         {
-            player.UntilShown<MainDialog>();
+            MainDialogTests.FollowTheQuestTutorial(player);
             player.Click("PVPMapButton");
             player.Frames(30);
             var node = player.Shown<PvPMapPanel>().GetComponentsInChildren<PVPMapNodeScrollItem>().First(item => item.worldMapNodeId == worldMapNodeId);
@@ -55,7 +55,7 @@ namespace Snake.Tests
         {
             using (var player = Player.Start("mock", true))
             {
-                player.UntilShown<MainDialog>();
+                MainDialogTests.FollowTheQuestTutorial(player);
                 player.Click("PVPMapButton");
                 player.Frames(30);
                 player.Click("createRoomButton", player.Shown<PvPMapPanel>());

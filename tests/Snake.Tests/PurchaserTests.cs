@@ -40,7 +40,7 @@ namespace Snake.Tests
         // The shop opened from the menu bar; its panel started the store as the main dialog came.
         private void OpenTheShop()
         {
-            player.UntilShown<MainDialog>();
+            MainDialogTests.FollowTheQuestTutorial(player);
             globalContext = player.globalContext;
             backend = new GameObject("GameNet").AddComponent<RecordingBackend>();
             backend.InitDependencies(globalContext);
@@ -86,10 +86,11 @@ namespace Snake.Tests
 
             Answer(first, ProcessInAppPurchaseRespStatus.Failure);
             Assert.Equal(before, Held());
+            player.Frames(1);
 
             UnityPurchasing.ApprovePurchaseForTest(product.iapId, "t-2", "{\"Store\":\"GooglePlay\",\"TransactionID\":\"t-2\",\"Payload\":\"p2\"}");
             BuyThePremiumProduct();
-            Answer(backend.commands[1], ProcessInAppPurchaseRespStatus.NoError);
+            Answer(backend.commands.Last(), ProcessInAppPurchaseRespStatus.NoError);
 
             Assert.Equal(before + product.currency.amount, Held());
         }

@@ -80,7 +80,7 @@ namespace Snake.Tests
         {
             using (var player = Player.Start())
             {
-                player.UntilShown<MainDialog>();
+                MainDialogTests.FollowTheQuestTutorial(player);
                 player.Click("settingsButton");
                 player.Frames(10);
                 Assert.Null(player.Shown<SettingsPopup>());

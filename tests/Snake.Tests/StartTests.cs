@@ -32,7 +32,8 @@ namespace Snake.Tests
         {
             using (var player = Player.Start("mock", true))
             {
-                var mainDialog = player.UntilShown<MainDialog>();
+                MainDialogTests.FollowTheQuestTutorial(player);
+                var mainDialog = player.Shown<MainDialog>();
                 Assert.Null(player.Shown<WaitingForPlayersDialog>());
                 var panels = new[] { MainDialog.PanelType.Deck, MainDialog.PanelType.PVPMap, MainDialog.PanelType.Map, MainDialog.PanelType.Clan, MainDialog.PanelType.Shop };
                 foreach (var panel in panels)
@@ -55,7 +56,7 @@ namespace Snake.Tests
         {
             using (var player = Player.Start("mock", true))
             {
-                player.UntilShown<MainDialog>();
+                MainDialogTests.FollowTheQuestTutorial(player);
                 player.Click("leaderboardButton");
                 player.UntilShown<LeaderBoardElement>();
                 player.Click("closeButton");
