@@ -93,6 +93,7 @@ namespace Snake.Tests
         {
             var target = Find(name, within);
             Assert.True(target != null, name + " is not on screen; errors: " + string.Join(" | ", errors.Distinct()));
+            AssertNotCovered(target);
             Assert.True(ExecuteEvents.Execute<IPointerClickHandler>(target, new PointerEventData(EventSystem.current),
                 (handler, data) => handler.OnPointerClick((PointerEventData)data)), name + " takes no click");
         }
@@ -102,6 +103,7 @@ namespace Snake.Tests
         {
             var target = Find(name, within);
             Assert.True(target != null, name + " is not on screen");
+            AssertNotCovered(target);
             var field = target.GetComponent<TMP_InputField>();
             Assert.True(field != null && field.interactable, name + " takes no text");
             foreach (var c in text)
@@ -116,11 +118,32 @@ namespace Snake.Tests
         {
             var target = Find(name, within);
             Assert.True(target != null, name + " is not on screen");
+            AssertNotCovered(target);
             var data = new PointerEventData(EventSystem.current) { position = from };
             ExecuteEvents.Execute<IPointerDownHandler>(target, data, (handler, d) => handler.OnPointerDown((PointerEventData)d));
             data.position = to;
             ExecuteEvents.Execute<IDragHandler>(target, data, (handler, d) => handler.OnDrag((PointerEventData)d));
             ExecuteEvents.Execute<IPointerUpHandler>(target, data, (handler, d) => handler.OnPointerUp((PointerEventData)d));
+        }
+
+        // A tap reaches only what is on top where it lands. The root canvas draws in hierarchy order, so a dialog of the root UI
+        // shown later (or a popup dialog opened in another) covers the dialogs under it; of the battle's overlays, the tutorial's
+        // only with its full-screen unpause button while that is shown, and the time-up count's not at all (the battle goes on
+        // under it). A canvas of its own sorted above the root canvas (what the UI tutorial raises) is above them all; what is on
+        // a disabled canvas (a page of the main dialog not shown) is not drawn.
+        private void AssertNotCovered(GameObject target)
+        {
+            var up = new List<GameObject>();
+            for (var t = target.transform; t != null; t = t.parent) up.Add(t.gameObject);
+            var canvases = up.SelectMany(go => go.GetComponents<Canvas>()).ToList();
+            Assert.True(canvases.All(c => c.enabled), target.name + " is on a canvas not drawn");
+            if (canvases.Any(c => c.overrideSorting && c.sortingOrder > canvases.Last().sortingOrder)) return;
+            var dialogs = scene.dialogs.GetComponentsInChildren<common.unity.UIDialog>()
+                .Where(d => d.transform.parent == scene.dialogs || d is PopUpDialog).ToList();
+            var own = up.SelectMany(go => go.GetComponents<common.unity.UIDialog>()).FirstOrDefault(dialogs.Contains);
+            var cover = dialogs.Skip(dialogs.IndexOf(own) + 1)
+                .FirstOrDefault(d => d is TutorialBattleHud ? Find("unpauseButton", d) != null : !(d is MatchOverTransitionDialog));
+            Assert.True(own == null || cover == null, target.name + " is covered by " + (cover != null ? cover.name : ""));
         }
 
         public void Dispose()
@@ -142,6 +165,7 @@ namespace Snake.Tests
         {
             var target = Find(name, within);
             Assert.True(target != null, name + " is not on screen");
+            AssertNotCovered(target);
             var field = target.GetComponent<TMP_InputField>();
             Assert.True(field != null && field.interactable, name + " takes no text");
             field.text = string.Empty;
