@@ -94,7 +94,7 @@ namespace Snake.Tests
         {
             using (var player = Player.Start("mock", true))
             {
-                player.UntilShown<MainDialog>();
+                FollowTheQuestTutorial(player);
                 player.Click("chooseProfileImageButton");
                 player.UntilShown<PlayerProfilePopup>();
                 player.Click("changePlayerNameButton");
@@ -129,6 +129,7 @@ namespace Snake.Tests
                 var hero = player.UntilShown<HeroProfilePopup>();
                 player.Click("upgradeHeroButton", hero);
                 player.Click("okButton", player.UntilShown<ConfirmationPurchasePopup>());
+                player.Until(() => player.Shown<ConfirmationPurchasePopup>() == null, "the confirmation closed");
                 player.Click("closeButton", hero.GetComponentInParent<PopUpDialog>());
 
                 var dialog = player.UntilShown<PlayerLevelUpDialog>();
@@ -164,6 +165,7 @@ namespace Snake.Tests
                 player.Click("msgPopupButton", tutorial);
                 player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null, "the pointer on the alliance");
                 player.Click("targetSelectorPrefab(Clone)");
+                player.Until(() => player.Shown<UITutorialDialog>() == null, "the tutorial's end");
 
                 player.Click("btnAllianceInfo");
                 var members = player.UntilShown<AllianceMembersPopup>();
@@ -186,6 +188,7 @@ namespace Snake.Tests
                 player.Until(() => player.Find("leaveButton", members) != null, "the leave offered", 100000);
                 player.Click("leaveButton", members);
                 Assert.True(string.IsNullOrEmpty(Saved().coreInfo.allianceId));
+                player.Until(() => player.Shown<PopUpDialog>() == null, "the members closed");
 
                 player.Click("deselectedButton", player.Find("btnCreateAlliance").transform);
                 var create = player.UntilShown<CreateAllianceContentPanel>();

@@ -20,6 +20,7 @@ namespace Snake.Tests
             using (var player = Player.Start("alice"))
             {
                 NetworkTests.UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 20);
+                MainDialogTests.FollowTheQuestTutorial(player);
                 player.Click("PVPMapButton");
                 player.Click("button", player.Shown<PVPMapNodeScrollItem>());
                 player.Click("startBattleButton", player.UntilShown<MultiplayerMapMenu>());

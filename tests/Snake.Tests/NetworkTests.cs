@@ -69,6 +69,7 @@ namespace Snake.Tests
             using (var player = Player.Start("alice"))
             {
                 UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 20);
+                MainDialogTests.FollowTheQuestTutorial(player);
                 player.Click("leaderboardButton");
                 UntilInRealTime(player, () => player.Shown<LeaderBoardElement>() != null, "the leaderboard's entries", 30);
 
@@ -95,6 +96,7 @@ namespace Snake.Tests
                 {
                     player.Click("okButton", player.Shown<ConfirmationPopup>());
                     UntilInRealTime(player, () => player.Shown<ConfirmationPopup>() == null && player.Shown<MainDialog>() != null, "the main dialog again", 30);
+                    MainDialogTests.FollowTheQuestTutorial(player);
                     player.Click("leaderboardButton");
                     UntilInRealTime(player, () => player.Shown<LeaderBoardElement>() != null, "the leaderboard's entries", 30);
                 }
