@@ -65,9 +65,10 @@ namespace Snake.Tests
                     var purchase = player.Shown<ConfirmationPurchasePopup>();
                     if (purchase != null) { player.Click("okButton", purchase); return; }
                     if (player.Find("premiumReviveBtn") != null) { player.Click(revives++ < paidRevives ? "premiumReviveBtn" : "cancelBtn"); return; }
-                    if (player.Find("unpauseButton") != null) { player.Click("unpauseButton"); return; }
                 }
-                if (player.Find("unpauseButton") != null || player.Shown<RespawnDialog>() != null) return;
+                // the tutorial's message over the battle read at once (it covers the swipe control); no play while dead
+                if (player.Find("unpauseButton") != null) { if (frame % 5 == 0) player.Click("unpauseButton"); return; }
+                if (player.Shown<RespawnDialog>() != null) return;
                 var spell = battle.battleHud.GetComponentsInChildren<InventorySpellButton>().FirstOrDefault();
                 if (frame % 30 == 15 && spell != null && player.Find("button", spell) != null
                     && player.Find("button", spell).GetComponent<UnityEngine.UI.Button>().interactable)
