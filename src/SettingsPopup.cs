@@ -226,7 +226,7 @@ public class SettingsPopup : UIPopup {
                 m =>
                 {
                     messagesPopup = m;
-                    messagesPopup.Init(null, null);
+                    messagesPopup.Init(() => messagesPopup.InitChat(localisationRepository.GetTranslation(UILabelConstants.MainDialog_GlobalChat), GameConfigConstants.GlobalChatRoomId), messagesPopup.InitMessages);
 
                     // Init the list of messages
                     messagesPopup.InitMessages();
