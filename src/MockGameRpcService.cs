@@ -29,6 +29,8 @@ public class MockGameRpcService : GameRpcService {
 
     private List<AllianceNotificationTO> listSendAllianceMsg;
 
+    private List<ChatMessageTO> listSendGlobalMsg;
+
     public override void InitDependencies(GlobalContext globalContext) {
         this.globalContext = globalContext;
         this.localPlayer = globalContext.GetLocalPlayer();
@@ -76,6 +78,7 @@ public class MockGameRpcService : GameRpcService {
 
         deletedNotificationIds = new HashSet<string>();
         listSendAllianceMsg = new List<AllianceNotificationTO>();
+        listSendGlobalMsg = new List<ChatMessageTO>();
     }
 
     private bool useOriginalTime {
@@ -606,6 +609,7 @@ public class MockGameRpcService : GameRpcService {
                 message.timeOfSending = DateUtils.DateTimeToUnixMs(DateTime.UtcNow.Subtract(diffM));
                 header.newGlobalChatMessages.Add(message);
             }
+            header.newGlobalChatMessages.AddRange(listSendGlobalMsg);
         }
 
         rpcResponse.rpcHeader = protobuf.MessageWriter.ToBytes(header);
@@ -618,6 +622,8 @@ public class MockGameRpcService : GameRpcService {
 
         var response = new RespSendGlobalChatMessage();
         response.timeOfSending = DateUtils.DateTimeToUnixMs(DateTime.UtcNow);
+        var request = protobuf.MessageReader.MergeFrom(new ReqSendGlobalChatMessage(), cmd.GetRpcRequest().requestBody);
+        listSendGlobalMsg.Add(new ChatMessageTO() { senderId = localPlayer.playerId, text = request.message, timeOfSending = response.timeOfSending });
         sendChatCmd.ReceivedResponseBodyPayload(protobuf.MessageWriter.ToBytes(response));
     }
 
