@@ -24,6 +24,8 @@ public static class MockPlayer
 		localPlayer.player = new PlayerTO();
 		localPlayer.playerId = username;
 		localPlayer.player.playerId = username;
+		// Linked accounts: none yet, as for a new player of the server
+		localPlayer.player.linkedAccounts = new PlayerLinkedAccountsTO() { playerId = username };
 
 		// CoreInfo
 		localPlayer.player.coreInfo = new PlayerBasicTO();
