@@ -40,10 +40,10 @@ namespace snake.gameconfig.spells {
 		public string GetDifference(SpellViewStat nextLevelStat) {
 			float difference = nextLevelStat.value - this.value;
 			if (difference > 0.01f) {
-				return "+" + difference.ToString();
+				return "+" + difference.ToString("0.##");
 			}
 			else if (difference < -0.01f) {
-				return "-" + (-difference).ToString();
+				return "-" + (-difference).ToString("0.##");
 			}
 
 			return string.Empty;
