@@ -1,0 +1,155 @@
+using System.IO;
+using System.Linq;
+using snake.game.model;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Snake.Tests
+{
+    // The shop's gachas, the deck and a deck hero's profile, played from the start (user "mock", tutorial skipped) with
+    // a player's taps, after the UI tutorial; what the offline backend saved of the player (mockplayer.bytes) is the result.
+    [Collection("PlayerLoop")]
+    public class ShopAndDeckTests
+    {
+        private static PlayerTO Saved()
+        {
+            return protobuf.MessageReader.MergeFrom(new PlayerTO(), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "mockplayer.bytes")));
+        }
+
+        // A gacha paid for opens to its rewards, one reveal a tap, then their overview: the price is paid and the rewards
+        // credited. Short of its price, the confirmation shows the price in red and its OK takes no tap.
+        [Fact]
+        public void AGachaPaidForOpensToItsCreditedRewards_OneShortOfItsPriceCannotBeConfirmed()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                MainDialogTests.FollowTheQuestTutorial(player);
+                var gacha = player.globalContext.gameConfigHandler.config.GatchaById("basic-chest");
+                int held = Saved().coreInfo.currencies.Values.Sum(c => c.amount);
+                player.Click("ShopButton");
+                player.Click("button", player.Shown<GachaElement>());
+                player.Click("okButton", player.UntilShown<GachaPurchaseConfirmation>());
+                var rewards = player.UntilShown<GachaRewardDialog>();
+                do
+                {
+                    player.Frames(70);
+                    player.Click("backgroundButton", rewards);
+                } while (player.Find("overviewArea", rewards) == null);
+                player.Frames(30);
+                var shown = rewards.GetComponentsInChildren<GachaRewardElement>().Select(e => int.Parse(player.Find("quantityText", e).GetComponent<TMP_Text>().text));
+                Assert.Equal(gacha.pools.Single().numOfItems, shown.Count());
+                Assert.Equal(held - gacha.costCoins + shown.Sum(), Saved().coreInfo.currencies.Values.Sum(c => c.amount));
+                player.Click("backgroundButton", rewards);
+                player.Until(() => player.Shown<GachaRewardDialog>() == null, "the rewards closed");
+
+                var coins = player.globalContext.GetLocalPlayer().player.coreInfo.currencies["Coins"];
+                coins.amount = gacha.costCoins - 1;
+                player.Click("button", player.Shown<GachaElement>());
+                var confirmation = player.UntilShown<GachaPurchaseConfirmation>();
+                Assert.Equal(Color.red, player.Find("priceLabel", confirmation).GetComponent<TMP_Text>().color);
+                player.Click("okButton", confirmation);
+                player.Frames(60);
+                Assert.Null(player.Shown<GachaRewardDialog>());
+                Assert.Equal(gacha.costCoins - 1, coins.amount);
+                Assert.Empty(player.errors);
+            }
+        }
+
+        // Heroes used fill the deck's free slot, then, the deck full, the one tapped in it is swapped out. An empty deck
+        // chosen keeps the player on the deck panel, told, until a hero is in it; the chosen deck is kept, and a PvE
+        // battle fields its heroes.
+        [Fact]
+        public void HeroesUsedFillAndSwapIntoTheChosenDeck_WhichIsKeptAndFieldedInBattle()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                MainDialogTests.FollowTheQuestTutorial(player);
+                player.Click("DeckButton");
+                var deck = player.Shown<BattleDeckPanel>();
+                System.Action<string> use = id =>
+                {
+                    var hero = deck.GetComponentsInChildren<BattleDeckSelectableHeroElement>().First(h => h.heroTemplateId == id);
+                    player.Click("button", hero);
+                    player.Click("useHeroButton", hero);
+                };
+                use("archer");
+                use("fox");
+                player.Click("button", player.Find("DeckHero1", deck).transform);
+                Assert.Equal(new[] { "fox", "healer", "archer" }, Saved().battle.decks[0].heroes);
+
+                player.Click("deselectedButton", player.Find("Deck2", deck).transform);
+                player.Click("PVPMapButton");
+                Assert.Equal(MainDialog.PanelType.Deck, player.Shown<MainDialog>().GetCurrentlySelectedPanel());
+                Assert.Equal("Put at least one hero in your deck first.", player.Find("messageText", player.globalContext.GetRootUI().messageDisplayer).GetComponent<TMP_Text>().text);
+                use("panda");
+
+                player.Restart();
+                FollowTheSpellTutorial(player);
+                Assert.Equal(1, player.globalContext.GetLocalPlayer().player.battle.currentDeckIndex);
+                player.Click("MapButton");
+                player.Frames(60);
+                player.Click("button", player.Shown<PVEMapNodeScrollItem>());
+                player.Click("button", player.UntilShown<SinglePlayerMapMenu>().GetComponentInChildren<MapLevelScrollItem>());
+                player.UntilShown<BattleHud>();
+                var battle = player.globalContext.GetGameContainer().GetComponentInChildren<BattleContext>().battleModel;
+                Assert.Equal("panda", battle.battle.progress.GetUniquePlayerSnakeByPlayerId(battle.localMappedPlayerId).heroes.Single().templateId);
+                Assert.Empty(player.errors);
+            }
+        }
+
+        // The spell level-up's UI tutorial: its message, each pointer (one on a hero of the deck's list leaves the tap to
+        // the hero) to the spell's upgrade; its confirmation is declined and the hero's profile closed.
+        private static void FollowTheSpellTutorial(Player player)
+        {
+            var tutorial = player.UntilShown<UITutorialDialog>();
+            player.Frames(30);
+            player.Click("msgPopupButton", tutorial);
+            GameObject pointer = null;
+            while (player.Shown<UITutorialDialog>() != null)
+            {
+                player.Until(() => player.Shown<UITutorialDialog>() == null || (player.Find("targetSelectorPrefab(Clone)") ?? pointer) != pointer, "the next pointer");
+                pointer = player.Find("targetSelectorPrefab(Clone)");
+                if (pointer == null) break;
+                if (pointer.GetComponent<IPointerClickHandler>() != null) player.Click(pointer.name);
+                else player.Click("button", pointer.transform.parent);
+            }
+            player.Click("cancelButton", player.UntilShown<ConfirmationPurchasePopup>());
+            player.Click("closeButton", player.Shown<HeroProfilePopup>().GetComponentInParent<PopUpDialog>());
+            player.Until(() => player.Shown<HeroProfilePopup>() == null, "the profile closed");
+        }
+
+        // A deck hero's profile: the spell's description opens on its info and closes on a tap beside it; the spell's
+        // upgrade, confirmed, pays its stardust and shows the next level's gains; the profile closes.
+        [Fact]
+        public void AHerosSpellIsUpgradedFromItsProfileForItsStardust()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                MainDialogTests.FollowTheQuestTutorial(player);
+                int stardust = Saved().coreInfo.currencies["Stardusts"].amount;
+                player.Click("DeckButton");
+                var archer = player.Shown<BattleDeckPanel>().GetComponentsInChildren<BattleDeckSelectableHeroElement>().First(h => h.heroTemplateId == "archer");
+                player.Click("button", archer);
+                player.Click("showProfileButton", archer);
+                var spell = player.UntilShown<HeroProfilePopup>().GetComponentInChildren<SpellStatsPopup>();
+                player.Click("infoButton", spell);
+                Assert.NotNull(player.Find("spellDescriptionObject", spell));
+                player.Click("backgroundButton", spell);
+                Assert.Null(player.Find("spellDescriptionObject", spell));
+
+                player.Click("upgradeButton", spell);
+                player.Click("okButton", player.UntilShown<ConfirmationPurchasePopup>());
+                player.Frames(120);
+                Assert.Equal(2, Saved().heroes.unlockedHeroes["archer"].unlockedSpells["lightning"].spellLevel);
+                Assert.Equal(stardust - player.globalContext.gameConfigHandler.config.GetSpellLevelUpMatrix(1, 2).cost, Saved().coreInfo.currencies["Stardusts"].amount);
+                Assert.Equal("+0.2", spell.GetComponentsInChildren<SpellViewStatDisplay>()[1].GetComponentsInChildren<TMP_Text>().Last().text);
+                player.Click("closeButton", spell.GetComponentInParent<PopUpDialog>());
+                player.Until(() => player.Shown<HeroProfilePopup>() == null, "the profile closed");
+                Assert.Empty(player.errors);
+            }
+        }
+    }
+}
