@@ -26,7 +26,8 @@ public class DamageView : MonoBehaviour
     Color startColor = text.color;
     float t = 0f;
     
-    while (t < time)
+    // Ends with its view too (destroyed with the battle it floats in when the battle is left).
+    while (t < time && this != null)
     {
       t += Time.deltaTime;
     
