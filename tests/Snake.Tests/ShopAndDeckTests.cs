@@ -19,8 +19,8 @@ namespace Snake.Tests
             return protobuf.MessageReader.MergeFrom(new PlayerTO(), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "mockplayer.bytes")));
         }
 
-        // A gacha paid for opens to its rewards, one reveal a tap, then their overview: the price is paid and the rewards
-        // credited. Short of its price, the confirmation shows the price in red and its OK takes no tap.
+        // Short of a gacha's price, the confirmation shows the price in red and its OK takes no tap. Paid for, it opens to its
+        // rewards, one reveal a tap, then their overview: the price is paid and the rewards credited.
         [Fact]
         public void AGachaPaidForOpensToItsCreditedRewards_OneShortOfItsPriceCannotBeConfirmed()
         {
@@ -28,8 +28,22 @@ namespace Snake.Tests
             {
                 MainDialogTests.FollowTheQuestTutorial(player);
                 var gacha = player.globalContext.gameConfigHandler.config.GatchaById("basic-chest");
-                int held = Saved().coreInfo.currencies.Values.Sum(c => c.amount);
+                var coins = player.globalContext.GetLocalPlayer().player.coreInfo.currencies["Coins"];
+                int had = coins.amount;
+                coins.amount = gacha.costCoins - 1;
                 player.Click("ShopButton");
+                player.Click("button", player.Shown<GachaElement>());
+                var confirmation = player.UntilShown<GachaPurchaseConfirmation>();
+                Assert.Equal(Color.red, player.Find("priceLabel", confirmation).GetComponent<TMP_Text>().color);
+                player.Click("okButton", confirmation);
+                player.Frames(60);
+                Assert.Null(player.Shown<GachaRewardDialog>());
+                Assert.Equal(gacha.costCoins - 1, coins.amount);
+                coins.amount = had;
+                player.Click("closeButton", confirmation.GetComponentInParent<PopUpDialog>());
+                player.Until(() => player.Shown<GachaPurchaseConfirmation>() == null, "the confirmation closed");
+
+                int held = Saved().coreInfo.currencies.Values.Sum(c => c.amount);
                 player.Click("button", player.Shown<GachaElement>());
                 player.Click("okButton", player.UntilShown<GachaPurchaseConfirmation>());
                 var rewards = player.UntilShown<GachaRewardDialog>();
@@ -45,15 +59,6 @@ namespace Snake.Tests
                 player.Click("backgroundButton", rewards);
                 player.Until(() => player.Shown<GachaRewardDialog>() == null, "the rewards closed");
 
-                var coins = player.globalContext.GetLocalPlayer().player.coreInfo.currencies["Coins"];
-                coins.amount = gacha.costCoins - 1;
-                player.Click("button", player.Shown<GachaElement>());
-                var confirmation = player.UntilShown<GachaPurchaseConfirmation>();
-                Assert.Equal(Color.red, player.Find("priceLabel", confirmation).GetComponent<TMP_Text>().color);
-                player.Click("okButton", confirmation);
-                player.Frames(60);
-                Assert.Null(player.Shown<GachaRewardDialog>());
-                Assert.Equal(gacha.costCoins - 1, coins.amount);
                 Assert.Empty(player.errors);
             }
         }
@@ -117,6 +122,7 @@ namespace Snake.Tests
                 else player.Click("button", pointer.transform.parent);
             }
             player.Click("cancelButton", player.UntilShown<ConfirmationPurchasePopup>());
+            player.Until(() => player.Shown<ConfirmationPurchasePopup>() == null, "the confirmation closed");
             player.Click("closeButton", player.Shown<HeroProfilePopup>().GetComponentInParent<PopUpDialog>());
             player.Until(() => player.Shown<HeroProfilePopup>() == null, "the profile closed");
         }
