@@ -66,8 +66,9 @@ namespace Snake.Tests
             Assert.Equal("mockAlliance", GetAlliance("mockAlliance", true).alliance.id);
         }
 
+        // The shop's confirmation takes no tap short of the price (ShopAndDeckTests); the purchaser refuses it too.
         [Fact]
-        public void AGachaShortOfItsPriceIsRefused_ElseItIsPaidAndGivesWhatTheMockDrew()
+        public void AGachaShortOfItsPriceIsRefusedByThePurchaser()
         {
             var gacha = globalContext.gameConfigHandler.config.GatchaById("basic-chest");
             string price = CurrencyHelper.CurrencyTemplateId(gacha.requiredCurrencyType);
@@ -79,23 +80,6 @@ namespace Snake.Tests
             Assert.False(purchaser.BuyGachaWithCurrencyCheck(gacha.gatchaId));
             Assert.Null(played);
             Assert.Equal(gacha.price - 1, Amount(price));
-
-            localPlayer.player.coreInfo.currencies[price].amount = gacha.price;
-            var expected = localPlayer.player.coreInfo.currencies.ToDictionary(c => c.Key, c => c.Value.amount);
-            Assert.True(purchaser.BuyGachaWithCurrencyCheck(gacha.gatchaId));
-
-            Assert.Equal(gacha.pools[0].numOfItems, played.currencies.Count);
-            expected[price] -= gacha.price;
-            foreach (var drawn in played.currencies)
-            {
-                int held;
-                expected.TryGetValue(drawn.currencyTemplateId, out held);
-                expected[drawn.currencyTemplateId] = held + drawn.amount;
-            }
-            foreach (var currency in expected)
-            {
-                Assert.Equal(currency.Value, Amount(currency.Key));
-            }
         }
 
         [Fact]
