@@ -104,7 +104,7 @@ namespace Snake.Tests
                         ? Math.Abs(s.snakePosition.x - home.position.x) + Math.Abs(s.snakePosition.y - home.position.y) : distance(s.snakePosition);
                     var snake = progress.snakes.Where(s => s.mappedPlayerId != me.mappedPlayerId && s.heroes.Count > 0).OrderBy(threat).FirstOrDefault();
                     var tower = progress.towers.Concat(progress.bases).Where(t => t.mappedPlayerId != me.mappedPlayerId).Select(t => t.position).OrderBy(distance).FirstOrDefault();
-                    building = tower != null && (snake == null || distance(tower) < distance(snake.snakePosition));
+                    building = tower != null && (snake == null || (stage != TutorialStage.DefendTower && distance(tower) < distance(snake.snakePosition)));
                     target = building ? tower : snake != null ? snake.snakePosition : null;
                     moving = !building && snake != null && battle.battleRepositoryFactory.battleConfigHandler.config.HeroById(snake.heroes[0].templateId).heroSpeed > 0;
                 }
