@@ -796,7 +796,7 @@ public class MainDialog : GameUIDialog
 		
 		UIDialogCanvasPanel oldPanel;
 		
-		if (panels.TryGetValue(previousPanelType, out oldPanel))
+		if (previousPanelType != panel && panels.TryGetValue(previousPanelType, out oldPanel))
 		{
 			oldPanel.SetEnabled(false);
 		}

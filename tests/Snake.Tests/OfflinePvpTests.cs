@@ -17,12 +17,13 @@ namespace Snake.Tests
             return player.globalContext.GetGameContainer().GetCurrentBattleSession();
         }
 
-        // The PvP map, once the UI tutorial a new player meets on the main dialog is followed to its end (its message, each target).
+        // The PvP map, once the UI tutorial a new player meets on the main dialog is followed to its end (its message, each target);
+        // its menu button tapped while it is shown, it stays drawn past the scroll's second.
         private static PvPMapPanel OpenThePvPMap(Player player)
         {
             MainDialogTests.FollowTheQuestTutorial(player);
             player.Click("PVPMapButton");
-            player.Frames(30);
+            player.Frames(90);
             return player.Shown<PvPMapPanel>();
         }
 
