@@ -854,7 +854,7 @@ public class MockGameRpcService : GameRpcService {
         battleModeExperience.battleMode = worldMapNodeExperience.battleMode;
 
         if (useOriginalTime) {
-            battleModeExperience.initialStartTime = common.DateUtils.DateTimeToUnixMs(System.DateTime.Now);
+            battleModeExperience.initialStartTime = common.DateUtils.DateTimeToUnixMs(System.DateTime.UtcNow);
         } else {
             // We want to test planet freezing
             var initialTime = System.DateTime.Now.AddSeconds(5);
