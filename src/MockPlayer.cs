@@ -257,10 +257,6 @@ public static class MockPlayer
 		return new AllianceTO{id = coreInfo.id, coreInfo = coreInfo, membersInfo = new AllianceMembersTO()};
 	}
 
-	/// <summary>
-	/// A node's reset period must be above 1 minute, otherwise the non-expired TimeSpan turns
-	/// negative.
-	/// </summary>
 	public static BattleModeProgressTO CreateMapProgress(WorldMapNode worldMapNode, BattleModeType battleMode, bool maxCoinsGained, bool expired)
 	{
 		BattleModeProgressTO progress = new BattleModeProgressTO();
@@ -275,9 +271,8 @@ public static class MockPlayer
 		}
 		else
 		{
-			// Starts resetPeriod-1 minutes plus 30s ago; e.g. 60 gives 59m 30s ago, 30s before
-			// reset.
-			progress.initialStartTime = DateUtils.DateTimeToUnixMs(DateTime.Now - new TimeSpan(0, (int)worldMapNode.resetPeriodMins - 1, 30));
+			// Starts now, in UTC as the node's countdown reads it: a whole reset period.
+			progress.initialStartTime = DateUtils.DateTimeToUnixMs(DateTime.UtcNow);
 		}
 
 		return progress;

@@ -42,6 +42,8 @@ namespace Snake.Tests
             using (var player = Player.Start("mock", true))
             {
                 var menu = OpenNodeMenu(player, "default-1");
+                // a new player's slot lasts its node's reset period (60 minutes)
+                Assert.Equal("59 minutes", player.Find("remainingTimeText", player.Shown<PvPMapPanel>()).GetComponent<TextMeshProUGUI>().text);
                 var progress = player.globalContext.GetLocalPlayer().player;
                 int coins = progress.coreInfo.currencies["Coins"].amount, trophies = progress.battleProgress.totalTrophyScore;
                 player.Click("startBattleButton", menu);
