@@ -17,12 +17,13 @@ namespace Snake.Tests
             return player.globalContext.GetGameContainer().GetCurrentBattleSession();
         }
 
-        // The PvP map, once the UI tutorial a new player meets on the main dialog is followed to its end (its message, each target).
+        // The PvP map, once the UI tutorial a new player meets on the main dialog is followed to its end (its message, each target);
+        // its menu button tapped while it is shown, it stays drawn past the scroll's second.
         private static PvPMapPanel OpenThePvPMap(Player player)
         {
             MainDialogTests.FollowTheQuestTutorial(player);
             player.Click("PVPMapButton");
-            player.Frames(30);
+            player.Frames(90);
             return player.Shown<PvPMapPanel>();
         }
 
@@ -41,6 +42,8 @@ namespace Snake.Tests
             using (var player = Player.Start("mock", true))
             {
                 var menu = OpenNodeMenu(player, "default-1");
+                // a new player's slot lasts its node's reset period (60 minutes)
+                Assert.Equal("59 minutes", player.Find("remainingTimeText", player.Shown<PvPMapPanel>()).GetComponent<TextMeshProUGUI>().text);
                 var progress = player.globalContext.GetLocalPlayer().player;
                 int coins = progress.coreInfo.currencies["Coins"].amount, trophies = progress.battleProgress.totalTrophyScore;
                 player.Click("startBattleButton", menu);
