@@ -171,8 +171,10 @@ public class PlayerProfilePopup : UIPopup
 
 		UpdateAllianceControls();
 
-		// Unlocked hero entries are created without clearing earlier ones, so each Refresh adds
-		// another full set under unlockedHeroParent.
+		// Earlier entries are destroyed first, so a Refresh replaces the list instead of adding to it.
+		foreach (Transform t in unlockedHeroParent) {
+			Destroy(t.gameObject);
+		}
 		foreach (var hero in player.heroes.unlockedHeroes.Values) {
 			PlayerHeroDisplay playerHeroDisplay = Instantiate(unlockedHeroPrefab);
 			playerHeroDisplay.transform.SetParent(unlockedHeroParent, false);
