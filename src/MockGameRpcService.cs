@@ -671,9 +671,8 @@ public class MockGameRpcService : GameRpcService {
         if (alliance == null || alliance.id != getCmd.GetAllianceId()) {
             alliance = MockPlayer.CreateMockAlliance(getCmd.GetAllianceId());
         }
-        alliance.membersInfo = new AllianceMembersTO();
-        alliance.membersInfo.members = new List<AlliancePlayerInfo>();
-        if (getCmd.IsGetWithMemebers()) {
+        // The player's own alliance keeps the members once made (a kicked one stays out of it).
+        if (getCmd.IsGetWithMemebers() && alliance.membersInfo.members.Count == 0) {
             for (int i = 0; i < 27; i++) {
                 AlliancePlayerInfo member = new AlliancePlayerInfo();
                 if (i < 25) {
@@ -810,6 +809,8 @@ public class MockGameRpcService : GameRpcService {
 
     private void MockRemoveAllianceMember(BackEndServiceCommand cmd) {
         var removeCmd = cmd as RemoveAllianceMemberCommand;
+        var request = protobuf.MessageReader.MergeFrom(new ReqRemoveAllianceMember(), cmd.GetRpcRequest().requestBody);
+        localPlayer.player.playerAlliance.membersInfo.members.RemoveAll(m => m.memberId == request.memberId);
 
         var response = new RespRemoveAllianceMember();
         response.status = EditAllianceMemberRespStatus.NoError;

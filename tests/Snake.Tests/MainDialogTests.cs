@@ -234,5 +234,39 @@ namespace Snake.Tests
                 Assert.Empty(player.errors);
             }
         }
+
+        // The owner kicks a member from its profile: the profile's alliance buttons go, its heroes are listed once, and the
+        // members' refresh lists the alliance without it.
+        [Fact]
+        public void AKickedMemberLeavesTheMembersList()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                FollowTheQuestTutorial(player);
+                player.Click("MapButton");
+                player.Frames(60);
+                player.Click("button", player.Shown<PVEMapNodeScrollItem>());
+                player.UntilShown<SinglePlayerMapMenu>();
+                player.Click("button", player.Shown<MapLevelScrollItem>());
+                player.UntilShown<BattleHud>();
+                new BattleSessionTests.Fighter(player).PlayToTheResult(40000);
+                player.Click("continueButton");
+                FollowTheTutorial(player);
+                player.Click("btnAllianceInfo");
+                var members = player.UntilShown<AllianceMembersPopup>();
+                player.Until(() => members.GetComponentsInChildren<AllianceMemberElement>().Length == 27, "the members", 100000);
+                player.Click("button", members.GetComponentsInChildren<AllianceMemberElement>()[5]);
+                var profile = player.UntilShown<PlayerProfilePopup>();
+                int heroes = profile.GetComponentsInChildren<PlayerHeroDisplay>().Length;
+                player.Click("btnKickFromAlliance", profile);
+                player.Click("okButton", player.UntilShown<ConfirmationPopup>());
+                player.Until(() => player.Shown<ConfirmationPopup>() == null, "the message closed");
+                Assert.Null(player.Find("btnKickFromAlliance", profile));
+                Assert.Equal(heroes, profile.GetComponentsInChildren<PlayerHeroDisplay>().Length);
+                player.Click("closeButton", profile.GetComponentInParent<PopUpDialog>());
+                player.Until(() => members.GetComponentsInChildren<AllianceMemberElement>().Length == 26, "the kicked one gone", 100000);
+                Assert.Empty(player.errors);
+            }
+        }
     }
 }
