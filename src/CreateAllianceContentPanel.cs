@@ -165,6 +165,7 @@ public class CreateAllianceContentPanel : UITab
 		nameInputField.text = currentAlliance.coreInfo.name;
 		descriptionInputField.text = currentAlliance.coreInfo.description != null ? currentAlliance.coreInfo.description : string.Empty;
 		OnSelectedBadge (currentAlliance.coreInfo.badgeId);
+		allianceTypeBar.SetValue ((int)currentAlliance.coreInfo.allianceType);
 		// Setting the text runs the trophy validator, so numRequiredTrophies is also loaded from
 		// the current alliance.
 		requiredTrophy.text = currentAlliance.coreInfo.requiredTrophies.ToString ();
