@@ -688,6 +688,11 @@ public class MockGameRpcService : GameRpcService {
         var response = new RespGetAlliance();
 
         response.alliance = alliance;
+        if (!getCmd.IsGetWithMemebers()) {
+            // Asked for without its members: the answer holds none (the alliance keeps them).
+            response.alliance = protobuf.MessageReader.MergeFrom(new AllianceTO(), protobuf.MessageWriter.ToBytes(alliance));
+            response.alliance.membersInfo = new AllianceMembersTO();
+        }
 
         getCmd.ReceivedResponseBodyPayload(protobuf.MessageWriter.ToBytes(response));
     }
