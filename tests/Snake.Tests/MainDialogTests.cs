@@ -143,37 +143,50 @@ namespace Snake.Tests
             }
         }
 
-        // The offline player owns a full alliance: it is offered no leave until it has handed the alliance on (a member promoted,
-        // then promoted again, confirmed as the handover). Out of it, a blank name creates no alliance; a named one is the player's.
+        // The alliance opens once the Adventure map's level is won; the UI tutorial then points at it, and its pointer opens it.
+        internal static void OpenTheAlliance(Player player)
+        {
+            FollowTheQuestTutorial(player);
+            player.Click("MapButton");
+            player.Frames(60);
+            player.Click("button", player.Shown<PVEMapNodeScrollItem>());
+            player.UntilShown<SinglePlayerMapMenu>();
+            player.Click("button", player.Shown<MapLevelScrollItem>());
+            player.UntilShown<BattleHud>();
+            new BattleSessionTests.Fighter(player).PlayToTheResult(40000);
+            player.Click("continueButton");
+            FollowTheTutorial(player);
+        }
+
+        // The offline player owns a full alliance: a member it kicks leaves the list; it is offered no leave until it has handed
+        // the alliance on (a member promoted, then promoted again, confirmed as the handover). Out of it, a blank name creates no
+        // alliance; a named one is the player's.
         [Fact]
-        public void AnOwnerLeavesOnlyOnceTheAllianceIsHandedOn_ThenABlankNameCreatesNoneAndANamedOneIsCreated()
+        public void AnOwnerKicksAMember_AndLeavesOnlyOnceTheAllianceIsHandedOn_ThenABlankNameCreatesNoneAndANamedOneIsCreated()
         {
             using (var player = Player.Start("mock", true))
             {
-                // the alliance opens once the Adventure map's level is won; the UI tutorial then points at it
-                FollowTheQuestTutorial(player);
-                player.Click("MapButton");
-                player.Frames(60);
-                player.Click("button", player.Shown<PVEMapNodeScrollItem>());
-                player.UntilShown<SinglePlayerMapMenu>();
-                player.Click("button", player.Shown<MapLevelScrollItem>());
-                player.UntilShown<BattleHud>();
-                new BattleSessionTests.Fighter(player).PlayToTheResult(40000);
-                player.Click("continueButton");
-                var tutorial = player.UntilShown<UITutorialDialog>();
-                player.Frames(30);
-                player.Click("msgPopupButton", tutorial);
-                player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null, "the pointer on the alliance");
-                player.Click("targetSelectorPrefab(Clone)");
-                player.Until(() => player.Shown<UITutorialDialog>() == null, "the tutorial's end");
+                OpenTheAlliance(player);
 
                 player.Click("btnAllianceInfo");
                 var members = player.UntilShown<AllianceMembersPopup>();
                 // the members come with the alliance's refresh, every five seconds
-                player.Until(() => members.GetComponentsInChildren<AllianceMemberElement>().Length > 1, "the members", 100000);
+                player.Until(() => members.GetComponentsInChildren<AllianceMemberElement>().Length == 27, "the members", 100000);
                 Assert.Null(player.Find("leaveButton", members));
-                player.Click("button", members.GetComponentsInChildren<AllianceMemberElement>()[1]);
+                // a member kicked: its profile's alliance buttons go, its heroes are listed once, the refresh lists the rest
+                player.Click("button", members.GetComponentsInChildren<AllianceMemberElement>()[5]);
                 var profile = player.UntilShown<PlayerProfilePopup>();
+                int heroes = profile.GetComponentsInChildren<PlayerHeroDisplay>().Length;
+                player.Click("btnKickFromAlliance", profile);
+                player.Click("okButton", player.UntilShown<ConfirmationPopup>());
+                player.Until(() => player.Shown<ConfirmationPopup>() == null, "the message closed");
+                Assert.Null(player.Find("btnKickFromAlliance", profile));
+                Assert.Equal(heroes, profile.GetComponentsInChildren<PlayerHeroDisplay>().Length);
+                player.Click("closeButton", profile.GetComponentInParent<PopUpDialog>());
+                player.Until(() => members.GetComponentsInChildren<AllianceMemberElement>().Length == 26, "the kicked one gone", 100000);
+
+                player.Click("button", members.GetComponentsInChildren<AllianceMemberElement>()[1]);
+                profile = player.UntilShown<PlayerProfilePopup>();
                 for (int confirmations = 1; confirmations <= 2; confirmations++)
                 {
                     player.Click("btnPromoteInAlliance", profile);
@@ -231,40 +244,6 @@ namespace Snake.Tests
                 Assert.Null(player.Shown<UITransitionDialog>());
                 Assert.False(player.Find("purchaseButton", offer).GetComponent<Button>().interactable);
                 Assert.Equal(BundleState.Available, Saved().additionalInfo.bundles["starter-bundle"].state);
-                Assert.Empty(player.errors);
-            }
-        }
-
-        // The owner kicks a member from its profile: the profile's alliance buttons go, its heroes are listed once, and the
-        // members' refresh lists the alliance without it.
-        [Fact]
-        public void AKickedMemberLeavesTheMembersList()
-        {
-            using (var player = Player.Start("mock", true))
-            {
-                FollowTheQuestTutorial(player);
-                player.Click("MapButton");
-                player.Frames(60);
-                player.Click("button", player.Shown<PVEMapNodeScrollItem>());
-                player.UntilShown<SinglePlayerMapMenu>();
-                player.Click("button", player.Shown<MapLevelScrollItem>());
-                player.UntilShown<BattleHud>();
-                new BattleSessionTests.Fighter(player).PlayToTheResult(40000);
-                player.Click("continueButton");
-                FollowTheTutorial(player);
-                player.Click("btnAllianceInfo");
-                var members = player.UntilShown<AllianceMembersPopup>();
-                player.Until(() => members.GetComponentsInChildren<AllianceMemberElement>().Length == 27, "the members", 100000);
-                player.Click("button", members.GetComponentsInChildren<AllianceMemberElement>()[5]);
-                var profile = player.UntilShown<PlayerProfilePopup>();
-                int heroes = profile.GetComponentsInChildren<PlayerHeroDisplay>().Length;
-                player.Click("btnKickFromAlliance", profile);
-                player.Click("okButton", player.UntilShown<ConfirmationPopup>());
-                player.Until(() => player.Shown<ConfirmationPopup>() == null, "the message closed");
-                Assert.Null(player.Find("btnKickFromAlliance", profile));
-                Assert.Equal(heroes, profile.GetComponentsInChildren<PlayerHeroDisplay>().Length);
-                player.Click("closeButton", profile.GetComponentInParent<PopUpDialog>());
-                player.Until(() => members.GetComponentsInChildren<AllianceMemberElement>().Length == 26, "the kicked one gone", 100000);
                 Assert.Empty(player.errors);
             }
         }

@@ -32,23 +32,7 @@ namespace Snake.Tests
         {
             using (var player = Player.Start("mock", true))
             {
-                // the alliance opens once the Adventure map's level is won; the UI tutorial then points at it
-                MainDialogTests.FollowTheQuestTutorial(player);
-                player.Click("MapButton");
-                player.Frames(60);
-                player.Click("button", player.Shown<PVEMapNodeScrollItem>());
-                player.UntilShown<SinglePlayerMapMenu>();
-                player.Click("button", player.Shown<MapLevelScrollItem>());
-                player.UntilShown<BattleHud>();
-                new BattleSessionTests.Fighter(player).PlayToTheResult(40000);
-                player.Click("continueButton");
-                var tutorial = player.UntilShown<UITutorialDialog>();
-                player.Frames(30);
-                player.Click("msgPopupButton", tutorial);
-                player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null, "the pointer on the alliance");
-                player.Click("targetSelectorPrefab(Clone)");
-                player.Until(() => player.Shown<UITutorialDialog>() == null, "the tutorial's end");
-
+                MainDialogTests.OpenTheAlliance(player);
                 Send(player, player.UntilShown<MyAllianceContentPanel>().allianceMessages, "Hello pack");
                 Assert.Empty(player.errors);
             }
