@@ -182,6 +182,15 @@ namespace Snake.Tests
             return fighter.battle.globalContext.localisationRepository.GetTranslation(id);
         }
 
+        // The Adventure map's node's menu of levels, from the menu bar.
+        internal static void OpenTheLevelsMenu(Player player)
+        {
+            player.Click("MapButton");
+            player.Frames(60);
+            player.Click("button", player.Shown<PVEMapNodeScrollItem>());
+            player.UntilShown<SinglePlayerMapMenu>();
+        }
+
         [Fact]
         public void ANewPlayerPlaysTheTutorialThroughItsStagesToItsEndAndStaysOnTheMainDialogAfter()
         {
@@ -225,14 +234,7 @@ namespace Snake.Tests
             using (var player = Player.Start("mock", true))
             {
                 MainDialogTests.FollowTheQuestTutorial(player);
-                Action openTheLevel = () =>
-                {
-                    player.Click("MapButton");
-                    player.Frames(60);
-                    player.Click("button", player.Shown<PVEMapNodeScrollItem>());
-                    player.UntilShown<SinglePlayerMapMenu>();
-                };
-                openTheLevel();
+                OpenTheLevelsMenu(player);
                 Assert.True(player.Find("Hard").GetComponent<LockableToggleButton>().locked);
                 player.Click("button", player.Shown<MapLevelScrollItem>());
                 player.UntilShown<BattleHud>();
@@ -263,7 +265,7 @@ namespace Snake.Tests
                 player.Click("targetSelectorPrefab(Clone)");
                 player.Frames(60);
                 Assert.Null(player.Find("lockPadPanel"));
-                openTheLevel();
+                OpenTheLevelsMenu(player);
                 Assert.False(player.Find("Hard").GetComponent<LockableToggleButton>().locked);
 
                 // again, run into a wall: revived once, paid for, the second revive declined: lost
@@ -291,10 +293,7 @@ namespace Snake.Tests
                 MainDialogTests.FollowTheQuestTutorial(player);
                 var premium = player.globalContext.GetLocalPlayer().player.coreInfo.currencies["Premium"];
                 premium.amount = player.globalContext.gameConfigHandler.config.root.battleConfig.revivePremiumCost - 1;
-                player.Click("MapButton");
-                player.Frames(60);
-                player.Click("button", player.Shown<PVEMapNodeScrollItem>());
-                player.UntilShown<SinglePlayerMapMenu>();
+                OpenTheLevelsMenu(player);
                 player.Click("button", player.Shown<MapLevelScrollItem>());
                 player.UntilShown<BattleHud>();
                 var loser = new Fighter(player, lose: true);

@@ -147,10 +147,7 @@ namespace Snake.Tests
         internal static void OpenTheAlliance(Player player)
         {
             FollowTheQuestTutorial(player);
-            player.Click("MapButton");
-            player.Frames(60);
-            player.Click("button", player.Shown<PVEMapNodeScrollItem>());
-            player.UntilShown<SinglePlayerMapMenu>();
+            BattleSessionTests.OpenTheLevelsMenu(player);
             player.Click("button", player.Shown<MapLevelScrollItem>());
             player.UntilShown<BattleHud>();
             new BattleSessionTests.Fighter(player).PlayToTheResult(40000);

@@ -94,10 +94,8 @@ namespace Snake.Tests
                 player.Restart();
                 FollowTheSpellTutorial(player);
                 Assert.Equal(1, player.globalContext.GetLocalPlayer().player.battle.currentDeckIndex);
-                player.Click("MapButton");
-                player.Frames(60);
-                player.Click("button", player.Shown<PVEMapNodeScrollItem>());
-                player.Click("button", player.UntilShown<SinglePlayerMapMenu>().GetComponentInChildren<MapLevelScrollItem>());
+                BattleSessionTests.OpenTheLevelsMenu(player);
+                player.Click("button", player.Shown<MapLevelScrollItem>());
                 player.UntilShown<BattleHud>();
                 var battle = player.globalContext.GetGameContainer().GetComponentInChildren<BattleContext>().battleModel;
                 Assert.Equal("panda", battle.battle.progress.GetUniquePlayerSnakeByPlayerId(battle.localMappedPlayerId).heroes.Single().templateId);
