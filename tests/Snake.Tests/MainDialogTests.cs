@@ -13,7 +13,8 @@ namespace Snake.Tests
     [Collection("PlayerLoop")]
     public class MainDialogTests
     {
-        private static PlayerTO Saved()
+        // The player the offline backend saved (mockplayer.bytes).
+        internal static PlayerTO Saved()
         {
             var bytes = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "mockplayer.bytes"));
             return protobuf.MessageReader.MergeFrom(new PlayerTO(), bytes);

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using snake.game.model;
 using TMPro;
@@ -14,11 +13,6 @@ namespace Snake.Tests
     [Collection("PlayerLoop")]
     public class ShopAndDeckTests
     {
-        private static PlayerTO Saved()
-        {
-            return protobuf.MessageReader.MergeFrom(new PlayerTO(), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "mockplayer.bytes")));
-        }
-
         // Short of a gacha's price, the confirmation shows the price in red and its OK takes no tap. Paid for, it opens to its
         // rewards, one reveal a tap, then their overview: the price is paid and the rewards credited.
         [Fact]
@@ -43,7 +37,7 @@ namespace Snake.Tests
                 player.Click("closeButton", confirmation.GetComponentInParent<PopUpDialog>());
                 player.Until(() => player.Shown<GachaPurchaseConfirmation>() == null, "the confirmation closed");
 
-                int held = Saved().coreInfo.currencies.Values.Sum(c => c.amount);
+                int held = MainDialogTests.Saved().coreInfo.currencies.Values.Sum(c => c.amount);
                 player.Click("button", player.Shown<GachaElement>());
                 player.Click("okButton", player.UntilShown<GachaPurchaseConfirmation>());
                 var rewards = player.UntilShown<GachaRewardDialog>();
@@ -55,7 +49,7 @@ namespace Snake.Tests
                 player.Frames(30);
                 var shown = rewards.GetComponentsInChildren<GachaRewardElement>().Select(e => int.Parse(player.Find("quantityText", e).GetComponent<TMP_Text>().text));
                 Assert.Equal(gacha.pools.Single().numOfItems, shown.Count());
-                Assert.Equal(held - gacha.costCoins + shown.Sum(), Saved().coreInfo.currencies.Values.Sum(c => c.amount));
+                Assert.Equal(held - gacha.costCoins + shown.Sum(), MainDialogTests.Saved().coreInfo.currencies.Values.Sum(c => c.amount));
                 player.Click("backgroundButton", rewards);
                 player.Until(() => player.Shown<GachaRewardDialog>() == null, "the rewards closed");
 
@@ -83,7 +77,7 @@ namespace Snake.Tests
                 use("archer");
                 use("fox");
                 player.Click("button", player.Find("DeckHero1", deck).transform);
-                Assert.Equal(new[] { "fox", "healer", "archer" }, Saved().battle.decks[0].heroes);
+                Assert.Equal(new[] { "fox", "healer", "archer" }, MainDialogTests.Saved().battle.decks[0].heroes);
 
                 player.Click("deselectedButton", player.Find("Deck2", deck).transform);
                 player.Click("PVPMapButton");
@@ -133,7 +127,7 @@ namespace Snake.Tests
             using (var player = Player.Start("mock", true))
             {
                 MainDialogTests.FollowTheQuestTutorial(player);
-                int stardust = Saved().coreInfo.currencies["Stardusts"].amount;
+                int stardust = MainDialogTests.Saved().coreInfo.currencies["Stardusts"].amount;
                 player.Click("DeckButton");
                 var archer = player.Shown<BattleDeckPanel>().GetComponentsInChildren<BattleDeckSelectableHeroElement>().First(h => h.heroTemplateId == "archer");
                 player.Click("button", archer);
@@ -147,8 +141,8 @@ namespace Snake.Tests
                 player.Click("upgradeButton", spell);
                 player.Click("okButton", player.UntilShown<ConfirmationPurchasePopup>());
                 player.Frames(120);
-                Assert.Equal(2, Saved().heroes.unlockedHeroes["archer"].unlockedSpells["lightning"].spellLevel);
-                Assert.Equal(stardust - player.globalContext.gameConfigHandler.config.GetSpellLevelUpMatrix(1, 2).cost, Saved().coreInfo.currencies["Stardusts"].amount);
+                Assert.Equal(2, MainDialogTests.Saved().heroes.unlockedHeroes["archer"].unlockedSpells["lightning"].spellLevel);
+                Assert.Equal(stardust - player.globalContext.gameConfigHandler.config.GetSpellLevelUpMatrix(1, 2).cost, MainDialogTests.Saved().coreInfo.currencies["Stardusts"].amount);
                 Assert.Equal("+0.2", spell.GetComponentsInChildren<SpellViewStatDisplay>()[1].GetComponentsInChildren<TMP_Text>().Last().text);
                 player.Click("closeButton", spell.GetComponentInParent<PopUpDialog>());
                 player.Until(() => player.Shown<HeroProfilePopup>() == null, "the profile closed");
