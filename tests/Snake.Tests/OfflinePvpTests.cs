@@ -82,6 +82,7 @@ namespace Snake.Tests
                 player.Click("m_Button", lives);
                 var room = player.UntilShown<MatchmakingRoomDialog>();
                 Assert.NotEmpty(player.Find("roomCodeText", room).GetComponent<TextMeshProUGUI>().text);
+                Assert.Null(player.Find("kickPlayerButton", room)); // in each slot's kick area, closed until the leader taps a filled one
 
                 player.Click("startBattleButton", room);
                 player.UntilShown<WaitingForPlayersDialog>();
