@@ -690,7 +690,7 @@ public class MockGameRpcService : GameRpcService {
         response.alliance = alliance;
         if (!getCmd.IsGetWithMemebers()) {
             // Asked for without its members: the answer holds none (the alliance keeps them).
-            response.alliance = protobuf.MessageReader.MergeFrom(new AllianceTO(), protobuf.MessageWriter.ToBytes(alliance));
+            response.alliance = alliance.Clone();
             response.alliance.membersInfo = new AllianceMembersTO();
         }
 
