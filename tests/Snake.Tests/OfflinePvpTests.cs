@@ -44,6 +44,7 @@ namespace Snake.Tests
                 var menu = OpenNodeMenu(player, "default-1");
                 // a new player's slot lasts its node's reset period (60 minutes)
                 Assert.Equal("59 minutes", player.Find("remainingTimeText", player.Shown<PvPMapPanel>()).GetComponent<TextMeshProUGUI>().text);
+                Assert.Null(player.Find("lockedText", player.Shown<PvPMapPanel>())); // a playable node shows no locked texts
                 var progress = player.globalContext.GetLocalPlayer().player;
                 int coins = progress.coreInfo.currencies["Coins"].amount, trophies = progress.battleProgress.totalTrophyScore;
                 player.Click("startBattleButton", menu);
