@@ -39,7 +39,8 @@ public class DevLoginDialog : LoginDialogBase
 		usernameInput.text = PlayerPrefs.GetString(UsernameKey, MockUsername);
 		loginButton.onClick.RemoveListener(OnLoginClicked);
 		loginButton.onClick.AddListener(OnLoginClicked);
-		loginParent.SetActive(false);
+		// Shown again after a refused login (a game service started), the content is loaded: the form shows at once.
+		loginParent.SetActive(globalContext.GetGameRpcService() != null);
 	}
 
 	public override void StartLoadingContent(Action onFinished)

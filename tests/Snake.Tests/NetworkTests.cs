@@ -79,13 +79,16 @@ namespace Snake.Tests
         }
 
         // The server stops: the game says the connection is lost and, once the server is back with its players and
-        // the popup is read, logs in again and goes on; what it sent meanwhile (its polls) goes out again.
+        // the popup is read, logs in again and goes on; what it sent meanwhile (its polls) goes out again. A server
+        // started afresh refuses the old ticket: the dev login dialog shows its form again, and a typed name logs in.
         [Fact]
         public void ALostConnectionReloadsTheGameOnceTheServerIsBack()
         {
             using (var server = StartServer())
             using (var player = Player.Start("alice"))
             {
+                player.Frames(2);
+                Assert.Null(player.Find("loginButton")); // while the content loads
                 UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog", 20);
                 server.Dispose();
                 UntilInRealTime(player, () => player.Shown<ConfirmationPopup>() != null, "the lost connection's popup", 10);
@@ -99,6 +102,17 @@ namespace Snake.Tests
                     MainDialogTests.FollowTheQuestTutorial(player);
                     player.Click("leaderboardButton");
                     UntilInRealTime(player, () => player.Shown<LeaderBoardElement>() != null, "the leaderboard's entries", 30);
+                }
+                UntilInRealTime(player, () => player.Shown<ConfirmationPopup>() != null, "the lost connection's popup again", 10);
+
+                using (StartServer())
+                {
+                    player.Click("okButton", player.Shown<ConfirmationPopup>());
+                    UntilInRealTime(player, () => player.Find("loginParent") != null, "the dev login dialog's form", 30);
+                    player.Erase("usernameInput");
+                    player.Type("usernameInput", "alice");
+                    player.Click("loginButton");
+                    UntilInRealTime(player, () => player.Shown<MainDialog>() != null, "the main dialog after the login", 30);
                 }
                 Assert.Empty(player.errors);
             }
