@@ -159,6 +159,8 @@ namespace Snake.Tests
                 {
                     UntilInRealTime(player, () => player.Shown<LoginDialog>() != null && player.Find("loadingBarParent") == null, "the login dialog loaded", 20);
                     player.Click("btnGooglePlayLogin");
+                    player.Frames(2);
+                    Assert.DoesNotContain(new[] { "btnGuestLogin", "btnFacebookLogin", "btnGooglePlayLogin", "btnGameCenterLogin" }, button => player.Find(button) != null);
                     UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle", 20);
                     player.Restart();
                     UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle again", 20);
