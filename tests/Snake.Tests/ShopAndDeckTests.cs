@@ -13,15 +13,17 @@ namespace Snake.Tests
     [Collection("PlayerLoop")]
     public class ShopAndDeckTests
     {
-        // Short of a gacha's price, the confirmation shows the price in red and its OK takes no tap. Paid for, it opens to its
-        // rewards, one reveal a tap, then their overview: the price is paid and the rewards credited.
+        // Short of a gacha's price, the confirmation shows the price in red and its OK takes no tap; it tells the stardust the
+        // chest holds. Paid for, it opens to its rewards, one reveal a tap, then their overview: the price is paid and the
+        // rewards credited. Chests bought until their stardust is had pay a hero's level and a spell's the start's did not.
         [Fact]
-        public void AGachaPaidForOpensToItsCreditedRewards_OneShortOfItsPriceCannotBeConfirmed()
+        public void AGachaPaidForOpensToItsCreditedRewards_OneShortOfItsPriceCannotBeConfirmed_ItsStardustPaysAHeroAndASpellLevel()
         {
             using (var player = Player.Start("mock", true))
             {
                 MainDialogTests.FollowTheQuestTutorial(player);
-                var gacha = player.globalContext.gameConfigHandler.config.GatchaById("basic-chest");
+                var config = player.globalContext.gameConfigHandler.config;
+                var gacha = config.GatchaById("basic-chest");
                 var coins = player.globalContext.GetLocalPlayer().player.coreInfo.currencies["Coins"];
                 int had = coins.amount;
                 coins.amount = gacha.costCoins - 1;
@@ -29,6 +31,7 @@ namespace Snake.Tests
                 player.Click("button", player.Shown<GachaElement>());
                 var confirmation = player.UntilShown<GachaPurchaseConfirmation>();
                 Assert.Equal(Color.red, player.Find("priceLabel", confirmation).GetComponent<TMP_Text>().color);
+                Assert.Equal(gacha.pools.Single().itemPool.Single(i => i.itemCurrencyTemplateId == "Stardusts").amount.ToString(), player.Find("stardustValueText", confirmation).GetComponent<TMP_Text>().text);
                 player.Click("okButton", confirmation);
                 player.Frames(60);
                 Assert.Null(player.Shown<GachaRewardDialog>());
@@ -37,22 +40,70 @@ namespace Snake.Tests
                 player.Click("closeButton", confirmation.GetComponentInParent<PopUpDialog>());
                 player.Until(() => player.Shown<GachaPurchaseConfirmation>() == null, "the confirmation closed");
 
-                int held = MainDialogTests.Saved().coreInfo.currencies.Values.Sum(c => c.amount);
-                player.Click("button", player.Shown<GachaElement>());
-                player.Click("okButton", player.UntilShown<GachaPurchaseConfirmation>());
-                var rewards = player.UntilShown<GachaRewardDialog>();
-                do
+                System.Func<GachaRewardDialog> open = () =>
                 {
-                    player.Frames(70);
-                    player.Click("backgroundButton", rewards);
-                } while (player.Find("overviewArea", rewards) == null);
-                player.Frames(30);
+                    player.Click("button", player.Shown<GachaElement>());
+                    player.Click("okButton", player.UntilShown<GachaPurchaseConfirmation>());
+                    var opened = player.UntilShown<GachaRewardDialog>();
+                    do
+                    {
+                        player.Frames(70);
+                        player.Click("backgroundButton", opened);
+                    } while (player.Find("overviewArea", opened) == null);
+                    player.Frames(30);
+                    return opened;
+                };
+                System.Action<GachaRewardDialog> close = opened =>
+                {
+                    player.Click("backgroundButton", opened);
+                    player.Until(() => player.Shown<GachaRewardDialog>() == null, "the rewards closed");
+                };
+                System.Func<int> stardust = () => MainDialogTests.Saved().coreInfo.currencies["Stardusts"].amount;
+                int started = stardust();
+                int held = MainDialogTests.Saved().coreInfo.currencies.Values.Sum(c => c.amount);
+                var rewards = open();
                 var shown = rewards.GetComponentsInChildren<GachaRewardElement>().Select(e => int.Parse(player.Find("quantityText", e).GetComponent<TMP_Text>().text));
                 Assert.Equal(gacha.pools.Single().numOfItems, shown.Count());
                 Assert.Equal(held - gacha.costCoins + shown.Sum(), MainDialogTests.Saved().coreInfo.currencies.Values.Sum(c => c.amount));
-                player.Click("backgroundButton", rewards);
-                player.Until(() => player.Shown<GachaRewardDialog>() == null, "the rewards closed");
+                close(rewards);
+                FollowTheSpellTutorial(player);
+                player.Click("ShopButton");
 
+                var heroLevel = config.GetHeroLevelUpMatrix(config.HeroById("archer").rank, 2);
+                var spellLevel = config.GetSpellLevelUpMatrix(config.GetSpellTemplate("heal-team").rank, 2);
+                Assert.True(started < heroLevel.cost + spellLevel.cost);
+                while (stardust() < heroLevel.cost + spellLevel.cost) close(open());
+                int bought = stardust();
+                Assert.Equal(0, (bought - started) % int.Parse(gacha.containedStardust));
+
+                player.Click("DeckButton");
+                System.Func<string, HeroProfilePopup> profile = id =>
+                {
+                    player.Click("showProfileButton", player.Shown<BattleDeckPanel>().GetComponentsInChildren<BattleDeckSelectableHeroElement>().First(h => h.heroTemplateId == id));
+                    return player.UntilShown<HeroProfilePopup>();
+                };
+                System.Action<HeroProfilePopup> confirmAndClose = popup =>
+                {
+                    player.Click("okButton", player.UntilShown<ConfirmationPurchasePopup>());
+                    player.Until(() => player.Shown<ConfirmationPurchasePopup>() == null, "the confirmation closed");
+                    player.Click("closeButton", popup.GetComponentInParent<PopUpDialog>());
+                    player.Until(() => player.Shown<HeroProfilePopup>() == null, "the profile closed");
+                };
+                Assert.Equal(1, MainDialogTests.Saved().heroes.unlockedHeroes["panda"].unlockedSpells["heal-team"].spellLevel);
+                var panda = profile("panda");
+                player.Click("upgradeButton", panda.GetComponentInChildren<SpellStatsPopup>());
+                confirmAndClose(panda);
+                Assert.Equal(2, MainDialogTests.Saved().heroes.unlockedHeroes["panda"].unlockedSpells["heal-team"].spellLevel);
+                Assert.Equal(bought - spellLevel.cost, stardust());
+
+                int pieces = MainDialogTests.Saved().coreInfo.currencies["HeroPiecearcher"].amount;
+                Assert.Equal(1, MainDialogTests.Saved().heroes.unlockedHeroes["archer"].level);
+                var archer = profile("archer");
+                player.Click("upgradeHeroButton", archer);
+                confirmAndClose(archer);
+                Assert.Equal(2, MainDialogTests.Saved().heroes.unlockedHeroes["archer"].level);
+                Assert.Equal(pieces - heroLevel.piecesRequired, MainDialogTests.Saved().coreInfo.currencies["HeroPiecearcher"].amount);
+                Assert.Equal(bought - spellLevel.cost - heroLevel.cost, stardust());
                 Assert.Empty(player.errors);
             }
         }
@@ -87,6 +138,7 @@ namespace Snake.Tests
 
                 player.Restart();
                 FollowTheSpellTutorial(player);
+                player.Click("ShopButton");
                 Assert.Equal(1, player.globalContext.GetLocalPlayer().player.battle.currentDeckIndex);
                 BattleSessionTests.OpenTheLevelsMenu(player);
                 player.Click("button", player.Shown<MapLevelScrollItem>());
