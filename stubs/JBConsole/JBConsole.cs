@@ -1,28 +1,37 @@
 // Stand-in for JBConsole, the in-game debug console (JBConsole, its menu, JBLogger, the
-// JBCVisibleOnPress and JBCEmail plugins). Nothing is drawn: the console keeps its menu entries
-// (a name and its action), its visibility and the log lines written to it.
+// JBCVisibleOnPress and JBCEmail plugins). Nothing is drawn: the console keeps its menu entries,
+// its visibility and the log lines written to it. A press on the console's object shows it
+// (JBCVisibleOnPress); while visible, each menu entry is a button named after it, whose click runs
+// its action.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 public class JBConsole : MonoBehaviour
 {
     public static JBConsole instance;
 
-    private readonly JBCMenu menu = new JBCMenu();
+    private JBCMenu menu;
 
     public JBCMenu Menu
     {
         get { return menu; }
     }
 
-    public bool Visible { get; set; }
+    public bool Visible
+    {
+        get { return menu.entries.activeSelf; }
+        set { menu.entries.SetActive(value); }
+    }
 
     public static JBConsole Start(bool resetLog = true)
     {
         if (instance == null)
         {
             instance = new GameObject("JBConsole").AddComponent<JBConsole>();
+            instance.menu = new JBCMenu(instance.transform);
         }
         if (resetLog)
         {
@@ -37,24 +46,44 @@ public class JBConsole : MonoBehaviour
     }
 }
 
+// The entries are buttons under one object of the console, active while the console is visible.
 public class JBCMenu
 {
-    private readonly List<KeyValuePair<string, Action>> entries = new List<KeyValuePair<string, Action>>();
+    internal readonly GameObject entries = new GameObject("Menu");
+
+    internal JBCMenu(Transform console)
+    {
+        entries.transform.SetParent(console, false);
+        entries.SetActive(false);
+    }
 
     public void Add(string name, Action action)
     {
-        entries.Add(new KeyValuePair<string, Action>(name, action));
+        var entry = new GameObject(name);
+        entry.transform.SetParent(entries.transform, false);
+        entry.AddComponent<Button>().onClick.AddListener(() => action());
     }
 
     public void Remove(string name)
     {
-        entries.RemoveAll(entry => entry.Key == name);
+        foreach (Transform entry in entries.transform)
+        {
+            if (entry.name == name)
+            {
+                entry.gameObject.SetActive(false);
+                UnityEngine.Object.Destroy(entry.gameObject);
+            }
+        }
     }
 }
 
-// Shows the console when the screen is pressed; there is no screen here.
-public class JBCVisibleOnPress : MonoBehaviour
+// Shows the console when its object is pressed.
+public class JBCVisibleOnPress : MonoBehaviour, IPointerClickHandler
 {
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        GetComponent<JBConsole>().Visible = true;
+    }
 }
 
 public static class JBCEmail
