@@ -173,13 +173,13 @@ public class NetLoginSequence : LoginSequence
     }
 
     /// <summary>
-    /// Reuses the existing RPC service when the context already has one and starts a new one only
+    /// Reuses the existing online RPC service when the context already has one and starts a new one only
     /// otherwise. The coroutine then waits until the start callback fires. Config and localisation
     /// updates that arrive while connecting go straight to their handlers.
     /// </summary>
     private IEnumerator PrepareNetworkingTask()
     {
-        backendRpc = (BackendRpcService)globalContext.GetGameRpcService();
+        backendRpc = globalContext.GetGameRpcService() as BackendRpcService;
         if (backendRpc == null)
         {
             backendRpc = gameContainer.StartGameNet();
