@@ -118,6 +118,31 @@ namespace Snake.Tests
             }
         }
 
+        // Offline, the debug console (shown by a press on it): ClearPrefs forgets the kept name "mock", so Logout's reload (its
+        // popup's OK) logs in again over the network, on an online service of its own; with no ticket the server refuses the
+        // sync, and the dev login dialog shows its form, whose Login logs in offline again.
+        [Fact]
+        public void AfterTheDebugConsolesClearPrefsLogoutEndsInTheDevLoginDialog()
+        {
+            using (StartServer())
+            using (var player = Player.Start("mock", true))
+            {
+                MainDialogTests.FollowTheQuestTutorial(player);
+                var console = JBConsole.instance;
+                player.Click("JBConsole", console);
+                player.Click("ClearPrefs", console);
+                player.Click("Logout", console);
+                player.Click("okButton", player.UntilShown<ConfirmationPopup>());
+                UntilInRealTime(player, () => player.Find("usernameInput", player.Shown<DevLoginDialog>()) != null, "the dev login dialog's form", 30);
+                Assert.False(console.Visible);
+                Assert.IsType<BackendRpcService>(player.globalContext.GetGameRpcService());
+
+                player.Click("loginButton"); // its field holds "mock"
+                player.UntilShown<MainDialog>();
+                Assert.Empty(player.errors);
+            }
+        }
+
         // With no server the login waits, trying again at the pace of the connect's time-out, until the server is up.
         [Fact]
         public void WithoutTheServerTheLoginWaitsUntilTheServerIsUp()

@@ -49,28 +49,6 @@ namespace Snake.Tests
             }
         }
 
-        // The debug console, shown by a press on it: ClearPrefs forgets the kept name "mock", so Logout's reload (its popup's
-        // OK) closes the screens and logs in again over the network, on an online service of its own, which waits for a server.
-        [Fact]
-        public void AfterTheDebugConsolesClearPrefsLogoutWaitsToLogInOverTheNetwork()
-        {
-            using (var player = Player.Start("mock", true))
-            {
-                MainDialogTests.FollowTheQuestTutorial(player);
-                var console = JBConsole.instance;
-                player.Click("JBConsole", console);
-                player.Click("ClearPrefs", console);
-                player.Click("Logout", console);
-                player.Click("okButton", player.UntilShown<ConfirmationPopup>());
-                NetworkTests.InRealTime(player, 2);
-
-                Assert.False(console.Visible);
-                Assert.Null(player.Shown<common.unity.UIDialog>());
-                Assert.IsType<BackendRpcService>(player.globalContext.GetGameRpcService());
-                Assert.Empty(player.errors);
-            }
-        }
-
         // The top bar's popups: the leaderboard on its players' board, closed on its close button (the popup dialog's
         // close clip ends in the dialog's removal); the player's profile, where a typed name renames the player.
         [Fact]
