@@ -41,20 +41,28 @@ namespace Snake.Tests
             if (toItsEnd) player.Until(() => player.Shown<UITutorialDialog>() == null && player.Shown<QuestBoardPopup>() == null, "the tutorial's end");
         }
 
-        // Any UI tutorial followed as a player must: its message, then each pointer it shows, to its end.
-        private static void FollowTheTutorial(Player player)
+        // Any UI tutorial followed as a player must, to its end: each message read, each pointer tapped (what it points at, where
+        // the pointer takes no tap), a name typed where it asks for one, the chest it opens confirmed and its rewards tapped through.
+        internal static void FollowTheTutorial(Player player)
         {
-            var tutorial = player.UntilShown<UITutorialDialog>();
-            player.Frames(30);
-            player.Click("msgPopupButton", tutorial);
-            GameObject pointer = null;
-            while (true)
+            player.UntilShown<UITutorialDialog>();
+            int frame = 0;
+            player.Until(() =>
             {
-                player.Until(() => player.Shown<UITutorialDialog>() == null || (player.Find("targetSelectorPrefab(Clone)") ?? pointer) != pointer, "the next pointer");
-                if (player.Shown<UITutorialDialog>() == null) return;
-                pointer = player.Find("targetSelectorPrefab(Clone)");
-                player.Click("targetSelectorPrefab(Clone)");
-            }
+                var tutorial = player.Shown<UITutorialDialog>();
+                if (tutorial == null || ++frame % 40 != 0) return tutorial == null;
+                var pointer = player.Find("targetSelectorPrefab(Clone)");
+                var rename = player.Shown<ChangePlayerNamePopup>();
+                var chest = player.Shown<GachaPurchaseConfirmation>();
+                var rewards = player.Shown<GachaRewardDialog>();
+                if (rename != null) { player.Type("playerNameInput", "Snakey", rename); player.Click("okButton", rename); }
+                else if (player.Find("messageParent", tutorial) != null) player.Click("msgPopupButton", tutorial);
+                else if (pointer != null && !pointer.GetComponents<Button>().Any()) player.Click("button", pointer.transform.parent);
+                else if (pointer != null) player.Click(pointer.name);
+                else if (chest != null) player.Click("okButton", chest);
+                else if (rewards != null) player.Click("backgroundButton", rewards);
+                return false;
+            }, "the tutorial's end", 6000);
         }
 
         // A new player is led by the UI tutorial to a finished one-time quest: the claim gives the quest's reward, and the
