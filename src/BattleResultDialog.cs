@@ -112,7 +112,8 @@ public class BattleResultDialog : BattleUIDialog
 
 	/// <summary>
 	/// After the battle tutorial its stage is kept as done and the tutorial goes on over the main dialog, as a login
-	/// takes it on; after a PvE battle the main dialog shows the Adventure map.
+	/// takes it on; after a PvE battle the main dialog shows the Adventure map. A UI tutorial or bundle then due starts from
+	/// there (a tutorial that moves to its own panel is not scrolled away from it).
 	/// </summary>
 	private void OnContinueClicked()
 	{
@@ -132,7 +133,7 @@ public class BattleResultDialog : BattleUIDialog
 			localPlayer.player.battleProgress.lastCompletedTutorialStage = TutorialStage.EndBattleTutorial;
 			globalContext.GetGameRpcService().ExecuteCmd(new CompleteTutotrialStageCommand(TutorialStage.EndBattleTutorial));
 		}
-		MainDialog mainDialog = globalContext.GetRootUI().ShowMainDialog(true);
+		MainDialog mainDialog = globalContext.GetRootUI().ShowMainDialog(false);
 		if (endsBattleTutorial)
 		{
 			globalContext.GetRootUI().ShowDialogByDefault<UITutorialDialog>("UI/Tutorial/UITutorial").StartUITutorial(TutorialStage.EndBattleTutorial);
@@ -141,6 +142,7 @@ public class BattleResultDialog : BattleUIDialog
 		{
 			mainDialog.ScrollToPanel(MainDialog.PanelType.Map, true);
 		}
+		mainDialog.CheckTutorialAndBundle();
 		Close();
 	}
 

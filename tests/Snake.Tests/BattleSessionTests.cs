@@ -228,12 +228,20 @@ namespace Snake.Tests
             }
         }
 
+        // A new player, past the battle tutorial and the UI tutorial (the bundle then offered closed), plays the Adventure map's
+        // level: each Continue goes on with the UI tutorial then due, the alliance's after the win, the finished quest's after the loss.
         [Fact]
-        public void APvELevelFromTheAdventureMapIsWonCompletingIt_ThenLostWithOneRevivePaidForAndTheNextDeclined()
+        public void APvELevelFromTheAdventureMapIsWonCompletingIt_ThenLostWithOneRevivePaidForAndTheNextDeclined_EachContinueToTheUITutorialDue()
         {
-            using (var player = Player.Start("mock", true))
+            using (var player = Player.Start("mock", false))
             {
-                MainDialogTests.FollowTheQuestTutorial(player);
+                player.UntilShown<TutorialBattleHud>();
+                var tutorialFighter = new Fighter(player);
+                player.Until(() => { tutorialFighter.Play(); return player.Find("resultText") != null; }, "the tutorial's end", 150000);
+                player.Click("continueButton");
+                MainDialogTests.FollowTheTutorial(player);
+                player.Click("closeButton", player.UntilShown<BundlePurchaseDialog>());
+                player.Until(() => player.Shown<BundlePurchaseDialog>() == null, "the offer closed");
                 OpenTheLevelsMenu(player);
                 Assert.True(player.Find("Hard").GetComponent<LockableToggleButton>().locked);
                 player.Click("button", player.Shown<MapLevelScrollItem>());
@@ -257,13 +265,10 @@ namespace Snake.Tests
                 var mainDialog = player.UntilShown<MainDialog>();
                 Assert.Equal(MainDialog.PanelType.Map, mainDialog.GetCurrentlySelectedPanel());
                 Assert.Contains(level.levelId, localPlayer.battleProgress.mapTokens);
-                // the UI tutorial points at the alliance's menu button: its message read, its pointer tapped
-                var tutorial = player.UntilShown<UITutorialDialog>();
-                player.Frames(30);
-                player.Click("msgPopupButton", tutorial);
-                player.Until(() => player.Find("targetSelectorPrefab(Clone)") != null, "the pointer on the alliance");
-                player.Click("targetSelectorPrefab(Clone)");
-                player.Frames(60);
+                // the player's new level shown, then the UI tutorial points at the alliance's menu button
+                player.UntilShown<PlayerLevelUpDialog>();
+                player.Until(() => player.Shown<PlayerLevelUpDialog>() == null, "the new level's dialog closed");
+                MainDialogTests.FollowTheTutorial(player);
                 Assert.Null(player.Find("lockPadPanel"));
                 OpenTheLevelsMenu(player);
                 Assert.False(player.Find("Hard").GetComponent<LockableToggleButton>().locked);
@@ -277,8 +282,10 @@ namespace Snake.Tests
                 Assert.Equal(2, loser.revives);
                 Assert.Equal(premium - loser.battle.battleRepositoryFactory.battleConfigHandler.config.root.battleConfig.revivePremiumCost, amount("Premium"));
                 Assert.Single(loser.battle.battleSession.GetBattleRecording().events, e => e.battleEvent is snake.model.events.ReviveSnakeEvent);
+                // Continue: the UI tutorial leads to the finished quest, claimed
                 player.Click("continueButton");
-                Assert.Equal(MainDialog.PanelType.Map, player.UntilShown<MainDialog>().GetCurrentlySelectedPanel());
+                MainDialogTests.FollowTheQuestTutorial(player);
+                Assert.True(MainDialogTests.Saved().questsProgress.questsProgress["first-gacha"].completed);
                 Assert.Empty(player.errors);
             }
         }
