@@ -96,6 +96,9 @@ public class LoginDialog : LoginDialogBase
         {
             loginStraightAway = true;
         }
+        // Shown again after a refused login (a game service started), the content is loaded: it goes on as at the end of
+        // the loading (ResetDialog, on a loaded dialog, goes on itself).
+        if (!loaded && globalContext.GetGameRpcService() != null) UpdateLoadingProgress(1f);
     }
 
     protected override void Awake()
