@@ -123,6 +123,8 @@ public class GameReloader
         {
             rootUI.CloseAll();
         }
+        // A battle under way (its HUDs closed) is left: it would go on ticking on the player dropped here.
+        globalContext.GetGameContainer().EndCurrentBattleSession(true);
         player.player = null;
         player.playerId = null;
         Reloading(player);
