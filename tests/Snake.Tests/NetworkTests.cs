@@ -161,7 +161,8 @@ namespace Snake.Tests
         }
 
         // A build without dev mode (its envBuildConfig's devMode off) shows the login dialog: Play Games' sign-in (its
-        // stand-in never signs in) falls back to a new guest, whose id is kept, so the next start logs straight in.
+        // stand-in never signs in) falls back to a new guest, whose id is kept, so the next start logs straight in; so does the
+        // dialog shown again when a fresh server refuses the ticket, after a connection lost in the tutorial battle.
         [Fact]
         public void WithoutDevModeTheLoginDialogSignsAGuestIn_AndTheNextStartLogsItStraightIn()
         {
@@ -179,7 +180,7 @@ namespace Snake.Tests
             Resources.RootFolder = build;
             try
             {
-                using (StartServer())
+                using (var server = StartServer())
                 using (var player = Player.Start("alice", false))
                 {
                     UntilInRealTime(player, () => player.Shown<LoginDialog>() != null && player.Find("loadingBarParent") == null, "the login dialog loaded", 20);
@@ -189,6 +190,14 @@ namespace Snake.Tests
                     UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle", 20);
                     player.Restart();
                     UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle again", 20);
+                    server.Dispose();
+                    UntilInRealTime(player, () => player.Shown<ConfirmationPopup>() != null, "the lost connection's popup", 10);
+                    using (StartServer())
+                    {
+                        player.Click("okButton", player.Shown<ConfirmationPopup>());
+                        UntilInRealTime(player, () => player.Shown<LoginDialog>() != null, "the login dialog again", 30);
+                        UntilInRealTime(player, () => player.Shown<TutorialBattleHud>() != null, "the tutorial battle on a fresh server", 30);
+                    }
                     Assert.Empty(player.errors);
                 }
             }
