@@ -47,10 +47,10 @@ public abstract class AbstractSpriteAnimation : MonoBehaviour, IAnimationSystem 
                 total += currentClip.length;
             }
             else if (playAutomatically) {
-                total += clipsByName[defaultClipName].length;
+                total += clipsByName[defaultClipName.ToLower()].length;
             }
             for (int i = 0; i < animationQueue.Count; i++) {
-                SpriteAnimationClip clip = clipsByName[animationQueue[i]];
+                SpriteAnimationClip clip = clipsByName[animationQueue[i].ToLower()];
                 total += clip.length;
             }
             return total;
@@ -127,7 +127,7 @@ public abstract class AbstractSpriteAnimation : MonoBehaviour, IAnimationSystem 
         if (animationQueue.Count > 0) {
             SpriteAnimationClip clip;
             bool success = false;
-            while (!success) {
+            while (!success && animationQueue.Count > 0) {
                 if (clipsByName.TryGetValue(animationQueue[0].ToLower(), out clip)) {
                     currentClip = clip;
                     animRoutine = StartCoroutine(RunSpriteAnimation());
