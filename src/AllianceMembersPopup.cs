@@ -252,10 +252,10 @@ public class AllianceMembersPopup : UIPopup
 		if(alliance != null)
 		{
 			joinButton.interactable = false;
-			gameLogicHandler.JoinAlliance(alliance.id, localPlayer, OnJoinAllianceResponded);
 			// The club is set on the profile before the server answers so the join analytics below
 			// can read its type.
 			localPlayer.player.playerAlliance = alliance;
+			gameLogicHandler.JoinAlliance(alliance.id, localPlayer, OnJoinAllianceResponded);
 		}
 	}
 
@@ -276,6 +276,8 @@ public class AllianceMembersPopup : UIPopup
 			messagePopup.InitOKMessage(string.Empty, resp.respStatus.ToString(), null, null);
 
 			joinButton.interactable = true;
+			// Join is offered only without a club, so the failed join leaves the profile clubless.
+			localPlayer.player.playerAlliance = null;
 			// Re-evaluated so the buttons reflect the profile state after a failed request.
 			UpdateButtons();
 		}
