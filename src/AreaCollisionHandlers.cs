@@ -176,9 +176,8 @@ public class RollAndBounceCollisionHandler : NGQuadTreeItemHandler<BattleProcess
                 hitPointPassed = true;
             }
             if (hitPointPassed) {
-                // The damage is credited to the collided hero's own player, not to the spell
-                // owner.
-                int dmgAmount = context.repositoryFactory.heroService.DamageHero(context, tempHero, spellStats.damageOnCollision, fromCollidedHero.mappedPlayerId);
+                // The damage is credited to the spell owner.
+                int dmgAmount = context.repositoryFactory.heroService.DamageHero(context, tempHero, spellStats.damageOnCollision, spellOwnerSnake.mappedPlayerId);
                 context.actionEvents.Enqueue(new DamageHeroesEvent(tempHero.heroId, dmgAmount));
             }
         }
