@@ -129,17 +129,17 @@ public abstract class BackEndServiceCommand : net.rpc.IRpcWithAuditsCommand
 				this.OnLocalisationInfoReceived(this.respHeaders.localisationInfo);
 			}
 
-			// From here on, localPlayer is used without a null check.
-			if (respHeaders.newGlobalChatMessages != null && respHeaders.newGlobalChatMessages.Count > 0)
+			// From here on, localPlayer is used only when one is loaded.
+			if (localPlayer != null && respHeaders.newGlobalChatMessages != null && respHeaders.newGlobalChatMessages.Count > 0)
 			{
 				localPlayer.AddNewGlobalMessages(respHeaders.newGlobalChatMessages);
 			}
-			if (respHeaders.newBattleChatMessages != null && respHeaders.newBattleChatMessages.Count > 0)
+			if (localPlayer != null && respHeaders.newBattleChatMessages != null && respHeaders.newBattleChatMessages.Count > 0)
 			{
 				localPlayer.AddNewBattleMessages(respHeaders.newBattleChatMessages);
 			}
 			// A new list is passed so the cache update gets its own copy of the missing ids.
-			if (localPlayer.GetMissingPlayerInfoIds().Count > 0)
+			if (localPlayer != null && localPlayer.GetMissingPlayerInfoIds().Count > 0)
 			{
 				globalContext.GetGameLogicHandler().UpdatePlayerInfoCache(new List<string>(localPlayer.GetMissingPlayerInfoIds()));
 			}
