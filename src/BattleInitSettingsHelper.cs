@@ -32,7 +32,7 @@ public class BattleInitSettingsHelper
         BattlePlayerInitTO player = battleModel.battle.initSettings.GetPlayer(mappedPlayerId);
         if (player != null)
         {
-            return (IsLocalPlayerOrAlly(battleModel, mappedPlayerId) ? "29ABE2FF" : "C1272DFF");
+            return (IsLocalPlayerOrAlly(battleModel, mappedPlayerId) ? "#29ABE2FF" : "#C1272DFF");
         }
         else
         {
