@@ -131,10 +131,15 @@ public class BattleLogicService
 		var context = new BattleProcessContext(repositoryFactory, betweenHCR, betweenStaticCollisionRepository, betweenNonMovableCollisionRepository, battleModel.tickConstants, betweenBattleProgress, tempActions, heroLookup, snakeLookup, obstacleLookup);
 
 		// Each pass through the loop advances the replay progress by one tick, inside
-		// TickProgress, until it matches the live tick.
+		// TickProgress, until it matches the live tick or the battle has ended.
 		while (betweenBattleProgress.tickNum < battleModel.battle.progress.tickNum)
 		{
+			var tickBeforeReplay = betweenBattleProgress.tickNum;
 			TickAllSnakesWithoutRevertingCheck(context, battleModel.events, battleModel.CreateSnapshot, battleModel.snapshotCounter);
+			if (betweenBattleProgress.tickNum == tickBeforeReplay)
+			{
+				break;
+			}
 		}
 
 		// A mismatch is only logged. The replayed state still replaces the live one below.
