@@ -66,6 +66,7 @@ public class BattleSimulator
     {
         long battleStartTime = battleModel.battle.initSettings.startTime;
         long tickInterval = battleModel.tickConstants.tickIntervalMs;
+        if (tickInterval <= 0) tickInterval = 16; // 60fps
 
         // Integer division rounds down to the last fully elapsed tick. For example, 1030 ms after
         // start with 50 ms ticks gives tick 20.
