@@ -19,6 +19,8 @@ public class ArrowAnimation : MonoBehaviour {
 
     public string animationName = "tutorial_arrow_animation";
 
+    private Vector3? basePosition;
+
     private void OnEnable() {
         if (shouldPlayOnEnabled)
             PlayAnimation();
@@ -27,6 +29,10 @@ public class ArrowAnimation : MonoBehaviour {
     private void OnDisable() {
         // Tweens are killed by id, so every instance that shares animationName is stopped too.
         DOTween.Kill(animationName);
+        if (basePosition.HasValue) {
+            arrow.localPosition = basePosition.Value;
+            basePosition = null;
+        }
     }
 
     public void PlayAnimation() {
@@ -35,6 +41,7 @@ public class ArrowAnimation : MonoBehaviour {
         if (DOTween.IsTweening(animationName))
             DOTween.Kill(animationName);
 
+        basePosition = arrow.localPosition;
         var nextPosition = arrow.localPosition;
         nextPosition.y += YTarget;
 

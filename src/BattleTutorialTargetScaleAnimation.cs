@@ -19,6 +19,8 @@ public class BattleTutorialTargetScaleAnimation : MonoBehaviour {
 
     public string animationName = "tutorial_battle_target_scale_animation";
 
+    private Vector3? baseScale;
+
     private void OnEnable() {
         if (shouldPlayOnEnabled)
             PlayAnimation();
@@ -26,6 +28,10 @@ public class BattleTutorialTargetScaleAnimation : MonoBehaviour {
 
     private void OnDisable() {
         DOTween.Kill(animationName);
+        if (baseScale.HasValue) {
+            target.localScale = baseScale.Value;
+            baseScale = null;
+        }
     }
 
     public void PlayAnimation() {
@@ -34,6 +40,7 @@ public class BattleTutorialTargetScaleAnimation : MonoBehaviour {
         if (DOTween.IsTweening(animationName))
             return;
 
+        baseScale = target.localScale;
         var targetScale = target.localScale;
         targetScale.x += scaleTargetAdd;
         targetScale.y += scaleTargetAdd;
