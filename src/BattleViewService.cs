@@ -111,6 +111,11 @@ public class BattleViewService
                 battleView.towerViews[towerBase.heroId] = oldTowerViews[towerBase.heroId];
             }
         }
+        foreach (var oldTowerView in oldTowerViews)
+        {
+            if (!battleView.towerViews.ContainsKey(oldTowerView.Key))
+                UnityEngine.Object.Destroy(oldTowerView.Value.gameObject);
+        }
     }
 
     /// <summary>
