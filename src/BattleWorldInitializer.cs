@@ -167,9 +167,12 @@ public class BattleWorldInitializer
                 
                     var spellTemplate = gameConfig.GetSpellTemplate(heroInitTO.spellTemplateId);
                     CacheProjectile(gameConfig, heroTemplate, spellTemplate);
-                    // This assumes the chosen spell id always resolves; CacheProjectile accepts
-                    // null, but this line does not.
-                    CacheSpellVFX(spellTemplate.spellVFX);
+                    // The chosen spell id may not resolve; CacheProjectile accepts null, and the
+                    // spell VFX is cached only when the spell exists.
+                    if (spellTemplate != null)
+                    {
+                        CacheSpellVFX(spellTemplate.spellVFX);
+                    }
                 }
             }
         }
@@ -321,7 +324,11 @@ public class BattleWorldInitializer
             // the camera already has one.
             if (sn.mappedPlayerId == battleModel.localMappedPlayerId)
             {
-                var followTarget = Camera.main.gameObject.GetComponent<FollowTarget>() ?? Camera.main.gameObject.AddComponent<FollowTarget>();
+                var followTarget = Camera.main.gameObject.GetComponent<FollowTarget>();
+                if (followTarget == null)
+                {
+                    followTarget = Camera.main.gameObject.AddComponent<FollowTarget>();
+                }
                 followTarget.InitDependencies(battleViewService, battleView, battleModel);
                 followTarget.Init(Camera.main);
             }
