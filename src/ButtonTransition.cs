@@ -79,8 +79,9 @@ public class ButtonTransition : MonoBehaviour
 		get { return m_NormalState; }
 		set
 		{
+			bool wasNormal = currentState == m_NormalState;
 			m_NormalState = value;
-			if (currentState == m_NormalState)
+			if (wasNormal)
 			{
 				SetTransitionState(m_NormalState);
 			}
