@@ -41,7 +41,7 @@ public class CollectBar : MonoBehaviour
         {
             for (int i = collected; i > amount; i--)
             {
-                if (i > 0)
+                if (i > 0 && i <= bars.Length)
                 {
                     bars[i - 1].Empty();
                 }
@@ -60,14 +60,15 @@ public class CollectBar : MonoBehaviour
         {
             lootAmount.text = amount.ToString();
 
-            // The text shows the true amount, but collected is capped at bars.Length. For example,
+            // The text shows the true amount, but only bars.Length bars can be filled. For example,
             // with 5 bars and 8 loot it shows 8 with 5 filled.
-            if (amount > bars.Length)
+            int filled = amount;
+            if (filled > bars.Length)
             {
-                amount = bars.Length;
+                filled = bars.Length;
             }
 
-            for (int i = collected + 1; i <= amount; i++)
+            for (int i = collected + 1; i <= filled; i++)
             {
                 if (i <= 0) continue;
                 bars[i - 1].Fill();
