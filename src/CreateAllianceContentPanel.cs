@@ -169,6 +169,7 @@ public class CreateAllianceContentPanel : UITab
 		// Setting the text runs the trophy validator, so numRequiredTrophies is also loaded from
 		// the current alliance.
 		requiredTrophy.text = currentAlliance.coreInfo.requiredTrophies.ToString ();
+		allianceTypeIndex = Array.IndexOf (allianceTypes, currentAlliance.coreInfo.allianceType);
 		this.onCreatedSuccessfully = onUpdatedSuccessfully;
 
 		btnCreate.onClick.RemoveAllListeners ();
