@@ -15,6 +15,9 @@ public class CreateAndMoveHeroViewsToModelPositions : ActionEvent
     private int durationMS;
     private int noCollisionDurationMS;
 
+    // Hero ids of the glide currently running for each snake.
+    private static readonly Dictionary<int, List<int>> runningGlideHeroIds = new Dictionary<int, List<int>>();
+
     public CreateAndMoveHeroViewsToModelPositions(List<HeroTO> heroesToMove, int snakeId, int fromHeroId, int durationMS, int noCollisionDurationMS)
     {
         this.heroesToMove = heroesToMove;
@@ -34,6 +37,14 @@ public class CreateAndMoveHeroViewsToModelPositions : ActionEvent
             if (coroutine != null)
                 actionEventServiceRepository.coroutineRepository.StopCoroutine(coroutine);
             battleView.snakeViewCoroutines.Remove(this.snakeId);
+
+            List<int> earlierHeroIds;
+            if (runningGlideHeroIds.TryGetValue(this.snakeId, out earlierHeroIds))
+            {
+                runningGlideHeroIds.Remove(this.snakeId);
+                earlierHeroIds.RemoveAll(id => this.heroesToMove.Exists(h => h.heroId == id));
+                this.ReturnViewControlByModel(this.snakeId, earlierHeroIds);
+            }
         }
 
         if (!battleView.snake3DViews.ContainsKey(this.snakeId)) return;
@@ -60,6 +71,7 @@ public class CreateAndMoveHeroViewsToModelPositions : ActionEvent
                 hero3DView.PlayFadeInAnimation(this.noCollisionDurationMS);
         }
 
+        runningGlideHeroIds[this.snakeId] = heroesToRelease;
         var coroutineToReturnControl = actionEventServiceRepository.coroutineRepository.StartCoroutine(this.MoveTowardsModel(this.snakeId, heroesToRelease, this.durationMS));
         battleView.snakeViewCoroutines[this.snakeId] = coroutineToReturnControl;
     }
@@ -86,7 +98,11 @@ public class CreateAndMoveHeroViewsToModelPositions : ActionEvent
         {
             // If the snake view is destroyed mid-glide, the routine stops without handing control
             // back.
-            if (!battleView.snake3DViews.ContainsKey(snakeId)) yield break;
+            if (!battleView.snake3DViews.ContainsKey(snakeId))
+            {
+                ForgetGlide(snakeId, heroIds);
+                yield break;
+            }
 
             var snake3DView = battleView.snake3DViews[snakeId];
             for (int i = 0; i < heroIds.Count; i++)
@@ -109,7 +125,15 @@ public class CreateAndMoveHeroViewsToModelPositions : ActionEvent
             yield return null;
         }
 
+        ForgetGlide(snakeId, heroIds);
         this.ReturnViewControlByModel(snakeId, heroIds);
+    }
+
+    private static void ForgetGlide(int snakeId, List<int> heroIds)
+    {
+        List<int> current;
+        if (runningGlideHeroIds.TryGetValue(snakeId, out current) && current == heroIds)
+            runningGlideHeroIds.Remove(snakeId);
     }
 
     private void ReturnViewControlByModel(int snakeId, List<int> heroIds)
