@@ -15,6 +15,7 @@ public class DefendTowerStateHandler : TutorialStateHandler
     private int numOfNPCs = 0;
     private bool inited = false;
     private bool moveToNextState;
+    private bool finalMsgQueued = false;
 
     public void InitState(BattleProcessContext battleContext, GameTutorialConfig tutorialConfig, SnakeTO playerSnake)
     {
@@ -79,10 +80,11 @@ public class DefendTowerStateHandler : TutorialStateHandler
 
         // Equality is used, so any other kill counted in the meantime would stop this from ever
         // matching.
-        if (battleContext.progress.numOfKilledNPCSnakes == initKilledNPCs + numOfNPCs)
+        if (!finalMsgQueued && battleContext.progress.numOfKilledNPCSnakes == initKilledNPCs + numOfNPCs)
         {
-            // This runs on every tick until the dialog closes and sets moveToNextState, so the
-            // same pause and message can be queued again.
+            // The pause and message are queued only once; later ticks wait for the dialog to
+            // close and set moveToNextState.
+            finalMsgQueued = true;
             battleContext.actionEvents.Enqueue(new PauseTutorial());
             battleContext.actionEvents.Enqueue(new ShowTutorialMsg("Tutorial_Battle_Defend_Tower_5", tutorialConfig.defaultDialogIcon, true, delegate
             {
