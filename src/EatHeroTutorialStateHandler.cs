@@ -59,6 +59,7 @@ public class EatHeroTutorialStateHandler : TutorialStateHandler
 		// The item leaving progress.items means it was collected.
 		if(passTheWall && !battleContext.progress.items.ContainsKey(spawnBoxId1))
 		{
+			passTheWall = false;
 			battleContext.actionEvents.Enqueue(new PauseTutorial());
 			battleContext.actionEvents.Enqueue(new ShowTutorialMsg("Tutorial_Battle_Collect_Hero_Complete_1", tutorialConfig.collectHeroDialogIcon, 
 				true, () => 
