@@ -124,8 +124,8 @@ public class FollowTarget : MonoBehaviour
         // Caps the move time at distance / minMoveSpeed. For example, 10 units at speed 5 gives at
         // most 2 s.
         moveDuration = Mathf.Min(moveDuration, distance/minMoveSpeed);
-        // Works out to zoomDuration itself, provided moveDuration is not zero.
-        zoomDuration = moveDuration*(zoomDuration/moveDuration);
+        // Works out to zoomDuration itself; a zero moveDuration keeps zoomDuration as given.
+        zoomDuration = moveDuration > 0f ? moveDuration*(zoomDuration/moveDuration) : zoomDuration;
         followCamera.DOOrthoSize(originalSize, zoomDuration)
             .SetEase(Ease.InOutSine);
         cameraTransform.DOMove(
