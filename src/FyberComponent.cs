@@ -155,20 +155,12 @@ public class FyberComponent : MonoBehaviour
 
     public void ShowVideo(Action onVideoWatched, Action error = null)
     {
-        var maxAttempts = 3;
-        int counter = 0;
-        while (IsVideoReady() == false)
-        {
-
-            if (maxAttempts == counter++)
-                break;
-
-            FPLogger.Log("Video Is Not Ready");
-            System.Threading.Thread.Sleep(500);
-        }
-
         if (IsVideoReady() == false)
+        {
+            if (error != null)
+                error();
             return;
+        }
 
         onVideoCompleted = () =>
         {
