@@ -55,6 +55,7 @@ public class GachaPurchaseConfirmation : UIPopup
 
     public void Init(GatchaTemplate gachaTemplate, Action OnOKPressed, Action OnCancelPressed)
     {
+        cancelAction = OnCancelPressed;
         // Button label
         int gachaPrice = gachaTemplate.GetRequiredCurrency().amount;
         // A price of zero or below counts as free: the label shows the "Free" translation and the
