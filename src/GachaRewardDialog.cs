@@ -126,7 +126,7 @@ public class GachaRewardDialog : GameUIDialog
             if (gachaAnimationInstance.name == prefab.name)
                 return;
 
-            Destroy(gachaAnimationInstance);
+            Destroy(gachaAnimationInstance.gameObject);
         }
 
         if (prefab != null)
