@@ -19,9 +19,10 @@ public class HeroEndSpellEvent : ActionEvent
         int heroId = -1;
         bool doesExist = false;
         SnakeTO snakeTO = this.battleModel.battle.progress.GetUniquePlayerSnakeByPlayerId(this.mappedPlayerId);
-        // No snake, or no matching hero, returns without calling DoNext.
+        // No snake, or no matching hero, skips the animation and moves to the next event.
         if (snakeTO == null)
         {
+            this.DoNext();
             return;
         }
 
@@ -39,6 +40,10 @@ public class HeroEndSpellEvent : ActionEvent
         if (doesExist)
         {
             HeroPlayEndSpellAnimation(heroId);
+        }
+        else
+        {
+            this.DoNext();
         }
     }
 
