@@ -37,5 +37,6 @@ public class HeroInvisibilityEvent : ActionEvent
                 }
             }
         }
+        this.DoNext();
     }
 }
