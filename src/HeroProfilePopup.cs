@@ -122,7 +122,7 @@ public class HeroProfilePopup : UIPopup
 		upgradeHeroButton.onClick.AddListener(() => {
 			var dialog = rootUI.ShowPurchaseConfirmationPopup(GetPopupID());
 
-			int nextLevel = playerHero.level + 1;
+			int nextLevel = this.playerHero.level + 1;
 			RankLevelUpMatrix nextLevelHeroConfig = gameConfigHandler.config.GetHeroLevelUpMatrix(heroTemplate.rank, nextLevel);
 
 			// When there is no next-level matrix, the confirmation dialog is shown with a cost of
@@ -131,7 +131,7 @@ public class HeroProfilePopup : UIPopup
 			string title = globalContext.localisationRepository.GetTranslation("Upgrade_Popup_Title_HeroProfilePopup");
 			string message = globalContext.localisationRepository.GetTranslation("Upgrade_Popup_Msg_HeroProfilePopup");
 			dialog.Init(title, message, CurrencyType.Stardusts, () => {
-				OnIncreaseHeroLevelClicked(playerHero, onUpgraded);
+				OnIncreaseHeroLevelClicked(this.playerHero, onUpgraded);
 			}, null, cost, false, null, null);
 		});
 
@@ -152,11 +152,11 @@ public class HeroProfilePopup : UIPopup
 		int lv = playerHero.level;
 		UpgradeHeroResult result = gameLogicHandler.LevelUpHero(localPlayer, heroTemplate.id);
 		if (result == UpgradeHeroResult.Success) {
-			// Only the local parameter is reassigned here, and the playerHero field keeps its
-			// reference.
+			// Both the local parameter and the playerHero field are reassigned to the upgraded hero.
 			var upgradedHero = localPlayer.player.heroes.GetUnlockedHeroByTemplateId(playerHero.heroTemplateId);
 			if (upgradedHero != null) {
 				playerHero = upgradedHero;
+				this.playerHero = upgradedHero;
 			}
 			playerHeroDisplay.ShowHero(playerHero, false);
 			upgradeHeroParticles.Play();
