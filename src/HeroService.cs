@@ -116,7 +116,7 @@ public class HeroService
     }
 
     /// <summary>
-    /// A positive combined cooldown counts as a boost, as set by SetAttackCooldownBuff.
+    /// A negative combined cooldown counts as a boost, as set by SetAttackCooldownBuff.
     /// </summary>
     public bool HasAttackCooldownBoost(HeroTO heroTO)
     {
@@ -125,7 +125,7 @@ public class HeroService
             return false;
         }
 
-        return heroTO.combinedStats.attackCooldownTicks > 0;
+        return heroTO.combinedStats.attackCooldownTicks < 0;
     }
 
     public long GetHeroAttackRange(HeroTO hero)
