@@ -127,10 +127,13 @@ public abstract class Indicator : MonoBehaviour
         {
             uiHelper.SetSpriteImage("GameTiles", spriteName, parameters.icon);
         }
-        // White is the default for types without a colour entry; TryGetValue leaves the out value
-        // at default on a miss, so a missing key hands null to FromHex.
-        string str = ColorX.ToHex(Color.white, false);
-        pointerColors.TryGetValue(iconType, out str);
+        // White is the default for types without a colour entry; it is applied when TryGetValue
+        // finds no key.
+        string str;
+        if (!pointerColors.TryGetValue(iconType, out str))
+        {
+            str = ColorX.ToHex(Color.white, false);
+        }
         parameters.pointer.GetComponent<Image>().color = ColorX.FromHex(str);
     }
 
