@@ -50,7 +50,10 @@ public class JoystickControl : ControlSystem
     
         // Rests the pad one radius above the area centre, scaled by the root UI scale, so the
         // direction indicator starts pointing up.
-        this.smoothedPadPosition.UpdateWithoutSmoothing((Vector2)(joystickAreaImage.position + Vector3.up * joystickRadius * rootUI.transform.localScale.x));
+        if (rootUI != null)
+        {
+            this.smoothedPadPosition.UpdateWithoutSmoothing((Vector2)(joystickAreaImage.position + Vector3.up * joystickRadius * rootUI.transform.localScale.x));
+        }
         this.smoothedDirectionAngle.UpdateWithoutSmoothing(0);
         joystickPadImage.transform.position = (Vector3)this.smoothedPadPosition.smoothedValue;
         directionIndicator.rotation = Quaternion.Euler(0, 0, this.smoothedDirectionAngle.smoothedValue);
@@ -67,6 +70,11 @@ public class JoystickControl : ControlSystem
     public override void InitDependencies(GlobalContext globalContext)
     {
         this.rootUI = globalContext.GetRootUI();
+        if (this.rootUI != null)
+        {
+            this.smoothedPadPosition.UpdateWithoutSmoothing((Vector2)(joystickAreaImage.position + Vector3.up * joystickRadius * rootUI.transform.localScale.x));
+            joystickPadImage.transform.position = (Vector3)this.smoothedPadPosition.smoothedValue;
+        }
     }
 
     private void ToggleJoystickVisibility(bool shouldShow)
