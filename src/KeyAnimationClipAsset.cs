@@ -189,10 +189,10 @@ public class KeyAnimationClipAsset : ScriptableObject
 		// new count.
 		animationPlayCount++;
 		MonoBehaviour parentMonoBehaviour = targetTransform.GetComponent<MonoBehaviour>();
+		gameObjectInstanceId = parentMonoBehaviour.gameObject.GetInstanceID();
 		animationRoutines.Add(parentMonoBehaviour.StartCoroutine(BeginPositionAnimation()));
 		animationRoutines.Add(parentMonoBehaviour.StartCoroutine(BeginScaleAnimation()));
 		animationRoutines.Add(parentMonoBehaviour.StartCoroutine(BeginRotationAnimation()));
-		gameObjectInstanceId = parentMonoBehaviour.gameObject.GetInstanceID();
 	}
 
 	private IEnumerator BeginPositionAnimation() {
@@ -200,9 +200,8 @@ public class KeyAnimationClipAsset : ScriptableObject
 		if (nextKey != null) {
 			isPlayingPosition = true;
 			targetTransform.anchoredPosition = GetPositionFromKey(nextKey.value);
-			// Only the position track divides the first key time by speed here; scale and rotation
-			// compare the raw key time against time.
-			float nextKeyTime = nextKey.time / speed;
+			// Like scale and rotation, the raw key time is compared against time.
+			float nextKeyTime = nextKey.time;
 			if (nextKeyTime > time)
 			{
 				yield return new WaitForSeconds((nextKeyTime - time) / speed);
@@ -248,7 +247,10 @@ public class KeyAnimationClipAsset : ScriptableObject
 		// and stops the chain without starting a new tween.
 		if (sampleTime >= this.length || sampleTime < 0)
 		{
-			targetTransform.anchoredPosition = GetPositionFromKey(expectedKeyAtEndOfThisTween.value);
+			if (expectedKeyAtEndOfThisTween != null)
+			{
+				targetTransform.anchoredPosition = GetPositionFromKey(expectedKeyAtEndOfThisTween.value);
+			}
 			isPlayingPosition = false;
 			return;
 		}
@@ -285,7 +287,10 @@ public class KeyAnimationClipAsset : ScriptableObject
 		Vector3AnimationKey expectedKeyAtEndOfThisTween = scaleAnimation.GetNextKeyAtTime(sampleTime);
 		if (sampleTime >= this.length || sampleTime < 0)
 		{
-			targetTransform.localScale = expectedKeyAtEndOfThisTween.value;
+			if (expectedKeyAtEndOfThisTween != null)
+			{
+				targetTransform.localScale = expectedKeyAtEndOfThisTween.value;
+			}
 			isPlayingScale = false;
 			return;
 		}
@@ -312,7 +317,10 @@ public class KeyAnimationClipAsset : ScriptableObject
 		Vector3AnimationKey expectedKeyAtEndOfThisTween = rotationAnimation.GetNextKeyAtTime(sampleTime);
 		if (sampleTime >= this.length || sampleTime < 0)
 		{
-			targetTransform.localEulerAngles = expectedKeyAtEndOfThisTween.value;
+			if (expectedKeyAtEndOfThisTween != null)
+			{
+				targetTransform.localEulerAngles = expectedKeyAtEndOfThisTween.value;
+			}
 			isPlayingRotation = false;
 			return;
 		}
