@@ -93,6 +93,7 @@ public class KillReportDisplay : MonoBehaviour
 
     private System.Collections.IEnumerator ShowKillsRoutine()
     {
+        yield return null;
         while (this.killStates.Count > 0)
         {
             // Waits until the current bar's display time has run out before drawing the next
