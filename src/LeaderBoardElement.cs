@@ -31,6 +31,7 @@ public class LeaderBoardElement : MonoBehaviour
     private TMPro.TextMeshProUGUI positionText;
 
     private string parentPopupID;
+    private RectTransform currentMedal;
 
     public string playerId { get { return playerDisplay.playerId; } }
 
@@ -63,6 +64,12 @@ public class LeaderBoardElement : MonoBehaviour
         button.onClick.RemoveAllListeners();
         button.onClick.AddListener(OnClicked);
 
+        if (currentMedal != null)
+        {
+            Destroy(currentMedal.gameObject);
+            currentMedal = null;
+        }
+
         // Top three show a medal and no number; the position text is left unchanged there.
         if (position <= 3)
         {
@@ -72,12 +79,13 @@ public class LeaderBoardElement : MonoBehaviour
                 positionBackgroundImage.enabled = false;
             }
 
-            // Medals are instantiated each call and not cleared, so reusing a row stacks them.
+            // Medals are instantiated each call; the previous one is destroyed above.
             if (!string.IsNullOrEmpty(medalPrefabName))
             {
                 GameObject medalPrefab = globalContext.prefabPool.LoadPrefab(medalPrefabName);
                 RectTransform medal = Instantiate(medalPrefab).GetComponent<RectTransform>();
                 medal.SetParent(medalParent, false);
+                currentMedal = medal;
             }
         }
         else

@@ -17,6 +17,7 @@ public class LeaderboardAllianceElement : MonoBehaviour
     private Image positionBackgroundImage;
     [SerializeField]
     private RectTransform medalParent;
+    private RectTransform currentMedal;
 
     public void InitDependencies(GlobalContext globalContext)
     {
@@ -30,6 +31,12 @@ public class LeaderboardAllianceElement : MonoBehaviour
     public void Init(AllianceSearchInfo allianceSearchInfo, int position, string parentPopupID)
     {
         allianceSearchResultItem.SetAllianceInfo(globalContext, allianceSearchInfo, position, parentPopupID, SwitchToAndUpdateAlliancePanel);
+        if (currentMedal != null)
+        {
+            Destroy(currentMedal.gameObject);
+            currentMedal = null;
+        }
+
         if (position <= 3)
         {
             if (positionBackgroundImage != null)
@@ -42,13 +49,14 @@ public class LeaderboardAllianceElement : MonoBehaviour
                 positionObject.SetActive(false);
             }
 
-            // Medals are added on every call and never removed, so reusing a row adds more.
+            // Medals are added on every call; the previous one is destroyed above.
             string medalPrefabName = GetMedalPrefabName(position);
             if (!string.IsNullOrEmpty(medalPrefabName))
             {
                 GameObject medalPrefab = globalContext.prefabPool.LoadPrefab(medalPrefabName);
                 RectTransform medal = Instantiate(medalPrefab).GetComponent<RectTransform>();
                 medal.SetParent(medalParent, false);
+                currentMedal = medal;
             }
         }
         else
