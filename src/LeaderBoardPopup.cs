@@ -362,11 +362,11 @@ public class LeaderBoardPopup : UIPopup
             var command = new GetGlobalBestTrophyLeaderBoardCommand();
             command.OnResponded = (RespGetGlobalBestTrophyLeaderBoard resp) =>
             {
-                HideLoading();
+                if (activeLeaderboardType == LeaderboardType.TopPlayers) HideLoading();
                 playerBoard.SetGlobalEntries(resp.leaderBoard.players, resp.leaderBoard.lastTournamentTopPlayers);
                 // Passes the response's top list directly; the cached copy is used only on later
                 // visits.
-                AddAllPlayerElements(playerBoard.globalList, resp.leaderBoard.lastTournamentTopPlayers);
+                if (activeLeaderboardType == LeaderboardType.TopPlayers) AddAllPlayerElements(playerBoard.globalList, resp.leaderBoard.lastTournamentTopPlayers);
 
                 // Only the player-board response starts the reset countdown, and only one
                 // countdown runs at a time.
@@ -399,8 +399,9 @@ public class LeaderBoardPopup : UIPopup
             var command = new GetAlliancesLeaderboardCommand();
             command.OnResponded = (RespGetAlliancesLeaderBoard resp) =>
             {
-                HideLoading();
                 allianceBoard.SetGlobalEntries(resp.alliances, resp.lastTournamentTopAlliances);
+                if (activeLeaderboardType != LeaderboardType.TopAlliances) return;
+                HideLoading();
                 AddAllAllianceElements(allianceBoard.globalList, resp.lastTournamentTopAlliances);
             };
 
