@@ -117,15 +117,24 @@ public class LootService
             positions.AddRange(tmpPositions);
 
 
-            // Starting at positions.Count is meant to skip cells already placed, but because of
-            // rejected cells and a changing row width, the indices do not line up with earlier
-            // layers.
-            for (int i = positions.Count; i < amountForLayer; i++)
+            // Each layer's grid is centered on the first layer's grid; cells covered by the
+            // previous layer are skipped so no position is considered twice.
+            int baseRowColAmount = (DROP_RADIUS / DIST_BETWEEN_LOOT) * 2 + 1;
+            int prevRowColAmount = layers > 1 ? (((layers - 1) * DROP_RADIUS) / DIST_BETWEEN_LOOT) * 2 + 1 : 0;
+            int cornerOffset = (rowColAmount - baseRowColAmount) / 2;
+            int prevStart = (rowColAmount - prevRowColAmount) / 2;
+
+            for (int i = 0; i < amountForLayer; i++)
             {
                 int row = i / rowColAmount;
                 int col = i % rowColAmount;
 
-                LongPosition lp = new LongPosition(topLeft.x + col * 1000, topLeft.y - row * 1000);
+                if (row >= prevStart && row < prevStart + prevRowColAmount && col >= prevStart && col < prevStart + prevRowColAmount)
+                {
+                    continue;
+                }
+
+                LongPosition lp = new LongPosition(topLeft.x + (col - cornerOffset) * 1000, topLeft.y - (row - cornerOffset) * 1000);
 
                 // The playable area is centered on the origin. For example, a width of 20000 gives
                 // x bounds from -10000 to 10000.
