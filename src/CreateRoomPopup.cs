@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using common;
 using snake.game.proto;
 using snake.gameconfig;
@@ -89,7 +90,7 @@ public class CreateRoomPopup : UIPopup
                 {
                     // Dates are parsed as whole days in "dd/MM/yyyy"; a malformed date throws and
                     // stops the whole list from being built.
-                    long endTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.endTime, "dd/MM/yyyy", null));
+                    long endTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.endTime, "dd/MM/yyyy", CultureInfo.InvariantCulture));
                     if (currentTimeMs > endTime)
                     {
                         continue;
@@ -100,7 +101,7 @@ public class CreateRoomPopup : UIPopup
                 // listable from its prepare date even before it starts.
                 if (!string.IsNullOrEmpty(worldMapNode.prepareTime))
                 {
-                    long prepareTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.prepareTime, "dd/MM/yyyy", null));
+                    long prepareTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.prepareTime, "dd/MM/yyyy", CultureInfo.InvariantCulture));
                     if (currentTimeMs < prepareTime)
                     {
                         continue;
@@ -108,7 +109,7 @@ public class CreateRoomPopup : UIPopup
                 }
                 else if (!string.IsNullOrEmpty(worldMapNode.startTime))
                 {
-                    long startTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.startTime, "dd/MM/yyyy", null));
+                    long startTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.startTime, "dd/MM/yyyy", CultureInfo.InvariantCulture));
                     if (currentTimeMs < startTime)
                     {
                         continue;
@@ -172,7 +173,7 @@ public class CreateRoomPopup : UIPopup
             long currentTimeMs = serverTime.GetCurrentTimeLongMs();
             if (!string.IsNullOrEmpty(worldMapNode.endTime))
             {
-                long endTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.endTime, "dd/MM/yyyy", null));
+                long endTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.endTime, "dd/MM/yyyy", CultureInfo.InvariantCulture));
                 if (currentTimeMs > endTime)
                 {
                     continue;
@@ -181,7 +182,7 @@ public class CreateRoomPopup : UIPopup
 
             if (!string.IsNullOrEmpty(worldMapNode.prepareTime))
             {
-                long prepareTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.prepareTime, "dd/MM/yyyy", null));
+                long prepareTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.prepareTime, "dd/MM/yyyy", CultureInfo.InvariantCulture));
                 if (currentTimeMs < prepareTime)
                 {
                     continue;
@@ -189,7 +190,7 @@ public class CreateRoomPopup : UIPopup
             }
             else if (!string.IsNullOrEmpty(worldMapNode.startTime))
             {
-                long startTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.startTime, "dd/MM/yyyy", null));
+                long startTime = DateUtils.DateTimeToUnixMs(DateTime.ParseExact(worldMapNode.startTime, "dd/MM/yyyy", CultureInfo.InvariantCulture));
                 if (currentTimeMs < startTime)
                 {
                     continue;

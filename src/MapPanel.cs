@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using common;
 using snake.game.model;
 using snake.game.proto;
@@ -107,9 +108,10 @@ public abstract class MapPanel : UIDialogCanvasPanel
                 continue;
             }
 
-            // The indexer throws if a slot points at a node id missing from config; the null check
-            // only covers a stored null value.
-            var worldMapNode = gameConfigHandler.config.worldNodes[worldMapNodeId];
+            // A slot pointing at a node id missing from config, or at a stored null value, is
+            // skipped.
+            WorldMapNode worldMapNode;
+            gameConfigHandler.config.worldNodes.TryGetValue(worldMapNodeId, out worldMapNode);
             if (worldMapNode != null)
             {
                 if (IsNodeInRightMode (worldMapNode))
@@ -143,10 +145,11 @@ public abstract class MapPanel : UIDialogCanvasPanel
             if (!string.IsNullOrEmpty(worldMapNode.endTime))
             {
                 var endTimeInMs = DateUtils.DateTimeToUnixMs(
-                    DateTime.ParseExact(worldMapNode.endTime, "dd/MM/yyyy", null));
+                    DateTime.ParseExact(worldMapNode.endTime, "dd/MM/yyyy", CultureInfo.InvariantCulture));
                 if (currentTime > endTimeInMs)
                 {
                     // This node has expired
+                    nodeScrollItems[i].gameObject.SetActive(false);
                     continue;
                 }
             }
@@ -156,19 +159,21 @@ public abstract class MapPanel : UIDialogCanvasPanel
             if (!string.IsNullOrEmpty(worldMapNode.prepareTime))
             {
                 var prepareTimeInMs = DateUtils.DateTimeToUnixMs(
-                    DateTime.ParseExact(worldMapNode.prepareTime, "dd/MM/yyyy", null));
+                    DateTime.ParseExact(worldMapNode.prepareTime, "dd/MM/yyyy", CultureInfo.InvariantCulture));
                 if (currentTime < prepareTimeInMs)
                 {
                     // This node hasnt started
+                    nodeScrollItems[i].gameObject.SetActive(false);
                     continue;
                 }
             }
             else if (!string.IsNullOrEmpty(worldMapNode.startTime))
             {
                 var prepareTimeInMs = DateUtils.DateTimeToUnixMs(
-                    DateTime.ParseExact(worldMapNode.startTime, "dd/MM/yyyy", null));
+                    DateTime.ParseExact(worldMapNode.startTime, "dd/MM/yyyy", CultureInfo.InvariantCulture));
                 if (currentTime < prepareTimeInMs)
                 {
+                    nodeScrollItems[i].gameObject.SetActive(false);
                     continue;
                 }
             }
@@ -176,6 +181,7 @@ public abstract class MapPanel : UIDialogCanvasPanel
             string battleSlotId = null;
             worldMapNodeToBattleSlotDict.TryGetValue(worldMapNode.id, out battleSlotId);
             // battleSlotId stays null for nodes that came from config alone.
+            nodeScrollItems[i].gameObject.SetActive(true);
             InitWorldMapNodeScrollItem(nodeScrollItems[i], battleSlotId, worldMapNode.id);
             worldMapScrollItems[worldMapNode.id] = nodeScrollItems[i];
 
