@@ -136,8 +136,9 @@ public class MapViewService
                 if (child.sprite == null)
                 {
                     Debug.Log(child);
+                    continue;
                 }
-                // A tile without a sprite is logged above but still dereferenced here.
+                // A tile without a sprite is logged above and skipped.
                 tile.spriteName = child.sprite.name;
                 // The spritesheet is recorded as the texture name; loading prefixes it with
                 // "Background/" to find it again.
