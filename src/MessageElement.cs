@@ -44,10 +44,10 @@ public class MessageElement : MonoBehaviour
         dateSendingLabel.text = sendingTime.ToString("g");
 
         System.DateTime expirationTime = serverTime.ServerToLocalTime(notificationTO.expirationDate);
-        // The span runs from sending time to expiry, not from now. Hours leaves out whole days and
-        // minutes are not padded: 26h05m shows "2:5".
-        System.TimeSpan remainingDateTime = expirationTime.Subtract(sendingTime);
-        expirationLabel.text = remainingDateTime.Hours + ":" + remainingDateTime.Minutes;
+        // The span runs from now to expiry. Hours include whole days and minutes are padded: 26h05m
+        // shows "26:05".
+        System.TimeSpan remainingDateTime = expirationTime.Subtract(System.DateTime.UtcNow);
+        expirationLabel.text = (int)remainingDateTime.TotalHours + ":" + remainingDateTime.Minutes.ToString("00");
 
         RefreshReadElements(chatMessage.isRead);
 
