@@ -207,9 +207,9 @@ public class MessagesPopup : UIPopup
 		fromPlayerLabel.text = chatMessage.senderId;
 
 		System.DateTime expirationTime = serverTime.ServerToLocalTime(notification.expirationDate);
-		// Same span as the row label: sending time to expiry, Hours without days.
-		System.TimeSpan remainingDateTime = expirationTime.Subtract(sendingTime);
-		remainingTime.text = remainingDateTime.Hours + ":" + remainingDateTime.Minutes;
+		// Span from now to expiry, shown as total hours and minutes.
+		System.TimeSpan remainingDateTime = expirationTime.Subtract(DateTime.UtcNow);
+		remainingTime.text = (int)remainingDateTime.TotalHours + ":" + remainingDateTime.Minutes.ToString("00");
 	}
 
 	/// <summary>
@@ -233,10 +233,12 @@ public class MessagesPopup : UIPopup
 			PrevMessageBtn.onClick.RemoveAllListeners();
 			PrevMessageBtn.onClick.AddListener(() =>
 			{
-				int prevIdx = index - 1;
+				List<NotificationTO> currentNotifications = localPlayer.GetMessageNotifications();
+				int prevIdx = currentNotifications.FindIndex(n => n.notificationId == notification.notificationId) - 1;
+				if (prevIdx < 0) return;
 				// Previous re-reads the notification list at click time, while Next uses the list
 				// captured when this view opened.
-				NotificationTO prevNotification = localPlayer.GetMessageNotifications()[prevIdx];
+				NotificationTO prevNotification = currentNotifications[prevIdx];
 				MessageElement prevMsgElement = null;
 				shownedMessaged.TryGetValue(prevNotification.notificationId, out prevMsgElement);
 				if (prevMsgElement != null)
