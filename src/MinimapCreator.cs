@@ -113,12 +113,16 @@ public class MinimapCreator
             LongPosition bounds = ((obstacle.data as ObstacleEditorPointData).bounds) / 1000;
 
             // Bounds below 1000 divide to 0 and cut out nothing. Cells past the grid edge are
-            // added as new keys instead of throwing.
+            // skipped.
             for (int ox = 0; ox < bounds.x; ox++)
             {
                 for (int oy = 0; oy < bounds.y; oy++)
                 {
-                    grid[new LongPosition(centeredPos.x + ox, centeredPos.y + oy)] = TilePiece.Empty;
+                    LongPosition cell = new LongPosition(centeredPos.x + ox, centeredPos.y + oy);
+                    if (grid.ContainsKey(cell))
+                    {
+                        grid[cell] = TilePiece.Empty;
+                    }
                 }
             }
         }
