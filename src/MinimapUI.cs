@@ -236,8 +236,7 @@ public class MinimapUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike the other Add methods, this one never activates the object. The item marker shows
-    /// only if the pooled object is already active.
+    /// Like the other Add methods, this one activates the object once the item marker is set up.
     /// </summary>
     private void AddItemTile(ItemTO item, MinimapTile.Type type, int tileSize, Color color)
     {
@@ -249,6 +248,7 @@ public class MinimapUI : MonoBehaviour
         mf.ApplySpecialColor(color);
         mf.isInvisible = false;
         items.Add(item.id, mf);
+        go.SetActive(true);
     }
 
     private MinimapTile AddObstacle(snake.model.ObstacleTO obstacle, string color, MinimapTile.Type type, int tileSize)
