@@ -95,10 +95,10 @@ public class MultiplayerMapMenu : UIPopup {
         createRoomButton.interactable = mapTemplate.GetMaxPlayerNumPerTeam() > 1;
         DisplayButtons();
 
-        // maxHeroIcons must hold at least maxHeroesInTeam entries. Icons past that count are never
-        // deactivated here, so they keep their earlier state.
-        for (int i = 0; i < mapTemplate.maxHeroesInTeam; ++i) {
-			maxHeroIcons[i].gameObject.SetActive(true);
+        // maxHeroIcons must hold at least maxHeroesInTeam entries. Icons past that count are
+        // deactivated here, so no icon keeps its earlier state.
+        for (int i = 0; i < maxHeroIcons.Count; ++i) {
+			maxHeroIcons[i].gameObject.SetActive(i < mapTemplate.maxHeroesInTeam);
 		}
 
         if(worldMapNode != null) {
