@@ -113,13 +113,15 @@ public class NPCService
             }
         }
         
-        // Reads heroes[0], so an original snake with only summons leaves the mirror empty and this
-        // line throws.
-        mirrorSnake.turningPoints.Add(new TurningPoint()
+        // Reads heroes[0], so the turning point is added only when the mirror has at least one hero.
+        if (mirrorSnake.heroes.Count > 0)
         {
-            position = mirrorSnake.heroes[0].position.Clone(),
-            direction = mirrorSnake.facing
-        });
+            mirrorSnake.turningPoints.Add(new TurningPoint()
+            {
+                position = mirrorSnake.heroes[0].position.Clone(),
+                direction = mirrorSnake.facing
+            });
+        }
 
         return mirrorSnake;
     }
