@@ -554,6 +554,10 @@ public class NetLoginSequence : LoginSequence
             }
             blocked = false;
         };
+        cmd.OnRequestFailure = (response) =>
+        {
+            blocked = false;
+        };
         globalContext.GetGameRpcService().ExecuteCmd(cmd);
         while (blocked)
         {
