@@ -11,6 +11,7 @@ public class NumberAnimator : MonoBehaviour
 	public bool showSign = false;
 	
 	private Coroutine valueChangeCoroutine;
+	private Vector3 m_TextInitialScale;
 		
 	private float m_CurrentValue;
 	private float m_TargetValue;
@@ -18,7 +19,10 @@ public class NumberAnimator : MonoBehaviour
 	public void SetValue(int newValue)
     {
 		if(valueChangeCoroutine != null)
+		{
 			StopCoroutine(valueChangeCoroutine);
+			m_TextComponent.transform.localScale = m_TextInitialScale;
+		}
 				
 		m_TargetValue = newValue;
 				
@@ -31,13 +35,15 @@ public class NumberAnimator : MonoBehaviour
 	}
 			
 	/// <summary>
-	/// Starting a new animation stops any running one, so the scale pulse left by the stopped run
-	/// is not reset.
+	/// Starting a new animation stops any running one and restores the text to its initial scale.
 	/// </summary>
 	public void AnimateValue(int initialValue, int newValue, float animationDelayTime = 0.0f, Action<float> onValueChanged = null, Action onComplete = null)
 	{
 		if(valueChangeCoroutine != null)
+		{
 			StopCoroutine(valueChangeCoroutine);
+			m_TextComponent.transform.localScale = m_TextInitialScale;
+		}
 					
 		valueChangeCoroutine = StartCoroutine(AnimateValue_Routine(initialValue, newValue, animationDelayTime, onValueChanged, onComplete));
 	}	
@@ -46,6 +52,7 @@ public class NumberAnimator : MonoBehaviour
     {
     	Transform textTransform = m_TextComponent.transform;
     	Vector3 textInitialScale = textTransform.localScale;
+    	m_TextInitialScale = textInitialScale;
     	       		
        	m_CurrentValue = initialValue;
 		m_TargetValue = newValue;
