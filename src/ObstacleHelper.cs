@@ -14,15 +14,15 @@ public static class ObstacleHelper
         DestructibleObstacleNGCollidable destructibleObstacle = item as DestructibleObstacleNGCollidable;
         if (destructibleObstacle != null)
         {
-            // The lookup result may be null, so the next call skips it, but the destroyable check
-            // below would then throw.
+            // The lookup result may be null, so the next call skips it, and so does the destroyable
+            // check below.
             ObstacleTO destructibleObstacleTO = context.LookupObstacleById(destructibleObstacle.GetObstacleId());
             // The model is updated and the event queued before the collidable is removed, so the
             // two stay in step.
             MarkObstacleAsDestroyed(destructibleObstacleTO, context, forceToDestroy);
             // Without forceToDestroy, an obstacle that cannot be destroyed keeps its collidable
             // and stays in the world.
-            if (destructibleObstacleTO.isDestroyable || forceToDestroy)
+            if (destructibleObstacleTO != null && (destructibleObstacleTO.isDestroyable || forceToDestroy))
             {
                 destructibleObstacle.DestroyFromCollision();
             }
