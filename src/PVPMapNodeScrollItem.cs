@@ -264,7 +264,10 @@ public class PVPMapNodeScrollItem : WorldMapNodeScrollItem
 				graphic.color = ColorX.FromHex("#BC1E2DFF"); // red color
 			}
 			remainingTimeText.color = ColorX.FromHex("#BC1E2DFF"); // red color
-			ShowExpiry();
+			if (IsUnlocked())
+			{
+				ShowExpiry();
+			}
 		}
 
 		expiryTimeRoutine = null;
@@ -429,7 +432,7 @@ public class PVPMapNodeScrollItem : WorldMapNodeScrollItem
 
 	public override bool ContainsMapLevel(string mapLevelTemplateId)
 	{
-		return mapLevelTemplate.levelId == mapLevelTemplateId;
+		return mapLevelTemplate != null && mapLevelTemplate.levelId == mapLevelTemplateId;
 	}
 
 	protected override bool IsUnlocked()
@@ -467,19 +470,20 @@ public class PVPMapNodeScrollItem : WorldMapNodeScrollItem
 	{
 		if (!isInPreparation) yield break;
 		localPlayer.player.battleProgress.battleModeProgress.TryGetValue(worldMapNode.battleMode, out battleModeProgress);
-		while (battleModeProgress != null && !isInPreparation)
+		while (battleModeProgress != null && isInPreparation)
 		{
 			var currentTime = DateUtils.UnixMsToDateTime(serverTime.GetCurrentTimeLongMs());
 			var startTime = DateTime.ParseExact(worldMapNode.startTime, "dd/MM/yyyy", CultureInfo.InvariantCulture);
 			var timeSpan = startTime.Subtract(currentTime);
 
-			if (timeSpan.Seconds > 0)
+			if (timeSpan.TotalSeconds > 0)
 			{
-				yield return new WaitForSeconds(timeSpan.Seconds);
+				yield return new WaitForSeconds((float)timeSpan.TotalSeconds);
 			}
 			else
 			{
 				InitNodePreparation();
+				if (!isInPreparation) Refresh();
 			}
 		}
 	}
