@@ -120,9 +120,9 @@ public class PathFindingServiceAvoidingObstacles : PathfindingService
                 long minDistanceToObstacle = long.MaxValue;
                 foreach (Rectangle foundRectangle in foundRectangles)
                 {
-                    // Obstacles are ranked by their x/y corner, not their nearest edge, when
-                    // choosing the one to avoid.
-                    LongPosition nearestPosition = new LongPosition(foundRectangle.x, foundRectangle.y);
+                    // Obstacles are ranked by their edge facing the mover when choosing the one
+                    // to avoid.
+                    LongPosition nearestPosition = GetBoundMiddleOfSide(foundRectangle, directionService.GetOppositeDirectionFromCurrent(directionToTry));
                     long distanceToObstacle = directionService.GetDirectionDistance(from, nearestPosition, directionToTry);
                     if (distanceToObstacle < minDistanceToObstacle)
                     {
@@ -336,11 +336,12 @@ public class PathFindingServiceAvoidingObstacles : PathfindingService
         // radius-sized boxes that follow a chain of touching obstacles.
         BoundingBoxTO boundingBoxInSameDirection = new BoundingBoxTO(boundMiddleOfSide, direction, 1, 1);
         List<NGQuadTreeItem> foundCollisions = collisionRepository.FindCollisions(boundingBoxInSameDirection);
-        // Ends when no obstacle touches the current one. Obstacles that touch each other in a loop
-        // would make this repeat forever.
-        while (foundCollisions.Count > 0)
+        // Ends when no obstacle that was not already followed touches the current one.
+        List<Rectangle> visitedObstacles = new List<Rectangle> { bound };
+        while (foundCollisions.Exists(c => !visitedObstacles.Contains(c.bound)))
         {
-            furthestBlockingObject = foundCollisions[0].bound;
+            furthestBlockingObject = foundCollisions.Find(c => !visitedObstacles.Contains(c.bound)).bound;
+            visitedObstacles.Add(furthestBlockingObject);
             boundMiddleOfSide = GetBoundMiddleOfSide(furthestBlockingObject, direction);
             boundingBoxInSameDirection = new BoundingBoxTO(boundMiddleOfSide, direction, boundingRadius, boundingRadius);
             foundCollisions = collisionRepository.FindCollisions(boundingBoxInSameDirection);
