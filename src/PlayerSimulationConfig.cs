@@ -92,12 +92,15 @@ public class PlayerSimulationConfig: MonoBehaviour {
         // values.
         heroSelection[0].AddOptions(listHeroTemplateIds);
         heroSelection[0].onValueChanged.AddListener((index) => { OnHeroChanged(battleConfigHandler, 0, index); });
+        OnHeroChanged(battleConfigHandler, 0, heroSelection[0].value);
 
         heroSelection[1].AddOptions(listHeroTemplateIds);
         heroSelection[1].onValueChanged.AddListener((index) => { OnHeroChanged(battleConfigHandler, 1, index); });
+        OnHeroChanged(battleConfigHandler, 1, heroSelection[1].value);
 
         heroSelection[2].AddOptions(listHeroTemplateIds);
         heroSelection[2].onValueChanged.AddListener((index) => { OnHeroChanged(battleConfigHandler, 2, index); });
+        OnHeroChanged(battleConfigHandler, 2, heroSelection[2].value);
 
         teamSelection.AddOptions(teamsIds);
         teamSelection.onValueChanged.AddListener((index) => {
@@ -142,6 +145,7 @@ public class PlayerSimulationConfig: MonoBehaviour {
 
             heroSpellLevelSelection[indexDeckHero].ClearOptions();
             heroSpellLevelSelection[indexDeckHero].AddOptions(listLevels);
+            selectedSpellLevels[indexDeckHero] = 1;
         });
 
         // Level options start out as the first spell's levels, matching the default spell set

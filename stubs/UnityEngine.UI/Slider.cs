@@ -90,6 +90,15 @@ namespace UnityEngine.UI
         [SerializeField]
         private DropdownEvent m_OnValueChanged = new DropdownEvent();
 
+        [SerializeField]
+        private int m_Value;
+
+        public int value
+        {
+            get { return m_Value; }
+            set { m_Value = value; }
+        }
+
         public DropdownEvent onValueChanged
         {
             get { return m_OnValueChanged; }
