@@ -167,7 +167,7 @@ public abstract class IconSelectionPopup : UIPopup {
 			return false;
 		}
 
-		var localIconName = selectedItemId;
+		var localIconName = currentIconId;
 		if (string.IsNullOrEmpty(localIconName) || localIconName == "default") {
 			localIconName = defaultIconId;
 		}
