@@ -111,6 +111,7 @@ public class SelectableScrollItem : MonoBehaviour
             // ids.
             button.onClick.RemoveAllListeners();
             button.onClick.AddListener(() => onClicked(id));
+            button.interactable = true;
         }
 
         selected = m_Selected;
@@ -166,9 +167,9 @@ public class SelectableScrollItem : MonoBehaviour
 
     public virtual void InitLocked(string spriteSheetName, string spriteName, string id, Action<string> onClicked = null)
     {
-        // The sprite overload always passes a null callback, so its onClicked argument is never
-        // used and the button ends up non-interactable.
-        InitLocked(id, null);
+        // The sprite overload forwards its callback; without one the button ends up
+        // non-interactable.
+        InitLocked(id, onClicked);
         if (image != null)
         {
             uiHelper.SetSpriteImage(spriteSheetName, spriteName, image);
