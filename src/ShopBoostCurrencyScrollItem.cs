@@ -78,6 +78,7 @@ public class ShopBoostCurrencyScrollItem : MonoBehaviour
 
 	private Coroutine remainingTimeRoutine;
 	private Action onExpiredAction;
+	private Material coinMaterialInstance;
 
 	private const string videoIconName = "Graphic_Video_Camera";
 
@@ -108,15 +109,21 @@ public class ShopBoostCurrencyScrollItem : MonoBehaviour
 
 		priceText.text = isFreeBoost ? localisationRepository.GetTranslation("FreeBoost_ShopPanel") : currencyBoostTemplate.costPremium.ToString("0,0");
 
+		if (coinMaterialInstance != null)
+		{
+			Destroy(coinMaterialInstance);
+		}
+
         if (isFreeBoost)
         {
 			uiHelper.SetSpriteImage("CommonUI", videoIconName, costCurrencyImage);
-			coinGraphic.material = videoCoinMaterial;
+			coinMaterialInstance = new Material(videoCoinMaterial);
         }
 		else
         {
-			coinGraphic.material = normalCoinMaterial;
+			coinMaterialInstance = new Material(normalCoinMaterial);
         }
+		coinGraphic.material = coinMaterialInstance;
 
 		if (OnBoostClicked != null)
 		{
@@ -147,6 +154,23 @@ public class ShopBoostCurrencyScrollItem : MonoBehaviour
 		}
 
 		UpdateDisplay();
+	}
+
+	private void OnDisable()
+	{
+		if (remainingTimeRoutine != null)
+		{
+			StopCoroutine(remainingTimeRoutine);
+			remainingTimeRoutine = null;
+		}
+	}
+
+	private void OnDestroy()
+	{
+		if (coinMaterialInstance != null)
+		{
+			Destroy(coinMaterialInstance);
+		}
 	}
 
 	public void UpdateDisplay()
