@@ -149,7 +149,7 @@ public class SimpleTransformAnimationAsset : MonoBehaviour, IAnimationSystem
 	public void GoToLastFrame()
 	{
 		KeyAnimationClipAsset clip;
-		if (clipsByName.TryGetValue(currentClipName, out clip))
+		if (!string.IsNullOrEmpty(currentClipName) && clipsByName.TryGetValue(currentClipName, out clip))
 		{
 			clip.GoToLastFrame();
 		}
