@@ -17,7 +17,7 @@ public class SlicedMesh : MonoBehaviour {
     /// </summary>
     public float margin = 0.4f;
 
-    private void OnEnabled() {
+    private void OnEnable() {
         GenerateSlicedMesh();
     }
 
