@@ -22,6 +22,7 @@ public class SmoothedFloat
 		: this(smoothing)
 	{
 		this.rawValue = rawValue;
+		this.smoothedValue = rawValue;
 	}
 
 	public float rawValue { get; private set; }
@@ -87,6 +88,7 @@ public class SmoothedVector2
 		: this(smoothing)
 	{
 		this.rawValue = rawValue;
+		this.smoothedValue = rawValue;
 	}
 
 	public Vector2 rawValue { get; private set; }
