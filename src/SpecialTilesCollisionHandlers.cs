@@ -75,8 +75,8 @@ public class HealingTileCollisionHandler : NGQuadTreeItemHandler<BattleProcessCo
                 return true;
             }
         }
-        // Returns false for non-hero items and for enemies, and true only after a heal.
-        return false;
+        // Returns true for every item, so the search goes on to later items.
+        return true;
     }
 
     #endregion
