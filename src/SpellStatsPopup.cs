@@ -151,7 +151,7 @@ public class SpellStatsPopup : MonoBehaviour
 				upgradeButton.onClick.RemoveAllListeners();
 				upgradeButton.onClick.AddListener(() =>
 				{
-					ShowConfirmationSpellUpdate(nextSpellLevel, heroTemplateId, OnUpgradeClicked);
+					ShowConfirmationSpellUpdate(playerHeroSpell.spellLevel + 1, heroTemplateId, OnUpgradeClicked);
 				});
 			}
 		}
@@ -219,8 +219,8 @@ public class SpellStatsPopup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The cost is read from the matrix of nextSpellLevel, captured when the button listener was
-	/// added.
+	/// The cost is read from the matrix of nextSpellLevel, taken from the current spell level when
+	/// the button is clicked.
 	/// </summary>
 	private void ShowConfirmationSpellUpdate(int nextSpellLevel, string heroTemplateId, Func<string, string, bool> onSpellUpgradeConfirmed)
 	{
