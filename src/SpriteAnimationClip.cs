@@ -96,7 +96,7 @@ public class SpriteAnimationClip {
     }
 
     public float TimeToNextFrame(float currentTime) {
-        float normalisedTime = WrapTime(currentTime);
+        float normalisedTime = WrapTime(currentTime * speed);
         float timeToNextFrame;
 
         if (normalisedTime < _holdOnStartTime) {
@@ -134,7 +134,7 @@ public class SpriteAnimationClip {
         bool complete = false;
 
         if (wrapMode == WrapMode.Once | wrapMode == WrapMode.Clamp) {
-            complete = t > length;
+            complete = t * speed > length;
         }
 
         return complete;
