@@ -21,6 +21,7 @@ public class SwipeTutorialStateHandler : TutorialStateHandler
     public bool needToWait = true;
     public Direction expectedSwipe;
     private bool moveToNextState;
+    private bool finalMsgQueued;
 
     public void InitState(BattleProcessContext battleContext, GameTutorialConfig tutorialConfig, SnakeTO playerSnake)
     {
@@ -52,8 +53,9 @@ public class SwipeTutorialStateHandler : TutorialStateHandler
 
 
         // Taking the marker ends the step whichever swipe got the player there.
-        if (battleContext.progress.items.ContainsKey(markerId) == false)
+        if (battleContext.progress.items.ContainsKey(markerId) == false && !finalMsgQueued)
         {
+            finalMsgQueued = true;
             battleContext.actionEvents.Enqueue(new PauseTutorial());
 
             battleContext.actionEvents.Enqueue(new ShowTutorialMsg("Tutorial_Battle_Swipe_3", tutorialConfig.defaultDialogIcon, true, delegate
