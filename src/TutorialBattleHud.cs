@@ -204,12 +204,13 @@ public class TutorialBattleHud : BattleUIDialog
             HideUIPrefab();
         }
 
+        unpauseButton.gameObject.SetActive(false);
+
         if(callbackWhenClosed != null)
         {
-            callbackWhenClosed();
+            var callback = callbackWhenClosed;
             callbackWhenClosed = null;
+            callback();
         }
-
-        unpauseButton.gameObject.SetActive(false);
     }
 }
