@@ -30,11 +30,12 @@ public class UIMesh : UIMeshAbstract
 
     protected override void UpdateMaterial()
     {
-        // Replaces the base material update, so the override texture is not applied here.
+        // Replaces the base material update and applies the override texture here.
         if (IsActive())
         {
             canvasRenderer.materialCount = 1;
             canvasRenderer.SetMaterial(materialForRendering, 0);
+            canvasRenderer.SetTexture(overrideTexture);
         }
     }
 }
