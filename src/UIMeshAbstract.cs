@@ -23,6 +23,7 @@ public class UIMeshAbstract : MaskableGraphic {
     Material clonedMaterial;
     
     Mesh staticMeshCopy = null; // Avoids modifying original mesh.
+    Mesh staticMeshSource = null; // Mesh the current copy was made from.
 
     // Apply a custom texture, different from base texture.
     public Texture overrideTexture
@@ -101,6 +102,7 @@ public class UIMeshAbstract : MaskableGraphic {
                 }
                 clonedMaterial = null;
             }
+            SetMaterialDirty();
         }
     }
 
@@ -132,9 +134,12 @@ public class UIMeshAbstract : MaskableGraphic {
         if (staticMesh == null)
             return;
 
-        // Regenerate a mesh IF there isn't one, IF the vertex count of the mesh changed.
-        if (staticMeshCopy == null || staticMeshCopy.vertexCount != staticMesh.vertexCount)
+        // Regenerate a mesh IF there isn't one, IF the source mesh or its vertex count changed.
+        if (staticMeshCopy == null || staticMeshSource != staticMesh || staticMeshCopy.vertexCount != staticMesh.vertexCount)
+        {
             staticMeshCopy = Instantiate(staticMesh);
+            staticMeshSource = staticMesh;
+        }
 
         // Get a list of all the vertices the mesh is made of to be scaled.
         Vector3[] vertices = staticMesh.vertices;

@@ -115,6 +115,10 @@ namespace UnityEngine.UI
         {
         }
 
+        public virtual void SetMaterialDirty()
+        {
+        }
+
         protected virtual void UpdateGeometry()
         {
         }
