@@ -11,10 +11,25 @@ public class UITab : MonoBehaviour
 		get { return m_openTabButton; }
 		set
 		{
+			if (initialized && m_openTabButton != null)
+			{
+				m_openTabButton.onValueChanged.RemoveListener(OnTabChangedState);
+			}
 			m_openTabButton = value;
-			// The active state is applied at the end of the frame, so the toggle's isOn has
+			if (initialized && m_openTabButton != null)
+			{
+				m_openTabButton.onValueChanged.AddListener(OnTabChangedState);
+			}
+			// While active, the state is applied at the end of the frame, so the toggle's isOn has
 			// settled before the tab shows or hides itself.
-			StartCoroutine(UpdateActiveStateAtEndOfFrame());
+			if (gameObject.activeInHierarchy)
+			{
+				StartCoroutine(UpdateActiveStateAtEndOfFrame());
+			}
+			else
+			{
+				UpdateActiveState();
+			}
 		}
 	}
 
