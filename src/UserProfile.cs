@@ -413,6 +413,7 @@ public class UserProfile
 		}
 		else {
 			battleMessages.Clear();
+			battleMsgIds.Clear ();
 		}
 	}
 
