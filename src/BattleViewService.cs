@@ -485,6 +485,7 @@ public class BattleViewService
         else
         {
             obstacleView = viewCreatingService.CreateObstacleView(obstacle, battleView.viewRoot);
+            if (obstacleView == null) return;
             battleView.obstacleViews.Add(obstacle.id, obstacleView);
         }
         obstacleView.Init(obstacle);

@@ -58,10 +58,11 @@ public class ViewCreatingService
     {
         var obstacleTemplate = battleConfigHandler.config.GetObstacleTemplate(obstacle.templateId);
 
-        // A missing template is only warned about; the next line still reads its prefabName.
+        // A missing template is warned about and gets no view.
         if (obstacleTemplate == null)
         {
             common.FPLogger.Warn("cannot find obstacle template " + obstacle.templateId);
+            return null;
         }        
 
         var prefab = prefabPool.LoadPrefab(OBSTACLES_PATH + obstacleTemplate.prefabName);
