@@ -62,7 +62,7 @@ namespace common
         }
         
         /// <summary>
-        /// Takes in days as int and returns the equlent number of ticks as long.
+        /// Takes in days as int and returns the equlent number of milliseconds as long.
         /// </summary>
         /// <param name="days"></param>
         /// <returns></returns>
@@ -71,8 +71,8 @@ namespace common
             // Int arithmetic: overflows past about 24855 days before widening to long.
             long secs = days * 24 * 60 * 60;
 
-            // Returns ticks (100 ns units), not milliseconds; one day gives 864000000000.
-            return secs * TimeSpan.TicksPerSecond;
+            // Returns milliseconds; one day gives 86400000.
+            return secs * 1000;
         }
     }
 }
