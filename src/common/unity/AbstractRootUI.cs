@@ -40,7 +40,7 @@ namespace common.unity
 
 			UIDialog newDialog = dialog.GetComponent<UIDialog>();
             dialogs.Add(newDialog.GetDialogID(), newDialog);
-            newDialog.Closed = CloseDialog;
+            newDialog.Closed = id => { if (newDialog.IsCloseByDestroy()) CloseDialog(id); };
 
             if (OnShowedDialog != null) OnShowedDialog(newDialog as T);
             return newDialog as T;
