@@ -155,6 +155,7 @@ namespace net.rpc
                             this.OnLoseConnectionEvent();
                         }
                         this.Stop();
+                        break;
                     }
                     else
                     {
