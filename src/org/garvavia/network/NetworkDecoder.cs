@@ -72,7 +72,10 @@ namespace org.garvavia.network
 					return;
 				}
 
-				if (bytesRead < expectedSize) {
+				if (bodyBytesRead == 0 && bytesRead < expectedSize) { //connection closed
+					isStopped = true;
+					this.listener.OnReceiveEndWithError (new EndOfStreamException ("connection closed by the server"));
+				} else if (bytesRead < expectedSize) {
                     ReadMessageBodyRecursive (payload, bytesRead);
 				} else {
                     this.listener.OnPayLoadReceived(payload);
