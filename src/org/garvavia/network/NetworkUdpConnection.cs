@@ -47,7 +47,11 @@ namespace org.garvavia.network
 				isIpv6 = false;
 			}
 
-			endPoint = new IPEndPoint (address, _config.port);
+			if (address != null) {
+				endPoint = new IPEndPoint (address, _config.port);
+			} else {
+				isIpv6 = false;
+			}
 
 			if (isIpv6) {
 				sock = new Socket (AddressFamily.InterNetworkV6, SocketType.Dgram, ProtocolType.Udp );
@@ -79,7 +83,11 @@ namespace org.garvavia.network
 
 		public void Connect()
 		{
-			sock.Connect (endPoint.Address, config.port);
+			if (endPoint != null) {
+				sock.Connect (endPoint.Address, config.port);
+			} else {
+				sock.Connect (config.host, config.port);
+			}
 			state = NetworkState.Connected;
 
 			run = new Thread(ReceiveLoop);
