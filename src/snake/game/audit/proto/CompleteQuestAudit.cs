@@ -80,10 +80,18 @@ namespace snake.game.audit.proto
             {
                 num ^= this.questId.GetHashCode();
             }
-            // The lists hash by reference while Equals compares their contents, so equal records
-            // may hash differently.
-            num ^= this.currenciesBefore.GetHashCode();
-            return num ^ this.currenciesAfter.GetHashCode();
+            // The lists hash by their contents, as Equals compares their contents.
+            num ^= CompleteQuestAudit.HashList(this.currenciesBefore);
+            return num ^ CompleteQuestAudit.HashList(this.currenciesAfter);
+        }
+        private static int HashList(List<Currency> list)
+        {
+            int h = 1;
+            foreach (Currency c in list)
+            {
+                h = unchecked(h * 31 + (c == null ? 0 : c.GetHashCode()));
+            }
+            return h;
         }
         public void WriteTo(CodedOutputStream output)
         {
