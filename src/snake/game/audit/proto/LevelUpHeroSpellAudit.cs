@@ -67,12 +67,12 @@ namespace snake.game.audit.proto
         public override int GetHashCode()
         {
             int hash = 1;
-            // Zero levels and null or empty ids add nothing to the hash. The lists add their
-            // reference-based hashes, so equal records may still hash differently.
+            // Zero levels and null or empty ids add nothing to the hash. The lists add hashes
+            // built from their items, so equal records hash alike.
             if (levelBefore != 0) hash ^= levelBefore.GetHashCode();
             if (levelAfter != 0) hash ^= levelAfter.GetHashCode();
-            hash ^= currenciesBefore.GetHashCode();
-            hash ^= currenciesAfter.GetHashCode();
+            hash ^= ListHash(currenciesBefore);
+            hash ^= ListHash(currenciesAfter);
 
             if (heroTemplateId != null && heroTemplateId.Length != 0)
             {
@@ -84,6 +84,16 @@ namespace snake.game.audit.proto
             }
 
             return hash;
+        }
+
+        private static int ListHash<T>(List<T> list)
+        {
+            int result = 17;
+            foreach (T item in list)
+            {
+                result = unchecked(result * 31 + (item == null ? 0 : item.GetHashCode()));
+            }
+            return result;
         }
 
         public void WriteTo(CodedOutputStream output)
