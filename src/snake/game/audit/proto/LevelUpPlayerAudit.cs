@@ -63,11 +63,17 @@ namespace snake.game.audit.proto
             int hash = 1;
             if (levelBefore != 0) hash ^= levelBefore.GetHashCode();
             if (levelAfter != 0) hash ^= levelAfter.GetHashCode();
-            // List hashes are per instance, not per content, so two equal records can have
-            // different hash codes.
-            hash ^= currenciesBefore.GetHashCode();
-            hash ^= currenciesAfter.GetHashCode();
+            // List hashes are computed from content, so two equal records have equal hash codes.
+            hash ^= ListHash(currenciesBefore);
+            hash ^= ListHash(currenciesAfter);
             return hash;
+        }
+
+        private static int ListHash(List<snake.game.model.Currency> list)
+        {
+            int h = 17;
+            foreach (var item in list) h = h * 31 + (item == null ? 0 : item.GetHashCode());
+            return h;
         }
 
         public void WriteTo(CodedOutputStream output)
