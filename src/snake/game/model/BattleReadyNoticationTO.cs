@@ -43,9 +43,11 @@ public class BattleReadyNoticationTO : pb::IMessage<BattleReadyNoticationTO> {
 
 	public override int GetHashCode() {
 		int hash = 1;
-		// The list is hashed by reference, so two messages that are Equals can still give
-		// different hash codes.
-		hash ^= participants.GetHashCode();
+		// The list is hashed by its entries, so two messages that are Equals give the same
+		// hash code.
+		foreach (BattleParticipantTO p in participants) {
+			hash = hash * 31 + (p == null ? 0 : p.GetHashCode());
+		}
 		return hash;
 	}
 
