@@ -86,16 +86,16 @@ public class BattleResultTO : pb::IMessage<BattleResultTO> {
 	}
 
 	/// <summary>
-	/// Lists always add their own hash; scalars add theirs only when they differ from zero or
-	/// false.
+	/// Lists add the hashes of their entries; scalars add theirs only when they differ from zero
+	/// or false.
 	/// </summary>
 	public override int GetHashCode() {
 		int hash = 1;
-		hash ^= winnerIds.GetHashCode();
+		foreach (int id in winnerIds) hash ^= id.GetHashCode();
 		if (winnerTeamId != 0) hash ^= winnerTeamId.GetHashCode();
 		if (isVerified != false) hash ^= isVerified.GetHashCode();
-		hash ^= results.GetHashCode();
-		hash ^= rankings.GetHashCode();
+		foreach (BattlePlayerResultTO r in results) hash ^= r == null ? 0 : r.GetHashCode();
+		foreach (BattlePlayerRankTO r in rankings) hash ^= r == null ? 0 : r.GetHashCode();
 		if (winnerInGameCoins != 0) hash ^= winnerInGameCoins.GetHashCode();
 		return hash;
 	}
