@@ -82,9 +82,11 @@ namespace snake.game.model {
 
     public override int GetHashCode() {
       int hash = 1;
-      // Hashes the list object itself, not its entries. Two instances that Equals reports equal
-      // can still give different hashes.
-      hash ^= participants.GetHashCode();
+      // Hashes each entry of the list, so two instances that Equals reports equal give the same
+      // hash.
+      foreach (var p in participants) {
+        if (p != null) hash ^= p.GetHashCode();
+      }
       // Null and empty strings both leave the hash unchanged, yet WriteTo sends an empty string
       // and skips a null one.
       if (battleHost != null && battleHost.Length != 0) hash ^= battleHost.GetHashCode();
