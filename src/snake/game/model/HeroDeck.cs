@@ -53,9 +53,10 @@ namespace snake.game.model {
     public override int GetHashCode() {
       int hash = 1;
       if (deckIndex != 0) hash ^= deckIndex.GetHashCode();
-      // The list's own GetHashCode is used while Equals compares contents, so two equal decks can
-      // give different hashes.
-      hash ^= heroes.GetHashCode();
+      // The hero ids themselves are hashed, matching the content comparison in Equals.
+      foreach (string hero in heroes) {
+        if (hero != null) hash ^= hero.GetHashCode();
+      }
       return hash;
     }
 
