@@ -79,23 +79,41 @@ namespace snake.game.model {
             return true;
         }
         /// <summary>
-        /// Collection fields add their own GetHashCode, so two equal instances with distinct lists
-        /// need not share a hash; zero and null scalars are skipped so they hash like unset fields.
+        /// Collection fields are hashed by content, so two equal instances with distinct lists
+        /// share a hash; zero and null scalars are skipped so they hash like unset fields.
         /// </summary>
         public override int GetHashCode()
         {
             int hash = 1;
             if (settings != null) hash ^= settings.GetHashCode();
-            hash ^= unlockedIconIds.GetHashCode();
-            hash ^= openedOneTimeGatchas.GetHashCode();
-            hash ^= currencyBoosts.GetHashCode();
-            hash ^= freeGachas.GetHashCode();
-            hash ^= completedPassiveTutorialStages.GetHashCode();
+            hash ^= ContentHash<string>(unlockedIconIds);
+            hash ^= ContentHash<string>(openedOneTimeGatchas);
+            hash ^= ContentHash<BoostedCurrentyTO>(currencyBoosts);
+            hash ^= ContentHash<FreeGachaTO>(freeGachas);
+            hash ^= ContentHash<snake.model.tutorial.PassiveTutorialStage>(completedPassiveTutorialStages);
             if (playedPvEGames != 0) hash ^= playedPvEGames.GetHashCode();
-            hash ^= unlockedAllianceBadgeIconIds.GetHashCode();
-            hash ^= bundles.GetHashCode();
+            hash ^= ContentHash<string>(unlockedAllianceBadgeIconIds);
+            hash ^= MapHash(bundles);
             if (iconInfo != null) hash ^= iconInfo.GetHashCode();
             return hash;
+        }
+        private static int ContentHash<T>(IEnumerable<T> items)
+        {
+            int h = 17;
+            foreach (T item in items)
+            {
+                h = h * 31 + (item == null ? 0 : item.GetHashCode());
+            }
+            return h;
+        }
+        private static int MapHash(Dictionary<string, BundleInfoTO> map)
+        {
+            int h = 0;
+            foreach (KeyValuePair<string, BundleInfoTO> e in map)
+            {
+                h += (e.Key.GetHashCode() * 31) ^ (e.Value == null ? 0 : e.Value.GetHashCode());
+            }
+            return h;
         }
         /// <summary>
         /// Fields are written in field-number order; CalculateSize must add exactly the same terms
