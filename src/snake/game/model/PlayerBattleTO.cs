@@ -195,9 +195,12 @@ namespace snake.game.model
                 hash ^= selectedMapLevelTemplateId.GetHashCode();
             }
 
-            // decks and lastBattleParticipants hash by reference, not content. Equal messages may
-            // give different hashes.
-            hash ^= decks.GetHashCode();
+            // decks and lastBattleParticipants hash by content, so equal messages give equal hashes.
+            foreach (var entry in decks)
+            {
+                hash ^= entry.Key.GetHashCode() ^ (entry.Value == null ? 0 : entry.Value.GetHashCode());
+            }
+
             if (currentDeckIndex != 0)
             {
                 hash ^= currentDeckIndex.GetHashCode();
@@ -213,7 +216,11 @@ namespace snake.game.model
                 hash ^= battlePort.GetHashCode();
             }
 
-            hash ^= lastBattleParticipants.GetHashCode();
+            foreach (var participant in lastBattleParticipants)
+            {
+                hash ^= participant == null ? 0 : participant.GetHashCode();
+            }
+
             if (battleSeed != 0)
             {
                 hash ^= battleSeed.GetHashCode();
