@@ -122,10 +122,15 @@ namespace snake.game.model
             {
                 num ^= this.currentSkinId.GetHashCode();
             }
-            // The list and map hash by reference here, so two equal records with separate
-            // collections can give different hashes.
-            num ^= this.unlockedSkinIds.GetHashCode();
-            num ^= this.unlockedSpells.GetHashCode();
+            // The list and map hash by their contents, so equal records give equal hashes.
+            foreach (string skinId in this.unlockedSkinIds)
+            {
+                num ^= (skinId == null) ? 0 : skinId.GetHashCode();
+            }
+            foreach (string spellKey in this.unlockedSpells.Keys)
+            {
+                num ^= spellKey.GetHashCode();
+            }
             if ((this.currentSpellTemplateId != null) && (this.currentSpellTemplateId.Length != 0))
             {
                 num ^= this.currentSpellTemplateId.GetHashCode();
@@ -147,15 +152,14 @@ namespace snake.game.model
         }
 
         /// <summary>
-        /// A spell id missing from unlockedSpells leaves to null and the format call then throws on
-        /// to.spellLevel.
+        /// A spell id missing from unlockedSpells leaves to null and is reported at level 0.
         /// </summary>
         public string GetSpellLevelId(string spellTemplateId)
         {
             PlayerHeroSpellTO to;
             this.unlockedSpells.TryGetValue(spellTemplateId, out to);
             // For spell "fire" at spellLevel 2 this gives "fire-2".
-            return string.Format("{0}-{1}", spellTemplateId, to.spellLevel);
+            return string.Format("{0}-{1}", spellTemplateId, (to != null) ? to.spellLevel : 0);
         }
 
         public static void SetunlockedSpellsItemKey(PlayerHeroSpellTO item, string key)
