@@ -89,9 +89,14 @@ namespace snake.game.model {
         public override int GetHashCode() {
             int hash = 1;
             if (!string.IsNullOrEmpty(leadPlayerId)) hash ^= leadPlayerId.GetHashCode();
-            // Uses the reference hash of the list and not its contents. Two rooms that Equals
-            // calls equal can therefore hash differently.
-            hash ^= fellowPlayerIds.GetHashCode();
+            // Hashes the ids in order, so rooms that Equals calls equal hash the same.
+            if (fellowPlayerIds != null) {
+                int listHash = 17;
+                foreach (string id in fellowPlayerIds) {
+                    listHash = listHash * 31 + (id == null ? 0 : id.GetHashCode());
+                }
+                hash ^= listHash;
+            }
             if (hasChanged) hash ^= hasChanged.GetHashCode();
             if (!string.IsNullOrEmpty(roomId)) hash ^= roomId.GetHashCode();
             if (!string.IsNullOrEmpty(mapLevelId)) hash ^= mapLevelId.GetHashCode();
