@@ -88,9 +88,7 @@ namespace snake.game.model
         public override int GetHashCode()
         {
             int hash = 1;
-            // Reference hash of the dictionary, which is inconsistent with the content-based
-            // Equals.
-            hash ^= unlockedHeroes.GetHashCode();
+            foreach (var hero in unlockedHeroes) hash ^= hero.Key.GetHashCode() ^ (hero.Value == null ? 0 : hero.Value.GetHashCode());
             return hash;
         }
 

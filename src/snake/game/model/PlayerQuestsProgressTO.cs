@@ -70,9 +70,7 @@ namespace snake.game.model
         public override int GetHashCode()
         {
             int num = 1;
-            // The map hashes by reference, so equal records with separate maps can hash
-            // differently.
-            num ^= this.questsProgress.GetHashCode();
+            foreach (var progress in this.questsProgress) num ^= progress.Key.GetHashCode() ^ (progress.Value == null ? 0 : progress.Value.GetHashCode());
             if (this.nextQuestsResetTime != 0L)
             {
                 num ^= this.nextQuestsResetTime.GetHashCode();

@@ -50,9 +50,7 @@ namespace snake.game.model {
 
     public override int GetHashCode() {
       int hash = 1;
-      // Hashes the list object itself, so two equal messages with distinct lists may hash
-      // differently even though Equals compares contents.
-      hash ^= unlockedBundles.GetHashCode();
+      foreach (var bundle in unlockedBundles) hash = hash * 31 + (bundle == null ? 0 : bundle.GetHashCode());
       return hash;
     }
 

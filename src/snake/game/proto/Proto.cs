@@ -103,15 +103,23 @@ namespace snake.game.proto {
       if (serverTime != 0L) hash ^= serverTime.GetHashCode();
       // The lists always contribute, even when empty, because the constructor never leaves them
       // null.
-      hash ^= notifications.GetHashCode();
-      hash ^= allianceNotifications.GetHashCode();
+      hash ^= ListHash(notifications);
+      hash ^= ListHash(allianceNotifications);
       if (gameConfigInfo != null) hash ^= gameConfigInfo.GetHashCode();
       if (localisationInfo != null) hash ^= localisationInfo.GetHashCode();
-      hash ^= newGlobalChatMessages.GetHashCode();
-      hash ^= newBattleChatMessages.GetHashCode();
+      hash ^= ListHash(newGlobalChatMessages);
+      hash ^= ListHash(newBattleChatMessages);
       if (player != null) hash ^= player.GetHashCode();
-      hash ^= unappliedChanges.GetHashCode();
+      hash ^= ListHash(unappliedChanges);
       return hash;
+    }
+
+    private static int ListHash<T>(scg::List<T> list) {
+      int h = 1;
+      foreach (T e in list) {
+        h = h * 31 + (e == null ? 0 : e.GetHashCode());
+      }
+      return h;
     }
 
     public void WriteTo(pb::CodedOutputStream output) {
