@@ -87,11 +87,19 @@ namespace snake.game.proto {
       if (allianceType != 0) hash ^= allianceType.GetHashCode();
       if (badgeId != null && badgeId.Length != 0) hash ^= badgeId.GetHashCode();
       if (requiredTrophies != 0) hash ^= requiredTrophies.GetHashCode();
-      // The lists are hashed by their own GetHashCode, so equal messages with distinct list
-      // instances can hash differently.
-      hash ^= currenciesBefore.GetHashCode();
-      hash ^= currenciesAfter.GetHashCode();
+      // The lists are hashed by their elements, so equal messages with distinct list
+      // instances hash alike.
+      hash ^= CurrencyListHash(currenciesBefore);
+      hash ^= CurrencyListHash(currenciesAfter);
       return hash;
+    }
+
+    private static int CurrencyListHash(scg::List<snake.game.model.Currency> list) {
+      int h = 0;
+      foreach (snake.game.model.Currency c in list) {
+        h = h * 31 + (c == null ? 0 : c.GetHashCode());
+      }
+      return h;
     }
 
     public void WriteTo(pb::CodedOutputStream output) {
