@@ -68,14 +68,13 @@ namespace snake.gameconfig {
 
     /// <summary>
     /// Fields still at their default value (null or empty string, false, 0) leave the hash alone.
-    /// The list hash is always mixed in, though, and List&lt;string&gt; hashes by reference, so two
-    /// slots that Equals calls equal can still hash differently.
+    /// The node list is hashed by its entries, so two slots that Equals calls equal hash the same.
     /// </summary>
     public override int GetHashCode() {
       int hash = 1;
       if (battleSlotId != null && battleSlotId.Length != 0) hash ^= battleSlotId.GetHashCode();
       if (isRotationSlot != false) hash ^= isRotationSlot.GetHashCode();
-      hash ^= rotationWorldMapNodes.GetHashCode();
+      foreach (string node in rotationWorldMapNodes) hash ^= node == null ? 0 : node.GetHashCode();
       if (timeLimitedWorldMapNode != null && timeLimitedWorldMapNode.Length != 0) hash ^= timeLimitedWorldMapNode.GetHashCode();
       if (requiredNumUnlockedHeroes != 0) hash ^= requiredNumUnlockedHeroes.GetHashCode();
       if (requiredLeague != null && requiredLeague.Length != 0) hash ^= requiredLeague.GetHashCode();
