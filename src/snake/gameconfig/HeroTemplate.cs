@@ -256,9 +256,9 @@ namespace snake.gameconfig
 			{
 				num ^= projectileTemplateId.GetHashCode();
 			}
-			// The hash comes from the list object and not from its items, so two equal templates
-			// with separate lists can hash differently.
-			num ^= spellsTemplateId.GetHashCode();
+			// The hash comes from the list items and not from the list object, so two equal
+			// templates with separate lists hash the same.
+			num ^= ListHash(spellsTemplateId);
 			if (attackDurationTicks != 0)
 			{
 				num ^= attackDurationTicks.GetHashCode();
@@ -291,7 +291,7 @@ namespace snake.gameconfig
 			{
 				num ^= attackVFXDurationMS.GetHashCode();
 			}
-			num ^= skinIds.GetHashCode();
+			num ^= ListHash(skinIds);
 			if (attackCooldownTicks != 0)
 			{
 				num ^= attackCooldownTicks.GetHashCode();
@@ -317,6 +317,16 @@ namespace snake.gameconfig
 				num ^= requiredLeague.GetHashCode();
 			}
 			return num;
+		}
+
+		private static int ListHash(List<string> list)
+		{
+			int h = 0;
+			foreach (string s in list)
+			{
+				h = h * 31 + (s != null ? s.GetHashCode() : 0);
+			}
+			return h;
 		}
 
 		public void WriteTo(CodedOutputStream output)
