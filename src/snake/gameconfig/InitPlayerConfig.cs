@@ -119,17 +119,29 @@ namespace snake.gameconfig
 		public override int GetHashCode()
 		{
 			int ret = 1;
-			// The lists are hashed by reference, even when they are empty. Two instances that are
-			// Equals can therefore have different hashes.
-			ret ^=((object)initHeroes).GetHashCode();
-			ret ^=((object)initCurrencies).GetHashCode();
+			// The lists are hashed by their contents, so instances that are Equals get equal hashes.
+			ret ^= ListHash(initHeroes);
+			ret ^= ListHash(initCurrencies);
 			if (initPlayerProfileId != null && initPlayerProfileId.Length != 0) ret^=((object)initPlayerProfileId).GetHashCode();
-			ret ^=((object)initIcons).GetHashCode();
+			ret ^= ListHash(initIcons);
 			if (initTrophy != 0) ret^= initTrophy.GetHashCode();
 			if (initPlayerSettings!=null) ret ^= initPlayerSettings.GetHashCode();
 			if (initPlayerNameLength != 0) ret^= initPlayerNameLength.GetHashCode();
 			if (initPlayerName != null && initPlayerName.Length != 0) ret^=((object)initPlayerName).GetHashCode();
 			return ret;
+		}
+
+		private static int ListHash<T>(List<T> list)
+		{
+			int h = 0;
+			if (list != null)
+			{
+				foreach (T item in list)
+				{
+					h = h * 31 + (item == null ? 0 : item.GetHashCode());
+				}
+			}
+			return h;
 		}
 
 		public void WriteTo(CodedOutputStream output)
