@@ -44,9 +44,10 @@ namespace snake.gameconfig {
 
 		public override int GetHashCode() {
 			int hash = 1;
-			// Hashes the list reference, not its contents, so two instances that are Equals can
-			// still give different hash codes.
-			hash ^= itemsToSpawn.GetHashCode();
+			// Hashes the list contents, so two instances that are Equals give the same hash code.
+			foreach (var item in itemsToSpawn) {
+				hash = hash * 31 + (item == null ? 0 : item.GetHashCode());
+			}
 			return hash;
 		}
 
