@@ -202,15 +202,15 @@ namespace snake.gameconfig
                 hash ^= levelId.GetHashCode();
             if (mapId != null && mapId.Length != 0)
                 hash ^= mapId.GetHashCode();
-            // This hashes the List object itself, not its contents.
-            hash ^= npcs.GetHashCode();
+            // This hashes the list contents in order, matching Equals.
+            hash ^= ListHash(npcs);
             if (npcBehaviourId != null && npcBehaviourId.Length != 0)
                 hash ^= npcBehaviourId.GetHashCode();
             if (bossBehaviourId != null && bossBehaviourId.Length != 0)
                 hash ^= bossBehaviourId.GetHashCode();
             if (npcSpawnIntervalTicks != 0)
                 hash ^= npcSpawnIntervalTicks.GetHashCode();
-            hash ^= bossSnake.GetHashCode();
+            hash ^= ListHash(bossSnake);
             if (winCondition != null)
                 hash ^= winCondition.GetHashCode();
             if (tutorialConfig != null)
@@ -219,13 +219,13 @@ namespace snake.gameconfig
                 hash ^= maxNpcSnakes.GetHashCode();
             if (npcSnakeLength != 0)
                 hash ^= npcSnakeLength.GetHashCode();
-            hash ^= requiredMapTokens.GetHashCode();
+            hash ^= ListHash(requiredMapTokens);
             if (requiredTrophies != 0)
                 hash ^= requiredTrophies.GetHashCode();
-            hash ^= rewardsForPvPWin.GetHashCode();
-            hash ^= rewardsForPvPDraw.GetHashCode();
-            hash ^= rewardsForPvPLose.GetHashCode();
-            hash ^= oneTimeOnlyRewardsForPvEWin.GetHashCode();
+            hash ^= ListHash(rewardsForPvPWin);
+            hash ^= ListHash(rewardsForPvPDraw);
+            hash ^= ListHash(rewardsForPvPLose);
+            hash ^= ListHash(oneTimeOnlyRewardsForPvEWin);
             if (amountHeroPiecesWin != 0)
                 hash ^= amountHeroPiecesWin.GetHashCode();
             if (amountHeroPiecesDraw != 0)
@@ -237,6 +237,17 @@ namespace snake.gameconfig
             if (maxCoinsThatCanBeCollectedOnLevel != 0)
                 hash ^= maxCoinsThatCanBeCollectedOnLevel.GetHashCode();
             return hash;
+        }
+
+        private static int ListHash<T>(List<T> list)
+        {
+            unchecked
+            {
+                var h = 1;
+                foreach (var item in list)
+                    h = h * 31 + (item == null ? 0 : item.GetHashCode());
+                return h;
+            }
         }
 
         /// <summary>

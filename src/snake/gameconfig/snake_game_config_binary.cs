@@ -53,9 +53,7 @@ namespace snake.gameconfig {
 
     public override int GetHashCode() {
       int hash = 1;
-      // The list's own GetHashCode is used, not a hash of its elements. Two records that are Equal
-      // but hold different list instances may therefore hash differently.
-      hash ^= heroes.GetHashCode();
+      foreach (var hero in heroes) hash = hash * 31 + (hero == null ? 0 : hero.GetHashCode());
       if (createAtTick != 0) hash ^= createAtTick.GetHashCode();
       // A null and an empty icon both leave the hash unchanged. Only a non-empty string adds to
       // it.
