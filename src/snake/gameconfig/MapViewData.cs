@@ -45,10 +45,17 @@ namespace snake.gameconfig {
 
 		public override int GetHashCode() {
 			int hash = 1;
-			// Both hashes use the list references, not their contents, so equal objects need not
-			// hash alike.
-			hash ^= layers.GetHashCode();
-			hash ^= spritesheets.GetHashCode();
+			// Both hashes use the list contents, so equal objects hash alike.
+			hash ^= ListHash(layers);
+			hash ^= ListHash(spritesheets);
+			return hash;
+		}
+
+		private static int ListHash<T>(System.Collections.Generic.List<T> list) {
+			int hash = 0;
+			foreach (var item in list) {
+				hash = hash * 31 + (item == null ? 0 : item.GetHashCode());
+			}
 			return hash;
 		}
 
