@@ -74,9 +74,7 @@ namespace snake.gameconfig {
 			// WriteTo leaves them off the wire.
 			if (PvPKScore != 40) hash ^= PvPKScore.GetHashCode();
 			if (scoreWeight != 400) hash ^= scoreWeight.GetHashCode();
-			// This hashes the list reference, not its contents, so two configs that compare Equal
-			// can still give different hashes.
-			hash ^= trophyGroups.GetHashCode();
+			foreach (int group in trophyGroups) hash = hash * 31 + group;
 			return hash;
 		}
 

@@ -50,9 +50,7 @@ namespace snake.gameconfig {
 
     public override int GetHashCode() {
       int hash = 1;
-      // Uses the list's own hash, which is by reference, so two configs that are Equal can hash
-      // differently.
-      hash ^= matchMakingLevelsInfo.GetHashCode();
+      foreach (var info in matchMakingLevelsInfo) hash = hash * 31 + (info == null ? 0 : info.GetHashCode());
       return hash;
     }
 

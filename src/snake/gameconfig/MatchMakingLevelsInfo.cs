@@ -51,9 +51,7 @@ namespace snake.gameconfig {
     public override int GetHashCode() {
       int hash = 1;
       if (level != 0) hash ^= level.GetHashCode();
-      // Hashes the list reference, so this hash is not consistent with Equals for equal lists held
-      // in different instances.
-      hash ^= matchMakingWinStreakInfo.GetHashCode();
+      foreach (var info in matchMakingWinStreakInfo) hash = hash * 31 + (info == null ? 0 : info.GetHashCode());
       return hash;
     }
 

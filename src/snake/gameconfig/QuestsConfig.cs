@@ -77,9 +77,7 @@ namespace snake.gameconfig
 			{
 				num ^= totalNumberOfQuestsPerPeriod.GetHashCode();
 			}
-			// Hashes the list reference rather than the quest ids, unlike Equals, which compares
-			// contents.
-			num ^= requiredQuests.GetHashCode();
+			foreach (string quest in requiredQuests) num = num * 31 + (quest == null ? 0 : quest.GetHashCode());
 			if (hoursBetweenQuestsReset != 0)
 			{
 				num ^= hoursBetweenQuestsReset.GetHashCode();
