@@ -59,7 +59,11 @@ namespace snake.gameconfig {
         ret ^= _inheritanceType.GetHashCode();
       }
       if (_inheritanceBytes != null) {
-        ret ^= _inheritanceBytes.GetHashCode();
+        int bytesHash = 17;
+        foreach (byte b in _inheritanceBytes) {
+          bytesHash = unchecked(bytesHash * 31 + b);
+        }
+        ret ^= bytesHash;
       }
       return ret;
     }
