@@ -92,10 +92,12 @@ namespace snake.gameconfig.behaviours
                 hash ^= shootIntervalTicks.GetHashCode();
             if (spawnPreparationTicks != default)
                 hash ^= spawnPreparationTicks.GetHashCode();
-            // The list itself is hashed, not its contents. Two templates that compare equal
-            // through Comparator can still get different hashes here, because their lists are
-            // separate objects.
-            hash ^= spawnMinionUnits.GetHashCode();
+            // The list is hashed by its contents, in order, so two templates that compare equal
+            // through Comparator get the same hash even when their lists are separate objects.
+            var unitsHash = 0;
+            foreach (var unit in spawnMinionUnits)
+                unitsHash = unchecked(unitsHash * 31 + (unit == null ? 0 : unit.GetHashCode()));
+            hash ^= unitsHash;
             if (spawnMinionBehaviour != null && spawnMinionBehaviour.Length != 0)
                 hash ^= spawnMinionBehaviour.GetHashCode();
             return hash;
