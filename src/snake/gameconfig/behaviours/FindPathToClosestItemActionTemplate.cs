@@ -72,7 +72,9 @@ namespace snake.gameconfig.behaviours
 
 		public override int GetHashCode(){
 			int hash = 1;
-			hash ^= conditionalItems.GetHashCode();
+			for(int i = 0; i < conditionalItems.Count; i++){
+				hash = unchecked(hash * 31 + (conditionalItems[i] == null ? 0 : conditionalItems[i].GetHashCode()));
+			}
 			return hash;
 		}
 
