@@ -59,9 +59,9 @@ namespace snake.gameconfig.quests {
       if (id != null && id.Length != 0) hash ^= id.GetHashCode();
       if (questType != 0) hash ^= questType.GetHashCode();
       if (amountRequired != 0) hash ^= amountRequired.GetHashCode();
-      hash ^= rewards.GetHashCode();
+      hash ^= ListHash(rewards);
       if (isOneTimeQuest != false) hash ^= isOneTimeQuest.GetHashCode();
-      hash ^= requiredCompletedQuestsToDisplay.GetHashCode();
+      hash ^= ListHash(requiredCompletedQuestsToDisplay);
       if (textId != null && textId.Length != 0) hash ^= textId.GetHashCode();
       return hash;
     }
