@@ -371,10 +371,12 @@ namespace snake.gameconfig.spells {
       System.Collections.Generic.List<SpellViewStat> stats = new System.Collections.Generic.List<SpellViewStat>();
       stats.Add(GetCooldownStat(config, localisationRepository));
       GatlingShotSpellStats spellStats = config.GetSpellStats(id, level) as GatlingShotSpellStats;
-      SpellViewStat damageStat = new SpellViewStat(
-          localisationRepository.GetTranslation("Damage_SpellStat"),
-          spellStats.damage);
-      stats.Add(damageStat);
+      if (spellStats != null) {
+        SpellViewStat damageStat = new SpellViewStat(
+            localisationRepository.GetTranslation("Damage_SpellStat"),
+            spellStats.damage);
+        stats.Add(damageStat);
+      }
       SpellViewStat attackNumShotsStat = new SpellViewStat(
           localisationRepository.GetTranslation("NumShots_SpellStat"),
           durationTicks / attackIntervalTicks);
