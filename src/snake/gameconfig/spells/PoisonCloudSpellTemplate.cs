@@ -427,6 +427,9 @@ namespace snake.gameconfig.spells
             // Stats are appended in a fixed order: cooldown, duration, damage, number of hits.
             List<SpellViewStat> res = new List<SpellViewStat>();
             PoisonCloudSpellStats spellStats = config.GetSpellStats(id, level) as PoisonCloudSpellStats;
+            if (spellStats == null) {
+                return res;
+            }
 
             res.Add(GetCooldownStat(config, localisationRepository));
             // Converts ticks to seconds: 150 ticks at a 20 ms tick interval give 3000 / 1000f =
