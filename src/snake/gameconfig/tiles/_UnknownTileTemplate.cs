@@ -70,8 +70,16 @@ namespace snake.gameconfig.tiles {
       if (tileViewPrefab != null && tileViewPrefab.Length != 0) hash ^= tileViewPrefab.GetHashCode();
       if (activateVFX != null && activateVFX.Length != 0) hash ^= activateVFX.GetHashCode();
       if (_inheritanceType != 0) hash ^= _inheritanceType.GetHashCode();
-      if (_inheritanceBytes != null) hash ^= _inheritanceBytes.GetHashCode();
+      if (_inheritanceBytes != null) hash ^= BytesHashCode(_inheritanceBytes);
       return hash;
+    }
+
+    private static int BytesHashCode(byte[] bytes) {
+      int h = 0;
+      foreach (byte b in bytes) {
+        h = unchecked(h * 31 + b);
+      }
+      return h;
     }
 
     /// <summary>
