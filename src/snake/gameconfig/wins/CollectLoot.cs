@@ -28,9 +28,9 @@ namespace snake.gameconfig.wins
 		}
 		public override void OnSnakeKilled(BattleProcessContext context, SnakeTO snakeTO) {
 			SnakeService snakeService = context.repositoryFactory.snakeService;
-			// Both tests must hold to skip, so only a snake that is NPC and mirror at once keeps
+			// Either test is enough to skip, so a snake that is NPC or mirror keeps
 			// its loot.
-			if (snakeService.IsSnakeNPC(snakeTO) && snakeService.IsSnakeMirror(snakeTO))
+			if (snakeService.IsSnakeNPC(snakeTO) || snakeService.IsSnakeMirror(snakeTO))
 				return;
 
 			Int32 dropLoot = snakeTO.lootCollected;
