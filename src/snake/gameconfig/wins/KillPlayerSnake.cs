@@ -27,9 +27,8 @@ namespace snake.gameconfig.wins
 
 		public override void OnSnakeKilled(BattleProcessContext context, SnakeTO snakeTO) {
 			SnakeService snakeService = context.repositoryFactory.snakeService;
-			// Both tests must hold to skip, so an NPC snake that is not a mirror still adds a
-			// point to its team.
-			if (snakeService.IsSnakeNPC(snakeTO) && snakeService.IsSnakeMirror(snakeTO))
+			// Either test is enough to skip, so only player snakes add a point to their team.
+			if (snakeService.IsSnakeNPC(snakeTO) || snakeService.IsSnakeMirror(snakeTO))
 				return;
 			
 			BattleTeamProgressTO teamProgress = context.progress.GetTeamProgressByPlayer(snakeTO.mappedPlayerId);

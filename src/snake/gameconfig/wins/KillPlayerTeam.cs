@@ -22,8 +22,8 @@ namespace snake.gameconfig.wins {
 
 		public override void OnSnakeKilled(BattleProcessContext context, SnakeTO snakeTO) {
 			var snakeService = context.repositoryFactory.snakeService;
-			// A snake that is both an NPC and a mirror adds nothing to its team's death count.
-			if (snakeService.IsSnakeNPC(snakeTO) && snakeService.IsSnakeMirror(snakeTO)) {
+			// An NPC or mirror snake adds nothing to its team's death count.
+			if (snakeService.IsSnakeNPC(snakeTO) || snakeService.IsSnakeMirror(snakeTO)) {
 				return;
 			}
 			
