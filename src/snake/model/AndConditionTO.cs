@@ -53,7 +53,9 @@ namespace snake.model {
 
     public override int GetHashCode() {
       int hash = 1;
-      hash ^= condition.GetHashCode();
+      foreach (BehaviourConditionTO c in condition) {
+        if (c != null) hash ^= c.GetHashCode();
+      }
       return hash;
     }
 
