@@ -135,14 +135,16 @@ public class BattlePlayerInitTO : pb::IMessage<BattlePlayerInitTO> {
 
 	/// <summary>
 	/// Zero, false and empty values are skipped so they leave the hash unchanged. The deck list
-	/// adds its own GetHashCode, whatever that is for this list type.
+	/// adds a hash built from its heroes in order.
 	/// </summary>
 	public override int GetHashCode() {
 		int hash = 1;
 		if (!string.IsNullOrEmpty(id)) hash ^= id.GetHashCode();
 		if (mappedPlayerId != 0) hash ^= mappedPlayerId.GetHashCode();
 		if (teamId != 0) hash ^= teamId.GetHashCode();
-		hash ^= initDeckHeros.GetHashCode();
+		int deckHash = 0;
+		foreach (BattlePlayerInitHeroTO hero in initDeckHeros) deckHash = deckHash * 31 + (hero == null ? 0 : hero.GetHashCode());
+		hash ^= deckHash;
 		if (trophiesWin != 0) hash ^= trophiesWin.GetHashCode();
 		if (trophiesLose != 0) hash ^= trophiesLose.GetHashCode();
 		if (trophiesDraw != 0) hash ^= trophiesDraw.GetHashCode();
