@@ -115,9 +115,10 @@ namespace snake.model
       if (startingPosition != null) num ^= startingPosition.GetHashCode();
       if (targetPosition != null) num ^= targetPosition.GetHashCode();
       if (pathProgressIndex != 0) num ^= pathProgressIndex.GetHashCode();
-      // The path is hashed through the list's own GetHashCode, while Equals compares its contents.
-      // Two equal states with separate path lists can therefore hash differently.
-      num ^= path.GetHashCode();
+      // The path is hashed by its contents, the same way Equals compares it.
+      int pathHash = 0;
+      foreach (var point in path) pathHash = pathHash * 31 + (point != null ? point.GetHashCode() : 0);
+      num ^= pathHash;
       if (isCollided != false) num ^= isCollided.GetHashCode();
       if (isCollidedHero != false) num ^= isCollidedHero.GetHashCode();
       if (behaviour != null) num ^= behaviour.GetHashCode();
