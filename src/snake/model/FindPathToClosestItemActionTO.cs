@@ -58,10 +58,9 @@ public class FindPathToClosestItemActionTO : BehaviourTO, IMessage<FindPathToClo
       if(conditionalItem.condition == null || conditionalItem.condition.ConditionIsMet(context)) {
         LongPosition pos = calculatePositionForItem(context, conditionalItem.itemTemplate);
         if(pos != null) {
-          // Dictionary.Add throws if two enabled candidates share the same item template id and
-          // both resolve to a position. The list must therefore hold each item template at most
-          // once.
-          positions.Add(conditionalItem.itemTemplate, pos);
+          // Two enabled candidates that share the same item template id resolve to the same
+          // position, so the later one simply overwrites the earlier entry.
+          positions[conditionalItem.itemTemplate] = pos;
         }
       }
     }
