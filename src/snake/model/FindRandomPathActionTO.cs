@@ -46,13 +46,13 @@ public class FindRandomPathActionTO : BehaviourTO, IMessage<FindRandomPathAction
       // The range is inset by 250 from the lower edge and ends 250 short of the upper edge. For
       // example, width 2000 gives min -750 and max 750.
       long min = -(area.x / 2) + 250;
-      long max = min + area.x - 250;
+      long max = min + area.x - 500;
       // The draw goes through the progress-recording generator so the chosen point is reproduced
       // when the battle is replayed. The long bounds are narrowed to int here.
       random.x = randomizer.GetInRangeWithRecord(context.battleProcessContext.GetProgress(), (int)min, (int)max);
       // The y range is computed the same way from the area height.
       min = -(area.y / 2) + 250;
-      max = min + area.y - 250;
+      max = min + area.y - 500;
       random.y = randomizer.GetInRangeWithRecord(context.battleProcessContext.GetProgress(), (int)min, (int)max);
       repos.snakeService.UpdateCurrentSnakePath(context.battleProcessContext, context.snake, random);
     }
