@@ -245,13 +245,14 @@ namespace snake.model
 	    var battleProgress = context.battleProcessContext.progress;
 	    SnakeTO player = null;
 	    for (int i = 0; i < battleProgress.snakes.Count; i++) {
-	      player = battleProgress.snakes[i];
-	      if (!player.isNpcSnake && player.heroes.Count > 0) {
+	      var candidate = battleProgress.snakes[i];
+	      if (!candidate.isNpcSnake && candidate.heroes.Count > 0) {
+	        player = candidate;
 	        break;
 	      }
 	    }
 
-	    // Only reached when progress has no snakes at all.
+	    // Reached when no non-NPC snake with heroes is in progress.
 	    if (player == null) {
 	      return;
 	    }
