@@ -82,7 +82,7 @@ namespace snake.model {
 			if (ticks != other.ticks) return false;
 			if (damage != other.damage) return false;
 			if (projectileType != other.projectileType) return false;
-			// Lists compare by content, while the hash below uses the list object's own hash.
+			// Lists compare by content, and the hash below is built from the list's content too.
 			if (!protobuf.Comparator.Equals(continueToHeroIds, other.continueToHeroIds)) return false;
 			if (currentFollowingHeroId != other.currentFollowingHeroId) return false;
 			if (affectsDestructableObstacles != other.affectsDestructableObstacles) return false;
@@ -103,8 +103,8 @@ namespace snake.model {
 			if (ticks != 0) hash ^= ticks.GetHashCode();
 			if (damage != 0) hash ^= damage.GetHashCode();
 			if (projectileType != global::snake.gameconfig.ProjectileType.NORMAL) hash ^= projectileType.GetHashCode();
-			// The list's hash is always mixed in, even when empty.
-			hash ^= continueToHeroIds.GetHashCode();
+			// Each id in the list is mixed in, in order.
+			foreach (int heroId in continueToHeroIds) hash = (hash * 31) ^ heroId.GetHashCode();
 			if (currentFollowingHeroId != 0) hash ^= currentFollowingHeroId.GetHashCode();
 			if (affectsDestructableObstacles != false) hash ^= affectsDestructableObstacles.GetHashCode();
 			if (spellLevel != 0) hash ^= spellLevel.GetHashCode();
