@@ -45,8 +45,11 @@ namespace snake.model.action {
 
 		private void CancelSnakeShield(BattleProcessContext context) {
 			var heroService = context.repositoryFactory.heroService;
-			// LookupSnakeById is not checked for null here, unlike in CollideDizzyActionTO.
+			// LookupSnakeById is checked for null here, as in CollideDizzyActionTO.
 			SnakeTO snake = context.LookupSnakeById(affectedSnakeId);
+			if (snake == null) {
+				return;
+			}
 			
 			HeroTO snakeLeader = snake.GetSnakeLeader();
 			if (snakeLeader == null) {
