@@ -52,8 +52,10 @@ namespace snake.model.action {
     public override int GetHashCode() {
       int hash = 1;
       if (startingTickNum != 0) hash ^= startingTickNum.GetHashCode();
-      // This is the list's reference hash, so equal messages can hash differently.
-      hash ^= actions.GetHashCode();
+      // Combines the element hashes, so equal lists hash alike.
+      foreach (ScheduledActionTO action in actions) {
+        hash = hash * 31 + (action == null ? 0 : action.GetHashCode());
+      }
       return hash;
     }
     public void WriteTo(pb::CodedOutputStream output) {
