@@ -64,8 +64,12 @@ namespace snake.model.spells
             this.nextHealingTick = currentLifeTicks + template.dotIntervalTicks;
 
             var spellCasterSnake = context.LookupSnakeById(this.spellCasterSnakeId);
+            if (spellCasterSnake == null)
+            {
+                return;
+            }
 
-            // The caster snake is dereferenced without a null check. Heroes of other snakes on the
+            // Nothing is healed once the caster snake is gone. Heroes of other snakes on the
             // same team are not healed.
             foreach (var hero in spellCasterSnake.heroes)
             {
