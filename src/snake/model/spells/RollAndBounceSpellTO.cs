@@ -323,8 +323,8 @@ namespace snake.model.spells
 		}
 		public bool Equals(RollAndBounceSpellTO other)
 		{
-			// This compares list contents through Comparator, while GetHashCode below hashes the
-			// list reference.
+			// This compares list contents through Comparator, and GetHashCode below hashes the
+			// list contents.
 			return other != null && (other == this || ((this.remainingTicks == other.remainingTicks && Comparator.Equals(this.templateId, other.templateId)) && this.mappedOwnerPlayerId == other.mappedOwnerPlayerId && Comparator.Equals(this.spellCasterHeroTemplateId, other.spellCasterHeroTemplateId) && this.spellCasterHeroId == other.spellCasterHeroId && this.spellCasterSnakeId == other.spellCasterSnakeId && this.spellTriggeredAtTick == other.spellTriggeredAtTick && this.spellLevel == other.spellLevel && this.speedBoostEndTick == other.speedBoostEndTick && Comparator.Equals(this.heroesToHideSnakeIndexes, other.heroesToHideSnakeIndexes) && this.areSpellEffectsApplied == other.areSpellEffectsApplied && Comparator.Equals(this.rollingHeroOriginalPrefab, other.rollingHeroOriginalPrefab) && this.currentNumberOfBounces == other.currentNumberOfBounces && this.nextTickToBecomeAvailable == other.nextTickToBecomeAvailable && this.isBlinking == other.isBlinking));
 		}
 		public override int GetHashCode()
@@ -368,7 +368,12 @@ namespace snake.model.spells
 			}
 			// The list is always hashed, even when it is empty, unlike the scalar fields, which
 			// are skipped when zero.
-			num ^= this.heroesToHideSnakeIndexes.GetHashCode();
+			int listHash = 17;
+			foreach (int heroIndex in this.heroesToHideSnakeIndexes)
+			{
+				listHash = listHash * 31 + heroIndex;
+			}
+			num ^= listHash;
 			if (this.areSpellEffectsApplied)
 			{
 				num ^= this.areSpellEffectsApplied.GetHashCode();
