@@ -47,7 +47,7 @@ namespace snake.proto {
 
     public override int GetHashCode() {
       int hash = 1;
-      hash ^= events.GetHashCode();
+      foreach (var e in events) hash = unchecked(hash * 31 + (e == null ? 0 : e.GetHashCode()));
       return hash;
     }
 
@@ -496,7 +496,7 @@ namespace snake.proto {
 
     public override int GetHashCode() {
       int hash = 1;
-      hash ^= eventKey.GetHashCode();
+      foreach (var k in eventKey) hash = unchecked(hash * 31 + (k == null ? 0 : k.GetHashCode()));
       return hash;
     }
 
