@@ -64,8 +64,8 @@ public class BattleSimulationData: IMessage<BattleSimulationData>, IMessage, Sys
   }
 
   /// <summary>
-  /// XOR combine starts at 1 so an all-null instance still gets a nonzero base; lists add their own
-  /// hash codes.
+  /// XOR combine starts at 1 so an all-null instance still gets a nonzero base; lists add a hash
+  /// built from their elements.
   /// </summary>
   public override int GetHashCode() {
     int hash = 1;
@@ -75,9 +75,17 @@ public class BattleSimulationData: IMessage<BattleSimulationData>, IMessage, Sys
     if (gameConfig != null) {
       hash ^= gameConfig.GetHashCode();
     }
-    hash ^= allEvents.GetHashCode();
-    hash ^= allBattleStates.GetHashCode();
+    hash ^= ListHash(allEvents);
+    hash ^= ListHash(allBattleStates);
     return hash;
+  }
+
+  private static int ListHash<T>(System.Collections.Generic.List<T> list) {
+    int h = 0;
+    foreach (T item in list) {
+      h = h * 31 + (item == null ? 0 : item.GetHashCode());
+    }
+    return h;
   }
 
   public void WriteTo(Google.Protobuf.CodedOutputStream output) {
