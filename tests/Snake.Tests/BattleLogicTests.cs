@@ -317,6 +317,25 @@ public class BattleLogicBattleTests
         Assert.Equal(onTime.battle.progress, late.battle.progress);
     }
 
+    [Fact]
+    public void RollbackToALateTurnThatEndsTheBattleEarlierEndsItThere()
+    {
+        var f = new BattleRepositoryFactory();
+        var model = NewBattle(f);
+        var logic = new BattleLogicService(f);
+        int me = model.localMappedPlayerId;
+
+        // Turned north at once, the player passes the obstacle by; its turn back east at tick 2 comes late, at tick 120,
+        // and runs it into the obstacle, which ends the battle before tick 120.
+        model.AddBattleEvent(f.battleEventFactory.ChangeDirection(me, 1, 0, Direction.North, 1));
+        TickTo(logic, model, 120);
+        Assert.True(model.AddBattleEvent(f.battleEventFactory.ChangeDirection(me, 2, 0, Direction.East, 2)));
+        Assert.True(System.Threading.Tasks.Task.Run(() => logic.TickAllSnakes(model)).Wait(10000));
+
+        Assert.Equal(1, model.battle.progress.GetPlayerProgress(me).numberOfTimesDied);
+        Assert.Contains(model.actionEvents, e => e is BattleEndEvent);
+    }
+
     /// <summary>
     /// p2 is a simulated player standing still that aims its spell at p1 for 20 ticks, slowed
     /// meanwhile; p1 only heals.
