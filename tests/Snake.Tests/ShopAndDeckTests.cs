@@ -201,5 +201,30 @@ namespace Snake.Tests
                 Assert.Empty(player.errors);
             }
         }
+
+        // A new player's stardust takes the fox's gatling shot up both its levels from its profile; at the top level the
+        // profile still shows the spell's stats, with no next level's to compare.
+        [Fact]
+        public void ASpellUpgradedToItsTopLevelStillShowsItsStats()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                MainDialogTests.FollowTheQuestTutorial(player);
+                player.Click("DeckButton");
+                var fox = player.Shown<BattleDeckPanel>().GetComponentsInChildren<BattleDeckSelectableHeroElement>().First(h => h.heroTemplateId == "fox");
+                player.Click("button", fox);
+                player.Click("showProfileButton", fox);
+                var spell = player.UntilShown<HeroProfilePopup>().GetComponentInChildren<SpellStatsPopup>();
+                for (int level = 2; level <= 3; level++)
+                {
+                    player.Click("upgradeButton", spell);
+                    player.Click("okButton", player.UntilShown<ConfirmationPurchasePopup>());
+                    player.Frames(120);
+                    Assert.Equal(level, MainDialogTests.Saved().heroes.unlockedHeroes["fox"].unlockedSpells["gatling-shot"].spellLevel);
+                }
+                Assert.Equal(3, spell.GetComponentsInChildren<SpellViewStatDisplay>().Length);
+                Assert.Empty(player.errors);
+            }
+        }
     }
 }
