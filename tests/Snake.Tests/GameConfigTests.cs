@@ -44,6 +44,9 @@ public class GameConfigTests
         Assert.Equal("invalid string", localisation.GetTranslation("NoSuchKey_Anywhere"));
         byte[] replay = File.ReadAllBytes(Application.dataPath + "/Configs/Resources/replay.bytes");
         Assert.Equal(config, MessageReader.MergeFrom(new BattleRecordingTO(), Compression.Decompress(replay)).gameConfig);
+        GameConfig copy = config.Clone();
+        Assert.Equal(config.root.GetHashCode(), copy.root.GetHashCode());
+        Assert.All(config.quests.Values, quest => Assert.Equal(quest.GetHashCode(), copy.quests[quest.id].GetHashCode()));
     }
 
     [Fact]
