@@ -52,6 +52,7 @@ namespace Snake.Tests
 
             Assert.Equal(request, requestBack);
             Assert.Equal(battle, battleBack);
+            Assert.Equal(battle.GetHashCode(), battleBack.GetHashCode());
             Assert.Equal("archer", battleBack.decks[1].heroes[1]);
             Assert.Equal(2, battleBack.lastBattleParticipants[0].heroes[0].unlockedSpells["fire"].spellLevel);
 
