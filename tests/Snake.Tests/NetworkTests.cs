@@ -238,6 +238,30 @@ namespace Snake.Tests
         }
 
         [Fact]
+        public void TcpConnection_ReportsTheServerClosingInTheMiddleOfAMessage()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var serverSide = new Thread(() =>
+            {
+                using (var client = listener.AcceptTcpClient())
+                {
+                    client.GetStream().Write(new byte[] { 0, 0, 0, 5, 7, 8 }, 0, 6);
+                    Thread.Sleep(100);
+                }
+            });
+            serverSide.Start();
+            var events = new RecordingListener();
+            var client = new NetworkClient(new NetworkConfig { host = "127.0.0.1", port = ((IPEndPoint)listener.LocalEndpoint).Port }, events);
+            client.ConnectAsync();
+
+            Assert.True(WaitFor(() => events.disconnected == 1));
+            Assert.Empty(events.received);
+            Assert.Equal(1, events.receiveErrors);
+            listener.Stop();
+        }
+
+        [Fact]
         public void AuditBatch_ResentAfterAFailure_CarriesEachAuditOnce()
         {
             var batch = new AuditChangeRpcCommand("gameservice");
