@@ -93,7 +93,8 @@ namespace Snake.Tests
             }
         }
 
-        // a listed replay's Watch plays the recording the offline backend serves to its end, then the main dialog is back
+        // a listed replay's Watch plays the recording the offline backend serves to its end, each defeat in it reported in turn
+        // on the HUD's kill report bars, then the main dialog is back
         [Fact]
         public void TheMapMenusReplayButtonListsTheOfflineBackendsReplaysAndWatchPlaysOne()
         {
@@ -104,9 +105,18 @@ namespace Snake.Tests
                 Assert.NotEmpty(replays);
 
                 player.Click("watchButton", replays[0]);
-                player.UntilShown<BattleHud>();
+                var hud = player.UntilShown<BattleHud>();
                 Assert.IsType<BattleReplayManager>(Session(player));
-                player.Until(() => player.Shown<BattleHud>() == null, "the replay's end", 15000);
+                int reports = 0;
+                bool reporting = false;
+                player.Until(() =>
+                {
+                    bool shown = hud.GetComponentsInChildren<KillReporter>().Any(bar => bar.isVisible);
+                    if (shown && !reporting) reports++;
+                    reporting = shown;
+                    return player.Shown<BattleHud>() == null;
+                }, "the replay's end", 15000);
+                Assert.True(reports > 1, reports + " kill report(s) shown");
                 player.UntilShown<MainDialog>();
                 Assert.Empty(player.errors);
             }
