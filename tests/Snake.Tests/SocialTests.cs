@@ -73,5 +73,32 @@ namespace Snake.Tests
                 Assert.Empty(player.errors);
             }
         }
+
+        // Messages opened and deleted, then the last one opened: Previous shows the message listed before it.
+        [Fact]
+        public void AfterDeletingMessagesPreviousShowsTheMessageListedBefore()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                MainDialogTests.FollowTheQuestTutorial(player);
+                player.Click("settingsButton");
+                player.Click("messagesButton", player.UntilShown<SettingsPopup>());
+                var popup = player.UntilShown<MessagesPopup>();
+                player.Frames(130);
+                for (int i = 0; i < 3; i++)
+                {
+                    player.Click("readButton", popup.GetComponentsInChildren<MessageElement>()[0]);
+                    player.Click("DeleteMessageBtn", popup);
+                    player.Frames(1);
+                }
+                player.Frames(130);
+                var rows = popup.GetComponentsInChildren<MessageElement>();
+                Assert.Equal(17, rows.Length);
+                player.Click("readButton", rows[16]);
+                player.Click("PrevMessageBtn", popup);
+                Assert.Equal(rows[15].notificationTO.messageNotificationTO.message.text, player.Find("messageContent", popup).GetComponent<TMP_Text>().text);
+                Assert.Empty(player.errors);
+            }
+        }
     }
 }
