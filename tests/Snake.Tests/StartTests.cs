@@ -49,8 +49,9 @@ namespace Snake.Tests
             }
         }
 
-        // The top bar's popups: the leaderboard on its players' board, closed on its close button (the popup dialog's
-        // close clip ends in the dialog's removal); the player's profile, where a typed name renames the player.
+        // The top bar's popups: the leaderboard on its players' board, its rows a medal each for the top three however often
+        // the boards are switched, closed on its close button (the popup dialog's close clip ends in the dialog's removal); the
+        // player's profile, where a typed name renames the player.
         [Fact]
         public void TheTopBarOpensTheLeaderboardAndTheProfileWhereATypedNameRenamesThePlayer()
         {
@@ -58,7 +59,14 @@ namespace Snake.Tests
             {
                 MainDialogTests.FollowTheQuestTutorial(player);
                 player.Click("leaderboardButton");
+                var board = player.UntilShown<LeaderBoardPopup>();
                 player.UntilShown<LeaderBoardElement>();
+                foreach (var tab in new[] { "TopAlliances", "TopPlayers", "TopAlliances", "TopPlayers" })
+                {
+                    player.Click("deselectedButton", player.Find(tab, board).transform);
+                    player.Frames(30);
+                    Assert.All(board.GetComponentsInChildren<Transform>().Where(t => t.name == "medalParent"), medals => Assert.True(medals.childCount <= 1));
+                }
                 player.Click("closeButton");
                 player.Until(() => player.Shown<PopUpDialog>() == null, "the leaderboard closed");
 
