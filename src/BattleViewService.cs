@@ -111,6 +111,11 @@ public class BattleViewService
                 battleView.towerViews[towerBase.heroId] = oldTowerViews[towerBase.heroId];
             }
         }
+        foreach (var oldTowerView in oldTowerViews)
+        {
+            if (!battleView.towerViews.ContainsKey(oldTowerView.Key))
+                UnityEngine.Object.Destroy(oldTowerView.Value.gameObject);
+        }
     }
 
     /// <summary>
@@ -480,6 +485,7 @@ public class BattleViewService
         else
         {
             obstacleView = viewCreatingService.CreateObstacleView(obstacle, battleView.viewRoot);
+            if (obstacleView == null) return;
             battleView.obstacleViews.Add(obstacle.id, obstacleView);
         }
         obstacleView.Init(obstacle);
