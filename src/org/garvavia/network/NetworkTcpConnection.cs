@@ -62,15 +62,15 @@ namespace org.garvavia.network
 
 		public void Close ()
 		{
+			lock (connectionLock) {
+				state = NetworkState.Closed;
+			}
+
 			try {
 				if (this.tcpClient != null) {
 					tcpClient.Close();
 				}
 			} catch (Exception) {
-			}
-
-			lock (connectionLock) {
-				state = NetworkState.Closed;
 			}
 
 			if (listener != null) {
