@@ -102,36 +102,36 @@ namespace sharedlibs.rpc
         /// </summary>
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             if (this.id != 0)
             {
-                num ^= this.id.GetHashCode();
+                hash ^= this.id.GetHashCode();
             }
             if (this.serverPush)
             {
-                num ^= this.serverPush.GetHashCode();
+                hash ^= this.serverPush.GetHashCode();
             }
             if (this.serverTime != 0L)
             {
-                num ^= this.serverTime.GetHashCode();
+                hash ^= this.serverTime.GetHashCode();
             }
             if (this.error != null)
             {
-                num ^= this.error.GetHashCode();
+                hash ^= this.error.GetHashCode();
             }
             if (this.rpcHeader != null)
             {
-                num ^= this.rpcHeader.GetHashCode();
+                hash ^= this.rpcHeader.GetHashCode();
             }
             if (this.requestType != 0)
             {
-                num ^= this.requestType.GetHashCode();
+                hash ^= this.requestType.GetHashCode();
             }
             if (this.responseBody != null)
             {
-                num ^= this.responseBody.GetHashCode();
+                hash ^= this.responseBody.GetHashCode();
             }
-            return num;
+            return hash;
         }
         /// <summary>
         /// Field order and tags must match CalculateSize and ReadFrom. The id field is skipped when
@@ -181,38 +181,38 @@ namespace sharedlibs.rpc
         /// </summary>
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.id != 0)
             {
                 // Example: id 300 encodes as a two-byte varint, so this field adds 1 + 2 = 3
                 // bytes.
-                num += 1 + CodedOutputStream.ComputeInt32Size(this.id);
+                size += 1 + CodedOutputStream.ComputeInt32Size(this.id);
             }
             if (this.serverPush)
             {
-                num += 1 + CodedOutputStream.ComputeBoolSize(this.serverPush);
+                size += 1 + CodedOutputStream.ComputeBoolSize(this.serverPush);
             }
             if (this.serverTime != 0L)
             {
-                num += 1 + CodedOutputStream.ComputeInt64Size(this.serverTime);
+                size += 1 + CodedOutputStream.ComputeInt64Size(this.serverTime);
             }
             if (this.error != null)
             {
-                num += 1 + CodedOutputStream.ComputeMessageSize(this.error);
+                size += 1 + CodedOutputStream.ComputeMessageSize(this.error);
             }
             if (this.rpcHeader != null)
             {
-                num += 1 + CodedOutputStream.ComputeBytesSize(this.rpcHeader);
+                size += 1 + CodedOutputStream.ComputeBytesSize(this.rpcHeader);
             }
             if (this.requestType != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(this.requestType);
+                size += 1 + CodedOutputStream.ComputeInt32Size(this.requestType);
             }
             if (this.responseBody != null)
             {
-                num += 1 + CodedOutputStream.ComputeBytesSize(this.responseBody);
+                size += 1 + CodedOutputStream.ComputeBytesSize(this.responseBody);
             }
-            return num;
+            return size;
         }
         /// <summary>
         /// Scalars and arrays are overwritten even when the other side holds defaults, unlike
@@ -245,10 +245,10 @@ namespace sharedlibs.rpc
         /// </summary>
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (Google.Protobuf.WireFormat.GetTagFieldNumber(num))
+                switch (Google.Protobuf.WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         input.SkipLastField();

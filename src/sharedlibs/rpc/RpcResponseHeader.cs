@@ -60,16 +60,16 @@ namespace sharedlibs.rpc
         /// </summary>
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             if (this.name != null && this.name.Length != 0)
             {
-                num ^= this.name.GetHashCode();
+                hash ^= this.name.GetHashCode();
             }
             if (this.value != null && this.value.Length != 0)
             {
-                num ^= this.value.GetHashCode();
+                hash ^= this.value.GetHashCode();
             }
-            return num;
+            return hash;
         }
         public void WriteTo(CodedOutputStream output)
         {
@@ -90,16 +90,16 @@ namespace sharedlibs.rpc
         /// </summary>
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.name != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.name);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.name);
             }
             if (this.value != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.value);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.value);
             }
-            return num;
+            return size;
         }
         /// <summary>
         /// Both fields are overwritten, including with null, so merging from an empty header clears
@@ -116,10 +116,10 @@ namespace sharedlibs.rpc
         }
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (Google.Protobuf.WireFormat.GetTagFieldNumber(num))
+                switch (Google.Protobuf.WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         input.SkipLastField();

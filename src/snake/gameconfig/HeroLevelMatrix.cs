@@ -73,20 +73,20 @@ namespace snake.gameconfig
 		/// </summary>
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (heroLevelId != null && heroLevelId.Length != 0)
 			{
-				num ^= heroLevelId.GetHashCode();
+				hash ^= heroLevelId.GetHashCode();
 			}
 			if (attackPower != 0)
 			{
-				num ^= attackPower.GetHashCode();
+				hash ^= attackPower.GetHashCode();
 			}
 			if (health != 0)
 			{
-				num ^= health.GetHashCode();
+				hash ^= health.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		public void WriteTo(CodedOutputStream output)
@@ -113,21 +113,21 @@ namespace snake.gameconfig
 
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (heroLevelId != null)
 			{
 				// The 1 is the one-byte tag, which holds for field numbers up to 15.
-				num += 1 + CodedOutputStream.ComputeStringSize(heroLevelId);
+				size += 1 + CodedOutputStream.ComputeStringSize(heroLevelId);
 			}
 			if (attackPower != 0)
 			{
-				num += 1 + CodedOutputStream.ComputeInt32Size(attackPower);
+				size += 1 + CodedOutputStream.ComputeInt32Size(attackPower);
 			}
 			if (health != 0)
 			{
-				num += 1 + CodedOutputStream.ComputeInt32Size(health);
+				size += 1 + CodedOutputStream.ComputeInt32Size(health);
 			}
-			return num;
+			return size;
 		}
 
 		/// <summary>
@@ -146,12 +146,12 @@ namespace snake.gameconfig
 
 		public void ReadFrom(CodedInputStream input)
 		{
-			uint num;
+			uint tag;
 			// A tag of 0 marks the end of input. The value of a field that appears twice is the
 			// last one read.
-			while ((num = input.ReadTag()) != 0)
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

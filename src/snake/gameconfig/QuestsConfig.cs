@@ -72,17 +72,17 @@ namespace snake.gameconfig
 
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (totalNumberOfQuestsPerPeriod != 0)
 			{
-				num ^= totalNumberOfQuestsPerPeriod.GetHashCode();
+				hash ^= totalNumberOfQuestsPerPeriod.GetHashCode();
 			}
-			foreach (string quest in requiredQuests) num = num * 31 + (quest == null ? 0 : quest.GetHashCode());
+			foreach (string quest in requiredQuests) hash = hash * 31 + (quest == null ? 0 : quest.GetHashCode());
 			if (hoursBetweenQuestsReset != 0)
 			{
-				num ^= hoursBetweenQuestsReset.GetHashCode();
+				hash ^= hoursBetweenQuestsReset.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		public void WriteTo(CodedOutputStream output)
@@ -104,17 +104,17 @@ namespace snake.gameconfig
 
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (totalNumberOfQuestsPerPeriod != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeInt32Size(totalNumberOfQuestsPerPeriod);
+				size += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeInt32Size(totalNumberOfQuestsPerPeriod);
 			}
-			num += FieldCodec.CalculateSize(requiredQuestsMeta, requiredQuests);
+			size += FieldCodec.CalculateSize(requiredQuestsMeta, requiredQuests);
 			if (hoursBetweenQuestsReset != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(3) + CodedOutputStream.ComputeInt32Size(hoursBetweenQuestsReset);
+				size += CodedOutputStream.ComputeTagSize(3) + CodedOutputStream.ComputeInt32Size(hoursBetweenQuestsReset);
 			}
-			return num;
+			return size;
 		}
 
 		public void MergeFrom(QuestsConfig other)
@@ -131,10 +131,10 @@ namespace snake.gameconfig
 
 		public void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

@@ -84,26 +84,26 @@ namespace snake.gameconfig
 
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			// A null rankLevel and an empty rankLevel hash the same, while Equals tells them
 			// apart.
 			if (rankLevel != null && rankLevel.Length != 0)
 			{
-				num ^= rankLevel.GetHashCode();
+				hash ^= rankLevel.GetHashCode();
 			}
 			if (cost != 0)
 			{
-				num ^= cost.GetHashCode();
+				hash ^= cost.GetHashCode();
 			}
 			if (piecesRequired != 0)
 			{
-				num ^= piecesRequired.GetHashCode();
+				hash ^= piecesRequired.GetHashCode();
 			}
 			if (xpReward != 0)
 			{
-				num ^= xpReward.GetHashCode();
+				hash ^= xpReward.GetHashCode();
 			}
-			return num ^ requirements.GetHashCode();
+			return hash ^ requirements.GetHashCode();
 		}
 
 		public void WriteTo(CodedOutputStream output)
@@ -137,24 +137,24 @@ namespace snake.gameconfig
 
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (rankLevel != null)
 			{
-				num += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeStringSize(rankLevel);
+				size += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeStringSize(rankLevel);
 			}
 			if (cost != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(2) + CodedOutputStream.ComputeInt32Size(cost);
+				size += CodedOutputStream.ComputeTagSize(2) + CodedOutputStream.ComputeInt32Size(cost);
 			}
 			if (piecesRequired != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(3) + CodedOutputStream.ComputeInt32Size(piecesRequired);
+				size += CodedOutputStream.ComputeTagSize(3) + CodedOutputStream.ComputeInt32Size(piecesRequired);
 			}
 			if (xpReward != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(4) + CodedOutputStream.ComputeInt32Size(xpReward);
+				size += CodedOutputStream.ComputeTagSize(4) + CodedOutputStream.ComputeInt32Size(xpReward);
 			}
-			return num + FieldCodec.CalculateSize(requirementsMeta, requirements);
+			return size + FieldCodec.CalculateSize(requirementsMeta, requirements);
 		}
 
 		public void MergeFrom(RankLevelUpMatrix other)
@@ -173,10 +173,10 @@ namespace snake.gameconfig
 
 		public void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

@@ -490,10 +490,10 @@ namespace snake.gameconfig
 		/// </summary>
 		public void ReadFrom(Google.Protobuf.CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0u)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0u)
 			{
-				switch (Google.Protobuf.WireFormat.GetTagFieldNumber(num))
+				switch (Google.Protobuf.WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

@@ -66,12 +66,12 @@ namespace snake.model
 
     public override int GetHashCode()
     {
-      int num = 1;
+      int hash = 1;
       // A null or empty template leaves the hash alone, but WriteTo still writes an empty non-null
       // string.
-      if (itemTemplate != null && itemTemplate.Length != 0) num ^= itemTemplate.GetHashCode();
-      if (condition != null) num ^= condition.GetHashCode();
-      return num;
+      if (itemTemplate != null && itemTemplate.Length != 0) hash ^= itemTemplate.GetHashCode();
+      if (condition != null) hash ^= condition.GetHashCode();
+      return hash;
     }
 
     public void WriteTo(CodedOutputStream output) {
@@ -89,14 +89,14 @@ namespace snake.model
     }
 
     public int CalculateSize() {
-      int num = 0;
+      int size = 0;
       if (itemTemplate != null) {
-        num += 1 + CodedOutputStream.ComputeStringSize(itemTemplate);
+        size += 1 + CodedOutputStream.ComputeStringSize(itemTemplate);
       }
       if (condition != null) {
-        num += 1 + CodedOutputStream.ComputeMessageSize(new protobuf.PolyMessageBuilder<snake.model.BehaviourConditionTO>(condition, BehaviourConditionTOFieldReader.instance));
+        size += 1 + CodedOutputStream.ComputeMessageSize(new protobuf.PolyMessageBuilder<snake.model.BehaviourConditionTO>(condition, BehaviourConditionTOFieldReader.instance));
       }
-      return num;
+      return size;
     }
 
     /// <summary>

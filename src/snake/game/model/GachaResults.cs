@@ -76,10 +76,10 @@ namespace snake.game.model
 
 		public override int GetHashCode()
 		{
-			int num = 1;
-			num ^= currencies.GetHashCode();
-			num ^= icons.GetHashCode();
-			return num ^ newlyUnlockedHeroes.GetHashCode();
+			int hash = 1;
+			hash ^= currencies.GetHashCode();
+			hash ^= icons.GetHashCode();
+			return hash ^ newlyUnlockedHeroes.GetHashCode();
 		}
 
 		public void WriteTo(CodedOutputStream output)
@@ -91,10 +91,10 @@ namespace snake.game.model
 
 		public int CalculateSize()
 		{
-			int num = 0;
-			num += FieldCodec.CalculateSize(currenciesMeta, currencies);
-			num += FieldCodec.CalculateSize(iconsMeta, icons);
-			return num + FieldCodec.CalculateSize(newlyUnlockedHeroesMeta, newlyUnlockedHeroes);
+			int size = 0;
+			size += FieldCodec.CalculateSize(currenciesMeta, currencies);
+			size += FieldCodec.CalculateSize(iconsMeta, icons);
+			return size + FieldCodec.CalculateSize(newlyUnlockedHeroesMeta, newlyUnlockedHeroes);
 		}
 
 		/// <summary>
@@ -114,12 +114,12 @@ namespace snake.game.model
 
 		public void ReadFrom(CodedInputStream input)
 		{
-			uint num;
+			uint tag;
 			// A tag of 0 means end of input. Every occurrence of a field is appended, so reading
 			// into a non-empty instance keeps its earlier entries.
-			while ((num = input.ReadTag()) != 0)
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				// Unknown field numbers are skipped so that data carrying newer fields still
 				// decodes.

@@ -66,16 +66,16 @@ namespace snake.game.model
 
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (storedTime != 0)
 			{
-				num ^= storedTime.GetHashCode();
+				hash ^= storedTime.GetHashCode();
 			}
 			if (leaderboard != null)
 			{
-				num ^= leaderboard.GetHashCode();
+				hash ^= leaderboard.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		public void WriteTo(CodedOutputStream output)
@@ -96,17 +96,17 @@ namespace snake.game.model
 
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (storedTime != 0)
 			{
 				// Field numbers below 16 take a one-byte tag, hence the added 1.
-				num += 1 + CodedOutputStream.ComputeInt64Size(storedTime);
+				size += 1 + CodedOutputStream.ComputeInt64Size(storedTime);
 			}
 			if (leaderboard != null)
 			{
-				num += 1 + CodedOutputStream.ComputeMessageSize(leaderboard);
+				size += 1 + CodedOutputStream.ComputeMessageSize(leaderboard);
 			}
-			return num;
+			return size;
 		}
 
 		public void MergeFrom(HallOfFameTO other)
@@ -129,10 +129,10 @@ namespace snake.game.model
 
 		public void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

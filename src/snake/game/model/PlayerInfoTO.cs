@@ -92,32 +92,32 @@ namespace snake.game.model
         /// </summary>
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             if ((this.playerId != null) && (this.playerId.Length != 0))
             {
-                num ^= this.playerId.GetHashCode();
+                hash ^= this.playerId.GetHashCode();
             }
             if ((this.name != null) && (this.name.Length != 0))
             {
-                num ^= this.name.GetHashCode();
+                hash ^= this.name.GetHashCode();
             }
             if ((this.portrait != null) && (this.portrait.Length != 0))
             {
-                num ^= this.portrait.GetHashCode();
+                hash ^= this.portrait.GetHashCode();
             }
             if (this.trophyCount != 0)
             {
-                num ^= this.trophyCount.GetHashCode();
+                hash ^= this.trophyCount.GetHashCode();
             }
             if (this.level != 0)
             {
-                num ^= this.level.GetHashCode();
+                hash ^= this.level.GetHashCode();
             }
             if ((this.nameSeqId != null) && (this.nameSeqId.Length != 0))
             {
-                num ^= this.nameSeqId.GetHashCode();
+                hash ^= this.nameSeqId.GetHashCode();
             }
-            return num;
+            return hash;
         }
 
         /// <summary>
@@ -164,32 +164,32 @@ namespace snake.game.model
         /// </summary>
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.playerId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.playerId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.playerId);
             }
             if (this.name != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.name);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.name);
             }
             if (this.portrait != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.portrait);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.portrait);
             }
             if (this.trophyCount != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(this.trophyCount);
+                size += 1 + CodedOutputStream.ComputeInt32Size(this.trophyCount);
             }
             if (this.level != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(this.level);
+                size += 1 + CodedOutputStream.ComputeInt32Size(this.level);
             }
             if (this.nameSeqId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.nameSeqId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.nameSeqId);
             }
-            return num;
+            return size;
         }
 
         /// <summary>
@@ -215,11 +215,11 @@ namespace snake.game.model
         /// </summary>
         public void ReadFrom(CodedInputStream input)
         {
-            uint num2;
-            while ((num2 = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                int num = WireFormat.GetTagFieldNumber(num2);
-                switch (num)
+                int fieldNumber = WireFormat.GetTagFieldNumber(tag);
+                switch (fieldNumber)
                 {
                     case 1:
                         this.playerId = input.ReadString();

@@ -80,24 +80,24 @@ namespace snake.game.model
         /// </summary>
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             if ((this.playerId != null) && (this.playerId.Length != 0))
             {
-                num ^= this.playerId.GetHashCode();
+                hash ^= this.playerId.GetHashCode();
             }
             if ((this.linkedFacebookId != null) && (this.linkedFacebookId.Length != 0))
             {
-                num ^= this.linkedFacebookId.GetHashCode();
+                hash ^= this.linkedFacebookId.GetHashCode();
             }
             if ((this.linkedGooglePlayId != null) && (this.linkedGooglePlayId.Length != 0))
             {
-                num ^= this.linkedGooglePlayId.GetHashCode();
+                hash ^= this.linkedGooglePlayId.GetHashCode();
             }
             if ((this.linkedGameCenterId != null) && (this.linkedGameCenterId.Length != 0))
             {
-                num ^= this.linkedGameCenterId.GetHashCode();
+                hash ^= this.linkedGameCenterId.GetHashCode();
             }
-            return num;
+            return hash;
         }
 
         /// <summary>
@@ -133,24 +133,24 @@ namespace snake.game.model
         /// </summary>
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.playerId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.playerId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.playerId);
             }
             if (this.linkedFacebookId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.linkedFacebookId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.linkedFacebookId);
             }
             if (this.linkedGooglePlayId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.linkedGooglePlayId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.linkedGooglePlayId);
             }
             if (this.linkedGameCenterId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.linkedGameCenterId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.linkedGameCenterId);
             }
-            return num;
+            return size;
         }
 
         /// <summary>
@@ -173,11 +173,11 @@ namespace snake.game.model
         /// </summary>
         public void ReadFrom(CodedInputStream input)
         {
-            uint num2;
-            while ((num2 = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                int num = WireFormat.GetTagFieldNumber(num2);
-                switch (num)
+                int fieldNumber = WireFormat.GetTagFieldNumber(tag);
+                switch (fieldNumber)
                 {
                     case 1:
                         this.playerId = input.ReadString();

@@ -69,13 +69,13 @@ namespace snake.game.model
 
         public override int GetHashCode()
         {
-            int num = 1;
-            foreach (var progress in this.questsProgress) num ^= progress.Key.GetHashCode() ^ (progress.Value == null ? 0 : progress.Value.GetHashCode());
+            int hash = 1;
+            foreach (var progress in this.questsProgress) hash ^= progress.Key.GetHashCode() ^ (progress.Value == null ? 0 : progress.Value.GetHashCode());
             if (this.nextQuestsResetTime != 0L)
             {
-                num ^= this.nextQuestsResetTime.GetHashCode();
+                hash ^= this.nextQuestsResetTime.GetHashCode();
             }
-            return num;
+            return hash;
         }
 
         public static string GetquestsProgressItemKey(QuestsProgressTO item)
@@ -104,13 +104,13 @@ namespace snake.game.model
 
         public int CalculateSize()
         {
-            int num = 0;
-            num += FieldCodec.CalculateSize<QuestsProgressTO>(questsProgressMeta, this.questsProgress.Values);
+            int size = 0;
+            size += FieldCodec.CalculateSize<QuestsProgressTO>(questsProgressMeta, this.questsProgress.Values);
             if (this.nextQuestsResetTime != 0L)
             {
-                num += 1 + CodedOutputStream.ComputeInt64Size(this.nextQuestsResetTime);
+                size += 1 + CodedOutputStream.ComputeInt64Size(this.nextQuestsResetTime);
             }
-            return num;
+            return size;
         }
 
         public void MergeFrom(PlayerQuestsProgressTO other)
@@ -126,11 +126,11 @@ namespace snake.game.model
 
         public void ReadFrom(CodedInputStream input)
         {
-            uint num2;
-            while ((num2 = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                int num = WireFormat.GetTagFieldNumber(num2);
-                switch (num)
+                int fieldNumber = WireFormat.GetTagFieldNumber(tag);
+                switch (fieldNumber)
                 {
                     case 1:
                         // Dictionary.Add throws on a questId seen twice in the stream or already

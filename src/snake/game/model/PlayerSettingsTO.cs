@@ -79,24 +79,24 @@ namespace snake.game.model
         /// </summary>
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             if (this.controlType != ControlType.TAP_HERE)
             {
-                num ^= this.controlType.GetHashCode();
+                hash ^= this.controlType.GetHashCode();
             }
             if (this.controlLayout != ControlLayout.LeftHand)
             {
-                num ^= this.controlLayout.GetHashCode();
+                hash ^= this.controlLayout.GetHashCode();
             }
             if (this.soundEffectsOn)
             {
-                num ^= this.soundEffectsOn.GetHashCode();
+                hash ^= this.soundEffectsOn.GetHashCode();
             }
             if (this.musicOn)
             {
-                num ^= this.musicOn.GetHashCode();
+                hash ^= this.musicOn.GetHashCode();
             }
-            return num;
+            return hash;
         }
 
         /// <summary>
@@ -132,24 +132,24 @@ namespace snake.game.model
         /// </summary>
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.controlType != ControlType.TAP_HERE)
             {
-                num += 1 + CodedOutputStream.ComputeEnumSize((int) this.controlType);
+                size += 1 + CodedOutputStream.ComputeEnumSize((int) this.controlType);
             }
             if (this.controlLayout != ControlLayout.LeftHand)
             {
-                num += 1 + CodedOutputStream.ComputeEnumSize((int) this.controlLayout);
+                size += 1 + CodedOutputStream.ComputeEnumSize((int) this.controlLayout);
             }
             if (this.soundEffectsOn)
             {
-                num += 1 + CodedOutputStream.ComputeBoolSize(this.soundEffectsOn);
+                size += 1 + CodedOutputStream.ComputeBoolSize(this.soundEffectsOn);
             }
             if (this.musicOn)
             {
-                num += 1 + CodedOutputStream.ComputeBoolSize(this.musicOn);
+                size += 1 + CodedOutputStream.ComputeBoolSize(this.musicOn);
             }
-            return num;
+            return size;
         }
 
         /// <summary>
@@ -168,11 +168,11 @@ namespace snake.game.model
 
         public void ReadFrom(CodedInputStream input)
         {
-            uint num2;
-            while ((num2 = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                int num = WireFormat.GetTagFieldNumber(num2);
-                switch (num)
+                int fieldNumber = WireFormat.GetTagFieldNumber(tag);
+                switch (fieldNumber)
                 {
                     case 1:
                         // An enum number with no named member is still cast in as it stands and

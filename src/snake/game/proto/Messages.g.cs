@@ -194,10 +194,10 @@ namespace snake.game.proto
 
         public void ReadFrom(pb::CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                 case 1:
                     {
@@ -335,10 +335,10 @@ namespace snake.game.proto
 
         public void ReadFrom(pb::CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                 case 1:
                     {
@@ -473,10 +473,10 @@ namespace snake.game.proto
 
         public void ReadFrom(pb::CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                 case 1:
                     {
@@ -593,10 +593,10 @@ namespace snake.game.proto
 
         public void ReadFrom(pb::CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                 case 1:
                     {
@@ -708,10 +708,10 @@ namespace snake.game.proto
 
         public void ReadFrom(pb::CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                 case 1:
                     {
@@ -823,10 +823,10 @@ namespace snake.game.proto
 
         public void ReadFrom(pb::CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                 case 1:
                     {

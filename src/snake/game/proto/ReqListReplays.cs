@@ -60,16 +60,16 @@ namespace snake.game.proto
         {
             // Empty and null strings add nothing, so they hash the same, and a message with no
             // fields set hashes to 1.
-            int num = 1;
+            int hash = 1;
             if (this.lastTimeSeqId != null && this.lastTimeSeqId.Length != 0)
             {
-                num ^= this.lastTimeSeqId.GetHashCode();
+                hash ^= this.lastTimeSeqId.GetHashCode();
             }
             if (this.playerId != null && this.playerId.Length != 0)
             {
-                num ^= this.playerId.GetHashCode();
+                hash ^= this.playerId.GetHashCode();
             }
-            return num;
+            return hash;
         }
         public void WriteTo(CodedOutputStream output)
         {
@@ -88,18 +88,18 @@ namespace snake.game.proto
         }
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.lastTimeSeqId != null)
             {
                 // Each field number is below 16, so its tag takes one byte; ComputeStringSize adds
                 // the length prefix and the UTF-8 bytes. For example, "abc" counts 1 + 1 + 3 = 5.
-                num += 1 + CodedOutputStream.ComputeStringSize(this.lastTimeSeqId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.lastTimeSeqId);
             }
             if (this.playerId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.playerId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.playerId);
             }
-            return num;
+            return size;
         }
         public void MergeFrom(ReqListReplays other)
         {
@@ -114,10 +114,10 @@ namespace snake.game.proto
         }
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         {

@@ -95,36 +95,36 @@ namespace snake.game.proto
             // Null and empty strings are skipped so that they hash alike. Because XOR cancels, two
             // equal non-empty values in different fields hash to the same result as neither being
             // set.
-            int num = 1;
+            int hash = 1;
             if (this.guestUUID != null && this.guestUUID.Length != 0)
             {
-                num ^= this.guestUUID.GetHashCode();
+                hash ^= this.guestUUID.GetHashCode();
             }
             if (this.facebookId != null && this.facebookId.Length != 0)
             {
-                num ^= this.facebookId.GetHashCode();
+                hash ^= this.facebookId.GetHashCode();
             }
             if (this.facebookToken != null && this.facebookToken.Length != 0)
             {
-                num ^= this.facebookToken.GetHashCode();
+                hash ^= this.facebookToken.GetHashCode();
             }
             if (this.lastTicket != null && this.lastTicket.Length != 0)
             {
-                num ^= this.lastTicket.GetHashCode();
+                hash ^= this.lastTicket.GetHashCode();
             }
             if (this.username != null && this.username.Length != 0)
             {
-                num ^= this.username.GetHashCode();
+                hash ^= this.username.GetHashCode();
             }
             if (this.googlePlayId != null && this.googlePlayId.Length != 0)
             {
-                num ^= this.googlePlayId.GetHashCode();
+                hash ^= this.googlePlayId.GetHashCode();
             }
             if (this.gameCenterId != null && this.gameCenterId.Length != 0)
             {
-                num ^= this.gameCenterId.GetHashCode();
+                hash ^= this.gameCenterId.GetHashCode();
             }
-            return num;
+            return hash;
         }
         public void WriteTo(CodedOutputStream output)
         {
@@ -168,38 +168,38 @@ namespace snake.game.proto
         }
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.guestUUID != null)
             {
                 // With field numbers 2 to 8 the tag is one byte. For example, a 10-character ASCII
                 // guestUUID counts 1 + 1 + 10 = 12.
-                num += 1 + CodedOutputStream.ComputeStringSize(this.guestUUID);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.guestUUID);
             }
             if (this.facebookId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.facebookId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.facebookId);
             }
             if (this.facebookToken != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.facebookToken);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.facebookToken);
             }
             if (this.lastTicket != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.lastTicket);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.lastTicket);
             }
             if (this.username != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.username);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.username);
             }
             if (this.googlePlayId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.googlePlayId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.googlePlayId);
             }
             if (this.gameCenterId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.gameCenterId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.gameCenterId);
             }
-            return num;
+            return size;
         }
         public void MergeFrom(ReqLogin other)
         {
@@ -219,10 +219,10 @@ namespace snake.game.proto
         }
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         {

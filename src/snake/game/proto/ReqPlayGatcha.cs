@@ -70,20 +70,20 @@ namespace snake.game.proto
         {
             // Null and empty values are treated as the same for hashing, while Equals still
             // compares them through Comparator.
-            int num = 1;
+            int hash = 1;
             if (this.gatchaId != null && this.gatchaId.Length != 0)
             {
-                num ^= this.gatchaId.GetHashCode();
+                hash ^= this.gatchaId.GetHashCode();
             }
             if (this.bundleIapId != null && this.bundleIapId.Length != 0)
             {
-                num ^= this.bundleIapId.GetHashCode();
+                hash ^= this.bundleIapId.GetHashCode();
             }
             if (this.rewardGachaNotificationId != null && this.rewardGachaNotificationId.Length != 0)
             {
-                num ^= this.rewardGachaNotificationId.GetHashCode();
+                hash ^= this.rewardGachaNotificationId.GetHashCode();
             }
-            return num;
+            return hash;
         }
         public void WriteTo(CodedOutputStream output)
         {
@@ -107,20 +107,20 @@ namespace snake.game.proto
         }
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.gatchaId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.gatchaId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.gatchaId);
             }
             if (this.bundleIapId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.bundleIapId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.bundleIapId);
             }
             if (this.rewardGachaNotificationId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.rewardGachaNotificationId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.rewardGachaNotificationId);
             }
-            return num;
+            return size;
         }
         public void MergeFrom(ReqPlayGatcha other)
         {
@@ -136,10 +136,10 @@ namespace snake.game.proto
         }
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         {

@@ -53,12 +53,12 @@ namespace snake.game.proto
         public override int GetHashCode()
         {
             // A null memberId and an empty one hash to the same value, 1.
-            int num = 1;
+            int hash = 1;
             if (this.memberId != null && this.memberId.Length != 0)
             {
-                num ^= this.memberId.GetHashCode();
+                hash ^= this.memberId.GetHashCode();
             }
-            return num;
+            return hash;
         }
         public void WriteTo(CodedOutputStream output)
         {
@@ -72,12 +72,12 @@ namespace snake.game.proto
         }
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.memberId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.memberId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.memberId);
             }
-            return num;
+            return size;
         }
         public void MergeFrom(ReqPromoteAllianceMember other)
         {
@@ -90,10 +90,10 @@ namespace snake.game.proto
         }
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         {

@@ -53,14 +53,14 @@ namespace snake.game.proto
         }
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             // Arrays hash by reference, so two messages that Comparator.Equals finds equal can
             // still hash differently.
             if (this.recording != null)
             {
-                num ^= this.recording.GetHashCode();
+                hash ^= this.recording.GetHashCode();
             }
-            return num;
+            return hash;
         }
         public void WriteTo(CodedOutputStream output)
         {
@@ -74,14 +74,14 @@ namespace snake.game.proto
         }
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.recording != null)
             {
                 // Counts the one-byte tag plus the length prefix plus the bytes. For example, a
                 // 300-byte recording counts 1 + 2 + 300 = 303.
-                num += 1 + CodedOutputStream.ComputeBytesSize(this.recording);
+                size += 1 + CodedOutputStream.ComputeBytesSize(this.recording);
             }
-            return num;
+            return size;
         }
         public void MergeFrom(ReqRecordBattle other)
         {
@@ -94,10 +94,10 @@ namespace snake.game.proto
         }
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         {

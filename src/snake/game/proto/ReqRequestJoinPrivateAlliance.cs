@@ -53,12 +53,12 @@ namespace snake.game.proto
         public override int GetHashCode()
         {
             // Null and empty ids hash alike, both to 1.
-            int num = 1;
+            int hash = 1;
             if (this.id != null && this.id.Length != 0)
             {
-                num ^= this.id.GetHashCode();
+                hash ^= this.id.GetHashCode();
             }
-            return num;
+            return hash;
         }
         public void WriteTo(CodedOutputStream output)
         {
@@ -71,12 +71,12 @@ namespace snake.game.proto
         }
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.id != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.id);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.id);
             }
-            return num;
+            return size;
         }
         public void MergeFrom(ReqRequestJoinPrivateAlliance other)
         {
@@ -89,10 +89,10 @@ namespace snake.game.proto
         }
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (WireFormat.GetTagFieldNumber(num))
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         {

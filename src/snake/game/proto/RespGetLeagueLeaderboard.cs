@@ -55,12 +55,12 @@ namespace snake.game.proto
 
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (leaderboard != null)
 			{
-				num ^= leaderboard.GetHashCode();
+				hash ^= leaderboard.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		public void WriteTo(global::Google.Protobuf.CodedOutputStream output)
@@ -75,15 +75,15 @@ namespace snake.game.proto
 
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (leaderboard != null)
 			{
 				// One byte covers the tag because field 1 with wire type 2 encodes as a
 				// single-byte tag. ComputeMessageSize adds the length prefix, so a 10-byte
 				// leaderboard counts as 1 + 1 + 10 = 12.
-				num += 1 + global::Google.Protobuf.CodedOutputStream.ComputeMessageSize(leaderboard);
+				size += 1 + global::Google.Protobuf.CodedOutputStream.ComputeMessageSize(leaderboard);
 			}
-			return num;
+			return size;
 		}
 
 		public void MergeFrom(RespGetLeagueLeaderboard other)
@@ -104,10 +104,10 @@ namespace snake.game.proto
 
 		public void ReadFrom(global::Google.Protobuf.CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				int tagFieldNumber = global::Google.Protobuf.WireFormat.GetTagFieldNumber(num);
+				int tagFieldNumber = global::Google.Protobuf.WireFormat.GetTagFieldNumber(tag);
 				switch (tagFieldNumber)
 				{
 				default:

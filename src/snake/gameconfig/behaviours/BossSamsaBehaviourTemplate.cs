@@ -72,16 +72,16 @@ public class BossSamsaBehaviourTemplate : BehaviourTemplate, Google.Protobuf.IMe
   }
   public override int GetHashCode() {
     // Fields that hold zero or an empty string are skipped, so they leave the hash unchanged.
-    int num = 1;
-    if (this.spellPreparationTicks != 0) num ^= this.spellPreparationTicks.GetHashCode();
-    if (this.spawnPreparationTicks != 0) num ^= this.spawnPreparationTicks.GetHashCode();
-    if (this.spellTemplate != null && this.spellTemplate.Length != 0) num ^= this.spellTemplate.GetHashCode();
-    if (this.spellCastingTimes != 0) num ^= this.spellCastingTimes.GetHashCode();
-    num ^= this.spawnMinionUnits.GetHashCode();
-    if (this.spawnMinionBehaviour != null && this.spawnMinionBehaviour.Length != 0) num ^= this.spawnMinionBehaviour.GetHashCode();
-    if (this.spellCastingInterval != 0) num ^= this.spellCastingInterval.GetHashCode();
-    if (this.spellLevel != 0) num ^= this.spellLevel.GetHashCode();
-    return num;
+    int hash = 1;
+    if (this.spellPreparationTicks != 0) hash ^= this.spellPreparationTicks.GetHashCode();
+    if (this.spawnPreparationTicks != 0) hash ^= this.spawnPreparationTicks.GetHashCode();
+    if (this.spellTemplate != null && this.spellTemplate.Length != 0) hash ^= this.spellTemplate.GetHashCode();
+    if (this.spellCastingTimes != 0) hash ^= this.spellCastingTimes.GetHashCode();
+    hash ^= this.spawnMinionUnits.GetHashCode();
+    if (this.spawnMinionBehaviour != null && this.spawnMinionBehaviour.Length != 0) hash ^= this.spawnMinionBehaviour.GetHashCode();
+    if (this.spellCastingInterval != 0) hash ^= this.spellCastingInterval.GetHashCode();
+    if (this.spellLevel != 0) hash ^= this.spellLevel.GetHashCode();
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
 	  // The tag bytes encode the field number and wire type, e.g. 168,6 is the varint for 101*8+0
@@ -123,30 +123,30 @@ public class BossSamsaBehaviourTemplate : BehaviourTemplate, Google.Protobuf.IMe
   /// is taken from it.
   /// </summary>
   public override int CalculateSubMessageSize() {
-    int num = 0;
+    int size = 0;
 	  if (this.spellPreparationTicks != 0) {
-      num += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeInt32Size(this.spellPreparationTicks);
+      size += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeInt32Size(this.spellPreparationTicks);
     }
 	  if (this.spawnPreparationTicks != 0) {
-      num += CodedOutputStream.ComputeTagSize(102) + CodedOutputStream.ComputeInt32Size(this.spawnPreparationTicks);
+      size += CodedOutputStream.ComputeTagSize(102) + CodedOutputStream.ComputeInt32Size(this.spawnPreparationTicks);
     }
 	  if (this.spellTemplate != null) {
-      num += CodedOutputStream.ComputeTagSize(103) + CodedOutputStream.ComputeStringSize(this.spellTemplate);
+      size += CodedOutputStream.ComputeTagSize(103) + CodedOutputStream.ComputeStringSize(this.spellTemplate);
     }
 	  if (this.spellCastingTimes != 0) {
-      num += CodedOutputStream.ComputeTagSize(104) + CodedOutputStream.ComputeInt32Size(this.spellCastingTimes);
+      size += CodedOutputStream.ComputeTagSize(104) + CodedOutputStream.ComputeInt32Size(this.spellCastingTimes);
     }
-    num += protobuf.FieldCodec.CalculateSize<NPCSpawnUnit>(BossSamsaBehaviourTemplate.spawnMinionUnitsMeta, this.spawnMinionUnits);
+    size += protobuf.FieldCodec.CalculateSize<NPCSpawnUnit>(BossSamsaBehaviourTemplate.spawnMinionUnitsMeta, this.spawnMinionUnits);
 	  if (this.spawnMinionBehaviour != null) {
-      num += CodedOutputStream.ComputeTagSize(106) + CodedOutputStream.ComputeStringSize(this.spawnMinionBehaviour);
+      size += CodedOutputStream.ComputeTagSize(106) + CodedOutputStream.ComputeStringSize(this.spawnMinionBehaviour);
     }
 	  if (this.spellCastingInterval != 0) {
-      num += CodedOutputStream.ComputeTagSize(107) + CodedOutputStream.ComputeInt32Size(this.spellCastingInterval);
+      size += CodedOutputStream.ComputeTagSize(107) + CodedOutputStream.ComputeInt32Size(this.spellCastingInterval);
     }
 	  if (this.spellLevel != 0) {
-      num += CodedOutputStream.ComputeTagSize(108) + CodedOutputStream.ComputeInt32Size(this.spellLevel);
+      size += CodedOutputStream.ComputeTagSize(108) + CodedOutputStream.ComputeInt32Size(this.spellLevel);
     }
-    return num;
+    return size;
   }
   /// <summary>
   /// Scalars and strings are overwritten even when the other value is zero or null. The minion list
@@ -165,11 +165,11 @@ public class BossSamsaBehaviourTemplate : BehaviourTemplate, Google.Protobuf.IMe
     this.spellLevel = other.spellLevel;
   }
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
+    uint tag;
     // A tag of 0 ends the message. Unknown field numbers are skipped, so data with fields this
     // class lacks still reads.
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

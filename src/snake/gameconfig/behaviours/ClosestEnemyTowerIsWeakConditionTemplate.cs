@@ -36,10 +36,10 @@ public class ClosestEnemyTowerIsWeakConditionTemplate : BehaviourConditionTempla
     return true;
   }
   public override int GetHashCode() {
-    int num = 1;
+    int hash = 1;
     // A zero threshold leaves the hash at 1, the same value as a fresh instance.
-    if (this.healthPercentage != 0) num ^= this.healthPercentage.GetHashCode();
-    return num;
+    if (this.healthPercentage != 0) hash ^= this.healthPercentage.GetHashCode();
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
 	  if (this.healthPercentage != 0) {
@@ -50,11 +50,11 @@ public class ClosestEnemyTowerIsWeakConditionTemplate : BehaviourConditionTempla
     }
   }
   public override int CalculateSubMessageSize() {
-    int num = 0;
+    int size = 0;
 	  if (this.healthPercentage != 0) {
-      num += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeInt32Size(this.healthPercentage);
+      size += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeInt32Size(this.healthPercentage);
     }
-    return num;
+    return size;
   }
   public void MergeFrom(ClosestEnemyTowerIsWeakConditionTemplate other) {
     if (other == null)
@@ -64,9 +64,9 @@ public class ClosestEnemyTowerIsWeakConditionTemplate : BehaviourConditionTempla
   }
 
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    uint tag;
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

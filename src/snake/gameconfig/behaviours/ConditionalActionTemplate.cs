@@ -44,10 +44,10 @@ public class ConditionalActionTemplate : BehaviourTemplate, Google.Protobuf.IMes
     return true;
   }
   public override int GetHashCode() {
-    int num = 1;
-    if (this.conditionTemplate != null) num ^= this.conditionTemplate.GetHashCode();
-    if (this.behaviourTemplate != null) num ^= this.behaviourTemplate.GetHashCode();
-    return num;
+    int hash = 1;
+    if (this.conditionTemplate != null) hash ^= this.conditionTemplate.GetHashCode();
+    if (this.behaviourTemplate != null) hash ^= this.behaviourTemplate.GetHashCode();
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
     if (this.conditionTemplate != null) {
@@ -62,16 +62,16 @@ public class ConditionalActionTemplate : BehaviourTemplate, Google.Protobuf.IMes
     }
   }
   public override int CalculateSubMessageSize() {
-    int num = 0;
+    int size = 0;
     if (this.conditionTemplate != null) {
       // The same builder is used as in WriteSubMessageTo, so the computed length matches the bytes
       // written.
-      num += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeMessageSize((IMessage) new protobuf.PolyMessageBuilder<BehaviourConditionTemplate>(this.conditionTemplate, (protobuf.IPolyMessageFieldReader) BehaviourConditionTemplateFieldReader.instance));
+      size += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeMessageSize((IMessage) new protobuf.PolyMessageBuilder<BehaviourConditionTemplate>(this.conditionTemplate, (protobuf.IPolyMessageFieldReader) BehaviourConditionTemplateFieldReader.instance));
     }
     if (this.behaviourTemplate != null) {
-      num += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeMessageSize((IMessage) new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviourTemplate, (protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance));
+      size += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeMessageSize((IMessage) new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviourTemplate, (protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance));
     }
-    return num;
+    return size;
   }
   public void MergeFrom(ConditionalActionTemplate other) {
     if (other == null)
@@ -83,9 +83,9 @@ public class ConditionalActionTemplate : BehaviourTemplate, Google.Protobuf.IMes
       this.behaviourTemplate = protobuf.Cloner.Clone<BehaviourTemplate>(other.behaviourTemplate);
   }
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    uint tag;
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

@@ -36,11 +36,11 @@ public class CurrentPathFinalLocationIsNotNearbyConditionTemplate : BehaviourCon
     return true;
   }
   public override int GetHashCode() {
-    int num = 1;
+    int hash = 1;
     // A zero distance leaves the hash at 1, so it cannot be told apart from a default instance by
     // hash.
-    if (this.acceptableDistance != 0) num ^= this.acceptableDistance.GetHashCode();
-    return num;
+    if (this.acceptableDistance != 0) hash ^= this.acceptableDistance.GetHashCode();
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
 	  if (this.acceptableDistance != 0) {
@@ -51,11 +51,11 @@ public class CurrentPathFinalLocationIsNotNearbyConditionTemplate : BehaviourCon
     }
   }
   public override int CalculateSubMessageSize() {
-    int num = 0;
+    int size = 0;
 	  if (this.acceptableDistance != 0) {
-      num += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeInt32Size(this.acceptableDistance);
+      size += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeInt32Size(this.acceptableDistance);
     }
-    return num;
+    return size;
   }
   public void MergeFrom(CurrentPathFinalLocationIsNotNearbyConditionTemplate other) {
     if (other == null)
@@ -64,9 +64,9 @@ public class CurrentPathFinalLocationIsNotNearbyConditionTemplate : BehaviourCon
     this.acceptableDistance = other.acceptableDistance;
   }
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    uint tag;
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

@@ -36,10 +36,10 @@ public class DashActionTemplate : BehaviourTemplate, Google.Protobuf.IMessage<Da
     return true;
   }
   public override int GetHashCode() {
-    int num = 1;
+    int hash = 1;
     // Null and empty ids both leave the hash at 1.
-    if (this.spellTemplateId != null && this.spellTemplateId.Length != 0) num ^= this.spellTemplateId.GetHashCode();
-    return num;
+    if (this.spellTemplateId != null && this.spellTemplateId.Length != 0) hash ^= this.spellTemplateId.GetHashCode();
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
 	  // An empty id is still written. Only null is omitted.
@@ -50,11 +50,11 @@ public class DashActionTemplate : BehaviourTemplate, Google.Protobuf.IMessage<Da
     }
   }
   public override int CalculateSubMessageSize() {
-    int num = 0;
+    int size = 0;
 	  if (this.spellTemplateId != null) {
-      num += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeStringSize(this.spellTemplateId);
+      size += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeStringSize(this.spellTemplateId);
     }
-    return num;
+    return size;
   }
   public void MergeFrom(DashActionTemplate other) {
     if (other == null)
@@ -62,9 +62,9 @@ public class DashActionTemplate : BehaviourTemplate, Google.Protobuf.IMessage<Da
     this.spellTemplateId = other.spellTemplateId;
   }
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    uint tag;
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

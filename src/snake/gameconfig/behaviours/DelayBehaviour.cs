@@ -43,10 +43,10 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
     return true;
   }
   public override int GetHashCode() {
-    int num = 1;
-    if (this.delayTimes != 0) num ^= this.delayTimes.GetHashCode();
-    if (this.behaviour != null) num ^= this.behaviour.GetHashCode();
-    return num;
+    int hash = 1;
+    if (this.delayTimes != 0) hash ^= this.delayTimes.GetHashCode();
+    if (this.behaviour != null) hash ^= this.behaviour.GetHashCode();
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
 	  if (this.delayTimes != 0) {
@@ -60,14 +60,14 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
     }
   }
   public override int CalculateSubMessageSize() {
-    int num = 0;
+    int size = 0;
 	  if (this.delayTimes != 0) {
-      num += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeInt32Size(this.delayTimes);
+      size += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeInt32Size(this.delayTimes);
     }
 	  if (this.behaviour != null) {
-      num += CodedOutputStream.ComputeTagSize(2) + CodedOutputStream.ComputeMessageSize((IMessage) new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviour, (protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance));
+      size += CodedOutputStream.ComputeTagSize(2) + CodedOutputStream.ComputeMessageSize((IMessage) new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviour, (protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance));
     }
-    return num;
+    return size;
   }
   public void MergeFrom(DelayBehaviour other) {
     if (other == null)
@@ -79,9 +79,9 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
       this.behaviour = protobuf.Cloner.Clone<BehaviourTemplate>(other.behaviour);
   }
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    uint tag;
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

@@ -33,14 +33,14 @@ public class EnemyTeamHasWinningAmountOfEssenceConditionTemplate : BehaviourCond
     return true;
   }
   public override int GetHashCode() {
-    int num = 1;
-    return num;
+    int hash = 1;
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
   }
   public override int CalculateSubMessageSize() {
-    int num = 0;
-    return num;
+    int size = 0;
+    return size;
   }
   public void MergeFrom(EnemyTeamHasWinningAmountOfEssenceConditionTemplate other) {
     if (other == null)
@@ -51,9 +51,9 @@ public class EnemyTeamHasWinningAmountOfEssenceConditionTemplate : BehaviourCond
   /// reads.
   /// </summary>
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    uint tag;
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

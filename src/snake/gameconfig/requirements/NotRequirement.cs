@@ -63,12 +63,12 @@ namespace snake.gameconfig.requirements
 
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (requirement != null)
 			{
-				num ^= requirement.GetHashCode();
+				hash ^= requirement.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		public override void WriteSubMessageTo(CodedOutputStream output)
@@ -84,12 +84,12 @@ namespace snake.gameconfig.requirements
 
 		public override int CalculateSubMessageSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (requirement != null)
 			{
-				num += CodedOutputStream.ComputeTagSize(10) + CodedOutputStream.ComputeMessageSize(new PolyMessageBuilder<global::snake.gameconfig.requirements.Requirement>(requirement, global::snake.gameconfig.requirements.RequirementFieldReader.instance));
+				size += CodedOutputStream.ComputeTagSize(10) + CodedOutputStream.ComputeMessageSize(new PolyMessageBuilder<global::snake.gameconfig.requirements.Requirement>(requirement, global::snake.gameconfig.requirements.RequirementFieldReader.instance));
 			}
-			return num;
+			return size;
 		}
 
 		public void MergeFrom(NotRequirement other)
@@ -104,10 +104,10 @@ namespace snake.gameconfig.requirements
 
 		public override void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

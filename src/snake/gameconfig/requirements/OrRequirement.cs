@@ -57,10 +57,10 @@ namespace snake.gameconfig.requirements
 
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			// Hashes the list reference, not its contents, so two equal instances can still hash
 			// differently.
-			return num ^ requirements.GetHashCode();
+			return hash ^ requirements.GetHashCode();
 		}
 
 		public override void WriteSubMessageTo(CodedOutputStream output)
@@ -70,8 +70,8 @@ namespace snake.gameconfig.requirements
 
 		public override int CalculateSubMessageSize()
 		{
-			int num = 0;
-			return num + FieldCodec.CalculateSize<global::snake.gameconfig.requirements.Requirement>(requirementsMeta, requirements);
+			int size = 0;
+			return size + FieldCodec.CalculateSize<global::snake.gameconfig.requirements.Requirement>(requirementsMeta, requirements);
 		}
 
 		public void MergeFrom(OrRequirement other)
@@ -86,10 +86,10 @@ namespace snake.gameconfig.requirements
 
 		public override void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

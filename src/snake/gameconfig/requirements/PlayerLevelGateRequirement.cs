@@ -54,12 +54,12 @@ namespace snake.gameconfig.requirements
 
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (level != 0)
 			{
-				num ^= level.GetHashCode();
+				hash ^= level.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		public override void WriteSubMessageTo(CodedOutputStream output)
@@ -75,12 +75,12 @@ namespace snake.gameconfig.requirements
 
 		public override int CalculateSubMessageSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (level != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(10) + CodedOutputStream.ComputeInt32Size(level);
+				size += CodedOutputStream.ComputeTagSize(10) + CodedOutputStream.ComputeInt32Size(level);
 			}
-			return num;
+			return size;
 		}
 
 		public void MergeFrom(PlayerLevelGateRequirement other)
@@ -93,10 +93,10 @@ namespace snake.gameconfig.requirements
 
 		public override void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

@@ -43,8 +43,8 @@ namespace snake.gameconfig.requirements
 
 		public int CalculateAbstractMessageSize()
 		{
-			int num = 0;
-			return num;
+			int size = 0;
+			return size;
 		}
 
 		public int GetInheritanceType()
@@ -60,15 +60,15 @@ namespace snake.gameconfig.requirements
 
 		public virtual int CalculateTotalPolySize()
 		{
-			int num = 0;
+			int size = 0;
 			int inheritanceType = GetInheritanceType();
 			// The type number, field 999999, plus the tag and length prefix of the payload, field
 			// 999998. For a 3-byte body the size is the type field, then the 999998 tag, then 1
 			// length byte, then 3 body bytes.
-			num += CodedOutputStream.ComputeTagSize(999999) + CodedOutputStream.ComputeInt32Size(inheritanceType);
-			num += CodedOutputStream.ComputeTagSize(999998);
-			int num2 = CalculateSubMessageSize();
-			return num + CodedOutputStream.ComputeInt32Size(num2) + num2 + CalculateAbstractMessageSize();
+			size += CodedOutputStream.ComputeTagSize(999999) + CodedOutputStream.ComputeInt32Size(inheritanceType);
+			size += CodedOutputStream.ComputeTagSize(999998);
+			int subMessageSize = CalculateSubMessageSize();
+			return size + CodedOutputStream.ComputeInt32Size(subMessageSize) + subMessageSize + CalculateAbstractMessageSize();
 		}
 
 		/// <summary>

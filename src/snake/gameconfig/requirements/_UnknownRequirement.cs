@@ -65,16 +65,16 @@ namespace snake.gameconfig.requirements
 
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (_inheritanceType != 0)
 			{
-				num ^= _inheritanceType.GetHashCode();
+				hash ^= _inheritanceType.GetHashCode();
 			}
 			if (_inheritanceBytes != null)
 			{
-				num ^= _inheritanceBytes.GetHashCode();
+				hash ^= _inheritanceBytes.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		public override void WriteSubMessageTo(CodedOutputStream output)
@@ -87,12 +87,12 @@ namespace snake.gameconfig.requirements
 
 		public override int CalculateSubMessageSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (_inheritanceBytes != null)
 			{
-				num += _inheritanceBytes.Length;
+				size += _inheritanceBytes.Length;
 			}
-			return num;
+			return size;
 		}
 
 		public void MergeFrom(_UnknownRequirement other)
@@ -106,10 +106,10 @@ namespace snake.gameconfig.requirements
 
 		public override void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

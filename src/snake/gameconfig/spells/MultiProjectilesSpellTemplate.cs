@@ -286,13 +286,13 @@ namespace snake.gameconfig.spells {
         }
 
         public override void ReadFrom(CodedInputStream input) {
-            uint num;
-            // ReadTag returns 0 at the end of input, which ends the loop. num >> 3 drops the three
+            uint tag;
+            // ReadTag returns 0 at the end of input, which ends the loop. tag >> 3 drops the three
             // wire-type bits to leave the field number, e.g. tag 848 gives field 106. Fields
             // absent from the input keep their current values, so reading into a used instance
             // mixes old and new values. A field that appears twice keeps the last value read.
-            while ((num = input.ReadTag()) != 0U) {
-                switch (num >> 3) {
+            while ((tag = input.ReadTag()) != 0U) {
+                switch (tag >> 3) {
                 // Unknown field numbers, including 2, 3 and 7, are skipped rather than rejected,
                 // so input carrying extra fields still reads.
                 default:

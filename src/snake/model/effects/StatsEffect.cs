@@ -61,12 +61,12 @@ namespace snake.model.effects
 
     public override int GetHashCode()
     {
-      int num = 1;
-      if (effectType != 0) num ^= effectType.GetHashCode();
-      if (endTick != 0) num ^= endTick.GetHashCode();
-      if (amount != 0) num ^= amount.GetHashCode();
-      if (flagToggle != false) num ^= flagToggle.GetHashCode();
-      return num;
+      int hash = 1;
+      if (effectType != 0) hash ^= effectType.GetHashCode();
+      if (endTick != 0) hash ^= endTick.GetHashCode();
+      if (amount != 0) hash ^= amount.GetHashCode();
+      if (flagToggle != false) hash ^= flagToggle.GetHashCode();
+      return hash;
     }
 
     public void WriteTo(CodedOutputStream output) {
@@ -95,20 +95,20 @@ namespace snake.model.effects
     /// 3 bytes.
     /// </summary>
     public int CalculateSize() {
-      int num = 0;
+      int size = 0;
       if (effectType != 0) {
-        num += 1 + CodedOutputStream.ComputeEnumSize((int) effectType);
+        size += 1 + CodedOutputStream.ComputeEnumSize((int) effectType);
       }
       if (endTick != 0) {
-        num += 1 + CodedOutputStream.ComputeInt32Size(endTick);
+        size += 1 + CodedOutputStream.ComputeInt32Size(endTick);
       }
       if (amount != 0) {
-        num += 1 + CodedOutputStream.ComputeInt32Size(amount);
+        size += 1 + CodedOutputStream.ComputeInt32Size(amount);
       }
       if (flagToggle != false) {
-        num += 1 + CodedOutputStream.ComputeBoolSize(flagToggle);
+        size += 1 + CodedOutputStream.ComputeBoolSize(flagToggle);
       }
-      return num;
+      return size;
     }
 
     /// <summary>

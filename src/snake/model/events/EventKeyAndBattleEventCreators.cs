@@ -57,10 +57,10 @@ namespace snake.model.events
     {
       // A zero id is skipped. Because the hash uses XOR, swapping the two values gives the same
       // hash, for example (3, 5) and (5, 3).
-      int num = 1;
-      if (mappedPlayerId != 0) num ^= mappedPlayerId.GetHashCode();
-      if (seqId != 0) num ^= seqId.GetHashCode();
-      return num;
+      int hash = 1;
+      if (mappedPlayerId != 0) hash ^= mappedPlayerId.GetHashCode();
+      if (seqId != 0) hash ^= seqId.GetHashCode();
+      return hash;
     }
 
     /// <summary>
@@ -79,14 +79,14 @@ namespace snake.model.events
     }
 
     public int CalculateSize() {
-      int num = 0;
+      int size = 0;
       if (mappedPlayerId != 0) {
-        num += 1 + CodedOutputStream.ComputeInt32Size(mappedPlayerId);
+        size += 1 + CodedOutputStream.ComputeInt32Size(mappedPlayerId);
       }
       if (seqId != 0) {
-        num += 1 + CodedOutputStream.ComputeInt32Size(seqId);
+        size += 1 + CodedOutputStream.ComputeInt32Size(seqId);
       }
-      return num;
+      return size;
     }
 
     /// <summary>

@@ -86,40 +86,40 @@ namespace snake.model.spells
 		}
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (this.remainingTicks != 0)
 			{
-				num ^= this.remainingTicks.GetHashCode();
+				hash ^= this.remainingTicks.GetHashCode();
 			}
 			if (this.templateId != null && this.templateId.Length != 0)
 			{
-				num ^= this.templateId.GetHashCode();
+				hash ^= this.templateId.GetHashCode();
 			}
 			if (this.mappedOwnerPlayerId != 0)
 			{
-				num ^= this.mappedOwnerPlayerId.GetHashCode();
+				hash ^= this.mappedOwnerPlayerId.GetHashCode();
 			}
 			if (this.spellCasterHeroTemplateId != null && this.spellCasterHeroTemplateId.Length != 0)
 			{
-				num ^= this.spellCasterHeroTemplateId.GetHashCode();
+				hash ^= this.spellCasterHeroTemplateId.GetHashCode();
 			}
 			if (this.spellCasterHeroId != 0)
 			{
-				num ^= this.spellCasterHeroId.GetHashCode();
+				hash ^= this.spellCasterHeroId.GetHashCode();
 			}
 			if (this.spellCasterSnakeId != 0)
 			{
-				num ^= this.spellCasterSnakeId.GetHashCode();
+				hash ^= this.spellCasterSnakeId.GetHashCode();
 			}
 			if (this.spellTriggeredAtTick != 0)
 			{
-				num ^= this.spellTriggeredAtTick.GetHashCode();
+				hash ^= this.spellTriggeredAtTick.GetHashCode();
 			}
 			if (this.spellLevel != 0)
 			{
-				num ^= this.spellLevel.GetHashCode();
+				hash ^= this.spellLevel.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 		/// <summary>
 		/// Writes nothing, because this type adds no fields beyond the base spell fields.
@@ -129,8 +129,8 @@ namespace snake.model.spells
 		}
 		public override int CalculateSubMessageSize()
 		{
-			int num = 0;
-			return num;
+			int size = 0;
+			return size;
 		}
 		public void MergeFrom(InvisibleSnakeSpellTO other)
 		{
@@ -149,10 +149,10 @@ namespace snake.model.spells
 		}
 		public override void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

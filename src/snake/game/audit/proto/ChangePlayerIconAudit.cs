@@ -58,16 +58,16 @@ namespace snake.game.audit.proto
         public override int GetHashCode()
         {
             // Null and empty ids are skipped so that they do not change the hash.
-            int num = 1;
+            int hash = 1;
             if (this.currentIconId != null && this.currentIconId.Length != 0)
             {
-                num ^= this.currentIconId.GetHashCode();
+                hash ^= this.currentIconId.GetHashCode();
             }
             if (this.newIconId != null && this.newIconId.Length != 0)
             {
-                num ^= this.newIconId.GetHashCode();
+                hash ^= this.newIconId.GetHashCode();
             }
-            return num;
+            return hash;
         }
         public void WriteTo(CodedOutputStream output)
         {
@@ -84,16 +84,16 @@ namespace snake.game.audit.proto
         }
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.currentIconId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.currentIconId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.currentIconId);
             }
             if (this.newIconId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.newIconId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.newIconId);
             }
-            return num;
+            return size;
         }
         /// <summary>
         /// Both ids are overwritten, so a null in the source clears the value here.
@@ -112,10 +112,10 @@ namespace snake.game.audit.proto
         /// </summary>
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (Google.Protobuf.WireFormat.GetTagFieldNumber(num))
+                switch (Google.Protobuf.WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         input.SkipLastField();

@@ -50,12 +50,12 @@ namespace snake.game.audit.proto
         /// </summary>
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             if (this.notificationId != null && this.notificationId.Length != 0)
             {
-                num ^= this.notificationId.GetHashCode();
+                hash ^= this.notificationId.GetHashCode();
             }
-            return num;
+            return hash;
         }
         public void WriteTo(CodedOutputStream output)
         {
@@ -71,12 +71,12 @@ namespace snake.game.audit.proto
         /// </summary>
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.notificationId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.notificationId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.notificationId);
             }
-            return num;
+            return size;
         }
         /// <summary>
         /// Overwrites the id even with null.
@@ -94,10 +94,10 @@ namespace snake.game.audit.proto
         /// </summary>
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (Google.Protobuf.WireFormat.GetTagFieldNumber(num))
+                switch (Google.Protobuf.WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         input.SkipLastField();
