@@ -57,12 +57,12 @@ public class IndicatorUI : MonoBehaviour
         {
             if (!itemIndicators.ContainsKey(item.id) && item is MysteryBoxItemTO)
             {
-                GameObject gameObject2 = CreateIndicatorGameObject();
+                GameObject indicatorObject = CreateIndicatorGameObject();
                 // Uses GetComponent rather than AddComponent, so the prefab must already carry an
                 // ItemIndicator.
-                ItemIndicator indicator2 = gameObject2.GetComponent<ItemIndicator>();
-                indicator2.Init(item, uiHelper);
-                itemIndicators.Add(item.id, indicator2);
+                ItemIndicator itemIndicator = indicatorObject.GetComponent<ItemIndicator>();
+                itemIndicator.Init(item, uiHelper);
+                itemIndicators.Add(item.id, itemIndicator);
             }
         }
     }
