@@ -11,15 +11,15 @@ public static class ViewCreatingHelper
 
         if (heroRelation == ViewPlayerRelation.Myself)
         {
-            healthBarColor = ColorX.FromHex("#51ff00");
+            healthBarColor = ColorX.FromHex(GameConfigConstants.MySelfHealthBarColor);
         }
         else if (heroRelation == ViewPlayerRelation.SameTeam)
         {
-            healthBarColor = ColorX.FromHex("#00edff");
+            healthBarColor = ColorX.FromHex(GameConfigConstants.MyTeamHealthBarColor);
         }
         else
         {
-            healthBarColor = ColorX.FromHex("#f44177");
+            healthBarColor = ColorX.FromHex(GameConfigConstants.EnemyHealthBarColor);
         }
 
         return healthBarColor;
@@ -31,15 +31,15 @@ public static class ViewCreatingHelper
 
         if (heroRelation == ViewPlayerRelation.Myself)
         {
-            color = ColorX.FromHex("#51ff00");
+            color = ColorX.FromHex(GameConfigConstants.MySelfOutlineColor);
         }
         else if (heroRelation == ViewPlayerRelation.SameTeam)
         {
-            color = ColorX.FromHex("#00edff");
+            color = ColorX.FromHex(GameConfigConstants.MyTeamOutlineColor);
         }
         else
         {
-            color = ColorX.FromHex("#f44177");
+            color = ColorX.FromHex(GameConfigConstants.EnemyTeamOutlineColor);
         }
 
         return color;
