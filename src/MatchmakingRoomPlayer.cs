@@ -218,7 +218,7 @@ public class MatchmakingRoomPlayer : MonoBehaviour
         if (ready)
         {
             readyStateText.text = localisationRepository.GetTranslation("Ready_MatchmakingRoomDialog");
-            readyStateText.color = ColorX.FromHex("#26FF00FF");
+            readyStateText.color = ColorX.FromHex(GameConfigConstants.GreenColor);
         }
         else
         {

@@ -279,7 +279,7 @@ public class UIHelper
 	public void SetToTeamColor(Image icon, bool isLocalPlayerTeam)
 	{
 		// Blue for the local player's team, red for the opponent, as RGBA hex.
-		icon.color = ColorX.FromHex(isLocalPlayerTeam ? "29ABE2FF" : "C1272DFF");
+		icon.color = ColorX.FromHex(isLocalPlayerTeam ? GameConfigConstants.LocalPlayerColor : GameConfigConstants.EnemyPlayerColor);
 	}
 
 	public void AddHexagonBackground(Transform parent)
