@@ -23,7 +23,7 @@ public class BattleUIService
 	{
 		var followTarget = Camera.main.GetComponent<FollowTarget>();
 		if (followTarget != null)
-			followTarget.ZoomOutCameraForBattleEnd(2.5f);
+			followTarget.ZoomOutCameraForBattleEnd(GameConfigConstants.EndZoomAnimationSeconds);
 
 		battleContext.coroutineRepository.StartCoroutine(ShowMatchOverTask());
 	}
@@ -45,7 +45,7 @@ public class BattleUIService
 
 	private IEnumerator ShowMatchOverTask()
 	{
-		yield return new WaitForSeconds(2.5f);
+		yield return new WaitForSeconds(GameConfigConstants.EndZoomAnimationSeconds);
 
 		// If the time-up dialog was already shown it covers match over, so no second transition is
 		// opened.

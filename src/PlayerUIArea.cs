@@ -86,7 +86,7 @@ public abstract class PlayerUIArea : MonoBehaviour
 
     int remainingSec = 0;
     int previousRemainingSec = 0;
-    audioSource.volume = 0.6f;
+    audioSource.volume = GameConfigConstants.soundEffectVolume;
     audioSource.mute = !battleContext.globalContext.GetLocalPlayer().player.additionalInfo.settings.soundEffectsOn;
     
     while (endTick > battleContext.battleModel.battle.progress.tickNum)

@@ -1082,7 +1082,7 @@ public class SnakeService
                 // and 10%, that is 120 damage.
                 var damage = context.repositoryFactory.heroService.GetHeroMaxHealth(hero) *
                              collisionConfig.snakeCollisionDamagePercentage / 100;
-                context.repositoryFactory.heroService.DamageHero(context, hero, damage, -99999);
+                context.repositoryFactory.heroService.DamageHero(context, hero, damage, GameConfigConstants.InvalidMappedPlayerId);
                 context.actionEvents.Enqueue(new DamageHeroesEvent(hero.heroId, damage));
             }
         }
