@@ -250,7 +250,7 @@ namespace gateway.proto {
                         platform = (Platform) input.ReadEnum();
                         break;
                     case 8:
-                        shard = (int) input.ReadInt32();
+                        shard = input.ReadInt32();
                         break;
                     case 9:
                         userId = input.ReadString();
@@ -497,7 +497,7 @@ namespace gateway.proto {
                         redirectHost = input.ReadString();
                         break;
                     case 9:
-                        redirectPort = (int) input.ReadInt32();
+                        redirectPort = input.ReadInt32();
                         break;
                     case 10:
                         gameName = input.ReadString();

@@ -79,8 +79,8 @@ namespace snake.gameconfig
 		public override int GetHashCode()
 		{
 			int ret = 1;
-			if (name != null && name.Length != 0) ret^=((object)name).GetHashCode();
-			if (spriteName != null && spriteName.Length != 0) ret^=((object)spriteName).GetHashCode();
+			if (name != null && name.Length != 0) ret^= name.GetHashCode();
+			if (spriteName != null && spriteName.Length != 0) ret^= spriteName.GetHashCode();
 			if (rarity != 0) ret^= rarity.GetHashCode();
 			if (newUntil != 0L) ret^= newUntil.GetHashCode();
 			return ret;

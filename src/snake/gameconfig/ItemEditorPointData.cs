@@ -67,7 +67,7 @@ namespace snake.gameconfig
 		public override int GetHashCode()
 		{
 			int ret = 1;
-			if (itemTemplateId != null && itemTemplateId.Length != 0) ret^=((object)itemTemplateId).GetHashCode();
+			if (itemTemplateId != null && itemTemplateId.Length != 0) ret^= itemTemplateId.GetHashCode();
 			return ret;
 		}
 

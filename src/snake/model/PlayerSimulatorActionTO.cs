@@ -33,7 +33,7 @@ namespace snake.model
             
             // The search box is never smaller than 6000 on either side, even for spells with a
             // smaller area.
-            long affectAreaWidth = Math.Max(spellTemplate.affectAreaWidth, (long)6000L);
+            long affectAreaWidth = Math.Max(spellTemplate.affectAreaWidth, 6000L);
             long affectAreaHeight = Math.Max(spellTemplate.affectAreaHeight, (long)6000);
 
             BoundingBoxTO boundingBoxTO = new BoundingBoxTO(snakeLeader.position,

@@ -176,7 +176,7 @@ namespace snake.game.model
       // An empty id and a null id contribute nothing to the hash, but Equals still tells them
       // apart.
       if (notificationId != null && notificationId.Length != 0) {
-        hash ^= ((object)notificationId).GetHashCode();
+        hash ^= notificationId.GetHashCode();
       }
       if (timeSent != 0L) {
         hash ^= timeSent.GetHashCode();

@@ -60,7 +60,7 @@ namespace snake.game.model
     public override int GetHashCode() {
       int hash = 1;
       if (memberId != null && memberId.Length != 0) {
-        hash ^= ((object)memberId).GetHashCode();
+        hash ^= memberId.GetHashCode();
       }
       if (trophyCount != 0) {
         hash ^= trophyCount.GetHashCode();

@@ -64,7 +64,7 @@ namespace snake.game.model {
       // 1.
       if (leaderId != null && leaderId.Length != 0) hash ^= leaderId.GetHashCode();
       if (playerId != null && playerId.Length != 0) hash ^= playerId.GetHashCode();
-      if (newRole != (AllianceRole) 0) hash ^= newRole.GetHashCode();
+      if (newRole != 0) hash ^= newRole.GetHashCode();
       if (leaderName != null && leaderName.Length != 0) hash ^= leaderName.GetHashCode();
       if (playerName != null && playerName.Length != 0) hash ^= playerName.GetHashCode();
       return hash;
@@ -83,7 +83,7 @@ namespace snake.game.model {
       }
       // Role 0 is never sent, so the reader sees it only as the default and cannot tell it was
       // set.
-      if (newRole != (AllianceRole) 0) {
+      if (newRole != 0) {
         output.WriteTag(3, pb::WireFormat.WireType.Varint);
         output.WriteEnum((int) newRole);
       }
@@ -106,7 +106,7 @@ namespace snake.game.model {
       if (playerId != null) {
         size += 1 + pb::CodedOutputStream.ComputeStringSize(playerId);
       }
-      if (newRole != (AllianceRole) 0) {
+      if (newRole != 0) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) newRole);
       }
       if (leaderName != null) {

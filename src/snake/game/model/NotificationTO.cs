@@ -141,10 +141,10 @@ namespace snake.game.model {
     public bool Equals(NotificationTO other) {
       // Null is never equal, so Equals(object) can pass the result of an "as" cast straight
       // through.
-      if (object.ReferenceEquals((object) other, (object) null)) {
+      if (object.ReferenceEquals(other, null)) {
         return false;
       }
-      if (object.ReferenceEquals((object) other, (object) this)) {
+      if (object.ReferenceEquals(other, this)) {
         return true;
       }
       if (notificationType != other.notificationType) return false;

@@ -7,7 +7,7 @@ namespace snake.game.proto {
 	/// </summary>
 	public class RespCancelRequestJoinPrivateAlliance : Google.Protobuf.IMessage<RespCancelRequestJoinPrivateAlliance>, Google.Protobuf.IMessage, System.IEquatable<RespCancelRequestJoinPrivateAlliance>, Google.Protobuf.IDeepCloneable<RespCancelRequestJoinPrivateAlliance> {
 	
-	  public CancelJoinPrivateAllianceRequestRespStatus status = (CancelJoinPrivateAllianceRequestRespStatus) 0;
+	  public CancelJoinPrivateAllianceRequestRespStatus status = 0;
 	
 	  public RespCancelRequestJoinPrivateAlliance() {
 	  }
@@ -43,14 +43,14 @@ namespace snake.game.proto {
 	    int hash = 1;
 	    // Status 0 is the default and is never written or hashed; a reader sees a missing field as
 	    // 0, so the round trip still matches.
-	    if (status != (CancelJoinPrivateAllianceRequestRespStatus) 0) {
+	    if (status != 0) {
 	      hash ^= status.GetHashCode();
 	    }
 	    return hash;
 	  }
 	
 	  public void WriteTo(Google.Protobuf.CodedOutputStream output) {
-	    if (status != (CancelJoinPrivateAllianceRequestRespStatus) 0) {
+	    if (status != 0) {
 	      output.WriteTag(1, Google.Protobuf.WireFormat.WireType.Varint);
 	      output.WriteEnum((int) status);
 	    }
@@ -58,7 +58,7 @@ namespace snake.game.proto {
 	
 	  public int CalculateSize() {
 	    int size = 0;
-	    if (status != (CancelJoinPrivateAllianceRequestRespStatus) 0) {
+	    if (status != 0) {
 	      // Example: a status of 3 takes 1 tag byte plus 1 varint byte, 2 in all; a negative value
 	      // takes 10 varint bytes.
 	      size += 1 + Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) status);

@@ -7,7 +7,7 @@ namespace snake.game.proto {
 	/// </summary>
 	public class RespChangeAllianceIcon : Google.Protobuf.IMessage<RespChangeAllianceIcon>, Google.Protobuf.IMessage, System.IEquatable<RespChangeAllianceIcon>, Google.Protobuf.IDeepCloneable<RespChangeAllianceIcon> {
 	
-	  public ChangeAllianceIconErrorStatus errorStatus = (ChangeAllianceIconErrorStatus) 0;
+	  public ChangeAllianceIconErrorStatus errorStatus = 0;
 	
 	  public RespChangeAllianceIcon() {
 	  }
@@ -43,14 +43,14 @@ namespace snake.game.proto {
 	    int hash = 1;
 	    // A status of 0 is skipped in hash, write and size alike, keeping those three consistent
 	    // with a read of an empty message.
-	    if (errorStatus != (ChangeAllianceIconErrorStatus) 0) {
+	    if (errorStatus != 0) {
 	      hash ^= errorStatus.GetHashCode();
 	    }
 	    return hash;
 	  }
 	
 	  public void WriteTo(Google.Protobuf.CodedOutputStream output) {
-	    if (errorStatus != (ChangeAllianceIconErrorStatus) 0) {
+	    if (errorStatus != 0) {
 	      output.WriteTag(1, Google.Protobuf.WireFormat.WireType.Varint);
 	      output.WriteEnum((int) errorStatus);
 	    }
@@ -58,7 +58,7 @@ namespace snake.game.proto {
 	
 	  public int CalculateSize() {
 	    int size = 0;
-	    if (errorStatus != (ChangeAllianceIconErrorStatus) 0) {
+	    if (errorStatus != 0) {
 	      size += 1 + Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) errorStatus);
 	    }
 	    return size;

@@ -7,7 +7,7 @@ namespace snake.game.proto {
 	/// </summary>
 	public class RespChangePlayerName : Google.Protobuf.IMessage<RespChangePlayerName>, Google.Protobuf.IMessage, System.IEquatable<RespChangePlayerName>, Google.Protobuf.IDeepCloneable<RespChangePlayerName> {
 	
-	  public ChangePlayerNameRespStatus status = (ChangePlayerNameRespStatus) 0;
+	  public ChangePlayerNameRespStatus status = 0;
 	  public string newSeqId;
 	
 	  public RespChangePlayerName() {
@@ -44,7 +44,7 @@ namespace snake.game.proto {
 	
 	  public override int GetHashCode() {
 	    int hash = 1;
-	    if (status != (ChangePlayerNameRespStatus) 0) {
+	    if (status != 0) {
 	      hash ^= status.GetHashCode();
 	    }
 	    // An empty string is left out of the hash, so null and empty hash alike even though Equals
@@ -56,7 +56,7 @@ namespace snake.game.proto {
 	  }
 	
 	  public void WriteTo(Google.Protobuf.CodedOutputStream output) {
-	    if (status != (ChangePlayerNameRespStatus) 0) {
+	    if (status != 0) {
 	      output.WriteTag(1, Google.Protobuf.WireFormat.WireType.Varint);
 	      output.WriteEnum((int) status);
 	    }
@@ -70,7 +70,7 @@ namespace snake.game.proto {
 	
 	  public int CalculateSize() {
 	    int size = 0;
-	    if (status != (ChangePlayerNameRespStatus) 0) {
+	    if (status != 0) {
 	      size += 1 + Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) status);
 	    }
 	    if (newSeqId != null) {

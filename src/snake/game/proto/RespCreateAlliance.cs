@@ -8,7 +8,7 @@ namespace snake.game.proto {
 	public class RespCreateAlliance : Google.Protobuf.IMessage<RespCreateAlliance>, Google.Protobuf.IMessage, System.IEquatable<RespCreateAlliance>, Google.Protobuf.IDeepCloneable<RespCreateAlliance> {
 	
 	  public snake.game.model.AllianceTO alliance;
-	  public CreateAllianceStatus status = (CreateAllianceStatus) 0;
+	  public CreateAllianceStatus status = 0;
 	
 	  public RespCreateAlliance() {
 	  }
@@ -53,7 +53,7 @@ namespace snake.game.proto {
 	      // Each set field XORs into the hash; fields left unset add nothing.
 	      hash ^= alliance.GetHashCode();
 	    }
-	    if (status != (CreateAllianceStatus) 0) {
+	    if (status != 0) {
 	      hash ^= status.GetHashCode();
 	    }
 	    return hash;
@@ -65,7 +65,7 @@ namespace snake.game.proto {
 	      output.WriteTag(1, Google.Protobuf.WireFormat.WireType.LengthDelimited);
 	      output.WriteMessage(alliance);
 	    }
-	    if (status != (CreateAllianceStatus) 0) {
+	    if (status != 0) {
 	      output.WriteTag(2, Google.Protobuf.WireFormat.WireType.Varint);
 	      output.WriteEnum((int) status);
 	    }
@@ -76,7 +76,7 @@ namespace snake.game.proto {
 	    if (alliance != null) {
 	      size += 1 + Google.Protobuf.CodedOutputStream.ComputeMessageSize(alliance);
 	    }
-	    if (status != (CreateAllianceStatus) 0) {
+	    if (status != 0) {
 	      size += 1 + Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) status);
 	    }
 	    return size;

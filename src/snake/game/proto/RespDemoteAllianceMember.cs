@@ -7,7 +7,7 @@ namespace snake.game.proto {
 	/// </summary>
 	public class RespDemoteAllianceMember : Google.Protobuf.IMessage<RespDemoteAllianceMember>, Google.Protobuf.IMessage, System.IEquatable<RespDemoteAllianceMember>, Google.Protobuf.IDeepCloneable<RespDemoteAllianceMember> {
 	
-	  public EditAllianceMemberRespStatus status = (EditAllianceMemberRespStatus) 0;
+	  public EditAllianceMemberRespStatus status = 0;
 	
 	  public RespDemoteAllianceMember() {
 	  }
@@ -42,14 +42,14 @@ namespace snake.game.proto {
 	  public override int GetHashCode() {
 	    int hash = 1;
 	    // A status of 0 leaves the hash at 1 and writes no bytes.
-	    if (status != (EditAllianceMemberRespStatus) 0) {
+	    if (status != 0) {
 	      hash ^= status.GetHashCode();
 	    }
 	    return hash;
 	  }
 	
 	  public void WriteTo(Google.Protobuf.CodedOutputStream output) {
-	    if (status != (EditAllianceMemberRespStatus) 0) {
+	    if (status != 0) {
 	      output.WriteTag(1, Google.Protobuf.WireFormat.WireType.Varint);
 	      output.WriteEnum((int) status);
 	    }
@@ -57,7 +57,7 @@ namespace snake.game.proto {
 	
 	  public int CalculateSize() {
 	    int size = 0;
-	    if (status != (EditAllianceMemberRespStatus) 0) {
+	    if (status != 0) {
 	      // Example: a status of 2 sizes to 2 bytes, one tag and one varint.
 	      size += 1 + Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) status);
 	    }

@@ -8,7 +8,7 @@ namespace snake.game.proto {
 	/// </summary>
 	public class RespGetAlliance : Google.Protobuf.IMessage<RespGetAlliance>, Google.Protobuf.IMessage, System.IEquatable<RespGetAlliance>, Google.Protobuf.IDeepCloneable<RespGetAlliance> {
 	
-	  public GetAllianceRespStatus respStatus = (GetAllianceRespStatus) 0;
+	  public GetAllianceRespStatus respStatus = 0;
 	  public snake.game.model.AllianceTO alliance;
 	  public int numberOfOnlineMembers = 0;
 	
@@ -54,7 +54,7 @@ namespace snake.game.proto {
 	
 	  public override int GetHashCode() {
 	    int hash = 1;
-	    if (respStatus != (GetAllianceRespStatus) 0) {
+	    if (respStatus != 0) {
 	      hash ^= respStatus.GetHashCode();
 	    }
 	    if (alliance != null) {
@@ -68,7 +68,7 @@ namespace snake.game.proto {
 	  }
 	
 	  public void WriteTo(Google.Protobuf.CodedOutputStream output) {
-	    if (respStatus != (GetAllianceRespStatus) 0) {
+	    if (respStatus != 0) {
 	      output.WriteTag(1, Google.Protobuf.WireFormat.WireType.Varint);
 	      output.WriteEnum((int) respStatus);
 	    }
@@ -86,7 +86,7 @@ namespace snake.game.proto {
 	
 	  public int CalculateSize() {
 	    int size = 0;
-	    if (respStatus != (GetAllianceRespStatus) 0) {
+	    if (respStatus != 0) {
 	      size += 1 + Google.Protobuf.CodedOutputStream.ComputeEnumSize((int) respStatus);
 	    }
 	    if (alliance != null) {

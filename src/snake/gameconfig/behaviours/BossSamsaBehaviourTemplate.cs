@@ -51,15 +51,15 @@ public class BossSamsaBehaviourTemplate : BehaviourTemplate, Google.Protobuf.IMe
     return new BossSamsaBehaviourTemplate(this);
   }
   public override object CloneMessage() {
-    return (object) new BossSamsaBehaviourTemplate(this);
+    return new BossSamsaBehaviourTemplate(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as BossSamsaBehaviourTemplate);
   }
   public bool Equals(BossSamsaBehaviourTemplate other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
+    if (object.ReferenceEquals(other, null)) return false;
     // Two references to the same object are equal without a field-by-field comparison.
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, this)) return true;
     if (this.spellPreparationTicks != other.spellPreparationTicks) return false;
     if (this.spawnPreparationTicks != other.spawnPreparationTicks) return false;
     if (!protobuf.Comparator.Equals<string>(this.spellTemplate, other.spellTemplate)) return false;
@@ -159,7 +159,7 @@ public class BossSamsaBehaviourTemplate : BehaviourTemplate, Google.Protobuf.IMe
     this.spawnPreparationTicks = other.spawnPreparationTicks;
     this.spellTemplate = other.spellTemplate;
     this.spellCastingTimes = other.spellCastingTimes;
-    this.spawnMinionUnits.AddRange((IEnumerable<NPCSpawnUnit>) other.spawnMinionUnits);
+    this.spawnMinionUnits.AddRange(other.spawnMinionUnits);
     this.spawnMinionBehaviour = other.spawnMinionBehaviour;
     this.spellCastingInterval = other.spellCastingInterval;
     this.spellLevel = other.spellLevel;
@@ -169,7 +169,7 @@ public class BossSamsaBehaviourTemplate : BehaviourTemplate, Google.Protobuf.IMe
     // A tag of 0 ends the message. Unknown field numbers are skipped, so data with fields this
     // class lacks still reads.
     while ((int) (tag = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;
@@ -188,7 +188,7 @@ public class BossSamsaBehaviourTemplate : BehaviourTemplate, Google.Protobuf.IMe
         case 105:
           // Each occurrence of field 105 appends, so units already in the list stay and repeated
           // entries are kept.
-          protobuf.FieldCodec.ReadInto<NPCSpawnUnit>(input, BossSamsaBehaviourTemplate.spawnMinionUnitsMeta, (Action<NPCSpawnUnit>) (v => this.spawnMinionUnits.Add(v)));
+          protobuf.FieldCodec.ReadInto<NPCSpawnUnit>(input, BossSamsaBehaviourTemplate.spawnMinionUnitsMeta, v => this.spawnMinionUnits.Add(v));
           break;
         case 106:
           this.spawnMinionBehaviour = input.ReadString();

@@ -24,14 +24,14 @@ public class ClosestEnemyTowerIsWeakConditionTemplate : BehaviourConditionTempla
     return new ClosestEnemyTowerIsWeakConditionTemplate(this);
   }
   public override object CloneMessage() {
-    return (object) new ClosestEnemyTowerIsWeakConditionTemplate(this);
+    return new ClosestEnemyTowerIsWeakConditionTemplate(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as ClosestEnemyTowerIsWeakConditionTemplate);
   }
   public bool Equals(ClosestEnemyTowerIsWeakConditionTemplate other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, null)) return false;
+    if (object.ReferenceEquals(other, this)) return true;
     if (this.healthPercentage != other.healthPercentage) return false;
     return true;
   }
@@ -66,7 +66,7 @@ public class ClosestEnemyTowerIsWeakConditionTemplate : BehaviourConditionTempla
   public override void ReadFrom(CodedInputStream input) {
     uint tag;
     while ((int) (tag = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

@@ -14,8 +14,8 @@ public class ConditionalActionTemplate : BehaviourTemplate, Google.Protobuf.IMes
   }
   public ConditionalActionTemplate(ConditionalActionTemplate other) : this() {
     // The nested templates are deep-cloned, so the copy shares no mutable state with the source.
-    this.conditionTemplate = other.conditionTemplate == null ? (BehaviourConditionTemplate) null : protobuf.Cloner.Clone<BehaviourConditionTemplate>(other.conditionTemplate);
-    this.behaviourTemplate = other.behaviourTemplate == null ? (BehaviourTemplate) null : protobuf.Cloner.Clone<BehaviourTemplate>(other.behaviourTemplate);
+    this.conditionTemplate = other.conditionTemplate == null ? null : protobuf.Cloner.Clone<BehaviourConditionTemplate>(other.conditionTemplate);
+    this.behaviourTemplate = other.behaviourTemplate == null ? null : protobuf.Cloner.Clone<BehaviourTemplate>(other.behaviourTemplate);
   }
   public override snake.model.BehaviourTO CreateBehaviourTO()
   {
@@ -31,14 +31,14 @@ public class ConditionalActionTemplate : BehaviourTemplate, Google.Protobuf.IMes
     return new ConditionalActionTemplate(this);
   }
   public override object CloneMessage() {
-    return (object) new ConditionalActionTemplate(this);
+    return new ConditionalActionTemplate(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as ConditionalActionTemplate);
   }
   public bool Equals(ConditionalActionTemplate other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, null)) return false;
+    if (object.ReferenceEquals(other, this)) return true;
     if (!protobuf.Comparator.Equals<BehaviourConditionTemplate>(this.conditionTemplate, other.conditionTemplate)) return false;
     if (!protobuf.Comparator.Equals<BehaviourTemplate>(this.behaviourTemplate, other.behaviourTemplate)) return false;
     return true;
@@ -54,11 +54,11 @@ public class ConditionalActionTemplate : BehaviourTemplate, Google.Protobuf.IMes
       output.WriteRawTag(162, 6);
       // The builder wraps the abstract type with its field reader so the concrete subtype can be
       // written and rebuilt on read.
-      output.WriteMessage((IMessage) new protobuf.PolyMessageBuilder<BehaviourConditionTemplate>(this.conditionTemplate, (protobuf.IPolyMessageFieldReader) BehaviourConditionTemplateFieldReader.instance));
+      output.WriteMessage(new protobuf.PolyMessageBuilder<BehaviourConditionTemplate>(this.conditionTemplate, BehaviourConditionTemplateFieldReader.instance));
     }
     if (this.behaviourTemplate != null) {
       output.WriteRawTag(170, 6);
-      output.WriteMessage((IMessage) new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviourTemplate, (protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance));
+      output.WriteMessage(new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviourTemplate, BehaviourTemplateFieldReader.instance));
     }
   }
   public override int CalculateSubMessageSize() {
@@ -66,10 +66,10 @@ public class ConditionalActionTemplate : BehaviourTemplate, Google.Protobuf.IMes
     if (this.conditionTemplate != null) {
       // The same builder is used as in WriteSubMessageTo, so the computed length matches the bytes
       // written.
-      size += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeMessageSize((IMessage) new protobuf.PolyMessageBuilder<BehaviourConditionTemplate>(this.conditionTemplate, (protobuf.IPolyMessageFieldReader) BehaviourConditionTemplateFieldReader.instance));
+      size += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeMessageSize(new protobuf.PolyMessageBuilder<BehaviourConditionTemplate>(this.conditionTemplate, BehaviourConditionTemplateFieldReader.instance));
     }
     if (this.behaviourTemplate != null) {
-      size += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeMessageSize((IMessage) new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviourTemplate, (protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance));
+      size += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeMessageSize(new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviourTemplate, BehaviourTemplateFieldReader.instance));
     }
     return size;
   }
@@ -85,20 +85,20 @@ public class ConditionalActionTemplate : BehaviourTemplate, Google.Protobuf.IMes
   public override void ReadFrom(CodedInputStream input) {
     uint tag;
     while ((int) (tag = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;
         case 100:
           // A fresh builder reads the nested message and yields the concrete subtype it encodes. A
           // later occurrence replaces the earlier one.
-          protobuf.PolyMessageBuilder<BehaviourConditionTemplate> polyMessageBuilder1 = new protobuf.PolyMessageBuilder<BehaviourConditionTemplate>((protobuf.IPolyMessageFieldReader) BehaviourConditionTemplateFieldReader.instance);
-          input.ReadMessage((IMessage) polyMessageBuilder1);
+          protobuf.PolyMessageBuilder<BehaviourConditionTemplate> polyMessageBuilder1 = new protobuf.PolyMessageBuilder<BehaviourConditionTemplate>(BehaviourConditionTemplateFieldReader.instance);
+          input.ReadMessage(polyMessageBuilder1);
           this.conditionTemplate = polyMessageBuilder1.GetMessage();
           break;
         case 101:
-          protobuf.PolyMessageBuilder<BehaviourTemplate> polyMessageBuilder2 = new protobuf.PolyMessageBuilder<BehaviourTemplate>((protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance);
-          input.ReadMessage((IMessage) polyMessageBuilder2);
+          protobuf.PolyMessageBuilder<BehaviourTemplate> polyMessageBuilder2 = new protobuf.PolyMessageBuilder<BehaviourTemplate>(BehaviourTemplateFieldReader.instance);
+          input.ReadMessage(polyMessageBuilder2);
           this.behaviourTemplate = polyMessageBuilder2.GetMessage();
           break;
       }

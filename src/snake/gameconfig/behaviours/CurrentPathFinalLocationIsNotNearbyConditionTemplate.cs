@@ -24,14 +24,14 @@ public class CurrentPathFinalLocationIsNotNearbyConditionTemplate : BehaviourCon
     return new CurrentPathFinalLocationIsNotNearbyConditionTemplate(this);
   }
   public override object CloneMessage() {
-    return (object) new CurrentPathFinalLocationIsNotNearbyConditionTemplate(this);
+    return new CurrentPathFinalLocationIsNotNearbyConditionTemplate(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as CurrentPathFinalLocationIsNotNearbyConditionTemplate);
   }
   public bool Equals(CurrentPathFinalLocationIsNotNearbyConditionTemplate other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, null)) return false;
+    if (object.ReferenceEquals(other, this)) return true;
     if (this.acceptableDistance != other.acceptableDistance) return false;
     return true;
   }
@@ -66,7 +66,7 @@ public class CurrentPathFinalLocationIsNotNearbyConditionTemplate : BehaviourCon
   public override void ReadFrom(CodedInputStream input) {
     uint tag;
     while ((int) (tag = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

@@ -24,14 +24,14 @@ public class DashActionTemplate : BehaviourTemplate, Google.Protobuf.IMessage<Da
     return new DashActionTemplate(this);
   }
   public override object CloneMessage() {
-    return (object) new DashActionTemplate(this);
+    return new DashActionTemplate(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as DashActionTemplate);
   }
   public bool Equals(DashActionTemplate other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, null)) return false;
+    if (object.ReferenceEquals(other, this)) return true;
     if (!protobuf.Comparator.Equals<string>(this.spellTemplateId, other.spellTemplateId)) return false;
     return true;
   }
@@ -64,7 +64,7 @@ public class DashActionTemplate : BehaviourTemplate, Google.Protobuf.IMessage<Da
   public override void ReadFrom(CodedInputStream input) {
     uint tag;
     while ((int) (tag = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

@@ -15,7 +15,7 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
   public DelayBehaviour(DelayBehaviour other) : this() {
     this.delayTimes = other.delayTimes;
     // The wrapped behaviour is deep-cloned, not shared with the source.
-    this.behaviour = other.behaviour == null ? (BehaviourTemplate) null : protobuf.Cloner.Clone<BehaviourTemplate>(other.behaviour);
+    this.behaviour = other.behaviour == null ? null : protobuf.Cloner.Clone<BehaviourTemplate>(other.behaviour);
   }
   public override snake.model.BehaviourTO CreateBehaviourTO()
   {
@@ -30,14 +30,14 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
     return new DelayBehaviour(this);
   }
   public override object CloneMessage() {
-    return (object) new DelayBehaviour(this);
+    return new DelayBehaviour(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as DelayBehaviour);
   }
   public bool Equals(DelayBehaviour other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, null)) return false;
+    if (object.ReferenceEquals(other, this)) return true;
     if (this.delayTimes != other.delayTimes) return false;
     if (!protobuf.Comparator.Equals<BehaviourTemplate>(this.behaviour, other.behaviour)) return false;
     return true;
@@ -56,7 +56,7 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
     }
 	  if (this.behaviour != null) {
       output.WriteRawTag(18);
-      output.WriteMessage((IMessage) new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviour, (protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance));
+      output.WriteMessage(new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviour, BehaviourTemplateFieldReader.instance));
     }
   }
   public override int CalculateSubMessageSize() {
@@ -65,7 +65,7 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
       size += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeInt32Size(this.delayTimes);
     }
 	  if (this.behaviour != null) {
-      size += CodedOutputStream.ComputeTagSize(2) + CodedOutputStream.ComputeMessageSize((IMessage) new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviour, (protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance));
+      size += CodedOutputStream.ComputeTagSize(2) + CodedOutputStream.ComputeMessageSize(new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviour, BehaviourTemplateFieldReader.instance));
     }
     return size;
   }
@@ -81,7 +81,7 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
   public override void ReadFrom(CodedInputStream input) {
     uint tag;
     while ((int) (tag = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;
@@ -89,8 +89,8 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
           this.delayTimes = input.ReadInt32();
           break;
         case 2:
-          protobuf.PolyMessageBuilder<BehaviourTemplate> polyMessageBuilder = new protobuf.PolyMessageBuilder<BehaviourTemplate>((protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance);
-          input.ReadMessage((IMessage) polyMessageBuilder);
+          protobuf.PolyMessageBuilder<BehaviourTemplate> polyMessageBuilder = new protobuf.PolyMessageBuilder<BehaviourTemplate>(BehaviourTemplateFieldReader.instance);
+          input.ReadMessage(polyMessageBuilder);
           this.behaviour = polyMessageBuilder.GetMessage();
           break;
       }

@@ -21,14 +21,14 @@ public class EnemyTeamHasWinningAmountOfEssenceConditionTemplate : BehaviourCond
     return new EnemyTeamHasWinningAmountOfEssenceConditionTemplate(this);
   }
   public override object CloneMessage() {
-    return (object) new EnemyTeamHasWinningAmountOfEssenceConditionTemplate(this);
+    return new EnemyTeamHasWinningAmountOfEssenceConditionTemplate(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as EnemyTeamHasWinningAmountOfEssenceConditionTemplate);
   }
   public bool Equals(EnemyTeamHasWinningAmountOfEssenceConditionTemplate other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, null)) return false;
+    if (object.ReferenceEquals(other, this)) return true;
     // No fields exist, so any non-null instance of this type is equal.
     return true;
   }
@@ -53,7 +53,7 @@ public class EnemyTeamHasWinningAmountOfEssenceConditionTemplate : BehaviourCond
   public override void ReadFrom(CodedInputStream input) {
     uint tag;
     while ((int) (tag = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(tag)) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

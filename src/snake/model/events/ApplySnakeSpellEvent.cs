@@ -16,7 +16,7 @@ namespace snake.model.events {
         public ApplySnakeSpellEvent(ApplySnakeSpellEvent other): this() { 
             tickNum = other.tickNum;
             if (other.eventKey != null) {
-                eventKey = (EventKey)protobuf.Cloner.Clone(other.eventKey);
+                eventKey = protobuf.Cloner.Clone(other.eventKey);
             } else {
                 eventKey = null;
             }

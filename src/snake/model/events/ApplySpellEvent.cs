@@ -20,7 +20,7 @@ namespace snake.model.events {
         public ApplySpellEvent(ApplySpellEvent other): this() { 
             tickNum = other.tickNum;
             if (other.eventKey != null) {
-                eventKey = (EventKey)protobuf.Cloner.Clone(other.eventKey);
+                eventKey = protobuf.Cloner.Clone(other.eventKey);
             } else {
                 eventKey = null;
             }
@@ -31,7 +31,7 @@ namespace snake.model.events {
             heroId = other.heroId; 
             spellIndex = other.spellIndex; 
             if (other.aimPosition != null) { 
-                aimPosition = (LongPosition) protobuf.Cloner.Clone(other.aimPosition); 
+                aimPosition = protobuf.Cloner.Clone(other.aimPosition); 
             } else { 
                 aimPosition = null; 
             } 
