@@ -33,7 +33,7 @@ namespace net.rpc
             this.network.Connect();
             // Back-dated by one interval so that the first Update flushes at once instead of
             // waiting a full interval.
-            this.lastFlushTime = DateTime.UtcNow.AddMilliseconds((double)(-(double)rpcServiceConfig.udpRequestIntervalMS));
+            this.lastFlushTime = DateTime.UtcNow.AddMilliseconds(-(double)rpcServiceConfig.udpRequestIntervalMS);
         }
         /// <summary>
         /// This only queues the command. Nothing is sent until the next flush, and the method
@@ -76,7 +76,7 @@ namespace net.rpc
             }
             // Every waiting command is resent on each interval until a reply arrives or it is
             // dropped, so the server may see duplicates with the same id.
-            if ((DateTime.UtcNow - this.lastFlushTime).TotalMilliseconds > (double)this.rpcServiceConfig.udpRequestIntervalMS)
+            if ((DateTime.UtcNow - this.lastFlushTime).TotalMilliseconds > this.rpcServiceConfig.udpRequestIntervalMS)
             {
                 this.FlushRequests();
                 this.lastFlushTime = DateTime.UtcNow;
@@ -121,34 +121,33 @@ namespace net.rpc
         /// </summary>
         private void FlushRequests()
         {
-            long num = DateUtils.DateTimeToUnixMs(DateTime.UtcNow);
-            WaitingCommand[] array = null;
+            long now = DateUtils.DateTimeToUnixMs(DateTime.UtcNow);
+            WaitingCommand[] commands = null;
             object obj = this.waitingCommandsLock;
             lock (obj)
             {
-                array = new WaitingCommand[this.waitingCommands.Count];
-                int num2 = 0;
+                commands = new WaitingCommand[this.waitingCommands.Count];
+                int index = 0;
                 foreach (KeyValuePair<int, WaitingCommand> current in this.waitingCommands)
                 {
-                    array[num2] = current.Value;
-                    num2++;
+                    commands[index] = current.Value;
+                    index++;
                 }
             }
             List<int> list = new List<int>();
-            WaitingCommand[] array2 = array;
-            for (int i = 0; i < array2.Length; i++)
+            for (int i = 0; i < commands.Length; i++)
             {
-                WaitingCommand waitingCommand = array2[i];
-                if (num - waitingCommand.sendingTime > (long)this.rpcServiceConfig.udpTimeoutMS)
+                WaitingCommand waitingCommand = commands[i];
+                if (now - waitingCommand.sendingTime > this.rpcServiceConfig.udpTimeoutMS)
                 {
                     // Marks the start of a loss streak. OnReceived resets it to -1 on any reply.
                     if (this.lastCmdLostTime < 0L)
                     {
-                        this.lastCmdLostTime = num;
+                        this.lastCmdLostTime = now;
                     }
                     // Example: with a 3000 ms continuous loss limit and a streak starting at t =
                     // 10000, a timeout after t = 13000 raises the event and stops the service.
-                    if (this.lastCmdLostTime + this.rpcServiceConfig.udpContinousLoseTimeMs < num)
+                    if (this.lastCmdLostTime + this.rpcServiceConfig.udpContinousLoseTimeMs < now)
                     {
                         if (this.OnLoseConnectionEvent != null)
                         {
