@@ -80,9 +80,9 @@ namespace snake.model.spells
 			// Converts ticks left into milliseconds to compare with the blinking threshold. For
 			// example, 5 ticks at 100 ms gives 500 ms, which starts blinking if
 			// blickingBeforeEndDurationMS is 500 or more.
-			int num = this.remainingTicks * context.tickConstants.tickIntervalMs;
+			int remainingMs = this.remainingTicks * context.tickConstants.tickIntervalMs;
 			// isBlinking stops the blink event from being queued again on every later tick.
-			if (num <= rollAndBounceSpellTemplate.blickingBeforeEndDurationMS && !this.isBlinking && this.areSpellEffectsApplied)
+			if (remainingMs <= rollAndBounceSpellTemplate.blickingBeforeEndDurationMS && !this.isBlinking && this.areSpellEffectsApplied)
 			{
 				this.isBlinking = true;
 				context.actionEvents.Enqueue(new PlayHeroBlinkingAnimationEvent(this.spellCasterHeroId, this.spellCasterSnakeId, rollAndBounceSpellTemplate.blickingBeforeEndDurationMS));
@@ -145,8 +145,8 @@ namespace snake.model.spells
 			context.actionEvents.Enqueue(new MoveHeroViewsToTargetHero(this.heroesToHideSnakeIndexes, spellOwnerSnake.snakeId, this.spellCasterHeroId, template.beginAnimationTicks * context.tickConstants.tickIntervalMs));
 			this.areSpellEffectsApplied = true;
 			// This runs after heroes is replaced, so the lookup must still find the caster.
-			HeroTO heroTO2 = context.LookupHeroById(this.spellCasterHeroId);
-			context.actionEvents.Enqueue(new VFXPlayEvent(template.spellVFX, heroTO2.position, null, template.spellVFXDurationMS, this.spellCasterHeroId, false));
+			HeroTO casterHero = context.LookupHeroById(this.spellCasterHeroId);
+			context.actionEvents.Enqueue(new VFXPlayEvent(template.spellVFX, casterHero.position, null, template.spellVFXDurationMS, this.spellCasterHeroId, false));
 		}
 		/// <summary>
 		/// Collisions run only while the snake is alive and the bounce cooldown
@@ -166,8 +166,8 @@ namespace snake.model.spells
 			}
 			// Ticks elapsed since the cast. The rolling prefab is swapped in exactly once, after
 			// beginAnimationTicks.
-			int num = template.GetDuration(stats) - this.remainingTicks;
-			if (num == template.beginAnimationTicks)
+			int elapsedTicks = template.GetDuration(stats) - this.remainingTicks;
+			if (elapsedTicks == template.beginAnimationTicks)
 			{
 				HeroTO spellCasterHero = this.GetSpellCasterHero(spellOwnerSnake);
 				HeroTemplate heroTemplate = context.repositoryFactory.battleConfigHandler.config.HeroById(spellCasterHero.templateId);
@@ -197,7 +197,7 @@ namespace snake.model.spells
 				return;
 			}
 			// Converts the no-collision grace period to milliseconds for the view animation.
-			int num = rollAndBounceSpellTemplate.noCollisionTicksAfter * config.root.battleConfig.battleTickIntervalMs;
+			int noCollisionDurationMs = rollAndBounceSpellTemplate.noCollisionTicksAfter * config.root.battleConfig.battleTickIntervalMs;
 			SnakeTO snakeTO = context.LookupSnakeById(this.spellCasterSnakeId);
 			if (snakeTO == null)
 			{
@@ -212,29 +212,29 @@ namespace snake.model.spells
 				heroTO.noCollisionUntilTick = context.progress.tickNum + rollAndBounceSpellTemplate.noCollisionTicksAfter;
 			}
 			context.repositoryFactory.snakeService.RemoveEffect(snakeTO, EffectType.SpeedEffect, this.speedBoostEndTick);
-			bool flag = false;
+			bool shieldDisabled = false;
 			// This is captured before the parked heroes are added back, so it reflects whether the
 			// caster survived in the active list.
-			bool flag2 = snakeTO.heroes.Count <= 0;
+			bool snakeHasNoHeroes = snakeTO.heroes.Count <= 0;
 			for (int j = 0; j < snakeTO.inactiveHeroes.Count; j++)
 			{
-				HeroTO heroTO2 = snakeTO.inactiveHeroes[j];
+				HeroTO inactiveHero = snakeTO.inactiveHeroes[j];
 				for (int k = 0; k < this.heroesToHideSnakeIndexes.Count; k++)
 				{
-					int num2 = this.heroesToHideSnakeIndexes[k];
-					if (heroTO2.heroId == num2)
+					int heroIdToShow = this.heroesToHideSnakeIndexes[k];
+					if (inactiveHero.heroId == heroIdToShow)
 					{
 						// Restored heroes start at the snake's position. A cloned position is used
 						// so each hero does not share one position object.
-						heroTO2.position = snakeTO.snakePosition.Clone();
-						context.repositoryFactory.snakeService.AddHeroToSnakeOrdered(snakeTO, heroTO2, context, -1);
-						heroTO2.noCollisionUntilTick = context.progress.tickNum + rollAndBounceSpellTemplate.noCollisionTicksAfter;
+						inactiveHero.position = snakeTO.snakePosition.Clone();
+						context.repositoryFactory.snakeService.AddHeroToSnakeOrdered(snakeTO, inactiveHero, context, -1);
+						inactiveHero.noCollisionUntilTick = context.progress.tickNum + rollAndBounceSpellTemplate.noCollisionTicksAfter;
 						// A shield whose end tick has already passed is turned off here. The view
 						// is made opaque again only if at least one shield was turned off.
-						if (context.repositoryFactory.heroService.IsHeroShielded(heroTO2) && heroTO2.combinedStats.shieldEndTick < context.progress.tickNum)
+						if (context.repositoryFactory.heroService.IsHeroShielded(inactiveHero) && inactiveHero.combinedStats.shieldEndTick < context.progress.tickNum)
 						{
-							context.repositoryFactory.heroService.DisableHeroShield(heroTO2);
-							flag = true;
+							context.repositoryFactory.heroService.DisableHeroShield(inactiveHero);
+							shieldDisabled = true;
 						}
 						// Each hero id appears at most once, so the search stops at the first
 						// match.
@@ -245,13 +245,13 @@ namespace snake.model.spells
 			snakeTO.dynamicAutoCollision = true;
 			// The event receives the inactive list before the field is replaced with a new list
 			// below, so the event keeps the old list.
-			context.actionEvents.Enqueue(new CreateAndMoveHeroViewsToModelPositions(snakeTO.inactiveHeroes, snakeTO.snakeId, this.spellCasterHeroId, rollAndBounceSpellTemplate.endAnimationMS, num));
+			context.actionEvents.Enqueue(new CreateAndMoveHeroViewsToModelPositions(snakeTO.inactiveHeroes, snakeTO.snakeId, this.spellCasterHeroId, rollAndBounceSpellTemplate.endAnimationMS, noCollisionDurationMs));
 			snakeTO.inactiveHeroes = new List<HeroTO>();
-			if (flag)
+			if (shieldDisabled)
 			{
 				context.actionEvents.Enqueue(new SnakeTransparencyEvent(snakeTO.snakeId, TransparencyLevel.NotTransparent));
 			}
-			if (!flag2)
+			if (!snakeHasNoHeroes)
 			{
 				HeroTO spellCasterHero = this.GetSpellCasterHero(snakeTO);
 				if (spellCasterHero != null)
@@ -261,7 +261,7 @@ namespace snake.model.spells
 					HeroEndSpellEvent heroEndSpellEvent = new HeroEndSpellEvent(rollAndBounceSpellTemplate.id, this.mappedOwnerPlayerId);
 					// The caster's original prefab is restored. The end-spell event is attached to
 					// this swap instead of being queued on its own.
-					context.actionEvents.Enqueue(new SwapHeroViewPrefabEvent(this.spellCasterHeroId, this.rollingHeroOriginalPrefab, heroTemplate.id, heroTemplate.scaleFactor, this.mappedOwnerPlayerId, 0, heroEndSpellEvent, num));
+					context.actionEvents.Enqueue(new SwapHeroViewPrefabEvent(this.spellCasterHeroId, this.rollingHeroOriginalPrefab, heroTemplate.id, heroTemplate.scaleFactor, this.mappedOwnerPlayerId, 0, heroEndSpellEvent, noCollisionDurationMs));
 				}
 			}
 		}
