@@ -227,96 +227,96 @@ namespace snake.gameconfig
 
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (id != null && id.Length != 0)
 			{
-				num ^= id.GetHashCode();
+				hash ^= id.GetHashCode();
 			}
 			if (isPlayerHero)
 			{
-				num ^= isPlayerHero.GetHashCode();
+				hash ^= isPlayerHero.GetHashCode();
 			}
 			if ((int)heroClass != 0)
 			{
-				num ^= heroClass.GetHashCode();
+				hash ^= heroClass.GetHashCode();
 			}
 			if ((int)attackType != 0)
 			{
-				num ^= attackType.GetHashCode();
+				hash ^= attackType.GetHashCode();
 			}
 			if ((int)attackAngle != 0)
 			{
-				num ^= attackAngle.GetHashCode();
+				hash ^= attackAngle.GetHashCode();
 			}
 			if (boundingRadius != 0L)
 			{
-				num ^= boundingRadius.GetHashCode();
+				hash ^= boundingRadius.GetHashCode();
 			}
 			if (projectileTemplateId != null && projectileTemplateId.Length != 0)
 			{
-				num ^= projectileTemplateId.GetHashCode();
+				hash ^= projectileTemplateId.GetHashCode();
 			}
 			// The hash comes from the list items and not from the list object, so two equal
 			// templates with separate lists hash the same.
-			num ^= ListHash(spellsTemplateId);
+			hash ^= ListHash(spellsTemplateId);
 			if (attackDurationTicks != 0)
 			{
-				num ^= attackDurationTicks.GetHashCode();
+				hash ^= attackDurationTicks.GetHashCode();
 			}
 			if (prefab != null && prefab.Length != 0)
 			{
-				num ^= prefab.GetHashCode();
+				hash ^= prefab.GetHashCode();
 			}
 			if (icon != null && icon.Length != 0)
 			{
-				num ^= icon.GetHashCode();
+				hash ^= icon.GetHashCode();
 			}
 			if (scaleFactor != 1f)
 			{
-				num ^= scaleFactor.GetHashCode();
+				hash ^= scaleFactor.GetHashCode();
 			}
 			if (attackAnimationDelayTicks != 0)
 			{
-				num ^= attackAnimationDelayTicks.GetHashCode();
+				hash ^= attackAnimationDelayTicks.GetHashCode();
 			}
 			if (attackVFX != null && attackVFX.Length != 0)
 			{
-				num ^= attackVFX.GetHashCode();
+				hash ^= attackVFX.GetHashCode();
 			}
 			if (attackVFXDelayMS != 0)
 			{
-				num ^= attackVFXDelayMS.GetHashCode();
+				hash ^= attackVFXDelayMS.GetHashCode();
 			}
 			if (attackVFXDurationMS != 0)
 			{
-				num ^= attackVFXDurationMS.GetHashCode();
+				hash ^= attackVFXDurationMS.GetHashCode();
 			}
-			num ^= ListHash(skinIds);
+			hash ^= ListHash(skinIds);
 			if (attackCooldownTicks != 0)
 			{
-				num ^= attackCooldownTicks.GetHashCode();
+				hash ^= attackCooldownTicks.GetHashCode();
 			}
 			if (attackRange != 0L)
 			{
-				num ^= attackRange.GetHashCode();
+				hash ^= attackRange.GetHashCode();
 			}
 			if (heroSpeed != 0)
 			{
-				num ^= heroSpeed.GetHashCode();
+				hash ^= heroSpeed.GetHashCode();
 			}
 			if (autoAttackSpellId != null && autoAttackSpellId.Length != 0)
 			{
-				num ^= autoAttackSpellId.GetHashCode();
+				hash ^= autoAttackSpellId.GetHashCode();
 			}
 			if (rank != 0)
 			{
-				num ^= rank.GetHashCode();
+				hash ^= rank.GetHashCode();
 			}
 			if (requiredLeague != null && requiredLeague.Length != 0)
 			{
-				num ^= requiredLeague.GetHashCode();
+				hash ^= requiredLeague.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 
 		private static int ListHash(List<string> list)
@@ -446,98 +446,98 @@ namespace snake.gameconfig
 
 		public int CalculateSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (id != null)
 			{
-				num += 1 + CodedOutputStream.ComputeStringSize(id);
+				size += 1 + CodedOutputStream.ComputeStringSize(id);
 			}
 			if (isPlayerHero)
 			{
-				num += 1 + CodedOutputStream.ComputeBoolSize(isPlayerHero);
+				size += 1 + CodedOutputStream.ComputeBoolSize(isPlayerHero);
 			}
 			if ((int)heroClass != 0)
 			{
-				num += 1 + CodedOutputStream.ComputeEnumSize((int)heroClass);
+				size += 1 + CodedOutputStream.ComputeEnumSize((int)heroClass);
 			}
 			if ((int)attackType != 0)
 			{
-				num += 1 + CodedOutputStream.ComputeEnumSize((int)attackType);
+				size += 1 + CodedOutputStream.ComputeEnumSize((int)attackType);
 			}
 			if ((int)attackAngle != 0)
 			{
-				num += 1 + CodedOutputStream.ComputeEnumSize((int)attackAngle);
+				size += 1 + CodedOutputStream.ComputeEnumSize((int)attackAngle);
 			}
 			if (boundingRadius != 0L)
 			{
-				num += 1 + CodedOutputStream.ComputeInt64Size(boundingRadius);
+				size += 1 + CodedOutputStream.ComputeInt64Size(boundingRadius);
 			}
 			if (projectileTemplateId != null)
 			{
-				num += 1 + CodedOutputStream.ComputeStringSize(projectileTemplateId);
+				size += 1 + CodedOutputStream.ComputeStringSize(projectileTemplateId);
 			}
-			num += protobuf.FieldCodec.CalculateSize(spellsTemplateIdMeta, spellsTemplateId);
+			size += protobuf.FieldCodec.CalculateSize(spellsTemplateIdMeta, spellsTemplateId);
 			if (attackDurationTicks != 0)
 			{
-				num += 1 + CodedOutputStream.ComputeInt32Size(attackDurationTicks);
+				size += 1 + CodedOutputStream.ComputeInt32Size(attackDurationTicks);
 			}
 			if (prefab != null)
 			{
-				num += 1 + CodedOutputStream.ComputeStringSize(prefab);
+				size += 1 + CodedOutputStream.ComputeStringSize(prefab);
 			}
 			if (icon != null)
 			{
-				num += 1 + CodedOutputStream.ComputeStringSize(icon);
+				size += 1 + CodedOutputStream.ComputeStringSize(icon);
 			}
 			if (scaleFactor != 1f)
 			{
 				// 1 tag byte plus 4 float bytes.
-				num += 5;
+				size += 5;
 			}
 			if (attackAnimationDelayTicks != 0)
 			{
 				// From field 16 onward the tag takes 2 bytes. For example, field 17 with the
 				// varint wire type gives tag 17<<3 = 136, which is over 127. Fields 1 to 15 fit in
 				// 1 byte, so any renumbering must update these constants.
-				num += 2 + CodedOutputStream.ComputeInt32Size(attackAnimationDelayTicks);
+				size += 2 + CodedOutputStream.ComputeInt32Size(attackAnimationDelayTicks);
 			}
 			if (attackVFX != null)
 			{
-				num += 2 + CodedOutputStream.ComputeStringSize(attackVFX);
+				size += 2 + CodedOutputStream.ComputeStringSize(attackVFX);
 			}
 			if (attackVFXDelayMS != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeInt32Size(attackVFXDelayMS);
+				size += 2 + CodedOutputStream.ComputeInt32Size(attackVFXDelayMS);
 			}
 			if (attackVFXDurationMS != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeInt32Size(attackVFXDurationMS);
+				size += 2 + CodedOutputStream.ComputeInt32Size(attackVFXDurationMS);
 			}
-			num += protobuf.FieldCodec.CalculateSize(skinIdsMeta, skinIds);
+			size += protobuf.FieldCodec.CalculateSize(skinIdsMeta, skinIds);
 			if (attackCooldownTicks != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeInt32Size(attackCooldownTicks);
+				size += 2 + CodedOutputStream.ComputeInt32Size(attackCooldownTicks);
 			}
 			if (attackRange != 0L)
 			{
-				num += 2 + CodedOutputStream.ComputeInt64Size(attackRange);
+				size += 2 + CodedOutputStream.ComputeInt64Size(attackRange);
 			}
 			if (heroSpeed != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeInt32Size(heroSpeed);
+				size += 2 + CodedOutputStream.ComputeInt32Size(heroSpeed);
 			}
 			if (autoAttackSpellId != null)
 			{
-				num += 2 + CodedOutputStream.ComputeStringSize(autoAttackSpellId);
+				size += 2 + CodedOutputStream.ComputeStringSize(autoAttackSpellId);
 			}
 			if (rank != 0)
 			{
-				num += 2 + CodedOutputStream.ComputeInt32Size(rank);
+				size += 2 + CodedOutputStream.ComputeInt32Size(rank);
 			}
 			if (requiredLeague != null)
 			{
-				num += 2 + CodedOutputStream.ComputeStringSize(requiredLeague);
+				size += 2 + CodedOutputStream.ComputeStringSize(requiredLeague);
 			}
-			return num;
+			return size;
 		}
 
 		/// <summary>
@@ -576,10 +576,10 @@ namespace snake.gameconfig
 
 		public void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

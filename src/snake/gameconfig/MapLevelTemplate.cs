@@ -468,9 +468,9 @@ namespace snake.gameconfig
         /// </summary>
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0U)
-                switch (WireFormat.GetTagFieldNumber(num))
+            uint tag;
+            while ((tag = input.ReadTag()) != 0U)
+                switch (WireFormat.GetTagFieldNumber(tag))
                 {
                     // The default case comes first, but C# switch matching does not depend on the
                     // order of cases.

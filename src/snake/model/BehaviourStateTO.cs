@@ -111,23 +111,23 @@ namespace snake.model
     public override int GetHashCode()
     {
       // Zero, false and null fields are left out, the same way WriteTo leaves them out.
-      int num = 1;
-      if (startingPosition != null) num ^= startingPosition.GetHashCode();
-      if (targetPosition != null) num ^= targetPosition.GetHashCode();
-      if (pathProgressIndex != 0) num ^= pathProgressIndex.GetHashCode();
+      int hash = 1;
+      if (startingPosition != null) hash ^= startingPosition.GetHashCode();
+      if (targetPosition != null) hash ^= targetPosition.GetHashCode();
+      if (pathProgressIndex != 0) hash ^= pathProgressIndex.GetHashCode();
       // The path is hashed by its contents, the same way Equals compares it.
       int pathHash = 0;
       foreach (var point in path) pathHash = pathHash * 31 + (point != null ? point.GetHashCode() : 0);
-      num ^= pathHash;
-      if (isCollided != false) num ^= isCollided.GetHashCode();
-      if (isCollidedHero != false) num ^= isCollidedHero.GetHashCode();
-      if (behaviour != null) num ^= behaviour.GetHashCode();
-      if (attackCooldownTicks != 0) num ^= attackCooldownTicks.GetHashCode();
-      if (strikeTargetPosition != null) num ^= strikeTargetPosition.GetHashCode();
-      if (nextSimulationTick != 0) num ^= nextSimulationTick.GetHashCode();
-      if (simulationTicksBehaveInterval != 0) num ^= simulationTicksBehaveInterval.GetHashCode();
-      if (behaviourStage != 0) num ^= behaviourStage.GetHashCode();
-      return num;
+      hash ^= pathHash;
+      if (isCollided != false) hash ^= isCollided.GetHashCode();
+      if (isCollidedHero != false) hash ^= isCollidedHero.GetHashCode();
+      if (behaviour != null) hash ^= behaviour.GetHashCode();
+      if (attackCooldownTicks != 0) hash ^= attackCooldownTicks.GetHashCode();
+      if (strikeTargetPosition != null) hash ^= strikeTargetPosition.GetHashCode();
+      if (nextSimulationTick != 0) hash ^= nextSimulationTick.GetHashCode();
+      if (simulationTicksBehaveInterval != 0) hash ^= simulationTicksBehaveInterval.GetHashCode();
+      if (behaviourStage != 0) hash ^= behaviourStage.GetHashCode();
+      return hash;
     }
 
     /// <summary>
@@ -190,44 +190,44 @@ namespace snake.model
     /// each field. Example: pathProgressIndex = 5 adds 1 + 1 = 2 bytes.
     /// </summary>
     public int CalculateSize() {
-      int num = 0;
+      int size = 0;
       if (startingPosition != null) {
-        num += 1 + CodedOutputStream.ComputeMessageSize(startingPosition);
+        size += 1 + CodedOutputStream.ComputeMessageSize(startingPosition);
       }
       if (targetPosition != null) {
-        num += 1 + CodedOutputStream.ComputeMessageSize(targetPosition);
+        size += 1 + CodedOutputStream.ComputeMessageSize(targetPosition);
       }
       if (pathProgressIndex != 0) {
-        num += 1 + CodedOutputStream.ComputeInt32Size(pathProgressIndex);
+        size += 1 + CodedOutputStream.ComputeInt32Size(pathProgressIndex);
       }
-      num += protobuf.FieldCodec.CalculateSize(pathMeta, path);
+      size += protobuf.FieldCodec.CalculateSize(pathMeta, path);
       if (isCollided != false) {
-        num += 1 + CodedOutputStream.ComputeBoolSize(isCollided);
+        size += 1 + CodedOutputStream.ComputeBoolSize(isCollided);
       }
       if (isCollidedHero != false) {
-        num += 1 + CodedOutputStream.ComputeBoolSize(isCollidedHero);
+        size += 1 + CodedOutputStream.ComputeBoolSize(isCollidedHero);
       }
       if (behaviour != null) {
         // This must use the same builder as WriteTo, or the size given for the message will not
         // match the bytes written.
-        num += 1 + CodedOutputStream.ComputeMessageSize(new protobuf.PolyMessageBuilder<snake.model.BehaviourTO>(behaviour, BehaviourTOFieldReader.instance));
+        size += 1 + CodedOutputStream.ComputeMessageSize(new protobuf.PolyMessageBuilder<snake.model.BehaviourTO>(behaviour, BehaviourTOFieldReader.instance));
       }
       if (attackCooldownTicks != 0) {
-        num += 1 + CodedOutputStream.ComputeInt32Size(attackCooldownTicks);
+        size += 1 + CodedOutputStream.ComputeInt32Size(attackCooldownTicks);
       }
       if (strikeTargetPosition != null) {
-        num += 1 + CodedOutputStream.ComputeMessageSize(strikeTargetPosition);
+        size += 1 + CodedOutputStream.ComputeMessageSize(strikeTargetPosition);
       }
       if (nextSimulationTick != 0) {
-        num += 1 + CodedOutputStream.ComputeInt32Size(nextSimulationTick);
+        size += 1 + CodedOutputStream.ComputeInt32Size(nextSimulationTick);
       }
       if (simulationTicksBehaveInterval != 0) {
-        num += 1 + CodedOutputStream.ComputeInt32Size(simulationTicksBehaveInterval);
+        size += 1 + CodedOutputStream.ComputeInt32Size(simulationTicksBehaveInterval);
       }
       if (behaviourStage != 0) {
-        num += 1 + CodedOutputStream.ComputeInt32Size(behaviourStage);
+        size += 1 + CodedOutputStream.ComputeInt32Size(behaviourStage);
       }
-      return num;
+      return size;
     }
 
     /// <summary>

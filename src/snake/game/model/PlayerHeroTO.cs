@@ -109,33 +109,33 @@ namespace snake.game.model
         /// </summary>
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             if ((this.heroTemplateId != null) && (this.heroTemplateId.Length != 0))
             {
-                num ^= this.heroTemplateId.GetHashCode();
+                hash ^= this.heroTemplateId.GetHashCode();
             }
             if (this.level != 0)
             {
-                num ^= this.level.GetHashCode();
+                hash ^= this.level.GetHashCode();
             }
             if ((this.currentSkinId != null) && (this.currentSkinId.Length != 0))
             {
-                num ^= this.currentSkinId.GetHashCode();
+                hash ^= this.currentSkinId.GetHashCode();
             }
             // The list and map hash by their contents, so equal records give equal hashes.
             foreach (string skinId in this.unlockedSkinIds)
             {
-                num ^= (skinId == null) ? 0 : skinId.GetHashCode();
+                hash ^= (skinId == null) ? 0 : skinId.GetHashCode();
             }
             foreach (string spellKey in this.unlockedSpells.Keys)
             {
-                num ^= spellKey.GetHashCode();
+                hash ^= spellKey.GetHashCode();
             }
             if ((this.currentSpellTemplateId != null) && (this.currentSpellTemplateId.Length != 0))
             {
-                num ^= this.currentSpellTemplateId.GetHashCode();
+                hash ^= this.currentSpellTemplateId.GetHashCode();
             }
-            return num;
+            return hash;
         }
 
         /// <summary>
@@ -204,26 +204,26 @@ namespace snake.game.model
         /// </summary>
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.heroTemplateId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.heroTemplateId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.heroTemplateId);
             }
             if (this.level != 0)
             {
-                num += 1 + CodedOutputStream.ComputeInt32Size(this.level);
+                size += 1 + CodedOutputStream.ComputeInt32Size(this.level);
             }
             if (this.currentSkinId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.currentSkinId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.currentSkinId);
             }
-            num += FieldCodec.CalculateSize<string>(unlockedSkinIdsMeta, this.unlockedSkinIds);
-            num += FieldCodec.CalculateSize<PlayerHeroSpellTO>(unlockedSpellsMeta, this.unlockedSpells.Values);
+            size += FieldCodec.CalculateSize<string>(unlockedSkinIdsMeta, this.unlockedSkinIds);
+            size += FieldCodec.CalculateSize<PlayerHeroSpellTO>(unlockedSpellsMeta, this.unlockedSpells.Values);
             if (this.currentSpellTemplateId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.currentSpellTemplateId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.currentSpellTemplateId);
             }
-            return num;
+            return size;
         }
 
         /// <summary>
@@ -251,11 +251,11 @@ namespace snake.game.model
         /// </summary>
         public void ReadFrom(CodedInputStream input)
         {
-            uint num2;
-            while ((num2 = input.ReadTag()) != 0)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0)
             {
-                int num = WireFormat.GetTagFieldNumber(num2);
-                switch (num)
+                int fieldNumber = WireFormat.GetTagFieldNumber(tag);
+                switch (fieldNumber)
                 {
                     case 1:
                         this.heroTemplateId = input.ReadString();

@@ -329,42 +329,42 @@ namespace snake.model.spells
 		}
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (this.remainingTicks != 0)
 			{
-				num ^= this.remainingTicks.GetHashCode();
+				hash ^= this.remainingTicks.GetHashCode();
 			}
 			if (this.templateId != null && this.templateId.Length != 0)
 			{
-				num ^= this.templateId.GetHashCode();
+				hash ^= this.templateId.GetHashCode();
 			}
 			if (this.mappedOwnerPlayerId != 0)
 			{
-				num ^= this.mappedOwnerPlayerId.GetHashCode();
+				hash ^= this.mappedOwnerPlayerId.GetHashCode();
 			}
 			if (this.spellCasterHeroTemplateId != null && this.spellCasterHeroTemplateId.Length != 0)
 			{
-				num ^= this.spellCasterHeroTemplateId.GetHashCode();
+				hash ^= this.spellCasterHeroTemplateId.GetHashCode();
 			}
 			if (this.spellCasterHeroId != 0)
 			{
-				num ^= this.spellCasterHeroId.GetHashCode();
+				hash ^= this.spellCasterHeroId.GetHashCode();
 			}
 			if (this.spellCasterSnakeId != 0)
 			{
-				num ^= this.spellCasterSnakeId.GetHashCode();
+				hash ^= this.spellCasterSnakeId.GetHashCode();
 			}
 			if (this.spellTriggeredAtTick != 0)
 			{
-				num ^= this.spellTriggeredAtTick.GetHashCode();
+				hash ^= this.spellTriggeredAtTick.GetHashCode();
 			}
 			if (this.spellLevel != 0)
 			{
-				num ^= this.spellLevel.GetHashCode();
+				hash ^= this.spellLevel.GetHashCode();
 			}
 			if (this.speedBoostEndTick != 0)
 			{
-				num ^= this.speedBoostEndTick.GetHashCode();
+				hash ^= this.speedBoostEndTick.GetHashCode();
 			}
 			// The list is always hashed, even when it is empty, unlike the scalar fields, which
 			// are skipped when zero.
@@ -373,28 +373,28 @@ namespace snake.model.spells
 			{
 				listHash = listHash * 31 + heroIndex;
 			}
-			num ^= listHash;
+			hash ^= listHash;
 			if (this.areSpellEffectsApplied)
 			{
-				num ^= this.areSpellEffectsApplied.GetHashCode();
+				hash ^= this.areSpellEffectsApplied.GetHashCode();
 			}
 			if (this.rollingHeroOriginalPrefab != null && this.rollingHeroOriginalPrefab.Length != 0)
 			{
-				num ^= this.rollingHeroOriginalPrefab.GetHashCode();
+				hash ^= this.rollingHeroOriginalPrefab.GetHashCode();
 			}
 			if (this.currentNumberOfBounces != 0)
 			{
-				num ^= this.currentNumberOfBounces.GetHashCode();
+				hash ^= this.currentNumberOfBounces.GetHashCode();
 			}
 			if (this.nextTickToBecomeAvailable != 0)
 			{
-				num ^= this.nextTickToBecomeAvailable.GetHashCode();
+				hash ^= this.nextTickToBecomeAvailable.GetHashCode();
 			}
 			if (this.isBlinking)
 			{
-				num ^= this.isBlinking.GetHashCode();
+				hash ^= this.isBlinking.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 		/// <summary>
 		/// Only subclass fields (101–109) are written here. Base fields 1–9 are read in ReadFrom.
@@ -436,33 +436,33 @@ namespace snake.model.spells
 		}
 		public override int CalculateSubMessageSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (this.speedBoostEndTick != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeInt32Size(this.speedBoostEndTick);
+				size += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeInt32Size(this.speedBoostEndTick);
 			}
-			num += FieldCodec.CalculateSize<int>(RollAndBounceSpellTO.heroesToHideSnakeIndexesMeta, this.heroesToHideSnakeIndexes);
+			size += FieldCodec.CalculateSize<int>(RollAndBounceSpellTO.heroesToHideSnakeIndexesMeta, this.heroesToHideSnakeIndexes);
 			if (this.areSpellEffectsApplied)
 			{
-				num += CodedOutputStream.ComputeTagSize(104) + CodedOutputStream.ComputeBoolSize(this.areSpellEffectsApplied);
+				size += CodedOutputStream.ComputeTagSize(104) + CodedOutputStream.ComputeBoolSize(this.areSpellEffectsApplied);
 			}
 			if (this.rollingHeroOriginalPrefab != null)
 			{
-				num += CodedOutputStream.ComputeTagSize(106) + CodedOutputStream.ComputeStringSize(this.rollingHeroOriginalPrefab);
+				size += CodedOutputStream.ComputeTagSize(106) + CodedOutputStream.ComputeStringSize(this.rollingHeroOriginalPrefab);
 			}
 			if (this.currentNumberOfBounces != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(107) + CodedOutputStream.ComputeInt32Size(this.currentNumberOfBounces);
+				size += CodedOutputStream.ComputeTagSize(107) + CodedOutputStream.ComputeInt32Size(this.currentNumberOfBounces);
 			}
 			if (this.nextTickToBecomeAvailable != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(108) + CodedOutputStream.ComputeInt32Size(this.nextTickToBecomeAvailable);
+				size += CodedOutputStream.ComputeTagSize(108) + CodedOutputStream.ComputeInt32Size(this.nextTickToBecomeAvailable);
 			}
 			if (this.isBlinking)
 			{
-				num += CodedOutputStream.ComputeTagSize(109) + CodedOutputStream.ComputeBoolSize(this.isBlinking);
+				size += CodedOutputStream.ComputeTagSize(109) + CodedOutputStream.ComputeBoolSize(this.isBlinking);
 			}
-			return num;
+			return size;
 		}
 		/// <summary>
 		/// Scalars are overwritten, but the hidden-hero ids are appended. Merging twice duplicates
@@ -492,10 +492,10 @@ namespace snake.model.spells
 		}
 		public override void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0u)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0u)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();

@@ -75,14 +75,14 @@ namespace snake.game.audit.proto
         }
         public override int GetHashCode()
         {
-            int num = 1;
+            int hash = 1;
             if (this.questId != null && this.questId.Length != 0)
             {
-                num ^= this.questId.GetHashCode();
+                hash ^= this.questId.GetHashCode();
             }
             // The lists hash by their contents, as Equals compares their contents.
-            num ^= CompleteQuestAudit.HashList(this.currenciesBefore);
-            return num ^ CompleteQuestAudit.HashList(this.currenciesAfter);
+            hash ^= CompleteQuestAudit.HashList(this.currenciesBefore);
+            return hash ^ CompleteQuestAudit.HashList(this.currenciesAfter);
         }
         private static int HashList(List<Currency> list)
         {
@@ -106,13 +106,13 @@ namespace snake.game.audit.proto
         }
         public int CalculateSize()
         {
-            int num = 0;
+            int size = 0;
             if (this.questId != null)
             {
-                num += 1 + CodedOutputStream.ComputeStringSize(this.questId);
+                size += 1 + CodedOutputStream.ComputeStringSize(this.questId);
             }
-            num += protobuf.FieldCodec.CalculateSize<Currency>(CompleteQuestAudit.currenciesBeforeMeta, this.currenciesBefore);
-            return num + protobuf.FieldCodec.CalculateSize<Currency>(CompleteQuestAudit.currenciesAfterMeta, this.currenciesAfter);
+            size += protobuf.FieldCodec.CalculateSize<Currency>(CompleteQuestAudit.currenciesBeforeMeta, this.currenciesBefore);
+            return size + protobuf.FieldCodec.CalculateSize<Currency>(CompleteQuestAudit.currenciesAfterMeta, this.currenciesAfter);
         }
         /// <summary>
         /// The id is replaced, but the lists are appended. Merging the same record twice duplicates
@@ -130,10 +130,10 @@ namespace snake.game.audit.proto
         }
         public void ReadFrom(CodedInputStream input)
         {
-            uint num;
-            while ((num = input.ReadTag()) != 0u)
+            uint tag;
+            while ((tag = input.ReadTag()) != 0u)
             {
-                switch (Google.Protobuf.WireFormat.GetTagFieldNumber(num))
+                switch (Google.Protobuf.WireFormat.GetTagFieldNumber(tag))
                 {
                     default:
                         input.SkipLastField();
