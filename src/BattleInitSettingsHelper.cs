@@ -36,7 +36,7 @@ public class BattleInitSettingsHelper
         }
         else
         {
-            return "#00000000";
+            return GameConfigConstants.TransparentColor;
         }
     }
 

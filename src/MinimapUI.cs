@@ -119,7 +119,7 @@ public class MinimapUI : MonoBehaviour
             ObstacleTO obstacle = battleModel.battle.progress.destructableObstacles[i];
             // These are added before the first DoUpdate, so SyncObstacles finds them already
             // present and does not add them again.
-            AddObstacle(obstacle, "#5e5e5e", MinimapTile.Type.OBSTACLE, 8);
+            AddObstacle(obstacle, GameConfigConstants.MinimapObstacleColor, MinimapTile.Type.OBSTACLE, 8);
         }
     }
 
@@ -319,7 +319,7 @@ public class MinimapUI : MonoBehaviour
                 {
                     var relation = viewCreatingService.GetViewPlayerRelation(teams, spectatingMappedPlayerId, healingTile.mappedPlayerId);
 
-                    var color = relation == ViewPlayerRelation.Enemy ? "#425923" : "#a3f441";
+                    var color = relation == ViewPlayerRelation.Enemy ? GameConfigConstants.EnemyMinimapHealingTileColor : GameConfigConstants.AllyMinimapHealingTileColor;
 
                     AddHealingTile(healingTile, color, MinimapTile.Type.ITEM, 8);
                 }
@@ -339,7 +339,7 @@ public class MinimapUI : MonoBehaviour
             {
                 var relation = viewCreatingService.GetViewPlayerRelation(teams, spectatingMappedPlayerId, tower.mappedPlayerId);
 
-                var color = relation == ViewPlayerRelation.Enemy ? "#ce3737" : "#28d4e0";
+                var color = relation == ViewPlayerRelation.Enemy ? GameConfigConstants.EnemyMinimapTowerColor : GameConfigConstants.AllyMinimapTowerColor;
 
                 AddTowerTile(tower, color, MinimapTile.Type.TOWER, 8);
             }
@@ -352,7 +352,7 @@ public class MinimapUI : MonoBehaviour
         {
             if (!obstacles.ContainsKey(obstacle.id))
             {
-                AddObstacle(obstacle, "#5e5e5e", MinimapTile.Type.OBSTACLE, 8);
+                AddObstacle(obstacle, GameConfigConstants.MinimapObstacleColor, MinimapTile.Type.OBSTACLE, 8);
             }
             var minimapTile = obstacles[obstacle.id];
 
@@ -360,12 +360,12 @@ public class MinimapUI : MonoBehaviour
             // the obstacle reappears.
             if (obstacle.isDestroyed && !minimapTile.isInvisible)
             {
-                minimapTile.ApplySpecialColor("#FFFFFF", 0);
+                minimapTile.ApplySpecialColor(GameConfigConstants.WhiteColor, 0);
                 minimapTile.isInvisible = true;
             }
             else if (!obstacle.isDestroyed && minimapTile.isInvisible)
             {
-                minimapTile.ApplySpecialColor("#5e5e5e");
+                minimapTile.ApplySpecialColor(GameConfigConstants.MinimapObstacleColor);
                 minimapTile.isInvisible = false;
             }
         }
@@ -382,7 +382,7 @@ public class MinimapUI : MonoBehaviour
         {
             if (!items.ContainsKey(itemTO.id))
             {
-                var c = itemTO is CoinLootItemTO ? ColorX.FromHex("6be8ff") : Color.white;
+                var c = itemTO is CoinLootItemTO ? ColorX.FromHex(GameConfigConstants.EssenceItemColor) : Color.white;
                 AddItemTile(itemTO, MinimapTile.Type.ITEM, tileSize, c);
             }
             itemIds.Add(itemTO.id);
@@ -419,7 +419,7 @@ public class MinimapUI : MonoBehaviour
                 var tileSizeX = 8 * (int) (flameTile.bound.width / 1000);
                 var tileSizeY = 8 * (int) (flameTile.bound.height / 1000);
 
-                AddTile(tile, "#f45942", MinimapTile.Type.FLAME_TILE, tileSizeX, tileSizeY);
+                AddTile(tile, GameConfigConstants.MinimapFlameTilesColor, MinimapTile.Type.FLAME_TILE, tileSizeX, tileSizeY);
             }
         }
     }
@@ -438,7 +438,7 @@ public class MinimapUI : MonoBehaviour
         var tileSizeX = 8 * (int) (flameTile.bound.width / 1000);
         var tileSizeY = 8 * (int) (flameTile.bound.height / 1000);
 
-        var minimapTileImage = AddTile(flameTile, "#f45942", MinimapTile.Type.FLAME_TILE, tileSizeX, tileSizeY);
+        var minimapTileImage = AddTile(flameTile, GameConfigConstants.MinimapFlameTilesColor, MinimapTile.Type.FLAME_TILE, tileSizeX, tileSizeY);
         var flameTemplate = battleRepositoryFactory.battleConfigHandler.config.GetTileTemplate(flameTile.templateId) as FlameTileTemplate;
 
         if (flameTemplate != null)
@@ -541,7 +541,7 @@ public class MinimapUI : MonoBehaviour
                 if (snake.heroes != null && snake.heroes.Count > 0 &&
                     battleRepositoryFactory.heroService.IsHeroInvisible(snake.heroes[0]))
                 {
-                    minimapTile.ApplySpecialColor("#FFFFFF", 0);
+                    minimapTile.ApplySpecialColor(GameConfigConstants.WhiteColor, 0);
                     minimapTile.isInvisible = true;
                 }
                 else if (minimapTile.isInvisible)

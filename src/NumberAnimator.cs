@@ -126,8 +126,8 @@ public class NumberAnimator : MonoBehaviour
 	
 	void SetTextColor()
 	{
-		Color postiveColor = ColorX.FromHex("#26FF00FF");
-		Color negativeColor = ColorX.FromHex("#BC1E2DFF");
+		Color postiveColor = ColorX.FromHex(GameConfigConstants.GreenColor);
+		Color negativeColor = ColorX.FromHex(GameConfigConstants.RedColor);
 						
 						
 		if(m_TargetValue > 0.0f)

@@ -239,9 +239,9 @@ public class PVPMapNodeScrollItem : WorldMapNodeScrollItem
 				remainingTimeText.text = localisationRepository.GetTranslation("TimeUp_MapPanel");
 				foreach (Graphic graphic in remainingTimeGraphics)
 				{
-					graphic.color = ColorX.FromHex("#BC1E2DFF"); // red color
+					graphic.color = ColorX.FromHex(GameConfigConstants.RedColor); // red color
 				}
-				remainingTimeText.color = ColorX.FromHex("#BC1E2DFF"); // red color
+				remainingTimeText.color = ColorX.FromHex(GameConfigConstants.RedColor); // red color
 
 				// A locked node shows the red time-up text but never offers rewards.
 				if (!showingExpired && IsUnlocked())
@@ -261,9 +261,9 @@ public class PVPMapNodeScrollItem : WorldMapNodeScrollItem
 			remainingTimeText.text = localisationRepository.GetTranslation("TimeUp_MapPanel");
 			foreach (Graphic graphic in remainingTimeGraphics)
 			{
-				graphic.color = ColorX.FromHex("#BC1E2DFF"); // red color
+				graphic.color = ColorX.FromHex(GameConfigConstants.RedColor); // red color
 			}
-			remainingTimeText.color = ColorX.FromHex("#BC1E2DFF"); // red color
+			remainingTimeText.color = ColorX.FromHex(GameConfigConstants.RedColor); // red color
 			if (IsUnlocked())
 			{
 				ShowExpiry();
