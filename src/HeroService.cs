@@ -311,8 +311,8 @@ public class HeroService
         heroTO.spellLevel = playerInitHero.spellLevel;
         heroTO.spellTemplateId = playerInitHero.spellTemplateId;
         heroTO.skinId = playerInitHero.skinId;
-        // -99999 is a placeholder value that stands for "never attacked".
-        heroTO.lastAttackedFromMappedPlayerId = -99999;
+        // InvalidMappedPlayerId is a placeholder value that stands for "never attacked".
+        heroTO.lastAttackedFromMappedPlayerId = GameConfigConstants.InvalidMappedPlayerId;
         heroTO.heroStars = playerInitHero.stars;
 
         return heroTO;
@@ -354,7 +354,7 @@ public class HeroService
         heroTO.isMirror = false;
         heroTO.position = new LongPosition();
         heroTO.skinId = skinId;
-        heroTO.lastAttackedFromMappedPlayerId = -99999;
+        heroTO.lastAttackedFromMappedPlayerId = GameConfigConstants.InvalidMappedPlayerId;
 
         return heroTO;
     }
@@ -365,7 +365,7 @@ public class HeroService
         // cleared.
         HeroTO heroTO = originalHero.Clone();
         heroTO.heroId = heroId;
-        heroTO.lastAttackedFromMappedPlayerId = -99999;
+        heroTO.lastAttackedFromMappedPlayerId = GameConfigConstants.InvalidMappedPlayerId;
         return heroTO;
     }
 

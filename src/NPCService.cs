@@ -134,7 +134,7 @@ public class NPCService
             {                
                 hero.hp = 0; 
                 // A marker for the killer's player id, so the death is credited to no player.
-                hero.lastAttackedFromMappedPlayerId = -99999;
+                hero.lastAttackedFromMappedPlayerId = GameConfigConstants.InvalidMappedPlayerId;
                 actionEvents.Enqueue(new HeroDeathEvent(hero.heroId, hero.templateId, hero.belongsTOSnakeId, hero.mappedPlayerId, hero.lastAttackedFromMappedPlayerId, hero.isSummon));
             }
         }
@@ -168,7 +168,7 @@ public class NPCService
                     // Each copied summon is killed on the original snake, so it moves to the
                     // mirror rather than being duplicated.
                     originalHero.hp = 0;
-                    originalHero.lastAttackedFromMappedPlayerId = -99999;
+                    originalHero.lastAttackedFromMappedPlayerId = GameConfigConstants.InvalidMappedPlayerId;
                     actionEvents.Enqueue(new HeroDeathEvent(originalHero.heroId, originalHero.templateId, originalHero.belongsTOSnakeId, originalHero.mappedPlayerId, originalHero.lastAttackedFromMappedPlayerId, originalHero.isMirror || originalHero.isSummon));
                     minionsAdded.Add(hero.heroId);
                 }

@@ -31,9 +31,9 @@ public class FlameTileCollisionHandler : NGQuadTreeItemHandler<BattleProcessCont
             // this instance lives.
             damagedHeroes.Add(collidedHero);
 
-            // -99999 is passed as the attacker's player id for tile damage, in the same way the
-            // lightning tile does.
-            int damaged = context.repositoryFactory.heroService.DamageHero(context, collidedHero, damage, -99999);
+            // InvalidMappedPlayerId is passed as the attacker's player id for tile damage, in the same
+            // way the lightning tile does.
+            int damaged = context.repositoryFactory.heroService.DamageHero(context, collidedHero, damage, GameConfigConstants.InvalidMappedPlayerId);
             context.actionEvents.Enqueue(new DamageHeroesEvent(collidedHero.heroId, damaged));
         }
         return true;
@@ -125,7 +125,7 @@ public class LightningTileCollisionHandler : NGQuadTreeItemHandler<BattleProcess
                 // example, health 1200 at 25 gives 300. The division truncates, so a small health
                 // value can give 0.
                 int damage = heroLevelTemplate.health * damagePercentage / 100;
-                int damaged = context.repositoryFactory.heroService.DamageHero(context, collidedHero, damage, -99999);
+                int damaged = context.repositoryFactory.heroService.DamageHero(context, collidedHero, damage, GameConfigConstants.InvalidMappedPlayerId);
                 context.actionEvents.Enqueue(new DamageHeroesEvent(collidedHero.heroId, damaged));
             }
         }

@@ -98,7 +98,7 @@ public class MirrorSpellTO : SpellTO, pb::IMessage<MirrorSpellTO> {
 
                 hero.hp = 0;
                 // A set value stands in for the killer, so the kill is credited to no real player.
-                hero.lastAttackedFromMappedPlayerId = -99999;
+                hero.lastAttackedFromMappedPlayerId = GameConfigConstants.InvalidMappedPlayerId;
                 context.actionEvents.Enqueue(new HeroDeathEvent(hero.heroId, hero.templateId, hero.belongsTOSnakeId, hero.mappedPlayerId, hero.lastAttackedFromMappedPlayerId, hero.isMirror || hero.isSummon));
             }
         }

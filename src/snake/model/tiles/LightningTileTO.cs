@@ -70,7 +70,7 @@ namespace snake.model.tiles {
                         
                         // The damage is a share of the hero's level health, scaled by templ.damage
                         // / 100.
-                        var healthLost = context.repositoryFactory.heroService.DamageHero(context, newHero, template.health * (templ.damage / 100), -99999);
+                        var healthLost = context.repositoryFactory.heroService.DamageHero(context, newHero, template.health * (templ.damage / 100), GameConfigConstants.InvalidMappedPlayerId);
 
                         context.actionEvents.Enqueue(new DamageHeroesEvent(newHero.heroId, healthLost));
 
