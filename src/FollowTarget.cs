@@ -69,7 +69,7 @@ public class FollowTarget : MonoBehaviour
         cameraTransform = followCamera.transform;
 
         //zoom the camera in cause the whole map is in screen
-        originalSize = 6.5f;
+        originalSize = GameConfigConstants.DefaultCameraZoom;
         followCamera.orthographicSize = originalSize;
         // battleModel must be set through InitDependencies before Init is called.
         SetMappedPlayerId(battleModel.localMappedPlayerId);
