@@ -274,11 +274,11 @@ public class UserProfile
 	/// Same 40-entry cap as alliance notifications; drops the oldest from the tail.
 	/// </summary>
 	private void RemoveOldChatMessages (List<ChatMessageTO> chatHistory, Dictionary<string, ChatMessageTO> chatIds) {
-		if (chatHistory.Count < 40) {
+		if (chatHistory.Count < GameConfigConstants.MaxChatHistory) {
 			return;
 		}
 
-		while (chatHistory.Count > 40) {
+		while (chatHistory.Count > GameConfigConstants.MaxChatHistory) {
 			ChatMessageTO deletedChatMsg = chatHistory [chatHistory.Count - 1];
 			string deletedChatMsgId = deletedChatMsg.GetId ();
 			chatIds.Remove(deletedChatMsgId);
@@ -302,7 +302,7 @@ public class UserProfile
 			}
 		}
 
-		if(newIndex == -1 && chatHistory.Count < 40)
+		if(newIndex == -1 && chatHistory.Count < GameConfigConstants.MaxChatHistory)
 		{
 			newIndex = chatHistory.Count;
 		}
