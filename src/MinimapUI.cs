@@ -125,7 +125,7 @@ public class MinimapUI : MonoBehaviour
 
     private GameObject CreateMinimapTileGameObject()
     {
-        GameObject go = Instantiate(minimapTilePrefab) as GameObject;
+        GameObject go = Instantiate(minimapTilePrefab);
         go.transform.SetParent(tilesParent, false);
         go.AddComponent<MinimapTile>();
         go.SetActive(false);
@@ -133,7 +133,7 @@ public class MinimapUI : MonoBehaviour
     }
     private GameObject CreateSnakeMinimapTileGameObject()
     {
-        GameObject go = Instantiate(minimapTileSnakePrefab) as GameObject;
+        GameObject go = Instantiate(minimapTileSnakePrefab);
         go.transform.SetParent(tilesParent, false);
         go.AddComponent<MinimapTile>();
         go.SetActive(false);

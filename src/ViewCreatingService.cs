@@ -67,7 +67,7 @@ public class ViewCreatingService
 
         var prefab = prefabPool.LoadPrefab(OBSTACLES_PATH + obstacleTemplate.prefabName);
 
-        var go = GameObject.Instantiate(prefab) as GameObject;
+        var go = GameObject.Instantiate(prefab);
         go.name = "Obstacle" + obstacle.id;
         go.transform.SetParent(parent);
         go.transform.position = obstacle.position.GetVector();
@@ -84,7 +84,7 @@ public class ViewCreatingService
         // Tower prefabs load from "World/" plus the template's prefab, not the hero folder.
         var prefab = prefabPool.LoadPrefab("World/" + towerTemplate.prefab);
 
-        var go = GameObject.Instantiate(prefab) as GameObject;
+        var go = GameObject.Instantiate(prefab);
         go.name = "tower" + tower.heroId;
         go.transform.SetParent(parent);
         go.transform.position = tower.position.GetVector();
@@ -152,7 +152,7 @@ public class ViewCreatingService
 
         var prefab = prefabPool.LoadPrefab(ITEM_PATH + itemTemplate.itemViewPrefab);
 
-        var go = GameObject.Instantiate(prefab) as GameObject;
+        var go = GameObject.Instantiate(prefab);
         go.name = itemTemplate.id + "-" + item.id;
         go.transform.SetParent(parent);
 
@@ -175,7 +175,7 @@ public class ViewCreatingService
 
         var tilePrefab = prefabPool.LoadPrefab("World/Tiles/" + tileTemplate.tileViewPrefab);
 
-        var go = GameObject.Instantiate(tilePrefab) as GameObject;
+        var go = GameObject.Instantiate(tilePrefab);
         go.name = tileTemplate.id + "-" + tile.id;
         go.transform.SetParent(parent);
 
@@ -255,7 +255,7 @@ public class ViewCreatingService
             scale.Set(heroTemplate.scaleFactor, heroTemplate.scaleFactor, heroTemplate.scaleFactor);
         }
 
-        var hero3DGo = GameObject.Instantiate(prefab) as GameObject;
+        var hero3DGo = GameObject.Instantiate(prefab);
 
         hero3DGo.name = heroTemplateId;
         hero3DGo.transform.localScale = scale;
@@ -270,7 +270,7 @@ public class ViewCreatingService
     {
         var prefab = heroPrefabPool.LoadPrefab(prefabPath);
 
-        var hero3DGo = GameObject.Instantiate(prefab) as GameObject;
+        var hero3DGo = GameObject.Instantiate(prefab);
 
         hero3DGo.name = prefabPath;
         hero3DGo.transform.localScale = new Vector3(scaleFactor, scaleFactor, scaleFactor);
