@@ -236,15 +236,15 @@ namespace snake.gameconfig
 			{
 				hash ^= isPlayerHero.GetHashCode();
 			}
-			if ((int)heroClass != 0)
+			if (heroClass != 0)
 			{
 				hash ^= heroClass.GetHashCode();
 			}
-			if ((int)attackType != 0)
+			if (attackType != 0)
 			{
 				hash ^= attackType.GetHashCode();
 			}
-			if ((int)attackAngle != 0)
+			if (attackAngle != 0)
 			{
 				hash ^= attackAngle.GetHashCode();
 			}
@@ -341,17 +341,17 @@ namespace snake.gameconfig
 				output.WriteTag(2, WireFormat.WireType.Varint);
 				output.WriteBool(isPlayerHero);
 			}
-			if ((int)heroClass != 0)
+			if (heroClass != 0)
 			{
 				output.WriteTag(3, WireFormat.WireType.Varint);
 				output.WriteEnum((int)heroClass);
 			}
-			if ((int)attackType != 0)
+			if (attackType != 0)
 			{
 				output.WriteTag(4, WireFormat.WireType.Varint);
 				output.WriteEnum((int)attackType);
 			}
-			if ((int)attackAngle != 0)
+			if (attackAngle != 0)
 			{
 				output.WriteTag(5, WireFormat.WireType.Varint);
 				output.WriteEnum((int)attackAngle);
@@ -455,15 +455,15 @@ namespace snake.gameconfig
 			{
 				size += 1 + CodedOutputStream.ComputeBoolSize(isPlayerHero);
 			}
-			if ((int)heroClass != 0)
+			if (heroClass != 0)
 			{
 				size += 1 + CodedOutputStream.ComputeEnumSize((int)heroClass);
 			}
-			if ((int)attackType != 0)
+			if (attackType != 0)
 			{
 				size += 1 + CodedOutputStream.ComputeEnumSize((int)attackType);
 			}
-			if ((int)attackAngle != 0)
+			if (attackAngle != 0)
 			{
 				size += 1 + CodedOutputStream.ComputeEnumSize((int)attackAngle);
 			}
