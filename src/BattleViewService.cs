@@ -57,8 +57,7 @@ public class BattleViewService
     public void ResyncInLightweight(BattleModel battleModel, BattleView battleView)
     {
         var tickNum = battleModel.battle.progress.tickNum;
-        // The tick number is narrowed to int because hero death ticks are compared against it.
-        ResyncSnake3DView(battleModel, battleView, (int)tickNum);
+        ResyncSnake3DView(battleModel, battleView, tickNum);
         // This returns a new dictionary that replaces the old one. Boxes the model no longer lists
         // are destroyed inside the call.
         battleView.box3DViews = ResyncSpawnedBoxes3DView(battleModel.battle.progress.teams, battleView, battleModel.battle.progress.spawnedBoxes, battleModel.battle.initSettings);
@@ -960,7 +959,7 @@ public class BattleViewService
 
                 // Once the time reaches 0:30 or less the text turns red. onLastSeconds fires only
                 // once per run.
-                if ((int)minutes <= 0 && (int)seconds <= 30)
+                if (minutes <= 0 && seconds <= 30)
                 {
                     text.color = Color.red;
                     if (!hasShownLastSeconds)

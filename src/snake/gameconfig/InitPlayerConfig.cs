@@ -122,12 +122,12 @@ namespace snake.gameconfig
 			// The lists are hashed by their contents, so instances that are Equals get equal hashes.
 			ret ^= ListHash(initHeroes);
 			ret ^= ListHash(initCurrencies);
-			if (initPlayerProfileId != null && initPlayerProfileId.Length != 0) ret^=((object)initPlayerProfileId).GetHashCode();
+			if (initPlayerProfileId != null && initPlayerProfileId.Length != 0) ret^=initPlayerProfileId.GetHashCode();
 			ret ^= ListHash(initIcons);
 			if (initTrophy != 0) ret^= initTrophy.GetHashCode();
 			if (initPlayerSettings!=null) ret ^= initPlayerSettings.GetHashCode();
 			if (initPlayerNameLength != 0) ret^= initPlayerNameLength.GetHashCode();
-			if (initPlayerName != null && initPlayerName.Length != 0) ret^=((object)initPlayerName).GetHashCode();
+			if (initPlayerName != null && initPlayerName.Length != 0) ret^=initPlayerName.GetHashCode();
 			return ret;
 		}
 
