@@ -24,22 +24,22 @@ public class ClosestEnemyTowerIsWeakConditionTemplate : BehaviourConditionTempla
     return new ClosestEnemyTowerIsWeakConditionTemplate(this);
   }
   public override object CloneMessage() {
-    return (object) new ClosestEnemyTowerIsWeakConditionTemplate(this);
+    return new ClosestEnemyTowerIsWeakConditionTemplate(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as ClosestEnemyTowerIsWeakConditionTemplate);
   }
   public bool Equals(ClosestEnemyTowerIsWeakConditionTemplate other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, null)) return false;
+    if (object.ReferenceEquals(other, this)) return true;
     if (this.healthPercentage != other.healthPercentage) return false;
     return true;
   }
   public override int GetHashCode() {
-    int num = 1;
+    int hash = 1;
     // A zero threshold leaves the hash at 1, the same value as a fresh instance.
-    if (this.healthPercentage != 0) num ^= this.healthPercentage.GetHashCode();
-    return num;
+    if (this.healthPercentage != 0) hash ^= this.healthPercentage.GetHashCode();
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
 	  if (this.healthPercentage != 0) {
@@ -50,11 +50,11 @@ public class ClosestEnemyTowerIsWeakConditionTemplate : BehaviourConditionTempla
     }
   }
   public override int CalculateSubMessageSize() {
-    int num = 0;
+    int size = 0;
 	  if (this.healthPercentage != 0) {
-      num += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeInt32Size(this.healthPercentage);
+      size += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeInt32Size(this.healthPercentage);
     }
-    return num;
+    return size;
   }
   public void MergeFrom(ClosestEnemyTowerIsWeakConditionTemplate other) {
     if (other == null)
@@ -64,9 +64,9 @@ public class ClosestEnemyTowerIsWeakConditionTemplate : BehaviourConditionTempla
   }
 
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    uint tag;
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

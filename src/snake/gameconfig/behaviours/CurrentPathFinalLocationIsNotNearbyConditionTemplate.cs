@@ -24,23 +24,23 @@ public class CurrentPathFinalLocationIsNotNearbyConditionTemplate : BehaviourCon
     return new CurrentPathFinalLocationIsNotNearbyConditionTemplate(this);
   }
   public override object CloneMessage() {
-    return (object) new CurrentPathFinalLocationIsNotNearbyConditionTemplate(this);
+    return new CurrentPathFinalLocationIsNotNearbyConditionTemplate(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as CurrentPathFinalLocationIsNotNearbyConditionTemplate);
   }
   public bool Equals(CurrentPathFinalLocationIsNotNearbyConditionTemplate other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, null)) return false;
+    if (object.ReferenceEquals(other, this)) return true;
     if (this.acceptableDistance != other.acceptableDistance) return false;
     return true;
   }
   public override int GetHashCode() {
-    int num = 1;
+    int hash = 1;
     // A zero distance leaves the hash at 1, so it cannot be told apart from a default instance by
     // hash.
-    if (this.acceptableDistance != 0) num ^= this.acceptableDistance.GetHashCode();
-    return num;
+    if (this.acceptableDistance != 0) hash ^= this.acceptableDistance.GetHashCode();
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
 	  if (this.acceptableDistance != 0) {
@@ -51,11 +51,11 @@ public class CurrentPathFinalLocationIsNotNearbyConditionTemplate : BehaviourCon
     }
   }
   public override int CalculateSubMessageSize() {
-    int num = 0;
+    int size = 0;
 	  if (this.acceptableDistance != 0) {
-      num += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeInt32Size(this.acceptableDistance);
+      size += CodedOutputStream.ComputeTagSize(100) + CodedOutputStream.ComputeInt32Size(this.acceptableDistance);
     }
-    return num;
+    return size;
   }
   public void MergeFrom(CurrentPathFinalLocationIsNotNearbyConditionTemplate other) {
     if (other == null)
@@ -64,9 +64,9 @@ public class CurrentPathFinalLocationIsNotNearbyConditionTemplate : BehaviourCon
     this.acceptableDistance = other.acceptableDistance;
   }
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    uint tag;
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

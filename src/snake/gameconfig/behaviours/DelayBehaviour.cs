@@ -15,7 +15,7 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
   public DelayBehaviour(DelayBehaviour other) : this() {
     this.delayTimes = other.delayTimes;
     // The wrapped behaviour is deep-cloned, not shared with the source.
-    this.behaviour = other.behaviour == null ? (BehaviourTemplate) null : protobuf.Cloner.Clone<BehaviourTemplate>(other.behaviour);
+    this.behaviour = other.behaviour == null ? null : protobuf.Cloner.Clone<BehaviourTemplate>(other.behaviour);
   }
   public override snake.model.BehaviourTO CreateBehaviourTO()
   {
@@ -30,23 +30,23 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
     return new DelayBehaviour(this);
   }
   public override object CloneMessage() {
-    return (object) new DelayBehaviour(this);
+    return new DelayBehaviour(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as DelayBehaviour);
   }
   public bool Equals(DelayBehaviour other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, null)) return false;
+    if (object.ReferenceEquals(other, this)) return true;
     if (this.delayTimes != other.delayTimes) return false;
     if (!protobuf.Comparator.Equals<BehaviourTemplate>(this.behaviour, other.behaviour)) return false;
     return true;
   }
   public override int GetHashCode() {
-    int num = 1;
-    if (this.delayTimes != 0) num ^= this.delayTimes.GetHashCode();
-    if (this.behaviour != null) num ^= this.behaviour.GetHashCode();
-    return num;
+    int hash = 1;
+    if (this.delayTimes != 0) hash ^= this.delayTimes.GetHashCode();
+    if (this.behaviour != null) hash ^= this.behaviour.GetHashCode();
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
 	  if (this.delayTimes != 0) {
@@ -56,18 +56,18 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
     }
 	  if (this.behaviour != null) {
       output.WriteRawTag(18);
-      output.WriteMessage((IMessage) new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviour, (protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance));
+      output.WriteMessage(new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviour, BehaviourTemplateFieldReader.instance));
     }
   }
   public override int CalculateSubMessageSize() {
-    int num = 0;
+    int size = 0;
 	  if (this.delayTimes != 0) {
-      num += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeInt32Size(this.delayTimes);
+      size += CodedOutputStream.ComputeTagSize(1) + CodedOutputStream.ComputeInt32Size(this.delayTimes);
     }
 	  if (this.behaviour != null) {
-      num += CodedOutputStream.ComputeTagSize(2) + CodedOutputStream.ComputeMessageSize((IMessage) new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviour, (protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance));
+      size += CodedOutputStream.ComputeTagSize(2) + CodedOutputStream.ComputeMessageSize(new protobuf.PolyMessageBuilder<BehaviourTemplate>(this.behaviour, BehaviourTemplateFieldReader.instance));
     }
-    return num;
+    return size;
   }
   public void MergeFrom(DelayBehaviour other) {
     if (other == null)
@@ -79,9 +79,9 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
       this.behaviour = protobuf.Cloner.Clone<BehaviourTemplate>(other.behaviour);
   }
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    uint tag;
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;
@@ -89,8 +89,8 @@ public class DelayBehaviour : BehaviourTemplate, Google.Protobuf.IMessage<DelayB
           this.delayTimes = input.ReadInt32();
           break;
         case 2:
-          protobuf.PolyMessageBuilder<BehaviourTemplate> polyMessageBuilder = new protobuf.PolyMessageBuilder<BehaviourTemplate>((protobuf.IPolyMessageFieldReader) BehaviourTemplateFieldReader.instance);
-          input.ReadMessage((IMessage) polyMessageBuilder);
+          protobuf.PolyMessageBuilder<BehaviourTemplate> polyMessageBuilder = new protobuf.PolyMessageBuilder<BehaviourTemplate>(BehaviourTemplateFieldReader.instance);
+          input.ReadMessage(polyMessageBuilder);
           this.behaviour = polyMessageBuilder.GetMessage();
           break;
       }

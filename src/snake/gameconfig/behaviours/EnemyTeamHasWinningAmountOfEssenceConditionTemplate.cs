@@ -21,26 +21,26 @@ public class EnemyTeamHasWinningAmountOfEssenceConditionTemplate : BehaviourCond
     return new EnemyTeamHasWinningAmountOfEssenceConditionTemplate(this);
   }
   public override object CloneMessage() {
-    return (object) new EnemyTeamHasWinningAmountOfEssenceConditionTemplate(this);
+    return new EnemyTeamHasWinningAmountOfEssenceConditionTemplate(this);
   }
   public override bool Equals(object other) {
     return this.Equals(other as EnemyTeamHasWinningAmountOfEssenceConditionTemplate);
   }
   public bool Equals(EnemyTeamHasWinningAmountOfEssenceConditionTemplate other) {
-    if (object.ReferenceEquals((object) other, (object) null)) return false;
-    if (object.ReferenceEquals((object) other, (object) this)) return true;
+    if (object.ReferenceEquals(other, null)) return false;
+    if (object.ReferenceEquals(other, this)) return true;
     // No fields exist, so any non-null instance of this type is equal.
     return true;
   }
   public override int GetHashCode() {
-    int num = 1;
-    return num;
+    int hash = 1;
+    return hash;
   }
   public override void WriteSubMessageTo(CodedOutputStream output) {
   }
   public override int CalculateSubMessageSize() {
-    int num = 0;
-    return num;
+    int size = 0;
+    return size;
   }
   public void MergeFrom(EnemyTeamHasWinningAmountOfEssenceConditionTemplate other) {
     if (other == null)
@@ -51,9 +51,9 @@ public class EnemyTeamHasWinningAmountOfEssenceConditionTemplate : BehaviourCond
   /// reads.
   /// </summary>
   public override void ReadFrom(CodedInputStream input) {
-    uint num;
-    while ((int) (num = input.ReadTag()) != 0) {
-      switch ((int) WireFormat.GetTagFieldNumber(num)) {
+    uint tag;
+    while ((int) (tag = input.ReadTag()) != 0) {
+      switch (WireFormat.GetTagFieldNumber(tag)) {
         default:
           input.SkipLastField();
           break;

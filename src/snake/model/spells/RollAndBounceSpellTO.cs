@@ -80,9 +80,9 @@ namespace snake.model.spells
 			// Converts ticks left into milliseconds to compare with the blinking threshold. For
 			// example, 5 ticks at 100 ms gives 500 ms, which starts blinking if
 			// blickingBeforeEndDurationMS is 500 or more.
-			int num = this.remainingTicks * context.tickConstants.tickIntervalMs;
+			int remainingMs = this.remainingTicks * context.tickConstants.tickIntervalMs;
 			// isBlinking stops the blink event from being queued again on every later tick.
-			if (num <= rollAndBounceSpellTemplate.blickingBeforeEndDurationMS && !this.isBlinking && this.areSpellEffectsApplied)
+			if (remainingMs <= rollAndBounceSpellTemplate.blickingBeforeEndDurationMS && !this.isBlinking && this.areSpellEffectsApplied)
 			{
 				this.isBlinking = true;
 				context.actionEvents.Enqueue(new PlayHeroBlinkingAnimationEvent(this.spellCasterHeroId, this.spellCasterSnakeId, rollAndBounceSpellTemplate.blickingBeforeEndDurationMS));
@@ -145,8 +145,8 @@ namespace snake.model.spells
 			context.actionEvents.Enqueue(new MoveHeroViewsToTargetHero(this.heroesToHideSnakeIndexes, spellOwnerSnake.snakeId, this.spellCasterHeroId, template.beginAnimationTicks * context.tickConstants.tickIntervalMs));
 			this.areSpellEffectsApplied = true;
 			// This runs after heroes is replaced, so the lookup must still find the caster.
-			HeroTO heroTO2 = context.LookupHeroById(this.spellCasterHeroId);
-			context.actionEvents.Enqueue(new VFXPlayEvent(template.spellVFX, heroTO2.position, null, template.spellVFXDurationMS, this.spellCasterHeroId, false));
+			HeroTO casterHero = context.LookupHeroById(this.spellCasterHeroId);
+			context.actionEvents.Enqueue(new VFXPlayEvent(template.spellVFX, casterHero.position, null, template.spellVFXDurationMS, this.spellCasterHeroId, false));
 		}
 		/// <summary>
 		/// Collisions run only while the snake is alive and the bounce cooldown
@@ -166,8 +166,8 @@ namespace snake.model.spells
 			}
 			// Ticks elapsed since the cast. The rolling prefab is swapped in exactly once, after
 			// beginAnimationTicks.
-			int num = template.GetDuration(stats) - this.remainingTicks;
-			if (num == template.beginAnimationTicks)
+			int elapsedTicks = template.GetDuration(stats) - this.remainingTicks;
+			if (elapsedTicks == template.beginAnimationTicks)
 			{
 				HeroTO spellCasterHero = this.GetSpellCasterHero(spellOwnerSnake);
 				HeroTemplate heroTemplate = context.repositoryFactory.battleConfigHandler.config.HeroById(spellCasterHero.templateId);
@@ -197,7 +197,7 @@ namespace snake.model.spells
 				return;
 			}
 			// Converts the no-collision grace period to milliseconds for the view animation.
-			int num = rollAndBounceSpellTemplate.noCollisionTicksAfter * config.root.battleConfig.battleTickIntervalMs;
+			int noCollisionDurationMs = rollAndBounceSpellTemplate.noCollisionTicksAfter * config.root.battleConfig.battleTickIntervalMs;
 			SnakeTO snakeTO = context.LookupSnakeById(this.spellCasterSnakeId);
 			if (snakeTO == null)
 			{
@@ -212,29 +212,29 @@ namespace snake.model.spells
 				heroTO.noCollisionUntilTick = context.progress.tickNum + rollAndBounceSpellTemplate.noCollisionTicksAfter;
 			}
 			context.repositoryFactory.snakeService.RemoveEffect(snakeTO, EffectType.SpeedEffect, this.speedBoostEndTick);
-			bool flag = false;
+			bool shieldDisabled = false;
 			// This is captured before the parked heroes are added back, so it reflects whether the
 			// caster survived in the active list.
-			bool flag2 = snakeTO.heroes.Count <= 0;
+			bool snakeHasNoHeroes = snakeTO.heroes.Count <= 0;
 			for (int j = 0; j < snakeTO.inactiveHeroes.Count; j++)
 			{
-				HeroTO heroTO2 = snakeTO.inactiveHeroes[j];
+				HeroTO inactiveHero = snakeTO.inactiveHeroes[j];
 				for (int k = 0; k < this.heroesToHideSnakeIndexes.Count; k++)
 				{
-					int num2 = this.heroesToHideSnakeIndexes[k];
-					if (heroTO2.heroId == num2)
+					int heroIdToShow = this.heroesToHideSnakeIndexes[k];
+					if (inactiveHero.heroId == heroIdToShow)
 					{
 						// Restored heroes start at the snake's position. A cloned position is used
 						// so each hero does not share one position object.
-						heroTO2.position = snakeTO.snakePosition.Clone();
-						context.repositoryFactory.snakeService.AddHeroToSnakeOrdered(snakeTO, heroTO2, context, -1);
-						heroTO2.noCollisionUntilTick = context.progress.tickNum + rollAndBounceSpellTemplate.noCollisionTicksAfter;
+						inactiveHero.position = snakeTO.snakePosition.Clone();
+						context.repositoryFactory.snakeService.AddHeroToSnakeOrdered(snakeTO, inactiveHero, context, -1);
+						inactiveHero.noCollisionUntilTick = context.progress.tickNum + rollAndBounceSpellTemplate.noCollisionTicksAfter;
 						// A shield whose end tick has already passed is turned off here. The view
 						// is made opaque again only if at least one shield was turned off.
-						if (context.repositoryFactory.heroService.IsHeroShielded(heroTO2) && heroTO2.combinedStats.shieldEndTick < context.progress.tickNum)
+						if (context.repositoryFactory.heroService.IsHeroShielded(inactiveHero) && inactiveHero.combinedStats.shieldEndTick < context.progress.tickNum)
 						{
-							context.repositoryFactory.heroService.DisableHeroShield(heroTO2);
-							flag = true;
+							context.repositoryFactory.heroService.DisableHeroShield(inactiveHero);
+							shieldDisabled = true;
 						}
 						// Each hero id appears at most once, so the search stops at the first
 						// match.
@@ -245,13 +245,13 @@ namespace snake.model.spells
 			snakeTO.dynamicAutoCollision = true;
 			// The event receives the inactive list before the field is replaced with a new list
 			// below, so the event keeps the old list.
-			context.actionEvents.Enqueue(new CreateAndMoveHeroViewsToModelPositions(snakeTO.inactiveHeroes, snakeTO.snakeId, this.spellCasterHeroId, rollAndBounceSpellTemplate.endAnimationMS, num));
+			context.actionEvents.Enqueue(new CreateAndMoveHeroViewsToModelPositions(snakeTO.inactiveHeroes, snakeTO.snakeId, this.spellCasterHeroId, rollAndBounceSpellTemplate.endAnimationMS, noCollisionDurationMs));
 			snakeTO.inactiveHeroes = new List<HeroTO>();
-			if (flag)
+			if (shieldDisabled)
 			{
 				context.actionEvents.Enqueue(new SnakeTransparencyEvent(snakeTO.snakeId, TransparencyLevel.NotTransparent));
 			}
-			if (!flag2)
+			if (!snakeHasNoHeroes)
 			{
 				HeroTO spellCasterHero = this.GetSpellCasterHero(snakeTO);
 				if (spellCasterHero != null)
@@ -261,7 +261,7 @@ namespace snake.model.spells
 					HeroEndSpellEvent heroEndSpellEvent = new HeroEndSpellEvent(rollAndBounceSpellTemplate.id, this.mappedOwnerPlayerId);
 					// The caster's original prefab is restored. The end-spell event is attached to
 					// this swap instead of being queued on its own.
-					context.actionEvents.Enqueue(new SwapHeroViewPrefabEvent(this.spellCasterHeroId, this.rollingHeroOriginalPrefab, heroTemplate.id, heroTemplate.scaleFactor, this.mappedOwnerPlayerId, 0, heroEndSpellEvent, num));
+					context.actionEvents.Enqueue(new SwapHeroViewPrefabEvent(this.spellCasterHeroId, this.rollingHeroOriginalPrefab, heroTemplate.id, heroTemplate.scaleFactor, this.mappedOwnerPlayerId, 0, heroEndSpellEvent, noCollisionDurationMs));
 				}
 			}
 		}
@@ -329,42 +329,42 @@ namespace snake.model.spells
 		}
 		public override int GetHashCode()
 		{
-			int num = 1;
+			int hash = 1;
 			if (this.remainingTicks != 0)
 			{
-				num ^= this.remainingTicks.GetHashCode();
+				hash ^= this.remainingTicks.GetHashCode();
 			}
 			if (this.templateId != null && this.templateId.Length != 0)
 			{
-				num ^= this.templateId.GetHashCode();
+				hash ^= this.templateId.GetHashCode();
 			}
 			if (this.mappedOwnerPlayerId != 0)
 			{
-				num ^= this.mappedOwnerPlayerId.GetHashCode();
+				hash ^= this.mappedOwnerPlayerId.GetHashCode();
 			}
 			if (this.spellCasterHeroTemplateId != null && this.spellCasterHeroTemplateId.Length != 0)
 			{
-				num ^= this.spellCasterHeroTemplateId.GetHashCode();
+				hash ^= this.spellCasterHeroTemplateId.GetHashCode();
 			}
 			if (this.spellCasterHeroId != 0)
 			{
-				num ^= this.spellCasterHeroId.GetHashCode();
+				hash ^= this.spellCasterHeroId.GetHashCode();
 			}
 			if (this.spellCasterSnakeId != 0)
 			{
-				num ^= this.spellCasterSnakeId.GetHashCode();
+				hash ^= this.spellCasterSnakeId.GetHashCode();
 			}
 			if (this.spellTriggeredAtTick != 0)
 			{
-				num ^= this.spellTriggeredAtTick.GetHashCode();
+				hash ^= this.spellTriggeredAtTick.GetHashCode();
 			}
 			if (this.spellLevel != 0)
 			{
-				num ^= this.spellLevel.GetHashCode();
+				hash ^= this.spellLevel.GetHashCode();
 			}
 			if (this.speedBoostEndTick != 0)
 			{
-				num ^= this.speedBoostEndTick.GetHashCode();
+				hash ^= this.speedBoostEndTick.GetHashCode();
 			}
 			// The list is always hashed, even when it is empty, unlike the scalar fields, which
 			// are skipped when zero.
@@ -373,28 +373,28 @@ namespace snake.model.spells
 			{
 				listHash = listHash * 31 + heroIndex;
 			}
-			num ^= listHash;
+			hash ^= listHash;
 			if (this.areSpellEffectsApplied)
 			{
-				num ^= this.areSpellEffectsApplied.GetHashCode();
+				hash ^= this.areSpellEffectsApplied.GetHashCode();
 			}
 			if (this.rollingHeroOriginalPrefab != null && this.rollingHeroOriginalPrefab.Length != 0)
 			{
-				num ^= this.rollingHeroOriginalPrefab.GetHashCode();
+				hash ^= this.rollingHeroOriginalPrefab.GetHashCode();
 			}
 			if (this.currentNumberOfBounces != 0)
 			{
-				num ^= this.currentNumberOfBounces.GetHashCode();
+				hash ^= this.currentNumberOfBounces.GetHashCode();
 			}
 			if (this.nextTickToBecomeAvailable != 0)
 			{
-				num ^= this.nextTickToBecomeAvailable.GetHashCode();
+				hash ^= this.nextTickToBecomeAvailable.GetHashCode();
 			}
 			if (this.isBlinking)
 			{
-				num ^= this.isBlinking.GetHashCode();
+				hash ^= this.isBlinking.GetHashCode();
 			}
-			return num;
+			return hash;
 		}
 		/// <summary>
 		/// Only subclass fields (101–109) are written here. Base fields 1–9 are read in ReadFrom.
@@ -436,33 +436,33 @@ namespace snake.model.spells
 		}
 		public override int CalculateSubMessageSize()
 		{
-			int num = 0;
+			int size = 0;
 			if (this.speedBoostEndTick != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeInt32Size(this.speedBoostEndTick);
+				size += CodedOutputStream.ComputeTagSize(101) + CodedOutputStream.ComputeInt32Size(this.speedBoostEndTick);
 			}
-			num += FieldCodec.CalculateSize<int>(RollAndBounceSpellTO.heroesToHideSnakeIndexesMeta, this.heroesToHideSnakeIndexes);
+			size += FieldCodec.CalculateSize<int>(RollAndBounceSpellTO.heroesToHideSnakeIndexesMeta, this.heroesToHideSnakeIndexes);
 			if (this.areSpellEffectsApplied)
 			{
-				num += CodedOutputStream.ComputeTagSize(104) + CodedOutputStream.ComputeBoolSize(this.areSpellEffectsApplied);
+				size += CodedOutputStream.ComputeTagSize(104) + CodedOutputStream.ComputeBoolSize(this.areSpellEffectsApplied);
 			}
 			if (this.rollingHeroOriginalPrefab != null)
 			{
-				num += CodedOutputStream.ComputeTagSize(106) + CodedOutputStream.ComputeStringSize(this.rollingHeroOriginalPrefab);
+				size += CodedOutputStream.ComputeTagSize(106) + CodedOutputStream.ComputeStringSize(this.rollingHeroOriginalPrefab);
 			}
 			if (this.currentNumberOfBounces != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(107) + CodedOutputStream.ComputeInt32Size(this.currentNumberOfBounces);
+				size += CodedOutputStream.ComputeTagSize(107) + CodedOutputStream.ComputeInt32Size(this.currentNumberOfBounces);
 			}
 			if (this.nextTickToBecomeAvailable != 0)
 			{
-				num += CodedOutputStream.ComputeTagSize(108) + CodedOutputStream.ComputeInt32Size(this.nextTickToBecomeAvailable);
+				size += CodedOutputStream.ComputeTagSize(108) + CodedOutputStream.ComputeInt32Size(this.nextTickToBecomeAvailable);
 			}
 			if (this.isBlinking)
 			{
-				num += CodedOutputStream.ComputeTagSize(109) + CodedOutputStream.ComputeBoolSize(this.isBlinking);
+				size += CodedOutputStream.ComputeTagSize(109) + CodedOutputStream.ComputeBoolSize(this.isBlinking);
 			}
-			return num;
+			return size;
 		}
 		/// <summary>
 		/// Scalars are overwritten, but the hidden-hero ids are appended. Merging twice duplicates
@@ -492,10 +492,10 @@ namespace snake.model.spells
 		}
 		public override void ReadFrom(CodedInputStream input)
 		{
-			uint num;
-			while ((num = input.ReadTag()) != 0u)
+			uint tag;
+			while ((tag = input.ReadTag()) != 0u)
 			{
-				switch (WireFormat.GetTagFieldNumber(num))
+				switch (WireFormat.GetTagFieldNumber(tag))
 				{
 				default:
 					input.SkipLastField();
