@@ -92,6 +92,24 @@ namespace protobuf
 		}
 
 		/// <summary>
+		/// A hash that agrees with the List Equals above: built from the elements in order, a null
+		/// element counting as 0. A null list hashes to 0.
+		/// </summary>
+		public static int GetHashCode<T>(System.Collections.Generic.List<T> list)
+		{
+			if (object.ReferenceEquals(list, null))
+			{
+				return 0;
+			}
+			int hash = 1;
+			foreach (T item in list)
+			{
+				hash = unchecked(hash * 31 + (item == null ? 0 : item.GetHashCode()));
+			}
+			return hash;
+		}
+
+		/// <summary>
 		/// Maps are equal when they have the same count and every key of the first map is in the
 		/// second with an equal value. Because the counts match, no extra keys can exist in the
 		/// second map.
@@ -129,6 +147,25 @@ namespace protobuf
 				}
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// A hash that agrees with the Dictionary Equals above: each entry gives its key's hash XOR
+		/// its value's (a null value counting as 0), and the entries are XORed together, so the
+		/// order in which the map holds them does not matter. A null map hashes to 0.
+		/// </summary>
+		public static int GetHashCode<K, V>(System.Collections.Generic.Dictionary<K, V> dict)
+		{
+			if (object.ReferenceEquals(dict, null))
+			{
+				return 0;
+			}
+			int hash = 0;
+			foreach (var keyValue in dict)
+			{
+				hash ^= keyValue.Key.GetHashCode() ^ (keyValue.Value == null ? 0 : keyValue.Value.GetHashCode());
+			}
+			return hash;
 		}
 	}
 

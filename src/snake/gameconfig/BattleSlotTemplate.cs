@@ -74,7 +74,7 @@ namespace snake.gameconfig {
       int hash = 1;
       if (battleSlotId != null && battleSlotId.Length != 0) hash ^= battleSlotId.GetHashCode();
       if (isRotationSlot != false) hash ^= isRotationSlot.GetHashCode();
-      foreach (string node in rotationWorldMapNodes) hash ^= node == null ? 0 : node.GetHashCode();
+      hash ^= protobuf.Comparator.GetHashCode(rotationWorldMapNodes);
       if (timeLimitedWorldMapNode != null && timeLimitedWorldMapNode.Length != 0) hash ^= timeLimitedWorldMapNode.GetHashCode();
       if (requiredNumUnlockedHeroes != 0) hash ^= requiredNumUnlockedHeroes.GetHashCode();
       if (requiredLeague != null && requiredLeague.Length != 0) hash ^= requiredLeague.GetHashCode();

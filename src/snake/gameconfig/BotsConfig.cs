@@ -115,7 +115,7 @@ namespace snake.gameconfig {
       if (percentageChanceOfAddingAdjectivePrefixToName != 0) hash ^= percentageChanceOfAddingAdjectivePrefixToName.GetHashCode();
       if (percentageChanceOfAddingRandomNumberSuffixToName != 0) hash ^= percentageChanceOfAddingRandomNumberSuffixToName.GetHashCode();
       if (percentageChanceOfChangingCapitalisationOfName != 0) hash ^= percentageChanceOfChangingCapitalisationOfName.GetHashCode();
-      foreach (var item in winStreakBotLevelInfo) if (item != null) hash ^= item.GetHashCode();
+      hash ^= protobuf.Comparator.GetHashCode(winStreakBotLevelInfo);
       if (minSecondsCoopTimeBetweenAddingBots != 0) hash ^= minSecondsCoopTimeBetweenAddingBots.GetHashCode();
       if (maxSecondsCoopTimeBetweenAddingBots != 0) hash ^= maxSecondsCoopTimeBetweenAddingBots.GetHashCode();
       if (expirationTime != 0) hash ^= expirationTime.GetHashCode();

@@ -74,7 +74,7 @@ namespace snake.gameconfig {
 			// WriteTo leaves them off the wire.
 			if (PvPKScore != 40) hash ^= PvPKScore.GetHashCode();
 			if (scoreWeight != 400) hash ^= scoreWeight.GetHashCode();
-			foreach (int group in trophyGroups) hash = hash * 31 + group;
+			hash ^= Comparator.GetHashCode(trophyGroups);
 			return hash;
 		}
 

@@ -159,8 +159,8 @@ namespace snake.gameconfig {
 
     public override int GetHashCode() {
       int a = 1;
-      foreach (string node in availablePrivateRankedWorldMapNodes) a = a * 31 + (node == null ? 0 : node.GetHashCode());
-      foreach (string node in availablePrivateFriendlyWorldMapNodes) a = a * 31 + (node == null ? 0 : node.GetHashCode());
+      a ^= protobuf.Comparator.GetHashCode(availablePrivateRankedWorldMapNodes);
+      a ^= protobuf.Comparator.GetHashCode(availablePrivateFriendlyWorldMapNodes);
       return a;
     }
 

@@ -258,7 +258,7 @@ namespace snake.gameconfig
 			}
 			// The hash comes from the list items and not from the list object, so two equal
 			// templates with separate lists hash the same.
-			hash ^= ListHash(spellsTemplateId);
+			hash ^= protobuf.Comparator.GetHashCode(spellsTemplateId);
 			if (attackDurationTicks != 0)
 			{
 				hash ^= attackDurationTicks.GetHashCode();
@@ -291,7 +291,7 @@ namespace snake.gameconfig
 			{
 				hash ^= attackVFXDurationMS.GetHashCode();
 			}
-			hash ^= ListHash(skinIds);
+			hash ^= protobuf.Comparator.GetHashCode(skinIds);
 			if (attackCooldownTicks != 0)
 			{
 				hash ^= attackCooldownTicks.GetHashCode();
@@ -317,16 +317,6 @@ namespace snake.gameconfig
 				hash ^= requiredLeague.GetHashCode();
 			}
 			return hash;
-		}
-
-		private static int ListHash(List<string> list)
-		{
-			int h = 0;
-			foreach (string s in list)
-			{
-				h = h * 31 + (s != null ? s.GetHashCode() : 0);
-			}
-			return h;
 		}
 
 		public void WriteTo(CodedOutputStream output)

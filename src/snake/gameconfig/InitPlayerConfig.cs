@@ -120,28 +120,15 @@ namespace snake.gameconfig
 		{
 			int ret = 1;
 			// The lists are hashed by their contents, so instances that are Equals get equal hashes.
-			ret ^= ListHash(initHeroes);
-			ret ^= ListHash(initCurrencies);
+			ret ^= protobuf.Comparator.GetHashCode(initHeroes);
+			ret ^= protobuf.Comparator.GetHashCode(initCurrencies);
 			if (initPlayerProfileId != null && initPlayerProfileId.Length != 0) ret^=initPlayerProfileId.GetHashCode();
-			ret ^= ListHash(initIcons);
+			ret ^= protobuf.Comparator.GetHashCode(initIcons);
 			if (initTrophy != 0) ret^= initTrophy.GetHashCode();
 			if (initPlayerSettings!=null) ret ^= initPlayerSettings.GetHashCode();
 			if (initPlayerNameLength != 0) ret^= initPlayerNameLength.GetHashCode();
 			if (initPlayerName != null && initPlayerName.Length != 0) ret^=initPlayerName.GetHashCode();
 			return ret;
-		}
-
-		private static int ListHash<T>(List<T> list)
-		{
-			int h = 0;
-			if (list != null)
-			{
-				foreach (T item in list)
-				{
-					h = h * 31 + (item == null ? 0 : item.GetHashCode());
-				}
-			}
-			return h;
 		}
 
 		public void WriteTo(CodedOutputStream output)

@@ -45,9 +45,7 @@ namespace snake.gameconfig {
 		public override int GetHashCode() {
 			int hash = 1;
 			// Hashes the list contents, so two instances that are Equals give the same hash code.
-			foreach (var item in itemsToSpawn) {
-				hash = hash * 31 + (item == null ? 0 : item.GetHashCode());
-			}
+			hash ^= protobuf.Comparator.GetHashCode(itemsToSpawn);
 			return hash;
 		}
 

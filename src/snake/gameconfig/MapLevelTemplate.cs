@@ -203,14 +203,14 @@ namespace snake.gameconfig
             if (mapId != null && mapId.Length != 0)
                 hash ^= mapId.GetHashCode();
             // This hashes the list contents in order, matching Equals.
-            hash ^= ListHash(npcs);
+            hash ^= Comparator.GetHashCode(npcs);
             if (npcBehaviourId != null && npcBehaviourId.Length != 0)
                 hash ^= npcBehaviourId.GetHashCode();
             if (bossBehaviourId != null && bossBehaviourId.Length != 0)
                 hash ^= bossBehaviourId.GetHashCode();
             if (npcSpawnIntervalTicks != 0)
                 hash ^= npcSpawnIntervalTicks.GetHashCode();
-            hash ^= ListHash(bossSnake);
+            hash ^= Comparator.GetHashCode(bossSnake);
             if (winCondition != null)
                 hash ^= winCondition.GetHashCode();
             if (tutorialConfig != null)
@@ -219,13 +219,13 @@ namespace snake.gameconfig
                 hash ^= maxNpcSnakes.GetHashCode();
             if (npcSnakeLength != 0)
                 hash ^= npcSnakeLength.GetHashCode();
-            hash ^= ListHash(requiredMapTokens);
+            hash ^= Comparator.GetHashCode(requiredMapTokens);
             if (requiredTrophies != 0)
                 hash ^= requiredTrophies.GetHashCode();
-            hash ^= ListHash(rewardsForPvPWin);
-            hash ^= ListHash(rewardsForPvPDraw);
-            hash ^= ListHash(rewardsForPvPLose);
-            hash ^= ListHash(oneTimeOnlyRewardsForPvEWin);
+            hash ^= Comparator.GetHashCode(rewardsForPvPWin);
+            hash ^= Comparator.GetHashCode(rewardsForPvPDraw);
+            hash ^= Comparator.GetHashCode(rewardsForPvPLose);
+            hash ^= Comparator.GetHashCode(oneTimeOnlyRewardsForPvEWin);
             if (amountHeroPiecesWin != 0)
                 hash ^= amountHeroPiecesWin.GetHashCode();
             if (amountHeroPiecesDraw != 0)
@@ -237,17 +237,6 @@ namespace snake.gameconfig
             if (maxCoinsThatCanBeCollectedOnLevel != 0)
                 hash ^= maxCoinsThatCanBeCollectedOnLevel.GetHashCode();
             return hash;
-        }
-
-        private static int ListHash<T>(List<T> list)
-        {
-            unchecked
-            {
-                var h = 1;
-                foreach (var item in list)
-                    h = h * 31 + (item == null ? 0 : item.GetHashCode());
-                return h;
-            }
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace snake.gameconfig {
 			// A zero distance leaves the hash alone, matching WriteTo, which never writes a zero
 			// distance.
 			if (distance != 0L) hash ^= distance.GetHashCode();
-			foreach (var point in points) hash = hash * 31 + (point != null ? point.GetHashCode() : 0);
+			hash ^= protobuf.Comparator.GetHashCode(points);
 			return hash;
 		}
 

@@ -46,16 +46,8 @@ namespace snake.gameconfig {
 		public override int GetHashCode() {
 			int hash = 1;
 			// Both hashes use the list contents, so equal objects hash alike.
-			hash ^= ListHash(layers);
-			hash ^= ListHash(spritesheets);
-			return hash;
-		}
-
-		private static int ListHash<T>(System.Collections.Generic.List<T> list) {
-			int hash = 0;
-			foreach (var item in list) {
-				hash = hash * 31 + (item == null ? 0 : item.GetHashCode());
-			}
+			hash ^= protobuf.Comparator.GetHashCode(layers);
+			hash ^= protobuf.Comparator.GetHashCode(spritesheets);
 			return hash;
 		}
 

@@ -49,7 +49,7 @@ namespace snake.gameconfig {
 			int hash = 1;
 			// A null name and an empty name hash the same, yet Equals may still tell them apart.
 			if (name != null && name.Length != 0) hash ^= name.GetHashCode();
-			foreach (var tile in tiles) if (tile != null) hash ^= tile.GetHashCode();
+			hash ^= protobuf.Comparator.GetHashCode(tiles);
 			if (z != 0F) hash ^= z.GetHashCode();
 			return hash;
 		}

@@ -50,7 +50,7 @@ namespace snake.gameconfig {
 
     public override int GetHashCode() {
       int hash = 1;
-      foreach (var info in matchMakingLevelsInfo) hash = hash * 31 + (info == null ? 0 : info.GetHashCode());
+      hash ^= protobuf.Comparator.GetHashCode(matchMakingLevelsInfo);
       return hash;
     }
 

@@ -51,7 +51,7 @@ namespace snake.gameconfig {
     public override int GetHashCode() {
       int hash = 1;
       if (level != 0) hash ^= level.GetHashCode();
-      foreach (var info in matchMakingWinStreakInfo) hash = hash * 31 + (info == null ? 0 : info.GetHashCode());
+      hash ^= protobuf.Comparator.GetHashCode(matchMakingWinStreakInfo);
       return hash;
     }
 

@@ -77,7 +77,7 @@ namespace snake.gameconfig
 			{
 				hash ^= totalNumberOfQuestsPerPeriod.GetHashCode();
 			}
-			foreach (string quest in requiredQuests) hash = hash * 31 + (quest == null ? 0 : quest.GetHashCode());
+			hash ^= Comparator.GetHashCode(requiredQuests);
 			if (hoursBetweenQuestsReset != 0)
 			{
 				hash ^= hoursBetweenQuestsReset.GetHashCode();

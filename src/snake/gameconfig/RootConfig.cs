@@ -314,7 +314,7 @@ namespace snake.gameconfig
 			if (maxLeaderBoardPositions != 0) hash ^= maxLeaderBoardPositions.GetHashCode();
 			// Lists are hashed unconditionally, even when empty, whereas other fields are skipped
 			// at their default.
-			hash ^= ListHash(dynamicLoadingBattleAnimsheets);
+			hash ^= Comparator.GetHashCode(dynamicLoadingBattleAnimsheets);
 			if (ticketDurationMS != 0) hash ^= ticketDurationMS.GetHashCode();
 			if (eloSystemConfig != null) hash ^= eloSystemConfig.GetHashCode();
 			if (allianceConfig != null) hash ^= allianceConfig.GetHashCode();
@@ -326,7 +326,7 @@ namespace snake.gameconfig
 			if (maxChatMessageLength != 0) hash ^= maxChatMessageLength.GetHashCode();
 			if (notificationConfig != null) hash ^= notificationConfig.GetHashCode();
 			if (coopConfig != null) hash ^= coopConfig.GetHashCode();
-			hash ^= ListHash(closedFeatures);
+			hash ^= Comparator.GetHashCode(closedFeatures);
 			if (tutorialConfig != null) hash ^= tutorialConfig.GetHashCode();
 			if (botsConfig != null) hash ^= botsConfig.GetHashCode();
 			if (hoursBetweenLeaderboardResets != 0) hash ^= hoursBetweenLeaderboardResets.GetHashCode();
@@ -336,21 +336,12 @@ namespace snake.gameconfig
 			if (matchMakingLevelsConfig != null) hash ^= matchMakingLevelsConfig.GetHashCode();
 			if (minSecondsBetweenFinishingSinglePlayerBattles != 0) hash ^= minSecondsBetweenFinishingSinglePlayerBattles.GetHashCode();
 			if (minVersion != null) hash ^= minVersion.GetHashCode();
-			hash ^= ListHash(battleModeIdsWithReplays);
+			hash ^= Comparator.GetHashCode(battleModeIdsWithReplays);
 			if (maxNameSize != 0) hash ^= maxNameSize.GetHashCode();
 			if (battleModeRotationConfig != null) hash ^= battleModeRotationConfig.GetHashCode();
 			if (privateBattleRoomsConfig != null) hash ^= privateBattleRoomsConfig.GetHashCode();
 			if (leaderboardStorageConfig != null) hash ^= leaderboardStorageConfig.GetHashCode();
 			return hash;
-		}
-
-		private static int ListHash<T> (System.Collections.Generic.List<T> list)
-		{
-			int h = 0;
-			foreach (T item in list) {
-				h = h * 31 + System.Collections.Generic.EqualityComparer<T>.Default.GetHashCode(item);
-			}
-			return h;
 		}
 
 		/// <summary>

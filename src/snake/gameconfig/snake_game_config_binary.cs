@@ -53,7 +53,7 @@ namespace snake.gameconfig {
 
     public override int GetHashCode() {
       int hash = 1;
-      foreach (var hero in heroes) hash = hash * 31 + (hero == null ? 0 : hero.GetHashCode());
+      hash ^= protobuf.Comparator.GetHashCode(heroes);
       if (createAtTick != 0) hash ^= createAtTick.GetHashCode();
       // A null and an empty icon both leave the hash unchanged. Only a non-empty string adds to
       // it.

@@ -53,9 +53,7 @@ namespace snake.model {
 
     public override int GetHashCode() {
       int hash = 1;
-      foreach (BehaviourConditionTO c in condition) {
-        if (c != null) hash ^= c.GetHashCode();
-      }
+      hash ^= protobuf.Comparator.GetHashCode(condition);
       return hash;
     }
 

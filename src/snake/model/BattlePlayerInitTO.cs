@@ -142,9 +142,7 @@ public class BattlePlayerInitTO : pb::IMessage<BattlePlayerInitTO> {
 		if (!string.IsNullOrEmpty(id)) hash ^= id.GetHashCode();
 		if (mappedPlayerId != 0) hash ^= mappedPlayerId.GetHashCode();
 		if (teamId != 0) hash ^= teamId.GetHashCode();
-		int deckHash = 0;
-		foreach (BattlePlayerInitHeroTO hero in initDeckHeros) deckHash = deckHash * 31 + (hero == null ? 0 : hero.GetHashCode());
-		hash ^= deckHash;
+		hash ^= Comparator.GetHashCode(initDeckHeros);
 		if (trophiesWin != 0) hash ^= trophiesWin.GetHashCode();
 		if (trophiesLose != 0) hash ^= trophiesLose.GetHashCode();
 		if (trophiesDraw != 0) hash ^= trophiesDraw.GetHashCode();

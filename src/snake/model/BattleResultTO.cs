@@ -91,11 +91,11 @@ public class BattleResultTO : pb::IMessage<BattleResultTO> {
 	/// </summary>
 	public override int GetHashCode() {
 		int hash = 1;
-		foreach (int id in winnerIds) hash ^= id.GetHashCode();
+		hash ^= Comparator.GetHashCode(winnerIds);
 		if (winnerTeamId != 0) hash ^= winnerTeamId.GetHashCode();
 		if (isVerified != false) hash ^= isVerified.GetHashCode();
-		foreach (BattlePlayerResultTO r in results) hash ^= r == null ? 0 : r.GetHashCode();
-		foreach (BattlePlayerRankTO r in rankings) hash ^= r == null ? 0 : r.GetHashCode();
+		hash ^= Comparator.GetHashCode(results);
+		hash ^= Comparator.GetHashCode(rankings);
 		if (winnerInGameCoins != 0) hash ^= winnerInGameCoins.GetHashCode();
 		return hash;
 	}

@@ -116,9 +116,7 @@ namespace snake.model
       if (targetPosition != null) hash ^= targetPosition.GetHashCode();
       if (pathProgressIndex != 0) hash ^= pathProgressIndex.GetHashCode();
       // The path is hashed by its contents, the same way Equals compares it.
-      int pathHash = 0;
-      foreach (var point in path) pathHash = pathHash * 31 + (point != null ? point.GetHashCode() : 0);
-      hash ^= pathHash;
+      hash ^= protobuf.Comparator.GetHashCode(path);
       if (isCollided != false) hash ^= isCollided.GetHashCode();
       if (isCollidedHero != false) hash ^= isCollidedHero.GetHashCode();
       if (behaviour != null) hash ^= behaviour.GetHashCode();

@@ -104,7 +104,7 @@ namespace snake.model {
 			if (damage != 0) hash ^= damage.GetHashCode();
 			if (projectileType != global::snake.gameconfig.ProjectileType.NORMAL) hash ^= projectileType.GetHashCode();
 			// Each id in the list is mixed in, in order.
-			foreach (int heroId in continueToHeroIds) hash = (hash * 31) ^ heroId.GetHashCode();
+			hash ^= protobuf.Comparator.GetHashCode(continueToHeroIds);
 			if (currentFollowingHeroId != 0) hash ^= currentFollowingHeroId.GetHashCode();
 			if (affectsDestructableObstacles != false) hash ^= affectsDestructableObstacles.GetHashCode();
 			if (spellLevel != 0) hash ^= spellLevel.GetHashCode();

@@ -325,8 +325,8 @@ namespace snake.model {
       if (facing != 0) hash ^= facing.GetHashCode();
       if (actionSeqId != 0) hash ^= actionSeqId.GetHashCode();
       if (speed != 0) hash ^= speed.GetHashCode();
-      hash ^= ListHash(heroes);
-      hash ^= ListHash(turningPoints);
+      hash ^= Comparator.GetHashCode(heroes);
+      hash ^= Comparator.GetHashCode(turningPoints);
       if (snakePosition != null) hash ^= snakePosition.GetHashCode();
       if (bound != null) hash ^= bound.GetHashCode();
       if (respawnTick != 0) hash ^= respawnTick.GetHashCode();
@@ -338,9 +338,9 @@ namespace snake.model {
       if (speedBoostReadonlyCache != 0) hash ^= speedBoostReadonlyCache.GetHashCode();
       if (dynamicAutoCollision != true) hash ^= dynamicAutoCollision.GetHashCode();
       if (isMirror != false) hash ^= isMirror.GetHashCode();
-      hash ^= ListHash(inactiveHeroes);
-      hash ^= DictHash(appliedEffects);
-      hash ^= ListHash(pathPoints);
+      hash ^= Comparator.GetHashCode(inactiveHeroes);
+      hash ^= Comparator.GetHashCode(appliedEffects);
+      hash ^= Comparator.GetHashCode(pathPoints);
       if (currentPathPointIdx != 0) hash ^= currentPathPointIdx.GetHashCode();
       if (isStopped != false) hash ^= isStopped.GetHashCode();
       if (lastAttackedFromMappedPlayerId != 0) hash ^= lastAttackedFromMappedPlayerId.GetHashCode();
@@ -358,29 +358,9 @@ namespace snake.model {
       if (healthCubeCount != 0) hash ^= healthCubeCount.GetHashCode();
       if (snakeKillCount != 0) hash ^= snakeKillCount.GetHashCode();
       if (snakeDeathCount != 0) hash ^= snakeDeathCount.GetHashCode();
-      hash ^= DictHash(spellUsages);
+      hash ^= Comparator.GetHashCode(spellUsages);
       if (heroCubeTotalCount != 0) hash ^= heroCubeTotalCount.GetHashCode();
       return hash;
-    }
-
-    private static int ListHash<T>(List<T> list) {
-      unchecked {
-        int h = 1;
-        foreach (var item in list) {
-          h = h * 31 + (item != null ? item.GetHashCode() : 0);
-        }
-        return h;
-      }
-    }
-
-    private static int DictHash<K, V>(Dictionary<K, V> dict) {
-      unchecked {
-        int h = 0;
-        foreach (var pair in dict) {
-          h += pair.Key.GetHashCode() ^ (pair.Value != null ? pair.Value.GetHashCode() : 0);
-        }
-        return h;
-      }
     }
 
     /// <summary>

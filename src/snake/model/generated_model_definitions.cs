@@ -374,9 +374,7 @@ namespace snake.model {
 			if (gameConfig != null) hash ^= gameConfig.GetHashCode();
 			if (battleTO != null) hash ^= battleTO.GetHashCode();
 			// Always mixed in, even when empty, because the list is never null.
-			int eventsHash = 1;
-			foreach (var e in events) eventsHash = eventsHash * 31 + (e != null ? e.GetHashCode() : 0);
-			hash ^= eventsHash;
+			hash ^= protobuf.Comparator.GetHashCode(events);
 			// A null and an empty playerId hash the same, yet Equals and WriteTo still treat them
 			// differently.
 			if (playerId != null && playerId.Length != 0) hash ^= playerId.GetHashCode();

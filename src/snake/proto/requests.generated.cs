@@ -47,7 +47,7 @@ namespace snake.proto {
 
     public override int GetHashCode() {
       int hash = 1;
-      foreach (var e in events) hash = unchecked(hash * 31 + (e == null ? 0 : e.GetHashCode()));
+      hash ^= protobuf.Comparator.GetHashCode(events);
       return hash;
     }
 
@@ -496,7 +496,7 @@ namespace snake.proto {
 
     public override int GetHashCode() {
       int hash = 1;
-      foreach (var k in eventKey) hash = unchecked(hash * 31 + (k == null ? 0 : k.GetHashCode()));
+      hash ^= protobuf.Comparator.GetHashCode(eventKey);
       return hash;
     }
 

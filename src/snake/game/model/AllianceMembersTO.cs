@@ -58,7 +58,7 @@ namespace snake.game.model {
     public override int GetHashCode() {
       int hash = 1;
       if (id != null && id.Length != 0) hash ^= id.GetHashCode();
-      foreach (var m in members) hash = unchecked(hash * 31 + (m == null ? 0 : m.GetHashCode()));
+      hash ^= protobuf.Comparator.GetHashCode(members);
       return hash;
     }
     #endregion

@@ -105,7 +105,7 @@ public class BattleParticipantTO : IMessage<BattleParticipantTO>, IEquatable<Bat
       if (trophiesForDraw != 0) hash ^= trophiesForDraw.GetHashCode();
       if (trophiesForLose != 0) hash ^= trophiesForLose.GetHashCode();
       if (trophyCount != 0) hash ^= trophyCount.GetHashCode();
-      foreach (PlayerHeroTO hero in heroes) if (hero != null) hash ^= hero.GetHashCode();
+      hash ^= Comparator.GetHashCode(heroes);
       if (playerInfo != null) hash ^= playerInfo.GetHashCode();
       if (isBot != false) hash ^= isBot.GetHashCode();
       if (isBeginner != false) hash ^= isBeginner.GetHashCode();

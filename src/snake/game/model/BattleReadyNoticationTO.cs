@@ -45,9 +45,7 @@ public class BattleReadyNoticationTO : pb::IMessage<BattleReadyNoticationTO> {
 		int hash = 1;
 		// The list is hashed by its entries, so two messages that are Equals give the same
 		// hash code.
-		foreach (BattleParticipantTO p in participants) {
-			hash = hash * 31 + (p == null ? 0 : p.GetHashCode());
-		}
+		hash ^= protobuf.Comparator.GetHashCode(participants);
 		return hash;
 	}
 

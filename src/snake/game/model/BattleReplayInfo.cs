@@ -71,11 +71,7 @@ public class BattleReplayInfo : pb::IMessage<BattleReplayInfo> {
 		// writes an empty string and skips a null one.
 		if (replayId != null && replayId.Length != 0) hash ^= replayId.GetHashCode();
 		// The players list is hashed by its contents, in order.
-		int playersHash = 1;
-		foreach (var player in players) {
-			playersHash = unchecked(playersHash * 31 + (player == null ? 0 : player.GetHashCode()));
-		}
-		hash ^= playersHash;
+		hash ^= protobuf.Comparator.GetHashCode(players);
 		if (result != null) hash ^= result.GetHashCode();
 		if (battleEndTime != 0L) hash ^= battleEndTime.GetHashCode();
 		if (mapLevelTemplateId != null && mapLevelTemplateId.Length != 0) hash ^= mapLevelTemplateId.GetHashCode();

@@ -57,7 +57,7 @@ public class BattleRewardsNotificationTO : pb::IMessage<BattleRewardsNotificatio
 	public override int GetHashCode() {
 		int hash = 1;
 		if (battleId != null && battleId.Length != 0) hash ^= battleId.GetHashCode();
-		foreach (var currency in rewardedCurrencies) hash = hash * 31 + currency.GetHashCode();
+		hash ^= protobuf.Comparator.GetHashCode(rewardedCurrencies);
 		// For example, a trophyChange of -5 is still written as tag 6. WriteInt32 sign-extends a
 		// negative value, so it takes 10 bytes after the tag.
 		if (trophyChange != 0) hash ^= trophyChange.GetHashCode();

@@ -84,9 +84,7 @@ namespace snake.game.model {
       int hash = 1;
       // Hashes each entry of the list, so two instances that Equals reports equal give the same
       // hash.
-      foreach (var p in participants) {
-        if (p != null) hash ^= p.GetHashCode();
-      }
+      hash ^= protobuf.Comparator.GetHashCode(participants);
       // Null and empty strings both leave the hash unchanged, yet WriteTo sends an empty string
       // and skips a null one.
       if (battleHost != null && battleHost.Length != 0) hash ^= battleHost.GetHashCode();

@@ -54,9 +54,7 @@ namespace snake.game.model {
       int hash = 1;
       if (deckIndex != 0) hash ^= deckIndex.GetHashCode();
       // The hero ids themselves are hashed, matching the content comparison in Equals.
-      foreach (string hero in heroes) {
-        if (hero != null) hash ^= hero.GetHashCode();
-      }
+      hash ^= protobuf.Comparator.GetHashCode(heroes);
       return hash;
     }
 

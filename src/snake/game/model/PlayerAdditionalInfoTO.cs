@@ -86,34 +86,16 @@ namespace snake.game.model {
         {
             int hash = 1;
             if (settings != null) hash ^= settings.GetHashCode();
-            hash ^= ContentHash<string>(unlockedIconIds);
-            hash ^= ContentHash<string>(openedOneTimeGatchas);
-            hash ^= ContentHash<BoostedCurrentyTO>(currencyBoosts);
-            hash ^= ContentHash<FreeGachaTO>(freeGachas);
-            hash ^= ContentHash<snake.model.tutorial.PassiveTutorialStage>(completedPassiveTutorialStages);
+            hash ^= protobuf.Comparator.GetHashCode(unlockedIconIds);
+            hash ^= protobuf.Comparator.GetHashCode(openedOneTimeGatchas);
+            hash ^= protobuf.Comparator.GetHashCode(currencyBoosts);
+            hash ^= protobuf.Comparator.GetHashCode(freeGachas);
+            hash ^= protobuf.Comparator.GetHashCode(completedPassiveTutorialStages);
             if (playedPvEGames != 0) hash ^= playedPvEGames.GetHashCode();
-            hash ^= ContentHash<string>(unlockedAllianceBadgeIconIds);
-            hash ^= MapHash(bundles);
+            hash ^= protobuf.Comparator.GetHashCode(unlockedAllianceBadgeIconIds);
+            hash ^= protobuf.Comparator.GetHashCode(bundles);
             if (iconInfo != null) hash ^= iconInfo.GetHashCode();
             return hash;
-        }
-        private static int ContentHash<T>(IEnumerable<T> items)
-        {
-            int h = 17;
-            foreach (T item in items)
-            {
-                h = h * 31 + (item == null ? 0 : item.GetHashCode());
-            }
-            return h;
-        }
-        private static int MapHash(Dictionary<string, BundleInfoTO> map)
-        {
-            int h = 0;
-            foreach (KeyValuePair<string, BundleInfoTO> e in map)
-            {
-                h += (e.Key.GetHashCode() * 31) ^ (e.Value == null ? 0 : e.Value.GetHashCode());
-            }
-            return h;
         }
         /// <summary>
         /// Fields are written in field-number order; CalculateSize must add exactly the same terms

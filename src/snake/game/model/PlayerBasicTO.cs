@@ -79,9 +79,9 @@ namespace snake.game.model {
             if (pendingJoinAllianceNotificationId != null && pendingJoinAllianceNotificationId.Length > 0) hash ^= pendingJoinAllianceNotificationId.GetHashCode();
             if (allianceId != null && allianceId.Length > 0) hash ^= allianceId.GetHashCode();
             if (playerProfileIconId != null && playerProfileIconId.Length > 0) hash ^= playerProfileIconId.GetHashCode();
-            // Currency keys are combined in an order-independent way, so two equal instances
-            // with separate currency maps hash alike.
-            foreach (string key in currencies.Keys) hash ^= key.GetHashCode();
+            // The currency entries are combined in an order-independent way, so two equal
+            // instances with separate currency maps hash alike.
+            hash ^= protobuf.Comparator.GetHashCode(currencies);
             if (playerName != null && playerName.Length > 0) hash ^= playerName.GetHashCode();
             if (nameSeqId != null && nameSeqId.Length > 0) hash ^= nameSeqId.GetHashCode();
             if (allianceRole != 0) hash ^= allianceRole.GetHashCode();

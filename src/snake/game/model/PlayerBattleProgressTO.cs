@@ -157,8 +157,8 @@ namespace snake.game.model
         public override int GetHashCode()
         {
             int hash = 1;
-            foreach (string token in mapTokens) hash = hash * 31 + (token == null ? 0 : token.GetHashCode());
-            foreach (var progress in battleModeProgress) hash ^= progress.Key.GetHashCode() ^ (progress.Value == null ? 0 : progress.Value.GetHashCode());
+            hash ^= Comparator.GetHashCode(mapTokens);
+            hash ^= Comparator.GetHashCode(battleModeProgress);
             // Default values are left out of the hash, matching proto3 handling where defaults are
             // not written.
             if (lastCompletedTutorialStage != TutorialStage.None)
@@ -171,7 +171,7 @@ namespace snake.game.model
                 hash ^= totalTrophyScore.GetHashCode();
             }
 
-            foreach (var slot in battleSlots) hash ^= slot.Key.GetHashCode() ^ (slot.Value == null ? 0 : slot.Value.GetHashCode());
+            hash ^= Comparator.GetHashCode(battleSlots);
             if (currentLeague != null && currentLeague.Length != 0)
             {
                 hash ^= currentLeague.GetHashCode();

@@ -196,10 +196,7 @@ namespace snake.game.model
             }
 
             // decks and lastBattleParticipants hash by content, so equal messages give equal hashes.
-            foreach (var entry in decks)
-            {
-                hash ^= entry.Key.GetHashCode() ^ (entry.Value == null ? 0 : entry.Value.GetHashCode());
-            }
+            hash ^= Comparator.GetHashCode(decks);
 
             if (currentDeckIndex != 0)
             {
@@ -216,10 +213,7 @@ namespace snake.game.model
                 hash ^= battlePort.GetHashCode();
             }
 
-            foreach (var participant in lastBattleParticipants)
-            {
-                hash ^= participant == null ? 0 : participant.GetHashCode();
-            }
+            hash ^= Comparator.GetHashCode(lastBattleParticipants);
 
             if (battleSeed != 0)
             {

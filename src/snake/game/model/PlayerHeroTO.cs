@@ -123,14 +123,8 @@ namespace snake.game.model
                 hash ^= this.currentSkinId.GetHashCode();
             }
             // The list and map hash by their contents, so equal records give equal hashes.
-            foreach (string skinId in this.unlockedSkinIds)
-            {
-                hash ^= (skinId == null) ? 0 : skinId.GetHashCode();
-            }
-            foreach (string spellKey in this.unlockedSpells.Keys)
-            {
-                hash ^= spellKey.GetHashCode();
-            }
+            hash ^= Comparator.GetHashCode(this.unlockedSkinIds);
+            hash ^= Comparator.GetHashCode(this.unlockedSpells);
             if ((this.currentSpellTemplateId != null) && (this.currentSpellTemplateId.Length != 0))
             {
                 hash ^= this.currentSpellTemplateId.GetHashCode();

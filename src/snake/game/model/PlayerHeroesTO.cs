@@ -88,7 +88,7 @@ namespace snake.game.model
         public override int GetHashCode()
         {
             int hash = 1;
-            foreach (var hero in unlockedHeroes) hash ^= hero.Key.GetHashCode() ^ (hero.Value == null ? 0 : hero.Value.GetHashCode());
+            hash ^= Comparator.GetHashCode(unlockedHeroes);
             return hash;
         }
 

@@ -70,7 +70,7 @@ namespace snake.game.model
         public override int GetHashCode()
         {
             int hash = 1;
-            foreach (var progress in this.questsProgress) hash ^= progress.Key.GetHashCode() ^ (progress.Value == null ? 0 : progress.Value.GetHashCode());
+            hash ^= Comparator.GetHashCode(this.questsProgress);
             if (this.nextQuestsResetTime != 0L)
             {
                 hash ^= this.nextQuestsResetTime.GetHashCode();

@@ -90,13 +90,7 @@ namespace snake.game.model {
             int hash = 1;
             if (!string.IsNullOrEmpty(leadPlayerId)) hash ^= leadPlayerId.GetHashCode();
             // Hashes the ids in order, so rooms that Equals calls equal hash the same.
-            if (fellowPlayerIds != null) {
-                int listHash = 17;
-                foreach (string id in fellowPlayerIds) {
-                    listHash = listHash * 31 + (id == null ? 0 : id.GetHashCode());
-                }
-                hash ^= listHash;
-            }
+            hash ^= protobuf.Comparator.GetHashCode(fellowPlayerIds);
             if (hasChanged) hash ^= hasChanged.GetHashCode();
             if (!string.IsNullOrEmpty(roomId)) hash ^= roomId.GetHashCode();
             if (!string.IsNullOrEmpty(mapLevelId)) hash ^= mapLevelId.GetHashCode();

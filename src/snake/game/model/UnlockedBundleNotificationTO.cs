@@ -50,7 +50,7 @@ namespace snake.game.model {
 
     public override int GetHashCode() {
       int hash = 1;
-      foreach (var bundle in unlockedBundles) hash = hash * 31 + (bundle == null ? 0 : bundle.GetHashCode());
+      hash ^= global::protobuf.Comparator.GetHashCode(unlockedBundles);
       return hash;
     }
 

@@ -103,23 +103,15 @@ namespace snake.game.proto {
       if (serverTime != 0L) hash ^= serverTime.GetHashCode();
       // The lists always contribute, even when empty, because the constructor never leaves them
       // null.
-      hash ^= ListHash(notifications);
-      hash ^= ListHash(allianceNotifications);
+      hash ^= Comparator.GetHashCode(notifications);
+      hash ^= Comparator.GetHashCode(allianceNotifications);
       if (gameConfigInfo != null) hash ^= gameConfigInfo.GetHashCode();
       if (localisationInfo != null) hash ^= localisationInfo.GetHashCode();
-      hash ^= ListHash(newGlobalChatMessages);
-      hash ^= ListHash(newBattleChatMessages);
+      hash ^= Comparator.GetHashCode(newGlobalChatMessages);
+      hash ^= Comparator.GetHashCode(newBattleChatMessages);
       if (player != null) hash ^= player.GetHashCode();
-      hash ^= ListHash(unappliedChanges);
+      hash ^= Comparator.GetHashCode(unappliedChanges);
       return hash;
-    }
-
-    private static int ListHash<T>(scg::List<T> list) {
-      int h = 1;
-      foreach (T e in list) {
-        h = h * 31 + (e == null ? 0 : e.GetHashCode());
-      }
-      return h;
     }
 
     public void WriteTo(pb::CodedOutputStream output) {

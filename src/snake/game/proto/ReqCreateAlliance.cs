@@ -89,17 +89,9 @@ namespace snake.game.proto {
       if (requiredTrophies != 0) hash ^= requiredTrophies.GetHashCode();
       // The lists are hashed by their elements, so equal messages with distinct list
       // instances hash alike.
-      hash ^= CurrencyListHash(currenciesBefore);
-      hash ^= CurrencyListHash(currenciesAfter);
+      hash ^= protobuf.Comparator.GetHashCode(currenciesBefore);
+      hash ^= protobuf.Comparator.GetHashCode(currenciesAfter);
       return hash;
-    }
-
-    private static int CurrencyListHash(scg::List<snake.game.model.Currency> list) {
-      int h = 0;
-      foreach (snake.game.model.Currency c in list) {
-        h = h * 31 + (c == null ? 0 : c.GetHashCode());
-      }
-      return h;
     }
 
     public void WriteTo(pb::CodedOutputStream output) {

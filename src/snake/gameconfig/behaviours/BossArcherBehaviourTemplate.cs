@@ -94,10 +94,7 @@ namespace snake.gameconfig.behaviours
                 hash ^= spawnPreparationTicks.GetHashCode();
             // The list is hashed by its contents, in order, so two templates that compare equal
             // through Comparator get the same hash even when their lists are separate objects.
-            var unitsHash = 0;
-            foreach (var unit in spawnMinionUnits)
-                unitsHash = unchecked(unitsHash * 31 + (unit == null ? 0 : unit.GetHashCode()));
-            hash ^= unitsHash;
+            hash ^= protobuf.Comparator.GetHashCode(spawnMinionUnits);
             if (spawnMinionBehaviour != null && spawnMinionBehaviour.Length != 0)
                 hash ^= spawnMinionBehaviour.GetHashCode();
             return hash;

@@ -72,9 +72,7 @@ namespace snake.gameconfig.behaviours
 
 		public override int GetHashCode(){
 			int hash = 1;
-			for(int i = 0; i < conditionalItems.Count; i++){
-				hash = unchecked(hash * 31 + (conditionalItems[i] == null ? 0 : conditionalItems[i].GetHashCode()));
-			}
+			hash ^= protobuf.Comparator.GetHashCode(conditionalItems);
 			return hash;
 		}
 

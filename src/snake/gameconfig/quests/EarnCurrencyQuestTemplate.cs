@@ -72,9 +72,9 @@ namespace snake.gameconfig.quests {
       if (questType != 0) hash ^= questType.GetHashCode();
       if (amountRequired != 0) hash ^= amountRequired.GetHashCode();
       // The reward and prerequisite lists are always mixed in, even when empty.
-      hash ^= ListHash(rewards);
+      hash ^= protobuf.Comparator.GetHashCode(rewards);
       if (isOneTimeQuest != false) hash ^= isOneTimeQuest.GetHashCode();
-      hash ^= ListHash(requiredCompletedQuestsToDisplay);
+      hash ^= protobuf.Comparator.GetHashCode(requiredCompletedQuestsToDisplay);
       if (textId != null && textId.Length != 0) hash ^= textId.GetHashCode();
       if (currencyId != null && currencyId.Length != 0) hash ^= currencyId.GetHashCode();
       return hash;

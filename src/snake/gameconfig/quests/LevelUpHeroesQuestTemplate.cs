@@ -65,9 +65,9 @@ namespace snake.gameconfig.quests {
       if (id != null && id.Length != 0) hash ^= id.GetHashCode();
       if (questType != 0) hash ^= questType.GetHashCode();
       if (amountRequired != 0) hash ^= amountRequired.GetHashCode();
-      hash ^= ListHash(rewards);
+      hash ^= protobuf.Comparator.GetHashCode(rewards);
       if (isOneTimeQuest != false) hash ^= isOneTimeQuest.GetHashCode();
-      hash ^= ListHash(requiredCompletedQuestsToDisplay);
+      hash ^= protobuf.Comparator.GetHashCode(requiredCompletedQuestsToDisplay);
       if (textId != null && textId.Length != 0) hash ^= textId.GetHashCode();
       return hash;
     }

@@ -63,9 +63,9 @@ public class OpenGachasQuestTemplate : QuestTemplate, IMessage<OpenGachasQuestTe
     if (id != null && id.Length != 0) hash ^= id.GetHashCode();
     if (questType != global::snake.gameconfig.quests.QuestType.Unknown) hash ^= questType.GetHashCode();
     if (amountRequired != 0) hash ^= amountRequired.GetHashCode();
-    hash ^= ListHash(rewards);
+    hash ^= Comparator.GetHashCode(rewards);
     if (isOneTimeQuest != false) hash ^= isOneTimeQuest.GetHashCode();
-    hash ^= ListHash(requiredCompletedQuestsToDisplay);
+    hash ^= Comparator.GetHashCode(requiredCompletedQuestsToDisplay);
     if (textId != null && textId.Length != 0) hash ^= textId.GetHashCode();
     return hash;
   }
@@ -163,14 +163,6 @@ public abstract class QuestTemplate : IPolyMessage, IMessage {
   public abstract int CalculateSubMessageSize();
   public abstract object CloneMessage();
   protected QuestTemplate() { }
-  protected static int ListHash<T>(List<T> list) {
-    int h = 0;
-    if (list == null) return h;
-    foreach (T item in list) {
-      h = h * 31 + (item == null ? 0 : item.GetHashCode());
-    }
-    return h;
-  }
   /// <summary>
   /// This keeps a template whose poly type number has no known subclass. Its raw bytes stay in
   /// place so the data survives a read and write round trip.
@@ -427,9 +419,9 @@ public class SpendCurrecnyQuestTemplate : QuestTemplate, IMessage<SpendCurrecnyQ
     if (id != null && id.Length != 0) hash ^= id.GetHashCode();
     if (questType != global::snake.gameconfig.quests.QuestType.Unknown) hash ^= questType.GetHashCode();
     if (amountRequired != 0) hash ^= amountRequired.GetHashCode();
-    hash ^= ListHash(rewards);
+    hash ^= Comparator.GetHashCode(rewards);
     if (isOneTimeQuest != false) hash ^= isOneTimeQuest.GetHashCode();
-    hash ^= ListHash(requiredCompletedQuestsToDisplay);
+    hash ^= Comparator.GetHashCode(requiredCompletedQuestsToDisplay);
     if (textId != null && textId.Length != 0) hash ^= textId.GetHashCode();
     if (currencyId != null && currencyId.Length != 0) hash ^= currencyId.GetHashCode();
     return hash;
@@ -569,9 +561,9 @@ public class UnlockCharacterQuestTemplate : QuestTemplate, IMessage<UnlockCharac
     if (id != null && id.Length != 0) hash ^= id.GetHashCode();
     if (questType != global::snake.gameconfig.quests.QuestType.Unknown) hash ^= questType.GetHashCode();
     if (amountRequired != 0) hash ^= amountRequired.GetHashCode();
-    hash ^= ListHash(rewards);
+    hash ^= Comparator.GetHashCode(rewards);
     if (isOneTimeQuest != false) hash ^= isOneTimeQuest.GetHashCode();
-    hash ^= ListHash(requiredCompletedQuestsToDisplay);
+    hash ^= Comparator.GetHashCode(requiredCompletedQuestsToDisplay);
     if (textId != null && textId.Length != 0) hash ^= textId.GetHashCode();
     return hash;
   }
@@ -686,9 +678,9 @@ public class WinPvPBattlesQuestTemplate : QuestTemplate, IMessage<WinPvPBattlesQ
     if (id != null && id.Length != 0) hash ^= id.GetHashCode();
     if (questType != global::snake.gameconfig.quests.QuestType.Unknown) hash ^= questType.GetHashCode();
     if (amountRequired != 0) hash ^= amountRequired.GetHashCode();
-    hash ^= ListHash(rewards);
+    hash ^= Comparator.GetHashCode(rewards);
     if (isOneTimeQuest != false) hash ^= isOneTimeQuest.GetHashCode();
-    hash ^= ListHash(requiredCompletedQuestsToDisplay);
+    hash ^= Comparator.GetHashCode(requiredCompletedQuestsToDisplay);
     if (textId != null && textId.Length != 0) hash ^= textId.GetHashCode();
     return hash;
   }

@@ -53,9 +53,7 @@ namespace snake.model.action {
       int hash = 1;
       if (startingTickNum != 0) hash ^= startingTickNum.GetHashCode();
       // Combines the element hashes, so equal lists hash alike.
-      foreach (ScheduledActionTO action in actions) {
-        hash = hash * 31 + (action == null ? 0 : action.GetHashCode());
-      }
+      hash ^= protobuf.Comparator.GetHashCode(actions);
       return hash;
     }
     public void WriteTo(pb::CodedOutputStream output) {

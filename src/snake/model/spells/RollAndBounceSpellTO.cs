@@ -368,12 +368,7 @@ namespace snake.model.spells
 			}
 			// The list is always hashed, even when it is empty, unlike the scalar fields, which
 			// are skipped when zero.
-			int listHash = 17;
-			foreach (int heroIndex in this.heroesToHideSnakeIndexes)
-			{
-				listHash = listHash * 31 + heroIndex;
-			}
-			hash ^= listHash;
+			hash ^= Comparator.GetHashCode(this.heroesToHideSnakeIndexes);
 			if (this.areSpellEffectsApplied)
 			{
 				hash ^= this.areSpellEffectsApplied.GetHashCode();

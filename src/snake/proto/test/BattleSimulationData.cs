@@ -75,17 +75,9 @@ public class BattleSimulationData: IMessage<BattleSimulationData>, IMessage, Sys
     if (gameConfig != null) {
       hash ^= gameConfig.GetHashCode();
     }
-    hash ^= ListHash(allEvents);
-    hash ^= ListHash(allBattleStates);
+    hash ^= protobuf.Comparator.GetHashCode(allEvents);
+    hash ^= protobuf.Comparator.GetHashCode(allBattleStates);
     return hash;
-  }
-
-  private static int ListHash<T>(System.Collections.Generic.List<T> list) {
-    int h = 0;
-    foreach (T item in list) {
-      h = h * 31 + (item == null ? 0 : item.GetHashCode());
-    }
-    return h;
   }
 
   public void WriteTo(Google.Protobuf.CodedOutputStream output) {

@@ -81,17 +81,8 @@ namespace snake.game.audit.proto
                 hash ^= this.questId.GetHashCode();
             }
             // The lists hash by their contents, as Equals compares their contents.
-            hash ^= CompleteQuestAudit.HashList(this.currenciesBefore);
-            return hash ^ CompleteQuestAudit.HashList(this.currenciesAfter);
-        }
-        private static int HashList(List<Currency> list)
-        {
-            int h = 1;
-            foreach (Currency c in list)
-            {
-                h = unchecked(h * 31 + (c == null ? 0 : c.GetHashCode()));
-            }
-            return h;
+            hash ^= protobuf.Comparator.GetHashCode(this.currenciesBefore);
+            return hash ^ protobuf.Comparator.GetHashCode(this.currenciesAfter);
         }
         public void WriteTo(CodedOutputStream output)
         {

@@ -79,20 +79,10 @@ namespace snake.game.audit.proto
             if (levelBefore != 0) hash ^= levelBefore.GetHashCode();
             if (levelAfter != 0) hash ^= levelAfter.GetHashCode();
             // The lists are hashed by their contents, so two records that are equal hash the same.
-            hash ^= ListHash(currenciesBefore);
-            hash ^= ListHash(currenciesAfter);
+            hash ^= Comparator.GetHashCode(currenciesBefore);
+            hash ^= Comparator.GetHashCode(currenciesAfter);
 
             return hash;
-        }
-
-        private static int ListHash(List<snake.game.model.Currency> list)
-        {
-            int h = 17;
-            foreach (var item in list)
-            {
-                h = h * 31 + (item == null ? 0 : item.GetHashCode());
-            }
-            return h;
         }
 
         public void WriteTo(CodedOutputStream output)

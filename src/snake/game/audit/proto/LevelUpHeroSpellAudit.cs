@@ -71,8 +71,8 @@ namespace snake.game.audit.proto
             // built from their items, so equal records hash alike.
             if (levelBefore != 0) hash ^= levelBefore.GetHashCode();
             if (levelAfter != 0) hash ^= levelAfter.GetHashCode();
-            hash ^= ListHash(currenciesBefore);
-            hash ^= ListHash(currenciesAfter);
+            hash ^= Comparator.GetHashCode(currenciesBefore);
+            hash ^= Comparator.GetHashCode(currenciesAfter);
 
             if (heroTemplateId != null && heroTemplateId.Length != 0)
             {
@@ -84,16 +84,6 @@ namespace snake.game.audit.proto
             }
 
             return hash;
-        }
-
-        private static int ListHash<T>(List<T> list)
-        {
-            int result = 17;
-            foreach (T item in list)
-            {
-                result = unchecked(result * 31 + (item == null ? 0 : item.GetHashCode()));
-            }
-            return result;
         }
 
         public void WriteTo(CodedOutputStream output)

@@ -83,8 +83,8 @@ namespace snake.game.audit.proto
             // A null id and an empty id add nothing to the hash, so both hash the same. This stays
             // consistent with Equals, which only needs equal objects to hash alike.
             if (shopItemId != null && shopItemId.Length != 0) hash ^= shopItemId.GetHashCode();
-            foreach (Currency c in currenciesBefore) if (c != null) hash ^= c.GetHashCode();
-            foreach (Currency c in currenciesAfter) if (c != null) hash ^= c.GetHashCode();
+            hash ^= Comparator.GetHashCode(currenciesBefore);
+            hash ^= Comparator.GetHashCode(currenciesAfter);
             return hash;
         }
 
@@ -888,8 +888,8 @@ namespace snake.game.audit.proto
             int hash = 1;
             if (heroTemplateId != null && heroTemplateId.Length != 0) hash ^= heroTemplateId.GetHashCode();
             if (skinTemplateId != null && skinTemplateId.Length != 0) hash ^= skinTemplateId.GetHashCode();
-            foreach (Currency c in currenciesBefore) if (c != null) hash ^= c.GetHashCode();
-            foreach (Currency c in currenciesAfter) if (c != null) hash ^= c.GetHashCode();
+            hash ^= Comparator.GetHashCode(currenciesBefore);
+            hash ^= Comparator.GetHashCode(currenciesAfter);
             return hash;
         }
 
