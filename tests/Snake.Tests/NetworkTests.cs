@@ -273,6 +273,23 @@ namespace Snake.Tests
             Assert.Equal(5, audit.auditType);
         }
 
+        // Each request that meets a failed write goes out again and gets its reply, however many did so before it.
+        [Fact]
+        public void RpcService_ResendsEachRequestAfterAFailedWrite()
+        {
+            var rpc = new RpcService(new RpcServiceConfig { isGatewayRequest = false }, new NetworkConfig(), new AuthTicketService());
+            IRpcCommand failed = null;
+            rpc.OnRequestSendingFailureEvent = cmd => failed = cmd;
+            for (int i = 0; i < 3; i++)
+            {
+                var cmd = new AuditChangeRpcCommand("gameservice");
+                rpc.SendRpcRequest(cmd);
+                rpc.OnSendError(new byte[0], new IOException());
+                rpc.OnReceived(protobuf.MessageWriter.ToBytes(new sharedlibs.rpc.RpcResponse { id = cmd.GetRpcRequest().id }));
+            }
+            Assert.Null(failed);
+        }
+
         [Fact]
         public void UdpService_OutlivesAnUnreachablePort_AndGetsTheBattleReply()
         {

@@ -423,8 +423,8 @@ namespace net.rpc
 
 		/// <summary>
 		/// Resends the pending request by force up to RpcMaxRetries times; after that it cancels
-		/// it, resets the counter and reports the failed command. The counter is reset only on that
-		/// final failure.
+		/// it, resets the counter and reports the failed command. A reply to the request resets the
+		/// counter too, so each request gets its own resends.
 		/// </summary>
 		public void OnSendError (byte[] payload, System.Exception e)
 		{
@@ -482,6 +482,7 @@ namespace net.rpc
 					//avoid duplicated handling
 					this.currentRequest = null;
 					this.rpcRequestStatus = RpcRequestStatus.Responded;
+					this.numOfResend = 0;
 				}
 				this.responses.Add (resp);
 			}
