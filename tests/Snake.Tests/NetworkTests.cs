@@ -290,6 +290,34 @@ namespace Snake.Tests
             Assert.Null(failed);
         }
 
+        // Closed with a request on its way, then connected again: the next request goes out on the new link.
+        [Fact]
+        public void RpcService_ClosedWithARequestOnItsWay_SendsTheNextOnceConnectedAgain()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var rpc = new RpcService(new RpcServiceConfig(), new NetworkConfig { host = "127.0.0.1", port = ((IPEndPoint)listener.LocalEndpoint).Port }, new AuthTicketService());
+            int connected = 0;
+            rpc.OnServerConnectedEvent = () => Interlocked.Increment(ref connected);
+            rpc.Connect();
+            using (listener.AcceptTcpClient())
+            {
+                Assert.True(WaitFor(() => connected == 1));
+                rpc.SendRpcRequest(new AuditChangeRpcCommand("gameservice"));
+                rpc.Close();
+            }
+            rpc.Connect();
+            using (var server = listener.AcceptTcpClient())
+            {
+                Assert.True(WaitFor(() => connected == 2));
+                rpc.SendRpcRequest(new AuditChangeRpcCommand("gameservice"));
+                server.ReceiveTimeout = 2000;
+                Assert.True(server.GetStream().Read(new byte[4], 0, 4) > 0);
+            }
+            rpc.Close();
+            listener.Stop();
+        }
+
         [Fact]
         public void UdpService_OutlivesAnUnreachablePort_AndGetsTheBattleReply()
         {

@@ -590,6 +590,7 @@ namespace net.rpc
 		public void Close ()
 		{
 			this.currentRequest = null;
+			this.rpcRequestStatus = RpcRequestStatus.NoRequest;
 			closed = true;
 			netClient.Close ();
 		}
