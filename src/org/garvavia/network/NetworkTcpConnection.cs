@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using System.IO;
 using System.Net.Security;
 using System.Security.Authentication;
@@ -20,6 +21,8 @@ namespace org.garvavia.network
 		private Stream stream;
 		private NetworkDecoder decoder;
 		private NetworkEncoder encoder;
+		private readonly object writingLock = new object ();
+		private Task writing = Task.FromResult (0);
 
 		public NetworkTcpConnection (NetworkConfig _config, ConnectionListener _listener)
 		{
@@ -146,15 +149,16 @@ namespace org.garvavia.network
 			try {
 				byte[] encodedBuffer = encoder.Encode(payload);
 
-				stream.BeginWrite (encodedBuffer, 0, encodedBuffer.Length, (IAsyncResult result) => {
-					try {
-						if (stream != null) {
-							stream.EndWrite (result);
+				// One write at a time, in order: a secure stream refuses a write while another is on its way.
+				lock (writingLock) {
+					writing = writing.ContinueWith ((Task previous) => {
+						try {
+							stream.Write (encodedBuffer, 0, encodedBuffer.Length);
+						} catch (Exception e) {
+							OnSendError (payload, e);
 						}
-					} catch (Exception e) {
-						OnSendError (payload, e);
-					}
-				}, null);
+					});
+				}
 			} catch (Exception e) {
 				OnSendError (payload, e);
 			}
