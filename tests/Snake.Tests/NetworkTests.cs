@@ -273,6 +273,51 @@ namespace Snake.Tests
             Assert.Equal(5, audit.auditType);
         }
 
+        // Each request that meets a failed write goes out again and gets its reply, however many did so before it.
+        [Fact]
+        public void RpcService_ResendsEachRequestAfterAFailedWrite()
+        {
+            var rpc = new RpcService(new RpcServiceConfig { isGatewayRequest = false }, new NetworkConfig(), new AuthTicketService());
+            IRpcCommand failed = null;
+            rpc.OnRequestSendingFailureEvent = cmd => failed = cmd;
+            for (int i = 0; i < 3; i++)
+            {
+                var cmd = new AuditChangeRpcCommand("gameservice");
+                rpc.SendRpcRequest(cmd);
+                rpc.OnSendError(new byte[0], new IOException());
+                rpc.OnReceived(protobuf.MessageWriter.ToBytes(new sharedlibs.rpc.RpcResponse { id = cmd.GetRpcRequest().id }));
+            }
+            Assert.Null(failed);
+        }
+
+        // Closed with a request on its way, then connected again: the next request goes out on the new link.
+        [Fact]
+        public void RpcService_ClosedWithARequestOnItsWay_SendsTheNextOnceConnectedAgain()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var rpc = new RpcService(new RpcServiceConfig(), new NetworkConfig { host = "127.0.0.1", port = ((IPEndPoint)listener.LocalEndpoint).Port }, new AuthTicketService());
+            int connected = 0;
+            rpc.OnServerConnectedEvent = () => Interlocked.Increment(ref connected);
+            rpc.Connect();
+            using (listener.AcceptTcpClient())
+            {
+                Assert.True(WaitFor(() => connected == 1));
+                rpc.SendRpcRequest(new AuditChangeRpcCommand("gameservice"));
+                rpc.Close();
+            }
+            rpc.Connect();
+            using (var server = listener.AcceptTcpClient())
+            {
+                Assert.True(WaitFor(() => connected == 2));
+                rpc.SendRpcRequest(new AuditChangeRpcCommand("gameservice"));
+                server.ReceiveTimeout = 2000;
+                Assert.True(server.GetStream().Read(new byte[4], 0, 4) > 0);
+            }
+            rpc.Close();
+            listener.Stop();
+        }
+
         [Fact]
         public void UdpService_OutlivesAnUnreachablePort_AndGetsTheBattleReply()
         {
