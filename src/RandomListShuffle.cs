@@ -7,8 +7,8 @@ public static class RandomListShuffle {
     /// seed always gives the same order.
     /// </summary>
     public static void RandomPermutation<T>(List<T> sequence, int seed) {
+        RandomNumberGenerator rng = new RandomNumberGenerator(seed);
         for (int i = 0; i < sequence.Count - 1; i++) {
-            RandomNumberGenerator rng = new RandomNumberGenerator(seed);
             int j = rng.GetInRange(i, sequence.Count);
             if (i != j) {
                 T tmp = sequence[i];
