@@ -172,10 +172,12 @@ public class BattleLogicBattleTests
 
     /// <summary>
     /// Two players side by side on parallel courses 2000 apart, heading east; p1's archer attacks in
-    /// range 3000 the way attackType says, p2's fox does not attack.
+    /// range 3000 the way attackType says, p2's fox does not attack. With three teams given, a third
+    /// player's fox rides 2000 north of the second spawn point (p1 takes that one when p2 is its teammate).
     /// </summary>
-    private static BattleModel FightBattle(BattleRepositoryFactory f, AttackType attackType, ProjectileType projectileType)
+    private static BattleModel FightBattle(BattleRepositoryFactory f, AttackType attackType, ProjectileType projectileType, params int[] teams)
     {
+        if (teams.Length == 0) teams = new[] { 1, 2 };
         var cfg = Config(false);
         HeroTemplate archer = cfg.heroes["archer"];
         archer.attackType = attackType;
@@ -188,11 +190,16 @@ public class BattleLogicBattleTests
         EditorPoint second = cfg.maps["m1"].elements[EditorPointType.PlayerSpawn.ToString()].editorPoints[1];
         second.position = new LongPosition(5000, 12000);
         ((PlayerSpawnEditorPointData)second.data).direction = Direction.East;
+        var spawns = cfg.maps["m1"].elements[EditorPointType.PlayerSpawn.ToString()].editorPoints;
+        if (teams.Length > 2) spawns.Add(new EditorPoint { pointType = EditorPointType.PlayerSpawn, position = new LongPosition(5000, 14000),
+            data = new PlayerSpawnEditorPointData { playerId = 3, direction = Direction.East } });
+        for (int i = 0; i < teams.Length; i++) ((PlayerSpawnEditorPointData)spawns[i].data).teamId = teams[i];
+        cfg.maps["m1"].playerCount = teams.Length;
         f.battleConfigHandler.config = cfg;
         var participants = new List<snake.game.model.BattleParticipantTO>();
-        foreach (var p in new[] { new[] { "p1", "archer" }, new[] { "p2", "fox" } })
+        foreach (var p in new[] { new[] { "p1", "archer" }, new[] { "p2", "fox" }, new[] { "p3", "fox" } }.Take(teams.Length))
         {
-            var participant = new snake.game.model.BattleParticipantTO { playerId = p[0], teamId = participants.Count + 1,
+            var participant = new snake.game.model.BattleParticipantTO { playerId = p[0], teamId = teams[participants.Count],
                 playerInfo = new snake.game.model.PlayerInfoTO { level = 1, name = p[0] } };
             participant.heroes.Add(new snake.game.model.PlayerHeroTO { heroTemplateId = p[1], level = 1 });
             participants.Add(participant);
@@ -274,6 +281,27 @@ public class BattleLogicBattleTests
         Assert.Single(model.battle.progress.activeSpells);
         Assert.Contains(model.actionEvents, e => e is HeroAttackEvent);
         Assert.Equal(100, Leader(model, "p2").hp);
+    }
+
+    [Fact]
+    public void AssassinSpellHitsTheWeakestEnemyInItsAreaNotAWeakerTeammate()
+    {
+        var f = new BattleRepositoryFactory();
+        // p1 and p2 are a team against p3; p1's auto attack is the assassin spell.
+        var model = FightBattle(f, AttackType.MELEE, ProjectileType.NORMAL, 1, 1, 2);
+        GameConfig cfg = f.battleConfigHandler.config;
+        cfg.heroes["archer"].autoAttackSpellId = "assassin";
+        cfg.spells["assassin"] = new snake.gameconfig.spells.AssassinSpellTemplate { id = "assassin", affectAreaWidth = 10000,
+            affectAreaHeight = 10000, projectileId = "arrow" };
+        cfg.spellLevels["assassin-1"] = new snake.gameconfig.spells.AssassinSpellStats { id = "assassin", level = 1, durationTicks = 1, damage = 30 };
+        Leader(model, "p2").hp = 50;
+        var logic = new BattleLogicService(f);
+        // Cast on tick 0, the first hit on tick 1.
+        logic.TickAllSnakes(model);
+        logic.TickAllSnakes(model);
+
+        Assert.Equal(50, Leader(model, "p2").hp);
+        Assert.Equal(70, Leader(model, "p3").hp);
     }
 
     [Fact]

@@ -66,9 +66,8 @@ namespace snake.model.spells
                     continue;
                 }
                 HeroTO possibleTargetHero = collidable.GetHeroTO();
-                // Only heroes of the exact owner player are excluded, so teammates on other player
-                // ids can still be targeted.
-                if (possibleTargetHero.mappedPlayerId == mappedOwnerPlayerId)
+                // The owner's heroes and its teammates' heroes are excluded.
+                if (possibleTargetHero.mappedPlayerId == mappedOwnerPlayerId || context.repositoryFactory.battleModelHelper.ArePlayersOnSameTeam(context.progress.teams, possibleTargetHero.mappedPlayerId, mappedOwnerPlayerId))
                 {
                     continue;
                 }
