@@ -305,6 +305,24 @@ public class BattleLogicBattleTests
     }
 
     [Fact]
+    public void RotatingAShieldedHeroAheadOfASummonKeepsItsShield()
+    {
+        var f = new BattleRepositoryFactory();
+        var model = FightBattle(f, AttackType.HEAL_SINGLE, ProjectileType.NORMAL);
+        int me = model.localMappedPlayerId;
+        var context = new BattleProcessContext(f, model.heroesCollisionRepository, model.nonMovableCollisionRepository,
+            model.attackBlockingCollisionRepository, model.tickConstants, model.battle.progress, model.actionEvents, new(), new(), new());
+        // A summon joins behind the shielded archer; a summon keeps its slot, so the rotation changes nothing.
+        f.snakeService.AddMinionToSnake(context, model.battle.progress.GetUniquePlayerSnakeByPlayerId(me), "fox", 1);
+        f.heroService.SetHeroShield(Leader(model, "p1"), 100);
+        model.AddLocalBattleEvent(f.battleEventFactory.RotateSnakeHeroesEvent(me, model.GetCurrentTickNum(), 3, model.NextEventSeqId()));
+        TickTo(new BattleLogicService(f), model, 5);
+
+        Assert.Equal("archer", Leader(model, "p1").templateId);
+        Assert.True(Leader(model, "p1").HasShield(model.GetCurrentTickNum()));
+    }
+
+    [Fact]
     public void RollbackOverTicksWithAttacksGivesTheSameState()
     {
         var fa = new BattleRepositoryFactory();

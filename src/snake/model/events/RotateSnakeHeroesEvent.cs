@@ -62,8 +62,8 @@ namespace snake.model.events {
         distanceToSnakeHead = nextDistanceToSnakeHead;
       }
 
-      // If heroes[1] is a summon, i stays 0, lastHero keeps its own values, and the order is
-      // unchanged.
+      // If heroes[1] is a summon, i stays 0, lastHero keeps its own values, the order is
+      // unchanged and the shield stays where it is.
       snakeTO.heroes[i] = lastHero;
 
 			// First moves to the freed slot. Position belongs to the hero that was there.
@@ -74,9 +74,10 @@ namespace snake.model.events {
 			// Update shield on hero
 			var heroService = context.repositoryFactory.heroService;
 
-			// The shield moves only while it is active at the current tick. The new front hero
-			// gets the same end tick, so the remaining duration carries over.
-			if (heroService.HasShield(lastHero, context.progress.tickNum)) {
+			// The shield moves only when the front hero changed and only while it is active at the
+			// current tick. The new front hero gets the same end tick, so the remaining duration
+			// carries over.
+			if (i > 0 && heroService.HasShield(lastHero, context.progress.tickNum)) {
 				HeroTO newLastHero = snakeTO.heroes[0];
 
 				heroService.SetHeroShield(newLastHero, lastHero.combinedStats.shieldEndTick);
