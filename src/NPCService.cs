@@ -262,13 +262,15 @@ public class NPCService
                 }
                 else
                 {
+                    // Boss snakes stay in the snakes list once spawned, dead or alive.
+                    int spawnedBosses = progress.snakes.FindAll(s => s.isBossSnake && s.mappedPlayerId == npcSpawnEditorPointData.playerId).Count;
                     for (int i = 0; i < mapLevelTemplate.bossSnake.Count; i++)
                     {
                         NPCSnakeUnit bossSnakeUnit = mapLevelTemplate.bossSnake[i];                                        
-                        // Bosses only appear on the exact tick given by createAtTick. A boss is
-                        // skipped if this method returns early on that tick because of the
-                        // cooldown or the cap.
-                        if (bossSnakeUnit.createAtTick == progress.tickNum)
+                        // A boss appears on the first call from its createAtTick on that gets past
+                        // the cooldown and the cap. Bosses come in createAtTick order, so it is
+                        // still to come while fewer bosses came here than are due before it.
+                        if (bossSnakeUnit.createAtTick <= progress.tickNum && mapLevelTemplate.bossSnake.FindAll(b => b.createAtTick < bossSnakeUnit.createAtTick).Count >= spawnedBosses)
                         {
                             SnakeTO snake = AddNpcSnakeToProgress(progress, spawnPoint, bossSnakeUnit.heroes, mapLevelTemplate.bossBehaviourId, actionEvents);
                             snake.isBossSnake = true;

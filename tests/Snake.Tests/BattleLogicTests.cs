@@ -131,9 +131,10 @@ public class BattleLogicBattleTests
         return cfg;
     }
 
-    private static BattleModel NewBattle(BattleRepositoryFactory f)
+    private static BattleModel NewBattle(BattleRepositoryFactory f, System.Action<GameConfig> edit = null)
     {
         var cfg = Config(true);
+        edit?.Invoke(cfg);
         f.battleConfigHandler.config = cfg;
         var me = new snake.game.model.BattleParticipantTO { playerId = "p1", teamId = 1,
             playerInfo = new snake.game.model.PlayerInfoTO { level = 1, name = "p1" } };
@@ -168,6 +169,34 @@ public class BattleLogicBattleTests
         Assert.True(botFacings.Count > 1);
         Assert.Equal(1, model.battle.progress.GetPlayerProgress(model.localMappedPlayerId).numberOfTimesDied);
         Assert.Equal(0, model.battle.progress.GetPlayerProgress(bot.mappedPlayerId).numberOfTimesDied);
+    }
+
+    [Fact]
+    public void ABossDueWhileNpcSpawningCoolsDownComesOnceTheCooldownIsOver()
+    {
+        var f = new BattleRepositoryFactory();
+        // An adventure level: an npc point spawns a fox every 50 ticks (the first at tick 0), the boss point a boss fox at tick 10.
+        var model = NewBattle(f, cfg =>
+        {
+            cfg.maps["m1"].isSinglePlayerMap = true;
+            var points = new EditorPointList { pointType = EditorPointType.NpcSpawn.ToString() };
+            foreach (bool boss in new[] { false, true })
+                points.editorPoints.Add(new EditorPoint { pointType = EditorPointType.NpcSpawn, position = new LongPosition(10000, boss ? 16000 : 4000),
+                    data = new NpcSpawnEditorPointData { playerId = boss ? 11 : 10, teamId = 10, direction = Direction.East, isBoss = boss } });
+            cfg.maps["m1"].elements[points.pointType] = points;
+            MapLevelTemplate level = cfg.mapLevels["m1-1"];
+            var fox = new NPCSpawnUnit { npcTemplateId = "fox", npcHeroLevelTemplateId = "fox-1" };
+            level.npcs.Add(fox);
+            level.npcSnakeLength = 1;
+            level.maxNpcSnakes = 3;
+            level.npcSpawnIntervalTicks = 50;
+            level.npcBehaviourId = level.bossBehaviourId = "walk";
+            level.bossSnake.Add(new NPCSnakeUnit { createAtTick = 10, heroes = { fox } });
+        });
+        TickTo(new BattleLogicService(f), model, 60);
+
+        Assert.Single(model.battle.progress.snakes, s => s.isBossSnake);
+        Assert.Equal(3, model.battle.progress.aliveNpcSnakes);
     }
 
     /// <summary>
