@@ -195,6 +195,8 @@ internal class TopBarPanel : UIDialogPanel
 
     IEnumerator AnimateCurrencyPieces_Routine(RectTransform sourceTransform, CurrencyChange currencyChange)
     {
+        // A frame first, so the routine never ends inside StartCoroutine, before its handle is stored.
+        yield return null;
         while (!initialized)
             yield return null;
 

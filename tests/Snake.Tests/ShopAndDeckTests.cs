@@ -108,6 +108,24 @@ namespace Snake.Tests
             }
         }
 
+        // Coins bought for premium in the shop (their pieces fly to no counter of the top bar): the top bar's premium counter
+        // then shows the premium left.
+        [Fact]
+        public void CoinsBoughtForPremiumLeaveTheTopBarShowingThePremiumLeft()
+        {
+            using (var player = Player.Start("mock", true))
+            {
+                MainDialogTests.FollowTheQuestTutorial(player);
+                player.Click("ShopButton");
+                player.Click("button", player.Shown<CurrencyPurchaseItem>());
+                player.Click("okButton", player.UntilShown<ConfirmationPurchasePopup>());
+                player.Frames(120);
+                string premium = MainDialogTests.Saved().coreInfo.currencies["Premium"].amount.ToString();
+                Assert.Contains(player.Find("currencyLayoutParent").GetComponentsInChildren<TMP_Text>(), text => text.name == "amountText" && text.text == premium);
+                Assert.Empty(player.errors);
+            }
+        }
+
         // Heroes used fill the deck's free slot, then, the deck full, the one tapped in it is swapped out. An empty deck
         // chosen keeps the player on the deck panel, told, until a hero is in it; the chosen deck is kept, and a PvE
         // battle fields its heroes.
