@@ -236,6 +236,8 @@ internal class TopBarPanel : UIDialogPanel
 
     IEnumerator ShowCurrencyChange_Routine(List<CurrencyChange> changedCurrencies)
     {
+        // A frame first, so the routine never ends inside StartCoroutine, before its handle is stored.
+        yield return null;
         while (!initialized)
             yield return null;
 
