@@ -211,9 +211,8 @@ public class PlayerProfilePopup : UIPopup
 		
 		string levelPrefix = localisationRepository.GetTranslation("HeroLevelPrefix");
 
-		// Tower and minion levels come from the local player's level, not from the level of the
-		// profile being shown.
-		var playerLevelTemplate = globalContext.gameConfigHandler.config.GetPlayerLevelTemplate(localPlayer.player.coreInfo.level);
+		// Tower and minion levels come from the level of the profile being shown.
+		var playerLevelTemplate = globalContext.gameConfigHandler.config.GetPlayerLevelTemplate(player.coreInfo.level);
 		towerLevelText.text = string.Format("{0} {1}", levelPrefix, playerLevelTemplate.towerLevel.ToString());
 		minionLevelText.text = string.Format("{0} {1}", levelPrefix, playerLevelTemplate.minionLevel.ToString());
 
