@@ -77,14 +77,14 @@ public class PrivateRoomNotificationElement : AllianceNotificationElement {
 		if (mapLevel != null && gameConfigHandler.config.worldNodes.TryGetValue (roomNote.worldMapNodeId, out worldMapNode)) {
 			if (mapLevel.IsBossMap()) {
 				// Indexes UILabelConstants.Difficulties and defaults to 0 when the level is in
-				// neither list.
+				// none of the lists.
 				int diff = 0;
 
 				if (worldMapNode.easyMapLevels.Contains(roomNote.mapLevelId)) {
 					diff = 0;
 				} else if (worldMapNode.hardMapLevels.Contains(roomNote.mapLevelId)) {
 					diff = 1;
-				} else if (worldMapNode.hardMapLevels.Contains(roomNote.mapLevelId)) {
+				} else if (worldMapNode.hellMapLevels.Contains(roomNote.mapLevelId)) {
 					diff = 2;
 				}
 				battleModeText.text = string.Format ("{0} ({1})", localisationRepository.GetMapLevelName (roomNote.mapLevelId), 
