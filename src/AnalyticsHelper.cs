@@ -400,8 +400,12 @@ public class AnalyticsHelper {
 		var rewardProducts = new DeltaDNA.Product();
 		foreach (Currency currency in rewards) {
 			// Rewards are added to args after the deltaDNA event was built from it, so only the
-			// Facebook event gets them as flat keys.
-			args.Add(currency.currencyTemplateId, currency.amount);
+			// Facebook event gets them as flat keys, a repeated currency with its total.
+			if (args.ContainsKey(currency.currencyTemplateId)) {
+				args[currency.currencyTemplateId] = (int)args[currency.currencyTemplateId] + currency.amount;
+			} else {
+				args.Add(currency.currencyTemplateId, currency.amount);
+			}
 			rewardProducts.AddItem(currency.currencyTemplateId, "Currency", currency.amount);
 		}
 		gameEvent.AddParam("reward", rewardArgs.AddParam("rewardProducts", rewardProducts));
