@@ -45,10 +45,10 @@ namespace common
         /// <summary>
         /// Converts from a standard C# DateTime object to epoch seconds
         /// </summary>
-        public static float DateTimeToUnixTimestampFloat(DateTime dateTime)
+        public static double DateTimeToUnixTimestampFloat(DateTime dateTime)
         {
             // No type cast to long, since we want fractions.
-            return (float)(dateTime - epoch).TotalSeconds;
+            return (dateTime - epoch).TotalSeconds;
         }
 
         /// <summary>
